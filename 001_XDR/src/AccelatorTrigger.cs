@@ -46,12 +46,12 @@ public class AccelatorTrigger : MonoBehaviour
 		
 		// In WIND_UP, the gesture is armed only when the last frame's angle was below 0.3 rad, so
 		// the device must first be held in that pose.
-		if ( isStartedTrigger == false && currentMode == eAccelTriggerMode.WIND_UP && currentAngle < 0.3f )
+		if ( isStartedTrigger == false && currentMode == eAccelTriggerMode.eDown && currentAngle < 0.3f )
 		{
 			isStartedTrigger = true;
 		}
 		
-		if ( currentMode == eAccelTriggerMode.WIND_UP )
+		if ( currentMode == eAccelTriggerMode.eDown )
 		{
 			if( isStartedTrigger )
 			{
@@ -81,7 +81,7 @@ public class AccelatorTrigger : MonoBehaviour
 		
 		// Disarms when the device tilts past 1.4 rad without a strong enough z push, so a slow
 		// tilt does not count.
-		if ( isStartedTrigger && currentMode == eAccelTriggerMode.WIND_UP && vectorAngle > 1.4f )
+		if ( isStartedTrigger && currentMode == eAccelTriggerMode.eDown && vectorAngle > 1.4f )
 		{
 			if ( Input.acceleration.z > needForSpeedDown )
 			{

@@ -159,7 +159,7 @@ public class AquaTestScene : MonoBehaviourEx {
 		fishAI.AnimationPlay("idle");
 		// Stopped and typed eNone, so it idles in place instead of swimming like a tank fish.
 		fishAI.isStop = true;
-		fishAI.fishType = XDR.eFishType.eNone;
+		fishAI.fishType = eFishType.eNone;
 		
 		touchGestureFish.SetTarget(m_currListFish);
 	}

@@ -1,3 +1,4 @@
+using XDR;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -59,7 +59,7 @@ public class BiteState:FishAIState
 	public override void Update()
 	{
 		
-		if(currentState==eBiteState.eGo)
+		if(currentState==eBiteState.eMove)
 		{
 			if(!fishObject.Move(0.2f,0.2f))
 			{

@@ -233,7 +233,7 @@ public class CCompetitionResult : MonoBehaviourEx
                         {
                             rewardData = rewardInfo;
 
-                            if (userInfo.llMemberNo == GameGlobal.me.m_user._number)
+                            if (userInfo.llMemberNo == (long)GameGlobal.me.m_user._number)
                             {
                                 m_bMeisLuckey = true;
                             }

@@ -464,7 +464,7 @@ public class CSpecialPopup : MonoBehaviour
 				if (pointMast.nFisheryType != 4)
 					continue;
 				
-				Object	obj = m_listCtrl.CreateItem(m_listItem);
+				Object	obj = (Object)m_listCtrl.CreateItem(m_listItem);
 				UIListItem	item = (UIListItem)obj;
 				((AutoSpriteControlBase)item).data = specialMap;
 				// The "TicketOn" badge is hidden when the player holds no ticket.
@@ -484,7 +484,7 @@ public class CSpecialPopup : MonoBehaviour
 				if (pointMast.nFisheryType != 2)
 					continue;
 				
-				Object	obj = m_listCtrl.CreateItem(m_listItem);
+				Object	obj = (Object)m_listCtrl.CreateItem(m_listItem);
 				UIListItem	item = (UIListItem)obj;
 				((AutoSpriteControlBase)item).data = specialMap;
 				if (specialMap.bTicket == false)

@@ -736,7 +736,7 @@ public class CWorldMapScene : MonoBehaviourEx
 
         // The champion is the local player, so there is no friend visit and input is released at
         // once.
-        if(memberNo == GameGlobal.me.m_user._number)
+        if(memberNo == (long)GameGlobal.me.m_user._number)
         {
             m_netCollider.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
             return;

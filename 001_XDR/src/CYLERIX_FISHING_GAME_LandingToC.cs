@@ -52,12 +52,12 @@ public sealed class CYLERIX_FISHING_GAME_LandingToC : IMessage
         this.mapExtraData = new Dictionary<String, String>();
     }
 
-    public Int32 GetID()
+    public override Int32 GetID()
     {
         return nMsgID;
     }
 
-    public String GetName()
+    public override String GetName()
     {
         return "CYLERIX_FISHING_GAME_LandingToC";
     }
@@ -66,7 +66,7 @@ public sealed class CYLERIX_FISHING_GAME_LandingToC : IMessage
     /// Must add up the same fields, in the same order, that Save writes. Any field added to Save
     /// without a matching term here leaves the reported size short of the bytes actually written.
     /// </summary>
-    public Int32 GetLength()
+    public override Int32 GetLength()
     {
         int nLength = 0;
         // When this message is nested inside another, the outer message's layout already says what
@@ -126,7 +126,7 @@ public sealed class CYLERIX_FISHING_GAME_LandingToC : IMessage
     /// with no tags, so reordering, inserting or removing a field breaks every peer that still uses
     /// the old order.
     /// </summary>
-    public void Save(BinaryWriter stream)
+    public override void Save(BinaryWriter stream)
     {
         if (!this.bSubMessageFlag)
         {
@@ -182,7 +182,7 @@ public sealed class CYLERIX_FISHING_GAME_LandingToC : IMessage
     /// Load fills this existing instance in place. Nested messages are loaded into the objects
     /// created by the constructor, so those objects must not be null when Load is called.
     /// </summary>
-    public void Load(BinaryReader stream)
+    public override void Load(BinaryReader stream)
     {
         if (!this.bSubMessageFlag)
         {
@@ -247,12 +247,12 @@ public sealed class CYLERIX_FISHING_GAME_LandingToC : IMessage
         }
     }
 
-    public void SetSubMessageFlag(bool bSubMessageFlag)
+    public override void SetSubMessageFlag(bool bSubMessageFlag)
     {
         this.bSubMessageFlag = bSubMessageFlag;
     }
 
-    public bool GetSubMessageFlag()
+    public override bool GetSubMessageFlag()
     {
         return this.bSubMessageFlag;
     }
@@ -275,12 +275,12 @@ public sealed class _FISHING_BagUpgradeMoneyInfo : IMessage
         this.bSubMessageFlag = false;
     }
 
-    public Int32 GetID()
+    public override Int32 GetID()
     {
         return nMsgID;
     }
 
-    public String GetName()
+    public override String GetName()
     {
         return "_FISHING_BagUpgradeMoneyInfo";
     }
@@ -289,7 +289,7 @@ public sealed class _FISHING_BagUpgradeMoneyInfo : IMessage
     /// With the header included, this is the 4-byte identifier plus two longs. As a sub-message,
     /// only the two longs count.
     /// </summary>
-    public Int32 GetLength()
+    public override Int32 GetLength()
     {
         int nLength = 0;
         if (!this.bSubMessageFlag)
@@ -301,7 +301,7 @@ public sealed class _FISHING_BagUpgradeMoneyInfo : IMessage
         return nLength;
     }
 
-    public void Save(BinaryWriter stream)
+    public override void Save(BinaryWriter stream)
     {
         if (!this.bSubMessageFlag)
         {
@@ -311,7 +311,7 @@ public sealed class _FISHING_BagUpgradeMoneyInfo : IMessage
         Serializer.SaveLong(stream, this.llPriceCashMoney);
     }
 
-    public void Load(BinaryReader stream)
+    public override void Load(BinaryReader stream)
     {
         if (!this.bSubMessageFlag)
         {
@@ -325,12 +325,12 @@ public sealed class _FISHING_BagUpgradeMoneyInfo : IMessage
         this.llPriceCashMoney = Serializer.LoadLong(stream);
     }
 
-    public void SetSubMessageFlag(bool bSubMessageFlag)
+    public override void SetSubMessageFlag(bool bSubMessageFlag)
     {
         this.bSubMessageFlag = bSubMessageFlag;
     }
 
-    public bool GetSubMessageFlag()
+    public override bool GetSubMessageFlag()
     {
         return this.bSubMessageFlag;
     }
@@ -353,17 +353,17 @@ public sealed class _FISHING_BagUpgradeInfo : IMessage
         this.mapUpgradeInfo = new Dictionary<int, _FISHING_BagUpgradeMoneyInfo>();
     }
 
-    public Int32 GetID()
+    public override Int32 GetID()
     {
         return nMsgID;
     }
 
-    public String GetName()
+    public override String GetName()
     {
         return "_FISHING_BagUpgradeInfo";
     }
 
-    public Int32 GetLength()
+    public override Int32 GetLength()
     {
         int nLength = 0;
         if (!this.bSubMessageFlag)
@@ -381,7 +381,7 @@ public sealed class _FISHING_BagUpgradeInfo : IMessage
         return nLength;
     }
 
-    public void Save(BinaryWriter stream)
+    public override void Save(BinaryWriter stream)
     {
         if (!this.bSubMessageFlag)
         {
@@ -397,7 +397,7 @@ public sealed class _FISHING_BagUpgradeInfo : IMessage
         }
     }
 
-    public void Load(BinaryReader stream)
+    public override void Load(BinaryReader stream)
     {
         if (!this.bSubMessageFlag)
         {
@@ -420,12 +420,12 @@ public sealed class _FISHING_BagUpgradeInfo : IMessage
         }
     }
 
-    public void SetSubMessageFlag(bool bSubMessageFlag)
+    public override void SetSubMessageFlag(bool bSubMessageFlag)
     {
         this.bSubMessageFlag = bSubMessageFlag;
     }
 
-    public bool GetSubMessageFlag()
+    public override bool GetSubMessageFlag()
     {
         return this.bSubMessageFlag;
     }
@@ -448,17 +448,17 @@ public sealed class _FIHSING_BagUpgradeInfoTableToC : IMessage
         this.mapTable = new Dictionary<int, _FISHING_BagUpgradeInfo>();
     }
 
-    public Int32 GetID()
+    public override Int32 GetID()
     {
         return nMsgID;
     }
 
-    public String GetName()
+    public override String GetName()
     {
         return "_FIHSING_BagUpgradeInfoTableToC";
     }
 
-    public Int32 GetLength()
+    public override Int32 GetLength()
     {
         int nLength = 0;
         if (!this.bSubMessageFlag)
@@ -477,7 +477,7 @@ public sealed class _FIHSING_BagUpgradeInfoTableToC : IMessage
         return nLength;
     }
 
-    public void Save(BinaryWriter stream)
+    public override void Save(BinaryWriter stream)
     {
         if (!this.bSubMessageFlag)
         {
@@ -491,7 +491,7 @@ public sealed class _FIHSING_BagUpgradeInfoTableToC : IMessage
         }
     }
 
-    public void Load(BinaryReader stream)
+    public override void Load(BinaryReader stream)
     {
         if (!this.bSubMessageFlag)
         {
@@ -514,12 +514,12 @@ public sealed class _FIHSING_BagUpgradeInfoTableToC : IMessage
         }
     }
 
-    public void SetSubMessageFlag(bool bSubMessageFlag)
+    public override void SetSubMessageFlag(bool bSubMessageFlag)
     {
         this.bSubMessageFlag = bSubMessageFlag;
     }
 
-    public bool GetSubMessageFlag()
+    public override bool GetSubMessageFlag()
     {
         return this.bSubMessageFlag;
     }
@@ -551,12 +551,12 @@ public sealed class CYLERIX_FISHING_AddAquariumSlotToC : IMessage
         this.bSubMessageFlag = false;
     }
 
-    public Int32 GetID()
+    public override Int32 GetID()
     {
         return nMsgID;
     }
 
-    public String GetName()
+    public override String GetName()
     {
         return "CYLERIX_FISHING_AddAquariumSlotToC";
     }
@@ -565,7 +565,7 @@ public sealed class CYLERIX_FISHING_AddAquariumSlotToC : IMessage
     /// Every field is fixed-size except strResult, whose encoded length depends on its UTF-8
     /// content, so the total varies between messages.
     /// </summary>
-    public Int32 GetLength()
+    public override Int32 GetLength()
     {
         int nLength = 0;
         if (!this.bSubMessageFlag)
@@ -590,7 +590,7 @@ public sealed class CYLERIX_FISHING_AddAquariumSlotToC : IMessage
     /// The layout is an int result, a UTF-8 string, then an int size between longs. Load must read
     /// back exactly this sequence.
     /// </summary>
-    public void Save(BinaryWriter stream)
+    public override void Save(BinaryWriter stream)
     {
         if (!this.bSubMessageFlag)
         {
@@ -609,7 +609,7 @@ public sealed class CYLERIX_FISHING_AddAquariumSlotToC : IMessage
         Serializer.SaveLong(stream, this.llRefundGameMoney);
     }
 
-    public void Load(BinaryReader stream)
+    public override void Load(BinaryReader stream)
     {
         if (!this.bSubMessageFlag)
         {
@@ -632,12 +632,12 @@ public sealed class CYLERIX_FISHING_AddAquariumSlotToC : IMessage
         this.llRefundGameMoney = Serializer.LoadLong(stream);
     }
 
-    public void SetSubMessageFlag(bool bSubMessageFlag)
+    public override void SetSubMessageFlag(bool bSubMessageFlag)
     {
         this.bSubMessageFlag = bSubMessageFlag;
     }
 
-    public bool GetSubMessageFlag()
+    public override bool GetSubMessageFlag()
     {
         return this.bSubMessageFlag;
     }
@@ -660,12 +660,12 @@ public sealed class _FISHING_Landing_QuestProgressInfo : IMessage
         this.bSubMessageFlag = false;
     }
 
-    public Int32 GetID()
+    public override Int32 GetID()
     {
         return nMsgID;
     }
 
-    public String GetName()
+    public override String GetName()
     {
         return "_FISHING_Landing_QuestProgressInfo";
     }
@@ -674,7 +674,7 @@ public sealed class _FISHING_Landing_QuestProgressInfo : IMessage
     /// Two ints follow the optional header. This type is normally carried inside
     /// CYLERIX_FISHING_LandingQuestProgressInfoToC as a list element.
     /// </summary>
-    public Int32 GetLength()
+    public override Int32 GetLength()
     {
         int nLength = 0;
         if (!this.bSubMessageFlag)
@@ -686,7 +686,7 @@ public sealed class _FISHING_Landing_QuestProgressInfo : IMessage
         return nLength;
     }
 
-    public void Save(BinaryWriter stream)
+    public override void Save(BinaryWriter stream)
     {
         if (!this.bSubMessageFlag)
         {
@@ -696,7 +696,7 @@ public sealed class _FISHING_Landing_QuestProgressInfo : IMessage
         Serializer.SaveInt(stream, this.nProgressCnt);
     }
 
-    public void Load(BinaryReader stream)
+    public override void Load(BinaryReader stream)
     {
         if (!this.bSubMessageFlag)
         {
@@ -710,12 +710,12 @@ public sealed class _FISHING_Landing_QuestProgressInfo : IMessage
         this.nProgressCnt = Serializer.LoadInt(stream);
     }
 
-    public void SetSubMessageFlag(bool bSubMessageFlag)
+    public override void SetSubMessageFlag(bool bSubMessageFlag)
     {
         this.bSubMessageFlag = bSubMessageFlag;
     }
 
-    public bool GetSubMessageFlag()
+    public override bool GetSubMessageFlag()
     {
         return this.bSubMessageFlag;
     }
@@ -738,17 +738,17 @@ public sealed class CYLERIX_FISHING_LandingQuestProgressInfoToC : IMessage
         this.vecInfo = new List<_FISHING_Landing_QuestProgressInfo>();
     }
 
-    public Int32 GetID()
+    public override Int32 GetID()
     {
         return nMsgID;
     }
 
-    public String GetName()
+    public override String GetName()
     {
         return "CYLERIX_FISHING_LandingQuestProgressInfoToC";
     }
 
-    public Int32 GetLength()
+    public override Int32 GetLength()
     {
         int nLength = 0;
         if (!this.bSubMessageFlag)
@@ -765,7 +765,7 @@ public sealed class CYLERIX_FISHING_LandingQuestProgressInfoToC : IMessage
         return nLength;
     }
 
-    public void Save(BinaryWriter stream)
+    public override void Save(BinaryWriter stream)
     {
         if (!this.bSubMessageFlag)
         {
@@ -780,7 +780,7 @@ public sealed class CYLERIX_FISHING_LandingQuestProgressInfoToC : IMessage
         }
     }
 
-    public void Load(BinaryReader stream)
+    public override void Load(BinaryReader stream)
     {
         if (!this.bSubMessageFlag)
         {
@@ -803,12 +803,12 @@ public sealed class CYLERIX_FISHING_LandingQuestProgressInfoToC : IMessage
         }
     }
 
-    public void SetSubMessageFlag(bool bSubMessageFlag)
+    public override void SetSubMessageFlag(bool bSubMessageFlag)
     {
         this.bSubMessageFlag = bSubMessageFlag;
     }
 
-    public bool GetSubMessageFlag()
+    public override bool GetSubMessageFlag()
     {
         return this.bSubMessageFlag;
     }
@@ -833,17 +833,17 @@ public sealed class CYLERIX_FISHING_QuestAcceptToC : IMessage
         this.bSubMessageFlag = false;
     }
 
-    public Int32 GetID()
+    public override Int32 GetID()
     {
         return nMsgID;
     }
 
-    public String GetName()
+    public override String GetName()
     {
         return "CYLERIX_FISHING_QuestAcceptToC";
     }
 
-    public Int32 GetLength()
+    public override Int32 GetLength()
     {
         int nLength = 0;
         if (!this.bSubMessageFlag)
@@ -859,7 +859,7 @@ public sealed class CYLERIX_FISHING_QuestAcceptToC : IMessage
         return nLength;
     }
 
-    public void Save(BinaryWriter stream)
+    public override void Save(BinaryWriter stream)
     {
         if (!this.bSubMessageFlag)
         {
@@ -871,7 +871,7 @@ public sealed class CYLERIX_FISHING_QuestAcceptToC : IMessage
         Serializer.SaveBoolean(stream, this.bAccept);
     }
 
-    public void Load(BinaryReader stream)
+    public override void Load(BinaryReader stream)
     {
         if (!this.bSubMessageFlag)
         {
@@ -887,12 +887,12 @@ public sealed class CYLERIX_FISHING_QuestAcceptToC : IMessage
         this.bAccept = Serializer.LoadBoolean(stream);
     }
 
-    public void SetSubMessageFlag(bool bSubMessageFlag)
+    public override void SetSubMessageFlag(bool bSubMessageFlag)
     {
         this.bSubMessageFlag = bSubMessageFlag;
     }
 
-    public bool GetSubMessageFlag()
+    public override bool GetSubMessageFlag()
     {
         return this.bSubMessageFlag;
     }
@@ -912,12 +912,12 @@ public sealed class CYLERIX_FISHING_IsFirstLoginTodayToC : IMessage
         this.bSubMessageFlag = false;
     }
 
-    public Int32 GetID()
+    public override Int32 GetID()
     {
         return nMsgID;
     }
 
-    public String GetName()
+    public override String GetName()
     {
         return "CYLERIX_FISHING_IsFirstLoginTodayToC";
     }
@@ -926,7 +926,7 @@ public sealed class CYLERIX_FISHING_IsFirstLoginTodayToC : IMessage
     /// This message has no body. With the flag set it reports length zero and writes nothing, so
     /// the identifier alone is its whole content.
     /// </summary>
-    public Int32 GetLength()
+    public override Int32 GetLength()
     {
         int nLength = 0;
         if (!this.bSubMessageFlag)
@@ -936,7 +936,7 @@ public sealed class CYLERIX_FISHING_IsFirstLoginTodayToC : IMessage
         return nLength;
     }
 
-    public void Save(BinaryWriter stream)
+    public override void Save(BinaryWriter stream)
     {
         if (!this.bSubMessageFlag)
         {
@@ -948,7 +948,7 @@ public sealed class CYLERIX_FISHING_IsFirstLoginTodayToC : IMessage
     /// Load only checks the identifier. No fields follow, so a stream carrying extra bytes after it
     /// is left positioned at those bytes.
     /// </summary>
-    public void Load(BinaryReader stream)
+    public override void Load(BinaryReader stream)
     {
         if (!this.bSubMessageFlag)
         {
@@ -960,12 +960,12 @@ public sealed class CYLERIX_FISHING_IsFirstLoginTodayToC : IMessage
         }
     }
 
-    public void SetSubMessageFlag(bool bSubMessageFlag)
+    public override void SetSubMessageFlag(bool bSubMessageFlag)
     {
         this.bSubMessageFlag = bSubMessageFlag;
     }
 
-    public bool GetSubMessageFlag()
+    public override bool GetSubMessageFlag()
     {
         return this.bSubMessageFlag;
     }

@@ -1497,11 +1497,11 @@ public class CaramelController : CaramelBehaviour {
     void CompleteDownload(int job, Action<WWW> completer) {
         WWW www = UDownload._jobs[job]._www;
         switch (UDownload._jobs[job]._state) {
-        case UDownload.State.ERROR:
+        case UDownload.State.Failed:
             caramel.SetError(Caramel.Error.DownloadFailed, www != null ? www.url : string.Empty);
             www = null;
             break;
-        case UDownload.State.CANCELLED:
+        case UDownload.State.Cancelled:
             caramel.SetError(Caramel.Error.DownloadCancelled, www != null ? www.url : string.Empty);
             www = null;
             break;
@@ -1566,10 +1566,10 @@ public class CaramelController : CaramelBehaviour {
         WWW www = UDownload._jobs[job]._www;
         Texture2D texture = null;
         switch (UDownload._jobs[job]._state) {
-        case UDownload.State.ERROR:
+        case UDownload.State.Failed:
             caramel.SetError(Caramel.Error.DownloadFailed, www != null ? www.url : string.Empty);
             break;
-        case UDownload.State.CANCELLED:
+        case UDownload.State.Cancelled:
             caramel.SetError(Caramel.Error.DownloadCancelled, www != null ? www.url : string.Empty);
             break;
         default:
@@ -1678,13 +1678,13 @@ public class CaramelController : CaramelBehaviour {
     void LoadUpdate(string asset, int job, Action<string, object> loader) {
         UDownload.State state = UDownload._jobs[job]._state;
         switch (state) {
-        case UDownload.State.ERROR:
-        case UDownload.State.CANCELLED:
+        case UDownload.State.Failed:
+        case UDownload.State.Cancelled:
             if (UDownload._jobs[job]._retries < _downloadRetries) {
                 UDownload._jobs[job]._retries += 1;
                 return;
             } else {
-                caramel.SetError(state == UDownload.State.ERROR ? Caramel.Error.DownloadFailed : Caramel.Error.DownloadCancelled, asset);
+                caramel.SetError(state == UDownload.State.Failed ? Caramel.Error.DownloadFailed : Caramel.Error.DownloadCancelled, asset);
             }
             break;
         default:
@@ -1692,7 +1692,7 @@ public class CaramelController : CaramelBehaviour {
             break;
         }
         if (loader != null) {
-            loader(asset, (state == UDownload.State.ERROR) || (state == UDownload.State.CANCELLED) ? null : UDownload._jobs[job]._www ?? (object)UDownload._jobs[job]._item._cachePath);
+            loader(asset, (state == UDownload.State.Failed) || (state == UDownload.State.Cancelled) ? null : UDownload._jobs[job]._www ?? (object)UDownload._jobs[job]._item._cachePath);
         }
         UDownload._jobs[job]._retries = 0;
     }
@@ -1746,11 +1746,11 @@ public class CaramelController : CaramelBehaviour {
         UDownloadList.Item item;
         if (UDownloadList._history.TryGetValue(asset, out item)) {
             switch (item._bundle) {
-            case UDownloadList.Bundle.Cached:
-            case UDownloadList.Bundle.Internet:
+            case UDownloadList.Bundle.CompressedBundle:
+            case UDownloadList.Bundle.UncompressedBundle:
                 return WWW.LoadFromCacheOrDownload(item._cachePath, item._version);
-            case UDownloadList.Bundle.Local:
-            case UDownloadList.Bundle.Streaming:
+            case UDownloadList.Bundle.ZippedBundle:
+            case UDownloadList.Bundle.ZippedRaw:
                 return new WWW("file://" + item._cachePath);
             }
         }

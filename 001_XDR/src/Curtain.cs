@@ -36,7 +36,7 @@ public class Curtain:MonoBehaviour
         return obj;
     }
 
-	public static Curtain Create(Camera camera, Transform parent, float zLocalValue)
+	public static Curtain Create(Camera camera, Transform parent, float zLocalValue = 1.0f)
 	{
 		// Creates the curtain at z 0, then parents it; the local z set afterwards decides the
 		// depth.

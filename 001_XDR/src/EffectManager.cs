@@ -9,7 +9,7 @@ public class EffectManager : MonoBehaviour
 	public Effect	fishSprayTrailEffect	= null;
 	public Effect	fishSprayCrazyTrailEffect	= null;
 	public	float	trailCreateTime		= 0.2f;
-	private	eTrailEffectType	currentTrailEffectType	= eTrailEffectType.eFishSpary;
+	private	eTrailEffectType	currentTrailEffectType	= eTrailEffectType.eFishSpray;
 	public ArrayList	trailEffectPool		= new ArrayList();
 	public ArrayList	trailEffectCrazyPool= new ArrayList();
 
@@ -149,7 +149,7 @@ public class EffectManager : MonoBehaviour
 			}
 		}
 		
-		if(GUIManager.GetInstance().GetState() == GUI_STATE.GS_IDLE)
+		if(GUIManager.GetInstance().GetState() == eGUIState.eReady)
 		{	
 			if(GameManager.GetInstance().GetPlayer() != null)
 			{
@@ -231,7 +231,7 @@ public class EffectManager : MonoBehaviour
 		
 		int index = GetUsefulIndex(type);
 		Effect e = null;
-		if(type == eTrailEffectType.eFishSpary)
+		if(type == eTrailEffectType.eFishSpray)
 		{
 			e	= (Effect)trailEffectPool[index];
 		}
@@ -251,7 +251,7 @@ public class EffectManager : MonoBehaviour
 	private	int GetUsefulIndex(eTrailEffectType type)
 	{
 		int	i	= 0;
-		if(type == eTrailEffectType.eFishSpary)
+		if(type == eTrailEffectType.eFishSpray)
 		{
 			foreach(Effect e in trailEffectPool)
 			{

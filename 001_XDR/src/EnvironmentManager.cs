@@ -164,7 +164,7 @@ public class EnvironmentManager : MonoBehaviour
 		
 		// Changes are refused outside the idle screen; the automatic timer is still reset, so the
 		// skipped change waits for the next roll.
-		if (GUIManager.GetInstance() != null && GUIManager.GetInstance().GetState() != GUI_STATE.GS_IDLE)
+		if (GUIManager.GetInstance() != null && GUIManager.GetInstance().GetState() != eGUIState.eReady)
 		{
 			return;
 		}

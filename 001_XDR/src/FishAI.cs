@@ -207,7 +207,7 @@ public class FishAI : MonoBehaviour
 		
 		// A fight fish that is activated while the fight is in Nibbling goes straight to biting
 		// instead of swimming.
-		if ( fishType == eFishType.eFightFish )
+		if ( fishType == eFishType.eFightingFish )
 		{
 			if ( FightingSystemManager.GetInstance().GetFightingState() == eFightingState.Nibbling )
 			{
@@ -424,7 +424,7 @@ public class FishAI : MonoBehaviour
 	}
 	
 	// Vector3. startPos, targetPos
-    public bool Move(float stateSpeedMove, float stateSpeedRotate, bool isStun, bool isSmooth)
+    public bool Move(float stateSpeedMove, float stateSpeedRotate, bool isStun = false, bool isSmooth = false)
 	{
 		// Returning true means "still moving", so a stopped fish never makes the swimming state
 		// pick its next move.
@@ -436,7 +436,7 @@ public class FishAI : MonoBehaviour
 		Vector3 newVector = new Vector3( 0.0f, 0.0f, 0.0f );
 		float fightingDistance = 0.0f;
 		
-		if ( fishType == eFishType.eFightFish )
+		if ( fishType == eFishType.eFightingFish )
 		{
 			fightingDistance = FightingSystemManager.GetInstance().GetCurrectFightingDistance();
 		}
@@ -472,7 +472,7 @@ public class FishAI : MonoBehaviour
 				}
 				
 				// 스탠바이는 고정. 단, 게임 진행중일 때만
-				if ( fishType == eFishType.eFightFish 
+				if ( fishType == eFishType.eFightingFish 
 					&& GameManager.GetInstance().isGamePlayMode == true
 					&& FightingSystemManager.GetInstance().GetFightingState() == eFightingState.Fighting)
 				{
@@ -521,7 +521,7 @@ public class FishAI : MonoBehaviour
 		gameObject.transform.position =	Vector3.Lerp( startPosition, targetPosition, timeMove );
 		
 		// 스탠바이는 고정. 단, 게임 진행중일 때만
-		if ( fishType == eFishType.eFightFish 
+		if ( fishType == eFishType.eFightingFish 
 			&& GameManager.GetInstance().isGamePlayMode == true
 			&& FightingSystemManager.GetInstance().GetFightingState() == eFightingState.Fighting)
 		{

@@ -80,7 +80,7 @@ public class FishingLineRender : MonoBehaviour
 	/// <param name='isCurve'>
 	/// If set to <c>true</c> is curve.
 	/// </param>
-	public void SetActive(bool active, bool isCurve)
+	public void SetActive(bool active, bool isCurve = false)
 	{
 		curve = isCurve;
 		if (active)

@@ -3,9 +3,6 @@ public delegate void AnimationEffectEvent(string objectName, string eventName);
 public delegate void AquariumEventDelegate(AquariumManager.AquariumEvent eventType);
 public delegate bool CTimerCoroutineDelegate(CTimerCoroutine self);
 public delegate void CTimerDelegate(CTimer self);
-public delegate FightingEventReturn FightingSystemCasualDelegate(FightingEvent msg);
-public delegate void FishLoadCompleteDelegate();
-public delegate void FisheryLoadComplete(UnityEngine.GameObject fishery);
 /// <summary>
 /// Enum members without an explicit value continue from the previous one.
 /// </summary>
@@ -140,7 +137,8 @@ public enum ITEM_SLOT
     /// </summary>
     CLOTH_BOTTOM = 11,
     PET_1,
-    PET_2
+    PET_2,
+    MAX
 }
 public enum ITEM_USAGE
 {
@@ -179,9 +177,6 @@ public interface IUIListObjectEx : IUIObject
     bool selected { get; set; }
     void Delete();
 }
-public delegate void LoadAssetbundleAsyncDelegate(string objectName, UnityEngine.Object obj, string strScriptName);
-public delegate void LoadAssetbundleDelegate(string objectName, UnityEngine.Object obj);
-public delegate void LoadHabDelegate(UnityEngine.Object obj, eResourceType type, long id, string scriptName);
 public enum MAIL_LIST_TYPE
 {
     RECEIVED,

@@ -2860,7 +2860,7 @@ public class GUIManager : MonoBehaviourEx
 			{
 				UnityEngine.GameObject tempObj = (GameObject)Instantiate(popupQuestContent);
 				tempObj.GetComponent<PopupQuestContent>().ShowGlobal(tempQuest, tempQuest.nTargetCnt, QuestListItemData.QUEST_STATE.CLEAR);
-				if(tempQuest.nQuestGroup == (int)Quest.TYPE.MAIN)
+				if(tempQuest.nQuestGroup == (int)QuestData.QuestType.GROUP_MAIN)
 				{
 					#region --------------- 메인퀘 끝나면 알림창 ---------------
 					// The key-quest notice is attached only to quest index 5 of a special key

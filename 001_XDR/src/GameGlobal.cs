@@ -700,7 +700,7 @@ public class GameGlobal
 	}
 
 	// 외부에서 설정
-	public static void PNF_Set(Transform trans, Camera cam, UIInputEx recv, float depth)
+	public static void PNF_Set(Transform trans, Camera cam, UIInputEx recv = null, float depth = 100.0f)
 	{
 		m_pnfTransform = trans;
 		m_pnfCamera = cam;

@@ -1,3 +1,4 @@
+using XDR;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -535,7 +536,7 @@ public class GameMainScene : MonoBehaviourEx
 
 	public override bool OnNetQuestProgressInfo(CYLERIX_FISHING_QuestProgressInfoToC msg)
 	{
-		if (msg.nReqType == (uint)eFISHING_QUEST_PROGRESS_REQ_TYPE.Fishing_Req_Type_OneDayMission)
+		if (msg.nReqType == (uint)QuestData.QuestType.GROUP_ONEDAY)
 		{
 			// Counts one-day quests that are neither cleared nor rewarded; the count is kept in
 			// PlayerPrefs so it survives when the top pack is missing.
@@ -588,11 +589,11 @@ public class GameMainScene : MonoBehaviourEx
 			if (info != null)
 			{
 				//! 성별이 확실해지면 업데이트 해주자 
-				resetUser.m_userInfo.nFishItemBagSize = (uint)100000;
-				resetUser.m_userInfo.nFishBagSize = (uint)100000;
-				resetUser.m_userInfo.nFishTankSize = (uint)100000;
-				resetUser.m_userInfo.nGeneralBagSize = (uint)100000;
-				resetUser.m_userInfo.nPartsBagSize = (uint)100000;
+				resetUser.m_userInfo.nFishItemBagSize = 100000;
+				resetUser.m_userInfo.nFishBagSize = 100000;
+				resetUser.m_userInfo.nFishTankSize = 100000;
+				resetUser.m_userInfo.nGeneralBagSize = 100000;
+				resetUser.m_userInfo.nPartsBagSize = 100000;
 
 				resetUser.m_userInfo.nLevel = info.nLevel;
 				resetUser.m_userInfo.nEP = info.nEP;
@@ -607,7 +608,7 @@ public class GameMainScene : MonoBehaviourEx
 		return false;
 	}
 
-	public override bool OnNetWeltevelPromotionMastData(XDR_WeltevelPromotionMastDataToC msg)
+	public override bool OnNetGaeaPromotionMastData(XDR_WeltevelPromotionMastDataToC msg)
 	{
 		foreach (_WeltevelPromotionMastInfo info in msg.listPromotionMastInfo)
 		{
@@ -1035,7 +1036,7 @@ public class GameMainScene : MonoBehaviourEx
 			User friend = item.m_user;
 			NetUser._DebugPrint(friend);
 			ShowPopupLoading();
-			NetFish.instance.Send_VisitFriend(friend._number);
+			NetFish.instance.Send_VisitFriend((long)friend._number);
 		}
 	}
 

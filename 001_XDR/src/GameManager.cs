@@ -270,7 +270,7 @@ public class GameManager : MonoBehaviour
 		
 		ShowZoomInCamera(false);
 		
-		if( GameState.m_nCompetitionType != eCompetitionType.COMPETITION_NONE )
+		if( GameState.m_nCompetitionType != (int)eCompetitionType.COMPETITION_NONE )
 		{
 			SoundManager.GetInstance().Play("fish_app", false, false, false);
 		}
@@ -791,7 +791,7 @@ public class GameManager : MonoBehaviour
 		bShowFishTankCastingFail = false;
 		
 		// 슬롯 장착 상태
-		if( GameGlobal.me.CheckEquipment() != AVATAR_ERROR.OK )
+		if( GameGlobal.me.CheckEquipment() != ITEM_CHECK.OK )
 		{
 			UtilityFunction.ShowBasicSPopup(GameString.strCantCasting_Title, GameString.strCastingFailItemNotFound);
 			return false;

@@ -531,7 +531,7 @@ public class GamePlayScene : NetFishHandler
 		GameState.m_nWeather = msg.nWeather;
 
 		// 비, 눈 처리 
-		if( GUIManager.GetInstance().GetState() != eGUIState.eLobby )
+		if( GUIManager.GetInstance().GetState() != eGUIState.eReady )
 		{
 			if( msg.nWeather == 0 )
 			{
@@ -611,7 +611,7 @@ public class GamePlayScene : NetFishHandler
 
 		//게임 로직 무시한다.
 		//게임 끝인 상황이라 GAME Server에서 보내지 않았을 상황일때..(Lobby 화면이라면)
-		if( GUIManager.GetInstance().GetState() == eGUIState.eLobby )
+		if( GUIManager.GetInstance().GetState() == eGUIState.eReady )
 		{
 			if( TutorialManager.IsMainTutorialing() )
 			{
@@ -728,7 +728,7 @@ public class GamePlayScene : NetFishHandler
 		
 		// In the lobby the pause is shown at once; otherwise the message is stored to show later.
 		// Returns true in both cases.
-		if(GUIManager.GetInstance().GetState() == eGUIState.eLobby)
+		if(GUIManager.GetInstance().GetState() == eGUIState.eReady)
 		{	
 			GUIManager.GetInstance().ShowServicePause(Caramel.instance.errorMessage);
 		}

@@ -297,7 +297,7 @@ public class GaugeUI : MonoBehaviourEx
 		
 	}
 	
-	public void ShowGauge(bool show,bool isBig)
+	public void ShowGauge(bool show,bool isBig = false)
 	{	
 		if(show)
 		{
@@ -331,7 +331,7 @@ public class GaugeUI : MonoBehaviourEx
 		m_reelNormalBarBad.gameObject.SetActiveRecursively(true);
 	}
 	
-	public void SetHPGauge(float currHP, float totalHP, bool isProgress)
+	public void SetHPGauge(float currHP, float totalHP, bool isProgress = false)
 	{
 		if(isProgress)
 		{

@@ -191,7 +191,7 @@ public class KeepnetScene : MonoBehaviourEx
 			m_popupCollider.SetActiveRecursively( true );
 
 			CYLERIX_FISHING_GetOneDayInfoToS reqMsg = new CYLERIX_FISHING_GetOneDayInfoToS();
-			reqMsg.llMemberNo = GameGlobal.me.m_user._number;
+			reqMsg.llMemberNo = (long)GameGlobal.me.m_user._number;
 			NetFish.instance.Send_GetOneDayInfo( reqMsg );
 
 			PopupLoading.Create( m_cameraUI, transform, 200.0f );

@@ -62,7 +62,7 @@ public class ListItemBuddy : MonoBehaviourEx
 	{
 		// [갱신] 자신의 친구 
 		int point = 0;
-		_FISHING_SERVER_SocialPointInfo info = BuddyData.SocialPoint_Get(m_user._number);
+		_FISHING_SERVER_SocialPointInfo info = BuddyData.SocialPoint_Get((long)m_user._number);
 		if( null != info )
 		{
 			point = info.nPoint;
@@ -213,7 +213,7 @@ public class ListItemBuddy : MonoBehaviourEx
 		}
 		else
 		{
-			if(BuddyData.Gift_HasHistory(m_user._number))
+			if(BuddyData.Gift_HasHistory((long)m_user._number))
 				EnableGift(false);
 			else
 				EnableGift(true);

@@ -114,7 +114,7 @@ public class ListItemRank : MonoBehaviour
 		}
 		else
 		{
-			m_textScore.Text = CUtility.MoneyToStringComma(user._score) + "point";
+			m_textScore.Text = CUtility.MoneyToStringComma((long)user._score) + "point";
 		}
 
 		m_user = user;

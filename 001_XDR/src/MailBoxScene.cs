@@ -1,3 +1,4 @@
+using XDR;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,6 +14,14 @@ public class MailBoxScene : MonoBehaviourEx
 	/// Page size sent with every list request, both received and sent.
 	/// </summary>
 	const int	MAIL_COUNT_PER_PAGE			= 10;
+
+	/// <summary>
+	/// Attachment slot of a mail's item (the key of _HSPMailContent.listItem); mails carry their item in slot 1.
+	/// </summary>
+	public enum MAIL_ITEM_SLOT
+	{
+		GROUP_1	= 1,
+	}
 	
 	public Camera				uiCamera;
 	public UIGroup				ui;

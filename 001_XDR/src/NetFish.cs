@@ -1,5 +1,6 @@
 #define WBERS
 
+using XDR;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -3552,15 +3553,15 @@ public class NetFish : NetFishHandler
 				CYLERIX_FISHING_QuestProgressInfoToC msg = (CYLERIX_FISHING_QuestProgressInfoToC)message;
 				// Quest progress lists are replaced by request type before handlers run, so they
 				// read the new data.
-				if (msg.nReqType == (int)QuestData.QUEST_GROUP.Main)
+				if (msg.nReqType == (int)QuestData.QuestType.GROUP_MAIN)
 				{
 					QuestData.m_lstMainQuestProgressInfo = msg.lstMainQuestProgressInfo;
 				}
-				else if (msg.nReqType == (int)QuestData.QUEST_GROUP.Oneday)
+				else if (msg.nReqType == (int)QuestData.QuestType.GROUP_ONEDAY)
 				{
 					QuestData.m_lstOnedayQuestProgressInfo = msg.lstOnedayQuestProgressInfo;
 				}
-				else if (msg.nReqType == (int)QuestData.QUEST_GROUP.All)
+				else if (msg.nReqType == (int)QuestData.QuestType.ALL)
 				{
 					QuestData.m_lstMainQuestProgressInfo = msg.lstMainQuestProgressInfo;
 					QuestData.m_lstOnedayQuestProgressInfo = msg.lstOnedayQuestProgressInfo;

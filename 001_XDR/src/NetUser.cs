@@ -2125,5 +2125,12 @@ public class NetUser
 
 	public void _DebugPrintUserSpec(){
 	}
+
+	public void _DebugPrintSignin(){
+		_DebugPrint(m_user);
+	}
+
+	public void _DebugPrintChannel(){
+	}
 	
 }

@@ -43,7 +43,7 @@ public class Note : MonoBehaviour
 
         if (isShow == true)
         {
-            if (kind == eNoteKind.eNormalNote)
+            if (kind == eNoteKind.eNormal)
             {
                 // Exactly one visual set is active for each kind; a miss-bonus note also shows
                 // m_life.
@@ -84,7 +84,7 @@ public class Note : MonoBehaviour
         }
         else
         {
-            if (kind == eNoteKind.eNormalNote)
+            if (kind == eNoteKind.eNormal)
             {
                 InOutIdle inoutidle = m_normal.GetComponent<InOutIdle>();
                 inoutidle.Out();

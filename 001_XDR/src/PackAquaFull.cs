@@ -119,7 +119,7 @@ public class PackAquaFull : MonoBehaviourPack {
 	/// param type 타입
 	/// param up true:위로 붙음, false:아래로 붙음
 	///
-	public void SetType( AquariumManager.AquariumEvent type, bool up ) {
+	public void SetType( AquariumManager.AquariumEvent type, bool up = false ) {
 		//
 		// 황금 물고기 + 도감완성 출력
 		//

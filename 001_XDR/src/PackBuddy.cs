@@ -682,7 +682,7 @@ public class PackBuddy : MonoBehaviourPack
 				Buddy_List_SetSelected(go.transform.parent.gameObject);
 				ListItemBuddy bud = Buddy_List_GetSelected();
 				ShowPopupLoading();
-				NetFish.instance.Send_VisitFriend(bud.m_user._number);
+				NetFish.instance.Send_VisitFriend((long)bud.m_user._number);
 			}
 			else if(go.name.EndsWith("Button Remove"))
 			{
@@ -721,7 +721,7 @@ public class PackBuddy : MonoBehaviourPack
 					ListItemBuddy 						bud = Buddy_List_GetSelected();
 					List<_FISHING_User_SocialGift> 		details = new List<_FISHING_User_SocialGift>();
 					_FISHING_User_SocialGift			gift = new _FISHING_User_SocialGift();
-					gift.llReceiveUserNo				= bud.m_user._number;
+					gift.llReceiveUserNo				= (long)bud.m_user._number;
 					gift.nSeq							= tile.m_gift.nSeq;
 					details.Add(gift);
 					
@@ -778,7 +778,7 @@ public class PackBuddy : MonoBehaviourPack
 				{
 					PopupBuddy.DelInstance();
 					ListItemBuddy bud = Buddy_List_GetSelected();
-					NetFish.instance.Send_HSPFriendRemove(bud.m_user._number);
+					NetFish.instance.Send_HSPFriendRemove((long)bud.m_user._number);
 					ShowPopupLoading();
 				}
 			}
@@ -882,7 +882,7 @@ public class PackBuddy : MonoBehaviourPack
 		{
 			m_gift_ListItemPrefab = Resources.Load("Prefab/CCO Buddy/ListItem Buddy, Gift") as GameObject;
 		}
-        UIListItemEx 		listItem 	= (UIListItemEx)m_gift_ListItem.CreateItem(m_gift_ListItemPrefab);
+        UIListItemContainerEx listItem = (UIListItemContainerEx)m_gift_ListItem.CreateItem(m_gift_ListItemPrefab);
 		ListItemBuddyGift 	gift 		= (ListItemBuddyGift)listItem;
 		gift.Hide(false);
 		gift.HideDisable(true);

@@ -176,7 +176,7 @@ public class PackBuddyHome : MonoBehaviourPack
 			}
 			m_fishTextSizeGrade.Text = sizeGradeText + "Rarity Level";
 
-			SetRare( ftm.nRareRatio );
+			SetRare( (int)ftm.nRareRatio );
 			m_fishQuestion.gameObject.active = false;
 		}
 		else

@@ -134,7 +134,7 @@ public class PackLanding : MonoBehaviourPack
 		return packLanding;
 	}
 
-	public static PackLanding Create(Transform parent, Camera cam, UIInputEx recv, NetUser user, int fishID, float size, bool bNew, bool bBig, int nExp, int sizeGrade, float addExpRatio, bool bLevelUp, int nPrevEP, int nPrevMaxEP, bool showButtons, bool bBreakPersnalRecord, bool bBreakWorldRecord, int rewardGold)
+	public static PackLanding Create(Transform parent, Camera cam, UIInputEx recv, NetUser user, int fishID, float size, bool bNew, bool bBig, int nExp, int sizeGrade, float addExpRatio, bool bLevelUp = false, int nPrevEP = 0, int nPrevMaxEP = 0, bool showButtons = true, bool bBreakPersnalRecord = false, bool bBreakWorldRecord = false, int rewardGold = 0)
 	{
 		PackLanding packLanding = PackLanding.Create(parent);
 		packLanding.LandingSetupAll(cam, recv, user, fishID, size, bNew, bBig, nExp, sizeGrade, addExpRatio, bLevelUp, nPrevEP, nPrevMaxEP);
@@ -312,7 +312,7 @@ public class PackLanding : MonoBehaviourPack
 		base.StartCoroutine(this.StartEffectRareStar(this.m_nRareRatio));
 	}
 
-	public void SetEnableFishRelease(bool enable, bool immediate)
+	public void SetEnableFishRelease(bool enable, bool immediate = false)
 	{
 		this.m_isEnableReleaseFish = enable;
 		if (immediate)

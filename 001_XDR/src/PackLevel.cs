@@ -550,21 +550,21 @@ public class PackLevel : MonoBehaviourPack
 			{							
 				// A set costume occupies both top and bottom, so both slots are emptied before it
 				// is placed.
-				preUser.m_itemSlot[(int)ITEM_SLOT.CostumeTop] = null;
-				preUser.m_itemSlot[(int)ITEM_SLOT.CostumeBottom] = null;								
+				preUser.m_itemSlot[(int)ITEM_SLOT.CLOTH_TOP_SET] = null;
+				preUser.m_itemSlot[(int)ITEM_SLOT.CLOTH_BOTTOM] = null;								
 			}
 			// kind가 단일은 원래 입고 있던 의상이 세트이면 해제
 			else
 			{
-				GameItem OldItem = preUser.m_itemSlot[(int)ITEM_SLOT.CostumeTop];
+				GameItem OldItem = preUser.m_itemSlot[(int)ITEM_SLOT.CLOTH_TOP_SET];
 				if( OldItem != null ) 
 				{
 					// A single costume piece replaces a worn set entirely, so both halves of the
 					// set are removed.
 					if( ItemData.IsClothSet( OldItem.GetID() ) )
 					{
-						preUser.m_itemSlot[(int)ITEM_SLOT.CostumeTop] = null;
-						preUser.m_itemSlot[(int)ITEM_SLOT.CostumeBottom] = null;								
+						preUser.m_itemSlot[(int)ITEM_SLOT.CLOTH_TOP_SET] = null;
+						preUser.m_itemSlot[(int)ITEM_SLOT.CLOTH_BOTTOM] = null;								
 					}
 				}
 			}

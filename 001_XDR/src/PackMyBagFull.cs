@@ -68,7 +68,7 @@ public class PackMyBagFull : MonoBehaviourPack
 
     public static PackMyBagFull Create(UnityEngine.Transform parent,
                                        UnityEngine.Camera cam, UIInputEx recv,
-                                       NetUser user, bool tile, UnityEngine.Camera tileCam)
+                                       NetUser user, bool tile, UnityEngine.Camera tileCam = null)
     {
         // Existing packs are reused and switched to the MyBag layout. Missing ones are created
         // here and marked as owned.

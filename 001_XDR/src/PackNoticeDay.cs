@@ -335,7 +335,7 @@ public class PackNoticeDay : MonoBehaviourPack
 			UIBoxCollider collider = go.GetComponent<UIBoxCollider>();
 			// A swipe to the right shows the previous banner and a swipe to the left the next; a
 			// successful swipe restarts the 3-second rolling timer.
-			if(UIBoxCollider.Slide.Press == collider.GetSlide()){
+			if(UIBoxCollider.Slide.None == collider.GetSlide()){
 				SceneUtility.OpenEventURL();
 			}else if(UIBoxCollider.Slide.Right == collider.GetSlide()){
 				if(true == GoLeft()){

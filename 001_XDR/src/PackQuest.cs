@@ -308,7 +308,7 @@ public class PackQuest : MonoBehaviourPack
                         {
                             if (questProgress.nId == questMasterInfo.nId)
                             {
-                                if (questMasterInfo.nQuestGroup == (int)QuestType.Main_Quest)
+                                if (questMasterInfo.nQuestGroup == (int)QuestData.QuestType.GROUP_MAIN)
                                 {
                                     NewQuest = questMasterInfo;
                                     break;
@@ -359,7 +359,7 @@ public class PackQuest : MonoBehaviourPack
                         {
                             if (questProgress.nId == questMasterInfo.nId)
                             {
-                                if (questMasterInfo.nQuestGroup == (int)QuestType.Main_Quest)
+                                if (questMasterInfo.nQuestGroup == (int)QuestData.QuestType.GROUP_MAIN)
                                 {
                                     NewQuest = questMasterInfo;
                                     break;

@@ -67,7 +67,7 @@ public class PackStoreFull : MonoBehaviourPack {
 		return s_instance;
 	}
 
-	public static PackStoreFull Create( Transform parent, Camera cam, UIInputEx recv, NetUser user, bool tile, Camera tileCam ) {
+	public static PackStoreFull Create( Transform parent, Camera cam, UIInputEx recv, NetUser user, bool tile, Camera tileCam = null ) {
 		PackStoreFull pack = Create(parent);
 
 		if ( PackAvatar.IsExist() ) {

@@ -1,5 +1,6 @@
 #define WBERS
 
+using XDR;
 using System;
 using System.Collections;
 using System.Collections.Generic;

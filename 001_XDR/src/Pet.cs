@@ -187,7 +187,7 @@ public class Pet : MonoBehaviour
 		Vector3 dir = Vector3.zero;
 		
 		// Any value other than Forward turns the pet 180 degrees about y.
-		if(dirType == PetDirection.Forward)
+		if(dirType == PetDirection.Foward)
 			dir.y = 0.0f;
 		else
 			dir.y = 180.0f;

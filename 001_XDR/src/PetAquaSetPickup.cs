@@ -193,7 +193,7 @@ public class PetAquaSetPickup : Pet
 			// GUIManager가 NULL 이아니면 해당 상태가 아니면 수행하지 않는다.
 			if(GUIManager.GetInstance() != null)
 			{
-				if(GUIManager.GetInstance().GetState() != eGUIState.None)
+				if(GUIManager.GetInstance().GetState() != eGUIState.eReady)
 					break;
 			}
 			

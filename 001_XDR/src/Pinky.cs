@@ -336,7 +336,7 @@ public class Pinky : Pet
 						if ( m_isFriendPet == true )
 							break;
 
-						if ( GUIManager.GetInstance() != null && GUIManager.GetInstance().GetState() != GUI_STATE.STATE_NORMAL)
+						if ( GUIManager.GetInstance() != null && GUIManager.GetInstance().GetState() != eGUIState.eReady)
 						{
 							break;
 						}

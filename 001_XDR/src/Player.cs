@@ -519,7 +519,7 @@ public class Player : MonoBehaviour {
                 // excluded), plays only when the type2 idle is chosen, in play mode, with no UI
                 // open and no curtain showing. The timer is never restarted here, so once it fires
                 // this check stays true.
-                if ( m_timerIdleSound.IsActive() && m_timerIdleSound.IsTriggered() && isGamePlayMode && GUIManager.GetInstance() != null && GUIManager.GetInstance().GetState() == GUISTATE.NONE && GameState.m_bCurtain == false ) {
+                if ( m_timerIdleSound.IsActive() && m_timerIdleSound.IsTriggered() && isGamePlayMode && GUIManager.GetInstance() != null && GUIManager.GetInstance().GetState() == eGUIState.eReady && GameState.m_bCurtain == false ) {
                     int nVoice = Random.Range(1, 5);
                     string sound;
                     if ( GameGlobal.me.m_userInfo.nCharacterGender == 0 ) {
@@ -1575,7 +1575,7 @@ public class Player : MonoBehaviour {
     /// has no visual.
     /// </summary>
     public static eResourceType ItemSlot2ResourceType( ITEM_SLOT slot ) {
-        if ( slot == ITEM_SLOT.EMPTY )
+        if ( slot == ITEM_SLOT.NONE )
             return eResourceType.None;
         else if ( slot == ITEM_SLOT.ROD )
             return eResourceType.Rod;
@@ -2492,7 +2492,7 @@ public class Player : MonoBehaviour {
 
 	public void PetActiveAquaCoinFull()
 	{
-		if(GameGlobal.me.HasHarvestGold() == false)
+		if(GameGlobal.me.HasHarvestGold() == ITEM_SLOT.NONE)
 		{
 			return;
 		}
@@ -2512,7 +2512,7 @@ public class Player : MonoBehaviour {
 
 	public void PetActiveAquaSetFull()
 	{
-		if(GameGlobal.me.HasHarvestSet() == false)
+		if(GameGlobal.me.HasHarvestSet() == ITEM_SLOT.NONE)
 		{
 			return;
 		}
@@ -2535,7 +2535,7 @@ public class Player : MonoBehaviour {
     /// </summary>
     /// <param name="activeType"></param>
     /// <param name="data"></param>
-    public void PetActiveAll(PetActivityType activeType, ActivityData data)
+    public void PetActiveAll(PetActivityType activeType, ActivityData data = null)
     {
         GameItem petItem = GameGlobal.me.GetSlot(ITEM_SLOT.PET_1);
         GameItem petItem2 = GameGlobal.me.GetSlot(ITEM_SLOT.PET_2);

@@ -564,7 +564,7 @@ public class PointData : MonoBehaviour
 
         // Nothing is sent when there is no rank holder (0) or when the rank holder is the player.
         // m_bSendVisitUser blocks repeat sends.
-        if (m_llRankUser != 0 && GameGlobal.me.m_user._number != m_llRankUser)
+        if (m_llRankUser != 0 && (long)GameGlobal.me.m_user._number != m_llRankUser)
         {
             NetFish.instance.Send_VisitFriend(m_llRankUser);
             m_bSendVisitUser = true;

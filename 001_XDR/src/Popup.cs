@@ -118,6 +118,13 @@ public class Popup : MonoBehaviourEx
 		}
 	}
 	
+	// Without a camera the pop-up keeps its own alignment (PopupItemOK, PopupItemGift).
+	public virtual void ShowModal(UIGroup parent)
+	{
+		m_UI.SetParent(parent);
+		ShowModal();
+	}
+	
 	public virtual void ShowModal(UIGroup parent, Camera camera)
 	{
 		// The parent must be set before ShowModal so BlockParent acts on this parent.

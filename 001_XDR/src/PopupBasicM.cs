@@ -72,7 +72,7 @@ public class PopupBasicM : Popup
         }
     }
 
-    public void ShowGlobal(UIInputEx recv, Layout layout, bool warning, bool close)
+    public void ShowGlobal(UIInputEx recv, Layout layout, bool warning = false, bool close = false)
     {
         m_objectGlobalView = SceneUtility.CreateGlobalView(true);
         Camera camera = m_objectGlobalView.GetComponent<Camera>();

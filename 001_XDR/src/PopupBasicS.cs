@@ -96,7 +96,7 @@ public class PopupBasicS : Popup
         m_instanceCount --;
     }
 
-    public void ShowGlobal(UIInputEx recv, Layout layout, bool warning, bool close)
+    public void ShowGlobal(UIInputEx recv, Layout layout, bool warning = false, bool close = false)
     {
         m_objectGlobalView = SceneUtility.CreateGlobalView(true);
         Camera camera = m_objectGlobalView.GetComponent<Camera>();
@@ -105,7 +105,7 @@ public class PopupBasicS : Popup
         Show_Common(camera.transform, camera, recv, layout, warning, close);
     }
 
-    public void ShowModal(Transform parent, Camera cam, UIInputEx recv, UIGroup ui, Layout layout, bool warning, bool close)
+    public void ShowModal(Transform parent, Camera cam, UIInputEx recv, UIGroup ui, Layout layout, bool warning = false, bool close = false)
     {
         base.ShowModal(ui, cam);
         Show_Common(parent, cam, recv, layout, warning, close);

@@ -22,7 +22,7 @@ public class PopupBreakItemDialog : Popup
 	static public void DelInstance()
 	{
 		if( null != m_instance ) { GameObject.Destroy( m_instance.gameObject ); m_instance = null; }
-		else CUtility.Assert( false );
+		else CAssert.Test( false );
 	}
 
 	public override void OnDestroy()

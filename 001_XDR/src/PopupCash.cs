@@ -46,7 +46,7 @@ public class PopupCash : Popup
 		}
 		else
 		{
-			CUtility.Assert( false );
+			CAssert.Test( false );
 		}
 	}
 

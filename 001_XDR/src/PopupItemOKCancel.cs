@@ -1,3 +1,4 @@
+using XDR;
 using UnityEngine;
 using System;
 

@@ -44,7 +44,7 @@ public class PopupLoading : MonoBehaviour
 	}
 
 	public static PopupLoading
-	Create(Camera camera, Transform parent, float zLocalValue)
+	Create(Camera camera, Transform parent, float zLocalValue = -200.0f)
 	{
 		m_reference++;
 

@@ -578,7 +578,7 @@ public class PopupQuestContent : MonoBehaviourEx
 				
 				// This can call CheckMainQuestRequest a second time when fishing was pressed and
 				// no popup is open.
-				if (GUIManager.GetInstance().currentState == GUIManager.POPUP_STATE.NONE)
+				if (GUIManager.GetInstance().currentState == eGUIState.eReady)
 				{
 					GUIManager.GetInstance().CheckMainQuestRequest();
 				}

@@ -320,7 +320,7 @@ public class PremiumPointData : MonoBehaviour
 	
 	void OnBtnUser()
 	{
-		if(m_llRankUser != 0 && GameGlobal.me.m_user._number != m_llRankUser)
+		if(m_llRankUser != 0 && (long)GameGlobal.me.m_user._number != m_llRankUser)
 		{
 			NetFish.instance.Send_VisitFriend(m_llRankUser);
 		}

@@ -1,3 +1,4 @@
+using XDR;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
@@ -1461,16 +1462,16 @@ public class SceneUtility
             {
                 // If both alerts are pending, nothing new is shown. If gold is already pending,
                 // GoldFull is dropped. If only the set is pending, GoldFull is kept.
-                if (GameGlobal.me.HasHarvestGold() != AquariumManager.AquariumEvent.None &&
-                    GameGlobal.me.HasHarvestSet() != AquariumManager.AquariumEvent.None)
+                if (GameGlobal.me.HasHarvestGold() != ITEM_SLOT.NONE &&
+                    GameGlobal.me.HasHarvestSet() != ITEM_SLOT.NONE)
                 {
                     newEventType = AquariumManager.AquariumEvent.None;
                 }
-                else if (GameGlobal.me.HasHarvestGold() != AquariumManager.AquariumEvent.None)
+                else if (GameGlobal.me.HasHarvestGold() != ITEM_SLOT.NONE)
                 {
                     newEventType = AquariumManager.AquariumEvent.None;
                 }
-                else if (GameGlobal.me.HasHarvestSet() != AquariumManager.AquariumEvent.None)
+                else if (GameGlobal.me.HasHarvestSet() != ITEM_SLOT.NONE)
                 {
                     // keep eventType
                 }
@@ -1479,34 +1480,34 @@ public class SceneUtility
             {
                 // This mirrors the GoldFull case. A pending set alert drops
                 // SetCollectionCompleted, and a pending gold alert alone keeps it.
-                if (GameGlobal.me.HasHarvestGold() != AquariumManager.AquariumEvent.None &&
-                    GameGlobal.me.HasHarvestSet() != AquariumManager.AquariumEvent.None)
+                if (GameGlobal.me.HasHarvestGold() != ITEM_SLOT.NONE &&
+                    GameGlobal.me.HasHarvestSet() != ITEM_SLOT.NONE)
                 {
                     newEventType = AquariumManager.AquariumEvent.None;
                 }
-                else if (GameGlobal.me.HasHarvestGold() != AquariumManager.AquariumEvent.None)
+                else if (GameGlobal.me.HasHarvestGold() != ITEM_SLOT.NONE)
                 {
                     // keep eventType
                 }
-                else if (GameGlobal.me.HasHarvestSet() != AquariumManager.AquariumEvent.None)
+                else if (GameGlobal.me.HasHarvestSet() != ITEM_SLOT.NONE)
                 {
                     newEventType = AquariumManager.AquariumEvent.None;
                 }
             }
             else if (eventType == AquariumManager.AquariumEvent.All)
             {
-                if (GameGlobal.me.HasHarvestGold() != AquariumManager.AquariumEvent.None &&
-                    GameGlobal.me.HasHarvestSet() != AquariumManager.AquariumEvent.None)
+                if (GameGlobal.me.HasHarvestGold() != ITEM_SLOT.NONE &&
+                    GameGlobal.me.HasHarvestSet() != ITEM_SLOT.NONE)
                 {
                     newEventType = AquariumManager.AquariumEvent.None;
                 }
-                else if (GameGlobal.me.HasHarvestGold() != AquariumManager.AquariumEvent.None)
+                else if (GameGlobal.me.HasHarvestGold() != ITEM_SLOT.NONE)
                 {
                     // Gold is already pending, so of the two states in All, only the set alert is
                     // left to show.
                     newEventType = AquariumManager.AquariumEvent.SetCollectionCompleted;
                 }
-                else if (GameGlobal.me.HasHarvestSet() != AquariumManager.AquariumEvent.None)
+                else if (GameGlobal.me.HasHarvestSet() != ITEM_SLOT.NONE)
                 {
                     // The set is already pending, so of the two states in All, only the gold alert
                     // is left to show.
@@ -1970,7 +1971,7 @@ public class SceneUtility
         PackBackground.Destroy();
     }
     
-    public static void BackgroundAvatarCamera(bool bg, bool me, bool buddy)
+    public static void BackgroundAvatarCamera(bool bg = false, bool me = false, bool buddy = false)
     {
         if (PackBackground.IsExist())
         {
@@ -2082,7 +2083,7 @@ public class SceneUtility
     /// <summary>
     /// The loading popup is placed depth units in front of the camera along z.
     /// </summary>
-    public static void ShowPopupLoading(Camera cam, float depth)
+    public static void ShowPopupLoading(Camera cam, float depth = 50f)
     {
         PopupLoading.Create(cam, cam.transform.position.z + depth);
     }

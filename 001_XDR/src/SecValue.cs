@@ -161,6 +161,11 @@ public class SecInt : SecValue {
 	public static implicit operator SecInt(int value) {
 		return new SecInt(value);
 	}
+	// The item masters' uint values (NetUser.UpdateSpec) are cast straight to SecInt; taking long
+	// here leaves int's own implicit conversion the better one for the smaller types.
+	public static explicit operator SecInt(long value) {
+		return new SecInt((int)value);
+	}
 	public static implicit operator int(SecInt secInt) {
 		return BitConverter.ToInt32(secInt._chain.data, 0);
 	}

@@ -86,7 +86,7 @@ public class SoundManager : MonoBehaviour
     /// The BGM option mutes BGM through its volume but still plays it; with effects off, effect
     /// sounds are skipped and false is returned.
     /// </summary>
-    public bool Play(string name, bool isLoop, bool isBGM, bool isAssetBundle)
+    public bool Play(string name, bool isLoop = false, bool isBGM = false, bool isAssetBundle = false)
     {
         if (isBGM == true)
         {
@@ -135,7 +135,7 @@ public class SoundManager : MonoBehaviour
         return true;
     }
 
-    public bool PlayEx(string name, bool isLoop, bool isBGM, bool isAssetBundle, bool isMultiplePlay)
+    public bool PlayEx(string name, bool isLoop, bool isBGM = false, bool isAssetBundle = false, bool isMultiplePlay = true)
     {
         if (isBGM == true)
         {

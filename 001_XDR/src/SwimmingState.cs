@@ -26,7 +26,7 @@ public class SwimmingState : FishAIState
 		fish.AnimationPlay( "idle" );
 		
 		// A fight fish always swims at random near the float, whatever its set move type.
-		if ( fishObject.fishType == eFishType.eFightFish )
+		if ( fishObject.fishType == eFishType.eFightingFish )
 		{
 			makeTargetPosition( eMoveType.eRandom );
 		}

@@ -1581,7 +1581,7 @@ public class TargetUI : MonoBehaviourEx
         // the game.
         for (int i = 0; i < attackPoint; i++)
         {
-            GUIManager.GetInstance().m_gaugeUI.Miss();
+            GUIManager.GetInstance().m_gaugeUI.Miss(true);
             yield return null;
         }
         SoundManager.GetInstance().Play("fish_attack_heart_v1", false, false);
@@ -2331,7 +2331,7 @@ public class TargetUI : MonoBehaviourEx
     }
 
     // note
-    public void ShowNote(int index, eNoteKind kind, bool isFirst)
+    public void ShowNote(int index, eNoteKind kind, bool isFirst = true)
     {
         // 맨앞과 맨뒤에는 note를 보여주지 않는다.
         if (index <= 0 || index >= (FightingSystemConst.m_targetMax - 1))

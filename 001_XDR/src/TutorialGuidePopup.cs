@@ -193,8 +193,8 @@ public class TutorialGuidePopup : MonoBehaviour
 		Vector2 npcPos,
 		Vector2 boardSize,
 		string text,
-		bool showNextBtn,
-		bool showCurtain
+		bool showNextBtn = false,
+		bool showCurtain = false
 	)
 	{
 		// すでにアクティブな状態、テキストが同じ場合は

@@ -1877,7 +1877,7 @@ public class TutorialManager : MonoBehaviour
 			int[] indexList = { 0, 1, 2, 3, 4, 5, 6, 6, 6 };
 			int listIndex = 3; //소모하기
 			for (int i = 0; i < itemIdList.Length; ++i) {
-				uint count = GameGlobal.me.GetItemRemainCount(itemIdList[i]);
+				int count = GameGlobal.me.GetItemRemainCount(itemIdList[i]);
 				if (0 < count) {
 					listIndex = indexList[i];
 					break;

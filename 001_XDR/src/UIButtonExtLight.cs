@@ -108,7 +108,7 @@ public class UIButtonExtLight : AutoSpriteControlBase
 
 	Material _sharedMaterial;
 
-	AnimateScale _transitScale;
+	protected AnimateScale _transitScale;
 
 	SpriteRoot.ANCHOR_METHOD _previousAnchor = SpriteRoot.ANCHOR_METHOD.TEXTURE_OFFSET;
 

@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using System.Collections.Generic;
 using XDR;
+using Translator = XDR.Translator;
 
 
 /***********************************************************

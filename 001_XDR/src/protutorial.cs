@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 
 using XDR;
+using Translator = XDR.Translator;
 
 /// <summary>
 /// 50085370 - Field Message: CYLERIX_FISHING_VisitFriendAquariumToS - 다른 유저의 수족관을 방문한다.

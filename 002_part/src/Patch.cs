@@ -12,6 +12,7 @@ public class Patch
     public const int              ClipFill = int.MinValue + 1; // 0x80000001
     public const int              Previous = 0;
     public const int              Next     = 1;
+    public enum Offset { Previous = Patch.Previous, Next = Patch.Next }
 
     public        Params          _patched;
     public        float           _width;

@@ -30,6 +30,8 @@ public class PatchTableView : MonoBehaviour
 	private Range _visibleRows = new Range(-1, 0);
 	private Range _visibleCols = new Range(-1, 0);
 	public List<Transform> _virtuals;
+	// The visible run of rows or columns; nested, so it is found before System.Range.
+	public struct Range { public int from, count; public Range(int from, int count) { this.from = from; this.count = count; } }
 
 
 

@@ -87,7 +87,8 @@ public class PatchWorker
 		PointFilter = 2,
 		ClampMode = 4,
 		ClearPixels = 8,
-		ClearPixelsReadable = 16
+		ClearPixelsReadable = 16,
+		MarkROnly = 32
 	}
 
 

@@ -119,7 +119,7 @@ namespace XDR
                 int i;
                 for (i = 0; i < size; i++)
                 {
-                    XDR._FISHING_ITEM iter = new XDR._FISHING_ITEM();
+                    _FISHING_ITEM iter = new _FISHING_ITEM();
                     XDR.Translator.Serializer.LoadMessage(stream, iter);
                     this.lstItemList.AddLast(iter);
                 }

@@ -85,7 +85,7 @@ namespace XDR
                 for (i = 0; i < size; i++)
                 {
                     // A fresh item per element, so each list entry is a separate object.
-                    XDR._FISHING_ITEM iter = new XDR._FISHING_ITEM();
+                    _FISHING_ITEM iter = new _FISHING_ITEM();
                     XDR.Translator.Serializer.LoadMessage(stream, iter);
                     this.lstItemList.AddLast(iter);
                 }

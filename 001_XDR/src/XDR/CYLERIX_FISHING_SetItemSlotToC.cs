@@ -91,7 +91,7 @@ namespace XDR
                 for (i = 0; i < size; i++)
                 {
                     // Each entry is a new item object filled from the stream.
-                    XDR._FISHING_ITEM iter = new XDR._FISHING_ITEM();
+                    _FISHING_ITEM iter = new _FISHING_ITEM();
                     XDR.Translator.Serializer.LoadMessage(stream, iter);
                     this.listItemResult.AddLast(iter);
                 }

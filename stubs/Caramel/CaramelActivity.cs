@@ -1,0 +1,180 @@
+// Stand-in for the phone platform of the Caramel SDK: the Java class com/mivanix/caramel/CaramelActivity
+// that CaramelController reaches through AndroidJNI. It signs a local user in, answers the user, friend,
+// photo and record queries from what it holds, leaves purchases unpaid, and shows no native screen.
+// Its answers (UnitySendMessage in the real platform) reach the "Caramel Controller" on the next frame.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class CaramelActivity {
+    public const string ClassName = "com/mivanix/caramel/CaramelActivity";
+
+    // the local user (tests may change these before signing in)
+    public static ulong UserNumber = 1000001;
+    public static int Age = 20;
+    public static string Alias = "local";
+    public static string Nick = "Player";
+    public static string DeviceId = "desktop-device";
+    public static bool SignedIn = true;
+
+    // purchases stay unpaid; only a test sets this to let one pay
+    public static bool PurchasesPay;
+
+    static readonly Queue<KeyValuePair<string, string>> _callbacks = new Queue<KeyValuePair<string, string>>();
+    static readonly object _lock = new object();
+    static bool _registered;
+    static string _ticket = string.Empty;
+    static int _records;
+
+    public static void Register() {
+        if (_registered) return;
+        _registered = true;
+        AndroidJNI.RegisterClass(ClassName, Call);
+    }
+
+    // answers are delivered later by Pump, never from inside the call
+    static void Answer(string method, string argument) {
+        lock (_lock) {
+            _callbacks.Enqueue(new KeyValuePair<string, string>(method, argument));
+        }
+    }
+
+    // called from Caramel's per-frame pump: delivers what was queued before this frame
+    public static void Pump() {
+        KeyValuePair<string, string>[] due;
+        lock (_lock) {
+            if (_callbacks.Count == 0) return;
+            due = _callbacks.ToArray();
+            _callbacks.Clear();
+        }
+        foreach (KeyValuePair<string, string> callback in due) {
+            GameObject target = GameObject.Find("Caramel Controller");
+            if (target != null) {
+                target.SendMessage(callback.Key, callback.Value, SendMessageOptions.DontRequireReceiver);
+            } else if (Caramel.instance.controller != null) {
+                Caramel.instance.controller.SendMessage(callback.Key, callback.Value, SendMessageOptions.DontRequireReceiver);
+            }
+        }
+    }
+
+    static string Hex(int n) { return n.ToString("X"); }
+
+    static string Counted(string s) { return Hex(s.Length) + ";" + s + ";"; }
+
+    // Sugar login record: '1', separator, no error word, error code 0, ticket, no description, server and
+    // LCS unchanged, the photo address as it is, then the SNS sign-in state and the lock flag
+    static string LoginRecord() {
+        _ticket = "LOCAL-" + UserNumber.ToString("X");
+        string record = "1;;0;" + Counted(_ticket) + "0;0;0;";
+        CaramelController c = Caramel.instance.controller;
+        if (SignedIn && c != null) {
+            string photo = "http://" + c.addresses[CaramelController.Address.Photo] + ":" + c.ports[CaramelController.Address.Photo] + c.uris[CaramelController.Address.Photo];
+            record = "1;;0;" + Counted(_ticket) + "0;0;0;" + Counted(photo) + "00";
+        }
+        return record;
+    }
+
+    static object Call(string method, object[] args) {
+        switch (method) {
+        case "nomadLogin":
+        case "nomadAuto":
+            Answer("FinishLogin", LoginRecord());
+            return null;
+        case "nomadLogout":
+            _ticket = string.Empty;
+            Answer("FinishLogout", "1");
+            return null;
+        case "nomadDefault":
+        case "nomadUser":
+        case "nomadOther":
+        case "nomadFriends":
+        case "nomadMessages":
+        case "nomadRankings":
+        case "nomadAchievements":
+        case "nomadCustomers":
+        case "nomadHelp":
+        case "nomadWeb":
+        case "caramelFeed":
+            Answer("FinishNomad", string.Empty);
+            return null;
+        case "nomadGallery":
+            Answer("FinishGallery", string.Empty);
+            return null;
+        case "nomadSignin":
+            Answer("FinishSignin", "SigninCancelled");
+            return null;
+        case "nomadPause": {
+                int counter = Convert.ToInt32(args[0]);
+                if (counter > 0) Answer("FinishResume", counter.ToString());
+            }
+            return null;
+        case "nomadPurchase":
+            Answer("FinishPurchase", PurchasesPay ? "1" : "0");
+            return null;
+        case "caramelAlert":
+            Answer("FinishAlert", "0");
+            return null;
+        case "caramelInt": {
+                int? v = Query((long[])args[0]) as int?;
+                return v.HasValue ? new int[] { v.Value } : null;
+            }
+        case "caramelLong": {
+                long? v = Query((long[])args[0]) as long?;
+                return v.HasValue ? new long[] { v.Value } : null;
+            }
+        case "caramelString":
+            return Query((long[])args[0]) as string;
+        default:
+            // nomadStartup, nomadShutdown, nomadRecord, nomadAchieve, nomadFriend, nomadReport, nomadStatus,
+            // nomadPromote, nomadReward, nomadPromotions, caramelMessage, caramelWeb: nothing to show
+            return null;
+        }
+    }
+
+    // the synchronous queries (keys: CaramelController.Key)
+    static object Query(long[] keys) {
+        if (keys == null || keys.Length == 0) return null;
+        long k0 = keys[0];
+        long k1 = keys.Length > 1 ? keys[1] : long.MinValue;
+        long k2 = keys.Length > 2 ? keys[2] : long.MinValue;
+        switch (k0) {
+        case CaramelController.Key.User: return (long)UserNumber;
+        case CaramelController.Key.Age: return Age;
+        case CaramelController.Key.Device: return DeviceId;
+        case CaramelController.Key.Ticket: return _ticket;
+        case CaramelController.Key.Config: return string.Empty;
+        case CaramelController.Key.Message: return null;
+        case CaramelController.Key.ID:
+            return k1 == CaramelController.Key.Continue ? Alias : string.Empty;
+        case CaramelController.Key.Hash:
+            return UserNumber.ToString("x");
+        case CaramelController.Key.Nick:
+            return Nick;
+        case CaramelController.Key.Photo:
+            // no photo for the local user; an upload is accepted and kept nowhere
+            return k1 == CaramelController.Key.Continue ? null : string.Empty;
+        case CaramelController.Key.Genuine:
+            return k1 == CaramelController.Key.Continue ? "true" : string.Empty;
+        case CaramelController.Key.Photos:
+            return string.Empty;
+        case CaramelController.Key.Friends:
+            if (k1 != CaramelController.Key.Continue) return string.Empty;
+            if (k2 == CaramelController.Key.User) return -1L;
+            if (k2 == CaramelController.Key.Mate) return 0;
+            return string.Empty;
+        case CaramelController.Key.Records:
+            if (k1 != CaramelController.Key.Continue) {
+                _records = Math.Max(keys.Length - 4, 1);
+                return string.Empty;
+            }
+            if (k2 == CaramelController.Key.Value) {
+                if (_records <= 0) return null;
+                --_records;
+                return BitConverter.DoubleToInt64Bits(0);
+            }
+            return string.Empty;
+        default:
+            return null;
+        }
+    }
+}

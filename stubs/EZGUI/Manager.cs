@@ -1,0 +1,58 @@
+// Stand-in for EZ GUI (Unity add-on): UIManager (the input manager and its cameras), its camera settings, and UIPanelManager's layer helper.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class EZCameraSettings
+{
+	public Camera camera;
+	public int mask = -1, block;
+	public float rayDepth = float.PositiveInfinity;
+}
+
+// One per scene; made on first use when the scene has none.
+public class UIManager : MonoBehaviour
+{
+	public enum POINTER_TYPE { MOUSE, TOUCHPAD, AUTO_TOUCHPAD }
+	static UIManager s_instance;
+
+	public POINTER_TYPE pointerType = POINTER_TYPE.AUTO_TOUCHPAD;
+	public bool blockInput, warnOnNonUiHits = true;
+	public float dragThreshold = 8f;
+	public IUIObject FocusObject { get; set; }
+	readonly List<EZCameraSettings> uiCameras = new List<EZCameraSettings>();
+
+	public static UIManager instance
+	{
+		get
+		{
+			if (s_instance == null) s_instance = FindObjectOfType(typeof(UIManager)) as UIManager;
+			if (s_instance == null) s_instance = new GameObject("UIManager").AddComponent<UIManager>();
+			return s_instance;
+		}
+	}
+
+	void Awake() { if (s_instance == null) s_instance = this; }
+
+	public void AddCamera(Camera cam) { AddCamera(cam, -1, float.PositiveInfinity, uiCameras.Count); }
+	public void AddCamera(Camera cam, int mask, float depth, int index)
+	{
+		uiCameras.Insert(Mathf.Clamp(index, 0, uiCameras.Count), new EZCameraSettings { camera = cam, mask = mask, rayDepth = depth });
+	}
+	public void RemoveCamera(Camera cam) { uiCameras.RemoveAll(c => c.camera == cam); }
+	public void RemoveCamera(int index) { if (index >= 0 && index < uiCameras.Count) uiCameras.RemoveAt(index); }
+	public EZCameraSettings GetCameraSetting(Camera cam) { return uiCameras.Find(c => c.camera == cam); }
+
+	// Blocks (or unblocks) input through the cameras added so far.
+	public void BlockCamera(bool block)
+	{
+		foreach (EZCameraSettings c in uiCameras) c.block = Mathf.Max(0, c.block + (block ? 1 : -1));
+	}
+}
+
+public class UIPanelManager : MonoBehaviour
+{
+	public static void SetLayerRecursively(GameObject go, int layer)
+	{
+		foreach (Transform t in go.GetComponentsInChildren<Transform>(true)) t.gameObject.layer = layer;
+	}
+}
