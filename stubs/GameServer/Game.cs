@@ -11,6 +11,8 @@ using System.Text.Json;
 using XDR;
 using XLO.Client;
 
+namespace GameServer;
+
 public class Member
 {
 	public long no, seq = 1000;
@@ -18,7 +20,7 @@ public class Member
 	public int charIdx = -1, worldMapOpens, fishery;
 	public uint lobby, lobbyType;
 	public int gameNumber;
-	public GameServer.Session session;
+	public Server.Session session;
 	public CYLERIX_FISHING_Common_MemberInfoToC member;
 	public LinkedList<_FISHING_ITEM> items = new LinkedList<_FISHING_ITEM>();
 	public HashSet<long> friends = new HashSet<long>(), visited = new HashSet<long>();
@@ -119,7 +121,7 @@ public partial class Game
 	}
 
 	// the join: [CYLERIX_LBBY_TicketLoginToS, CYLERIX_FISHING_MasterDataVerify] -> CharMastInfoList + the masters whose version differs
-	public int Join(GameServer.Session s, long no, uint lobbyId, bool restore, IMessage[] messages, List<IMessage> answer)
+	public int Join(Server.Session s, long no, uint lobbyId, bool restore, IMessage[] messages, List<IMessage> answer)
 	{
 		LobbyInfo lobby = lobbies.Find(l => l.id == lobbyId);
 		if (lobby == null) return 0x113101;
@@ -150,7 +152,7 @@ public partial class Game
 		return 0;
 	}
 
-	public void Leave(GameServer.Session s)
+	public void Leave(Server.Session s)
 	{
 		if (s.player != null && s.player.session == s)
 		{

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using XDR;
 
+namespace GameServer;
+
 public partial class Game
 {
 	T Master<T>(string id) where T : IMessage, new()

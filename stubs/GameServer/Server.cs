@@ -10,7 +10,9 @@ using System.Threading;
 using XDR;
 using XLO.Client;
 
-public class GameServer
+namespace GameServer;
+
+public class Server
 {
 	public readonly Game game;
 	public string updateFolder, photoFolder;
@@ -23,11 +25,21 @@ public class GameServer
 	// Usage: GameServer [port [httpPort [masterdata.json]]]; ports also from GAMESERVER_PORT / GAMESERVER_HTTP_PORT.
 	public static void Main(string[] args)
 	{
-		int port = Arg(args, 0, "GAMESERVER_PORT", 11001), http = Arg(args, 1, "GAMESERVER_HTTP_PORT", 10080);
-		GameServer server = new GameServer(args.Length > 2 ? args[2] : null);
+		int port = Arg(args, 0, "GAMESERVER_PORT", 11001), http = Arg(args, 1, "GAMESERVER_HTTP_PORT", 11080);
+		Server server = new Server(args.Length > 2 ? args[2] : null);
 		server.Start(port, http);
 		Thread.Sleep(Timeout.Infinite);
 	}
+
+	// started by the Player with its settings: Server=host:port (lobby), LCS=host:port (http)
+	public static Server StartFromSettings(Dictionary<string, string> settings, string dataFile = null)
+	{
+		Server server = new Server(dataFile);
+		server.Start(PortOf(settings["Server"]), PortOf(settings["LCS"]));
+		return server;
+	}
+
+	static int PortOf(string hostPort) { return int.Parse(hostPort.Substring(hostPort.LastIndexOf(':') + 1)); }
 
 	static int Arg(string[] args, int i, string env, int value)
 	{
@@ -35,7 +47,7 @@ public class GameServer
 		return string.IsNullOrEmpty(s) ? value : int.Parse(s);
 	}
 
-	public GameServer(string dataFile = null)
+	public Server(string dataFile = null)
 	{
 		dataFile = Path.GetFullPath(dataFile ?? Path.Combine(AppContext.BaseDirectory, "masterdata.json"));
 		game = new Game(dataFile);
@@ -99,7 +111,7 @@ public class GameServer
 
 	public class Session
 	{
-		public GameServer server;
+		public Server server;
 		public TcpClient client;
 		public NetworkStream stream;
 		public Member player;

@@ -47,9 +47,8 @@ public static class Player
         foreach (CaramelController.Address a in Enum.GetValues(typeof(CaramelController.Address))) {
             string value;
             if (!settings.TryGetValue(a.ToString(), out value)) continue;
-            int colon = value.LastIndexOf(':');
-            controller.addresses[a] = value.Substring(0, colon);
-            controller.ports[a] = int.Parse(value.Substring(colon + 1));
+            controller.addresses[a] = value.Substring(0, value.LastIndexOf(':'));
+            controller.ports[a] = Port(value);
         }
         Application.LoadLevel(FirstScene);
         PlayerLoop.Frame();
@@ -59,6 +58,8 @@ public static class Player
         }
         PlayerLoop.Frame();
     }
+
+    static int Port(string hostAndPort) { return int.Parse(hostAndPort.Substring(hostAndPort.LastIndexOf(':') + 1)); }
 
     // Player [scene] [--seconds N] [--settings FILE] [--no-server]
     public static int Main(string[] args)
@@ -73,8 +74,11 @@ public static class Player
             else scene = args[i];
         }
         var settings = ReadSettings(settingsPath);
-        GameServer.Server game = null;
-        if (server) game = GameServer.Server.StartFromSettings(settings);
+        GameServer game = null;
+        if (server) {
+            game = new GameServer();
+            game.Start(Port(settings["Server"]), Port(settings["LCS"]));
+        }
         Start(scene, settings);
         string level = null;
         PlayerLoop.RunUntil(() => {
