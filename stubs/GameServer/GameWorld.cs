@@ -365,12 +365,12 @@ public partial class Game
 	void On(Ctx c, CYLERIX_FISHING_QuestProgressInfoToS m)
 	{
 		CYLERIX_FISHING_QuestProgressInfoToC r = new CYLERIX_FISHING_QuestProgressInfoToC { strResult = "", nReqType = m.nQuestGroup };
-		bool all = m.nQuestGroup == (int)QuestData.QUEST_GROUP.All;
+		bool all = m.nQuestGroup == (int)QuestData.QuestType.ALL;
 		foreach (_FISHING_QuestMastInfo q in Quests().Where(q => all || q.nQuestGroup == m.nQuestGroup))
 		{
 			_FISHING_QuestProgressInfo s = Progress(c.p, q);
-			if (q.nQuestGroup == (int)QuestData.QUEST_GROUP.Oneday) r.lstOnedayQuestProgressInfo.Add(s);
-			else if (q.nQuestGroup == (int)QuestData.QUEST_GROUP.Main)
+			if (q.nQuestGroup == (int)QuestData.QuestType.GROUP_ONEDAY) r.lstOnedayQuestProgressInfo.Add(s);
+			else if (q.nQuestGroup == (int)QuestData.QuestType.GROUP_MAIN)
 			{
 				_FISHING_QuestProgressInfoGroupbyFisheryPoint g = r.lstMainQuestProgressInfo.FirstOrDefault(x => x.nFisheryNum == q.nFisheryNum && x.nFisheryPoint == q.nFisheryPoint);
 				if (g == null)

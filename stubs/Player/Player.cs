@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
-public static class Player
+public static class UnityPlayer
 {
     public const string FirstScene = "LogoRatingScene";
 
@@ -74,9 +74,9 @@ public static class Player
             else scene = args[i];
         }
         var settings = ReadSettings(settingsPath);
-        GameServer game = null;
+        GameServer.Server game = null;
         if (server) {
-            game = new GameServer();
+            game = new GameServer.Server();
             game.Start(Port(settings["Server"]), Port(settings["LCS"]));
         }
         Start(scene, settings);
