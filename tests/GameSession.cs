@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -9,24 +10,78 @@ using Xunit;
 public sealed class GameSession : IDisposable
 {
     public readonly GameServer.Server server = new GameServer.Server();
+    readonly Log log;
 
     public GameSession()
     {
+        log = new Log(Console.Out);
+        Console.SetOut(log);
         Application.root = Path.Combine(Path.GetTempPath(), "fishing-tests-" + Guid.NewGuid().ToString("N"));
         server.Start(0, 0);
         var settings = UnityPlayer.ReadSettings(Path.Combine(AppContext.BaseDirectory, "player.settings"));
         foreach (var key in new List<string>(settings.Keys))
             if (key != "zone") settings[key] = "127.0.0.1:" + (key == "Server" ? server.Port : server.HttpPort);
+        this.settings = settings;
         UnityPlayer.Start("GameMainScene", settings);
+        started = ToLobby();
+        Run(() => false, 2);   // the lobby's start-up popups
+        startLog = Printed;
     }
 
-    // Runs frames until done() holds, at most the given seconds of real time.
-    public bool Run(Func<bool> done, double seconds = 15) { return PlayerLoop.RunUntil(done, seconds); }
+    readonly Dictionary<string, string> settings;
+
+    // Each test begins at the lobby. After a test that left the game elsewhere, or quit (the game quits
+    // after it reports an exception), the program is started again, as a player would, against the same server.
+    public void Ready()
+    {
+        if (!PlayerLoop.hasQuit && Application.loadedLevelName == "GameMainScene" && NetFish.instance != null && NetFish.instance.IsGameMainLoaded()) return;
+        PlayerLoop.Reset();
+        UnityPlayer.Start("GameMainScene", settings);
+        Assert.True(ToLobby(), "the program did not start again");
+    }
+
+    // Whether the start reached the lobby, and what was printed by then and in the two seconds after.
+    public readonly bool started;
+    public readonly string startLog;
+
+    // Runs frames until done() holds, at most the given seconds of real time. The game quits after it
+    // reports an exception, as on a phone: no frame runs after that, and the run fails with the exception.
+    public bool Run(Func<bool> done, double seconds = 15)
+    {
+        bool result = PlayerLoop.RunUntil(done, seconds);
+        if (PlayerLoop.hasQuit)
+        {
+            string log = Printed;
+            int at = log.IndexOf("[Exception]");
+            throw new Xunit.Sdk.XunitException("The game has quit (Application.Quit)" +
+                (at < 0 ? "." : " after: " + log.Substring(at, Math.Min(1500, log.Length - at))));
+        }
+        return result;
+    }
+
+    // Runs the start on to the lobby, as the program does (a new player's character selection tapped through).
+    public bool ToLobby(double seconds = 30) { return Run(UnityPlayer.AtLobby, seconds); }
+
+    // What the program printed so far (the engine stand-in's log, the server's and the player's lines).
+    public string Printed { get { return log.Text; } }
 
     public void Dispose()
     {
         server.Stop();
         PlayerLoop.Reset();
+    }
+
+    // Keeps what is printed while passing it on.
+    sealed class Log : TextWriter
+    {
+        readonly TextWriter next;
+        readonly StringBuilder text = new StringBuilder();
+        public Log(TextWriter next) { this.next = next; }
+        public override Encoding Encoding { get { return next.Encoding; } }
+        public string Text { get { lock (text) return text.ToString(); } }
+        public override void Write(char value) { lock (text) text.Append(value); next.Write(value); }
+        public override void Write(string value) { lock (text) text.Append(value); next.Write(value); }
+        public override void WriteLine(string value) { lock (text) text.Append(value).Append('\n'); next.WriteLine(value); }
     }
 }
 

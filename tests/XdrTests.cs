@@ -52,4 +52,15 @@ public class XdrTests
         ms.Position = 0;
         Assert.Throws<XDRException>(() => new CYLERIX_FISHING_MemberItemListToC().Load(new BinaryReader(ms)));
     }
+
+    // The network layer's registry turns a payload of several framed messages back into those messages, in order.
+    [Fact]
+    public void RegistryDecodesFramedMessagesInOrder()
+    {
+        var payload = XLO.Client.Wire.SaveMessages(new IMessage[] {
+            new CYLERIX_FISHING_ItemUseToC { nResult = 1 }, new CYLERIX_FISHING_MemberItemListToC(), new CYLERIX_FISHING_ItemUseToC { nResult = 2 } });
+        var back = XLO.Client.Wire.LoadMessages(payload);
+        Assert.Equal(new[] { typeof(CYLERIX_FISHING_ItemUseToC), typeof(CYLERIX_FISHING_MemberItemListToC), typeof(CYLERIX_FISHING_ItemUseToC) }, back.Select(m => m.GetType()));
+        Assert.Equal(2, ((CYLERIX_FISHING_ItemUseToC)back[2]).nResult);
+    }
 }

@@ -44,7 +44,7 @@ public class AccelatorTrigger : MonoBehaviour
 		// previous frame's value.
 		float vectorAngle = Mathf.Atan2( -Input.acceleration.z, -Input.acceleration.x );
 		
-		// In WIND_UP, the gesture is armed only when the last frame's angle was below 0.3 rad, so
+		// In eDown, the gesture is armed only when the last frame's angle was below 0.3 rad, so
 		// the device must first be held in that pose.
 		if ( isStartedTrigger == false && currentMode == eAccelTriggerMode.eDown && currentAngle < 0.3f )
 		{

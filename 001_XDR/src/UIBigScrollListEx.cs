@@ -389,6 +389,8 @@ public class UIBigScrollListEx : UIScrollListEx
 	protected override void OnScrollCompleted()
 	{
 		int firstItemIndex = GetFirstItemIndex();
+		if( firstItemIndex == -1 )
+			return;
 		
 		for( int index = firstItemIndex; index < firstItemIndex+m_minItemCount; ++index )
 		{

@@ -486,7 +486,10 @@ public class UDownload
 		{
 			node.Loader(item._path, job);
 			if(_jobs[job]._retries <= 0)
+			{
 				list._downloadFails++;
+				node._items--;
+			}
 		}
 		else if(!node._paused && item != null)
 		{

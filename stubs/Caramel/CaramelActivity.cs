@@ -57,6 +57,15 @@ public static class CaramelActivity {
         }
     }
 
+    // a paid purchase: the store's receipt (user and goods) goes to the billing address (the controller's Launch address)
+    static void Receipt(string goods) {
+        CaramelController c = Caramel.instance.controller;
+        if (c == null) return;
+        string url = "http://" + c.addresses[CaramelController.Address.Launch] + ":" + c.ports[CaramelController.Address.Launch] + "/billing/paid";
+        using (var http = new System.Net.Http.HttpClient())
+            http.PostAsync(url, new System.Net.Http.StringContent("memberNo=" + UserNumber + "&goods=" + Uri.EscapeDataString(goods ?? ""))).Wait();
+    }
+
     static string Hex(int n) { return n.ToString("X"); }
 
     static string Counted(string s) { return Hex(s.Length) + ";" + s + ";"; }
@@ -109,6 +118,7 @@ public static class CaramelActivity {
             }
             return null;
         case "nomadPurchase":
+            if (PurchasesPay) Receipt(args[0] as string);
             Answer("FinishPurchase", PurchasesPay ? "1" : "0");
             return null;
         case "caramelAlert":

@@ -2,13 +2,14 @@
 using System;
 using UnityEngine;
 
+[RequireComponent(typeof(MeshRenderer))]
 public class SpriteText : MonoBehaviour
 {
 	public enum Anchor_Pos { Upper_Left, Upper_Center, Upper_Right, Middle_Left, Middle_Center, Middle_Right, Lower_Left, Lower_Center, Lower_Right }
 	public enum Alignment_Type { Left, Center, Right }
 
 	public string text = "";
-	public TextAsset font;
+	public TextAsset font = new TextAsset();	// blank: the stand-in lays out no glyphs
 	public float characterSize = 1f, characterSpacing = 1f, lineSpacing = 1.1f, maxWidth;
 	public Color color = Color.white;
 	public Anchor_Pos anchor = Anchor_Pos.Upper_Left;

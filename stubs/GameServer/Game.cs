@@ -54,6 +54,7 @@ public partial class Game
 		_newMember = (CYLERIX_FISHING_Common_MemberInfoToC)FromJson(typeof(CYLERIX_FISHING_Common_MemberInfoToC), root.GetProperty("newPlayer"));
 		_newItems = (List<_FISHING_ITEM>)FromJson(typeof(List<_FISHING_ITEM>), root.GetProperty("newItems"));
 		_rules = root.GetProperty("rules");
+		Residents(root);
 		Log("master data " + dataFile + ": " + string.Join(", ", masters.Select(m => m.Key + " v" + Version(m.Value))));
 	}
 
@@ -178,6 +179,7 @@ public partial class Game
 		{
 			int before = c.push.Count;
 			On(c, (dynamic)m);
+			LevelUp(c);
 			Log(p.no + " -> " + m.GetName() + " <- " + (c.push.Count == before ? "-" : string.Join(", ", c.push.Skip(before).Select(r => r.GetName()))));
 		}
 		return c;
@@ -211,7 +213,7 @@ public partial class Game
 		c.push.AddRange(MemberInfo(p));
 	}
 
-	void On(Ctx c, CYLERIX_FISHING_ReqJoinAfterToS m) { }
+	void On(Ctx c, CYLERIX_FISHING_ReqJoinAfterToS m) { JoinPushes(c); }
 
 	void On(Ctx c, CYLERIX_LBBY_GetCharInfoListToS m)
 	{
@@ -221,7 +223,8 @@ public partial class Game
 		{
 			_FISHING_CharInfo ci = new _FISHING_CharInfo { nLevel = c.p.info.nLevel, nEP = c.p.info.nEP, nNextLevelUpEP = c.p.info.nNextLevelUpEP };
 			foreach (_FISHING_ITEM i in c.p.items) if (i.nEqipSlot != 0) ci.itemList.AddLast(i);
-			r.mapCharInfo[c.p.charIdx] = ci;
+			// one character for both genders: changing the gender keeps the level and the items
+			foreach (int gender in new[] { (int)NetUser.GENDER.BOY, (int)NetUser.GENDER.GIRL }) r.mapCharInfo[gender] = ci;
 		}
 		c.push.Add(r);
 	}

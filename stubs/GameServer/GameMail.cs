@@ -28,6 +28,9 @@ public partial class Game
 	void On(Ctx c, CYLERIX_LBBY_HSPSendMailToS m)
 	{
 		Mail mail = new Mail { no = ++_mailNo, from = c.p.no, to = m.llReceiverMemberNo, type = m.nMessageType, text = m.strMessageContent ?? "", time = DateTime.Now.ToString("yyyyMMddHHmmss") };
+		// a mail with items counts against the day's send limit; over it, nothing leaves the bag
+		if (m.vecSendItem.Count > 0 && MailLimits(c.p).nRemainSendPermit <= 0) m.vecSendItem.Clear();
+		else if (m.vecSendItem.Count > 0 && Find(m.llReceiverMemberNo) != null) DailyOf(c.p).mailsSent++;
 		foreach (_HSPSendItemInfo s in m.vecSendItem)
 		{
 			_FISHING_ITEM item = Item(c.p, s.llItemSeq);
@@ -36,9 +39,11 @@ public partial class Game
 			item.nRemainCount -= count;
 			if (item.nRemainCount <= 0) c.p.items.Remove(item);
 			mail.items[mail.items.Count + 1] = new _HSPMailAttachItemInfo { strItemId = item.llItemId.ToString(), nItemCount = count };
+			c.push.Add(new CYLERIX_FISHING_SaleItemResultToC { strResult = "", llItemSeq = item.llItemSeq, nCount = count, nRemainCount = Math.Max(0, item.nRemainCount), llGameMoney = c.p.info.llGameMoney, dRefundMoney = item.dRefundPrice });
 		}
 		if (Find(m.llReceiverMemberNo) != null) _mails.Add(mail);
 		c.push.Add(new CYLERIX_LBBY_HSPSendMailToC());
+		c.push.Add(MailLimits(c.p));
 	}
 
 	void On(Ctx c, CYLERIX_LBBY_HSPGetNewMailCountToS m)
@@ -79,16 +84,18 @@ public partial class Game
 		c.push.Add(r);
 	}
 
-	// takes the attached items of a received mail into the bag (GiveItemToC carries them)
+	// takes the attached items of a received mail into the bag (BuyItemResultToC carries them, as MailBoxScene reads it),
+	// within the day's receive limit
 	void On(Ctx c, CYLERIX_LBBY_HSPGetMailItemForMsgSvrToS m)
 	{
 		Mail mail = _mails.FirstOrDefault(x => x.no == m.llMailNo && x.to == c.p.no);
 		CYLERIX_LBBY_HSPGetMailItemForMsgSvrToC r = new CYLERIX_LBBY_HSPGetMailItemForMsgSvrToC();
-		CYLERIX_FISHING_GiveItemToC give = new CYLERIX_FISHING_GiveItemToC { strResult = "" };
+		CYLERIX_FISHING_BuyItemResultToC give = new CYLERIX_FISHING_BuyItemResultToC { strResult = "" };
 		foreach (int slot in m.nItemSlotNo)
 		{
 			_HSPMailAttachItemInfo a;
-			if (mail == null || !mail.items.TryGetValue(slot, out a) || a.bUsed) { r.failItemList.Add(slot); continue; }
+			if (mail == null || !mail.items.TryGetValue(slot, out a) || a.bUsed || MailLimits(c.p).nRemainRecvPermit <= 0) { r.failItemList.Add(slot); continue; }
+			DailyOf(c.p).mailsTaken++;
 			a.bUsed = true;
 			long id = long.Parse(a.strItemId);
 			_FISHING_ITEM_MAST im = ItemMast(id);
@@ -96,7 +103,10 @@ public partial class Game
 			c.p.items.AddLast(item);
 			give.lstItemList.AddLast(item);
 		}
-		c.push.Add(r);
+		give.llGameMoney = c.p.info.llGameMoney;
+		give.llCashMoney = c.p.info.llCashMoney;
 		if (give.lstItemList.Count > 0) c.push.Add(give);
+		c.push.Add(r);
+		c.push.Add(MailLimits(c.p));
 	}
 }

@@ -43,12 +43,9 @@ public partial class Game
 		CYLERIX_FISHING_MOVE_WorldMapToC r = new CYLERIX_FISHING_MOVE_WorldMapToC { nWorldMapOpenCount = c.p.worldMapOpens };
 		if (m.bUserReq) c.p.worldMapOpens++;
 		foreach (_FISHING_FisheryPointMastInfo f in Points()) r.listFisheryInfo.AddLast(new CYLERIX_FISHING_FisheryInfo { nFisheryId = f.nFisheryId, nWeather = Weather(f.nFisheryId) });
+		OnWorldMap(c.p, r);
 		c.push.Add(r);
 	}
-
-	void On(Ctx c, CYLERIX_FISHING_GetTicketStateToS m) { c.push.Add(new CYLERIX_FISHING_GetTicketStateToC()); }
-
-	void On(Ctx c, CYLERIX_FISHING_GetSpecialFisheryInfoToS m) { c.push.Add(new CYLERIX_FISHING_GetSpecialFisheryInfoToC()); }
 
 	// the leader of a fishery: the player who landed the biggest boss fish there
 	void On(Ctx c, CYLERIX_FISHING_FisheryPointBossRankToS m)
@@ -76,17 +73,14 @@ public partial class Game
 		_FISHING_FisheryPointMastInfo point = Points().FirstOrDefault(f => f.nFisheryId == m.nFisheryId);
 		CYLERIX_FISHING_Enter_FisheryInfoToC r = new CYLERIX_FISHING_Enter_FisheryInfoToC { strResult = "" };
 		if (point == null) r.nResult = 100;
-		else if (m.nFishingCompetitionType != 0) r.nResult = 101;
 		else if (c.p.info.nLevel < point.nOpenLevel) r.nResult = 103;
-		else
+		else if ((r.nResult = EnterRule(c.p, point, m.nFishingCompetitionType)) == 0)
 		{
 			c.p.fishery = m.nFisheryId;
 			r.nWeather = Weather(m.nFisheryId);
 		}
 		c.push.Add(r);
 	}
-
-	void On(Ctx c, CYLERIX_FISHING_Enter_FisheryInfoAfterToS m) { }
 
 	void On(Ctx c, CYLERIX_FISHING_EXIT_FisheryInfoToS m)
 	{
@@ -123,11 +117,12 @@ public partial class Game
 	void On(Ctx c, CYLERIX_FISHING_ReleaseFishFromTankToS m)
 	{
 		CYLERIX_FISHING_ReleaseFishFromTankToC r = new CYLERIX_FISHING_ReleaseFishFromTankToC { strResult = "" };
-		IEnumerable<long> seqs = m.bRecent && m.lstFishSeq.Count == 0 && c.p.info.lstFishTank.Count > 0 ? new[] { c.p.info.lstFishTank.Last.Value.llFishSeq } : m.lstFishSeq;
+		IEnumerable<long> seqs = m.bRecent && c.p.info.lstFishTank.Count > 0 ? new[] { c.p.info.lstFishTank.Last.Value.llFishSeq } : m.lstFishSeq;
 		foreach (long s in seqs.ToList())
 		{
 			_FishTankFishInfo f = c.p.info.lstFishTank.FirstOrDefault(x => x.llFishSeq == s);
 			if (f == null) { r.nResult = (int)GNXPREQDB_RESULT_TYPE.NotFoundFishIdInFishtank; continue; }
+			if (!AquaRelease(c.p, f, r.lstItemId, r.lstItemCnt, r.itemList)) { r.nResult = (int)GNXPREQDB_RESULT_TYPE.CannotStoreFishBag; continue; }
 			c.p.info.lstFishTank.Remove(f);
 			r.lstFishSeq.AddLast(s);
 		}
@@ -142,10 +137,11 @@ public partial class Game
 		CYLERIX_FISHING_MoveFromFishTankToAquariumToC r = new CYLERIX_FISHING_MoveFromFishTankToAquariumToC { strResult = "", llItemSeq = m.llItemSeq };
 		_FISHING_AquariumInfo a = c.p.info.listAquarium.FirstOrDefault(x => x.llItemSeq == m.llItemSeq);
 		_FishTankFishInfo f = c.p.info.lstFishTank.FirstOrDefault(x => x.llFishSeq == m.llFishSeq);
-		if (f == null) r.nResult = (int)GNXPREQDB_RESULT_TYPE.NotFoundFishIdInFishtank;
-		else if (a == null || a.lstAquariumFishInfo.Count >= a.nAquariumSize) r.nResult = 1;
+		if (f == null) r.nResult = (int)CYLERIX_SubResultCode.NOT_FOUND_FISH_ID_IN_FISHTANK;
+		else if (a == null || a.lstAquariumFishInfo.Count >= a.nAquariumSize) r.nResult = (int)CYLERIX_SubResultCode.AQUARIUM_IS_FULL;
 		else
 		{
+			AquaProduce(c.p, a);
 			c.p.info.lstFishTank.Remove(f);
 			a.lstAquariumFishInfo.AddLast(f);
 			r.fishInfo = f;
@@ -196,8 +192,8 @@ public partial class Game
 	{
 		CYLERIX_FISHING_UpgradeItemToC r = new CYLERIX_FISHING_UpgradeItemToC { strResult = "", nType = m.nType };
 		int add = Math.Min((int)Rule("slotsPerUpgrade"), MaxSlots(c.p, m.nType) - Slots(c.p, m.nType));
-		if (add <= 0) r.nResult = 1;
-		else if (!Pay(c.p, m.bChargeCashMoney ? 0 : Rule("slotGameMoney"), m.bChargeCashMoney ? Rule("slotCashMoney") : 0)) r.nResult = 2;
+		if (add <= 0) r.nResult = 102;
+		else if (!Pay(c.p, m.bChargeCashMoney ? 0 : Rule("slotGameMoney"), m.bChargeCashMoney ? Rule("slotCashMoney") : 0)) r.nResult = 101;
 		else Slots(c.p, m.nType, add);
 		r.nSlotCnt = Slots(c.p, m.nType);
 		r.llGameMoney = c.p.info.llGameMoney;
@@ -230,8 +226,8 @@ public partial class Game
 		CYLERIX_FISHING_BuyItemResultToC r = new CYLERIX_FISHING_BuyItemResultToC { strResult = "", nMeans = m.nMeans };
 		int count = Math.Max(1, m.nCount), bag = Bag(m.llItemId);
 		bool free = im != null && im.llSaleGameMoney == -1 && im.llSaleCashMoney == -1;
-		long game = im == null || im.llSaleGameMoney < 0 ? -1 : im.llSaleGameMoney * count;
-		long cash = im == null || im.llSaleCashMoney < 0 ? -1 : im.llSaleCashMoney * count;
+		long game = im == null || im.llSaleGameMoney < 0 ? -1 : ItemData.GetPriceGame(im, Discount(p, im.llItemId)) * count;
+		long cash = im == null || im.llSaleCashMoney < 0 ? -1 : ItemData.GetPriceCash(im, Discount(p, im.llItemId)) * count;
 		_FISHING_ITEM stack = bag == 2 ? p.items.FirstOrDefault(i => i.llItemId == m.llItemId) : null;
 		if (im == null) r.nResult = 100;
 		else if (m.nMeans == 4 != free) r.nResult = 101;
@@ -255,7 +251,8 @@ public partial class Game
 					_FISHING_ITEM item = new _FISHING_ITEM
 					{
 						llItemId = im.llItemId, llItemSeq = ++p.seq, nTotCount = n, nRemainCount = n, nHp = im.nHp, strMetaData = im.strMetaData ?? "",
-						dRefundPrice = refund / count, llFixGameMoneyPrice = im.llSaleGameMoney > 0 ? im.llSaleGameMoney * Rule("fixPercent") / 100 : 0
+						dRefundPrice = refund / count, llFixGameMoneyPrice = im.llSaleGameMoney > 0 ? im.llSaleGameMoney * Rule("fixPercent") / 100 : 0,
+						nUpgradeMaxLv = EnhanceGrades(im.nEnhancingType).Count
 					};
 					p.items.AddLast(item);
 					r.lstItemList.AddLast(item);
@@ -399,7 +396,7 @@ public partial class Game
 		_FISHING_QuestMastInfo q = Quests().FirstOrDefault(x => x.nId == m.nId);
 		_FISHING_QuestProgressInfo s = q == null ? null : Progress(c.p, q);
 		CYLERIX_FISHING_QuestAcceptToC r = new CYLERIX_FISHING_QuestAcceptToC { strResult = "", nId = m.nId };
-		if (s == null || !s.bOpen || s.bAccept) r.nResult = 1;
+		if (s == null || !s.bOpen || s.bAccept) r.nResult = 101;
 		else s.bAccept = r.bAccept = true;
 		c.push.Add(r);
 	}
@@ -482,6 +479,8 @@ public partial class Game
 			r.fCastingDistance = 20f + (float)_random.NextDouble() * 30f + (m.bNiceHook ? 10f : 0f);
 			r.nPatternId = 1;
 			r.nFishHealth = (int)(r.fFishSize * 10f * Math.Max(1u, type.nRareRatio));
+			RetryOffer(p, r, type);
+			NotePattern(r, type, share);
 			p.cast = r;
 		}
 		c.push.Add(r);
@@ -492,7 +491,7 @@ public partial class Game
 		Member p = c.p;
 		CYLERIX_FISHING_GAME_CastingToC cast = p.cast;
 		p.cast = null;
-		CYLERIX_FISHING_GAME_LandingToC r = new CYLERIX_FISHING_GAME_LandingToC { strResult = "", nFisheryId = p.fishery, strTopRankingUserNick = "" };
+		CYLERIX_FISHING_GAME_LandingToC r = new CYLERIX_FISHING_GAME_LandingToC { strResult = "", strTopRankingUserNick = "" };
 		UpdatedUserInfo u = r.updatedUserInfo;
 		u.nPreEP = p.info.nEP;
 		u.nPreNextLevelUpEP = p.info.nNextLevelUpEP;
@@ -537,6 +536,8 @@ public partial class Game
 		u.nNextLevelUpEP = p.info.nNextLevelUpEP;
 		u.llGameMoney = p.info.llGameMoney;
 		u.llCashMoney = p.info.llCashMoney;
+		if (cast != null) OnLanded(c, cast, m, r);
 		c.push.Add(r);
+		if (cast != null && m.blsFightingResult && u.fishingLogInfo != null) { QuestLanding(c, u.fishingLogInfo.nFishType); FishingNotice(p, u.fishingLogInfo); }
 	}
 }

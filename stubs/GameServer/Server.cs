@@ -25,7 +25,7 @@ public class Server
 	// Usage: GameServer [port [httpPort [masterdata.json]]]; ports also from GAMESERVER_PORT / GAMESERVER_HTTP_PORT.
 	public static void Main(string[] args)
 	{
-		int port = Arg(args, 0, "GAMESERVER_PORT", 11001), http = Arg(args, 1, "GAMESERVER_HTTP_PORT", 11080);
+		int port = Arg(args, 0, "GAMESERVER_PORT", 11001), http = Arg(args, 1, "GAMESERVER_HTTP_PORT", 10080);
 		Server server = new Server(args.Length > 2 ? args[2] : null);
 		server.Start(port, http);
 		Thread.Sleep(Timeout.Infinite);
@@ -174,6 +174,8 @@ public class Server
 					List<IMessage> answer = new List<IMessage>();
 					int error = game.Join(this, (long)no, lobby, restore, messages, answer);
 					Send(new Wire.Writer(Wire.JoinAnswer).Int(error).UInt(lobby).Bytes(Wire.SaveMessages(answer.ToArray())).ToFrame());
+					// the lobby's notices to who joins: this lobby holds none
+					if (error == 0) Send(new Wire.Writer(Wire.Notices).Int(0).ToFrame());
 					break;
 				}
 			case Wire.Leave:
@@ -240,6 +242,12 @@ public class Server
 		{
 			answer = ReadFile(photoFolder, path.Substring(8));
 		}
+		else if (c.Request.HttpMethod == "POST" && path.EndsWith("/billing/paid"))
+		{
+			System.Collections.Specialized.NameValueCollection f = System.Web.HttpUtility.ParseQueryString(body);
+			lock (game) game.Paid(long.Parse(f["memberNo"]), f["goods"]);
+			answer = Encoding.UTF8.GetBytes("OK");
+		}
 		else if (c.Request.HttpMethod == "POST" && path.EndsWith(".php"))
 		{
 			Game.Log("bug report: " + WebUtility.UrlDecode(body));
@@ -250,7 +258,7 @@ public class Server
 			// Update files: <uri>/<target>/<file>, served from the update folder without the uri's first segment
 			string rest = path.TrimStart('/');
 			int slash = rest.IndexOf('/');
-			answer = ReadFile(updateFolder, slash < 0 ? rest : rest.Substring(slash + 1));
+			answer = ReadFile(updateFolder, slash < 0 ? rest : rest.Substring(slash + 1)) ?? Game.UpdateFile(updateFolder, slash < 0 ? rest : rest.Substring(slash + 1));
 		}
 		Game.Log("http " + c.Request.HttpMethod + " " + c.Request.Url.PathAndQuery + " -> " + (answer == null ? "404" : answer.Length + " bytes"));
 		if (answer == null)

@@ -1,6 +1,7 @@
 // Stand-in for the Unity player: it does Unity's part and no more. It loads a scene by name through the
 // engine stand-in, knows the scenes and prefabs whose scripts the engine cannot guess, applies the
-// Caramel Controller prefab's settings, runs the player loop and prints the log.
+// Caramel Controller prefab's settings, runs the player loop and prints the log. On the way to the lobby it
+// taps through a new player's character selection, as a player would, and it ends at the lobby.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,18 +11,28 @@ public static class UnityPlayer
 {
     public const string FirstScene = "LogoRatingScene";
 
-    // Scenes whose script has another name than the scene, or that hold more scripts.
+    // Scenes whose script has another name than the scene, or that hold more scripts ("Object/Script": the
+    // script on a root object of that name, as the scene names it).
     static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]> {
-        { "NewWorldMapScene", new[] { "CWorldMapScene" } },
-        { "newWorldMapScene", new[] { "CWorldMapScene" } },
+        { "NewWorldMapScene", new[] { "WorldMap/CWorldMapScene" } },
+        { "newWorldMapScene", new[] { "WorldMap/CWorldMapScene" } },
         { "LoadFisheryScene", new[] { "LoadingFisheryScene" } },
         { "MakeItemScene", new[] { "CMakeItemScene" } },
+        { "DownloadScene", new[] { "DownloadScene", "CheckDownload" } },
+        { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr" } },
     };
 
     // Prefabs whose scripts no caller asks for by GetComponent.
     static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]> {
         { "Prefab/Update/Caramel Controller", new[] { "CaramelController", "NetFish" } },
         { "Prefab/Update/download", new[] { "DownloadScript" } },
+        { "Prefab/ListItem/ListItem Gold", new[] { "ListItem_ItemGold" } },
+        { "Prefab/ListItem/ListItem Cash", new[] { "ListItem_ItemCash" } },
+        // the equipment slots, each with its named marks that PackSlot looks up by name
+        // the store's list and its rows (the list's row prefab: the store's inspector field, My Bag's load)
+        { "Prefab/Pack/Pack Store", new[] { "PackStore", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon" } },
+        { "Prefab/ListItem/ListItem Item Horizon", new[] { "UIListItemEx", "ListItem_ItemHorizon" } },
+        { "Prefab/Pack/Pack Slot", new[] { "PackSlot", "Slots/Count/SpriteText", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Require/PackedSprite" } },
     };
 
     public static Dictionary<string, string> ReadSettings(string path)
@@ -59,6 +70,43 @@ public static class UnityPlayer
         PlayerLoop.Frame();
     }
 
+    // One look at the screen on the way to the lobby, once a frame, as a player would look: true once
+    // the lobby is shown. A new player meets the character selection: the player lets the prompt go,
+    // taps the boy, then OK on the decision popup.
+    public static bool AtLobby()
+    {
+        if (NetFish.instance != null && NetFish.instance.IsGameMainLoaded()) return true;
+        var decision = (PopupCharacterDecision)UnityEngine.Object.FindObjectOfType(typeof(PopupCharacterDecision));
+        if (decision != null && decision.IsShow()) Tap(decision.m_ok, "PCD OK");
+        else if (PackCharacterSelect.IsExist() && !PackCharacterSelect.instance.m_UI.m_block && !PopupCharacterSelect.IsExist())
+            Tap(PackCharacterSelect.instance.m_buttonBoy, "PCS Boy");
+        return false;
+    }
+
+    // The player's finger: a tap on a control as EZ GUI delivers it when a touch hits the control's
+    // collider. The game tells its buttons apart by their object names, which its prefabs hold and
+    // the placeholders do not, so the tap first names the control as the game's handler expects.
+    public static bool Tap(AutoSpriteControlBase control, string name)
+    {
+        Collider hit = control == null ? null : control.GetComponent<Collider>();
+        if (control == null || !control.gameObject.activeInHierarchy || hit != null && !hit.enabled) return false;
+        Console.WriteLine("[player] tap " + name);
+        control.gameObject.name = name;
+        var ptr = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP, active = true, isTap = true };
+        control.OnInput(ref ptr);
+        return true;
+    }
+
+    // What the start did, as the lobby shows it.
+    public static string Summary()
+    {
+        NetUser me = GameGlobal.me;
+        return "player " + me.m_user._number + ", " + (me.m_userInfo.nCharacterGender == 0 ? "boy" : "girl") + ", level " + me.m_userInfo.nLevel +
+            ", money " + me.m_userInfo.llGameMoney + ", cash " + me.m_userInfo.llCashMoney + ", " + (me.m_itemListFish.Count + me.m_itemListFishConsume.Count + me.m_itemListGeneral.Count + me.m_itemListParts.Count + me.m_itemListEtc.Count) + " items in bags, " +
+            Array.FindAll(me.m_itemSlot, i => i != null).Length + " equipped, " +
+            Caramel.instance.friends.Count + " friends; master data: " + FishData.m_fishMasterDic.Count + " fish";
+    }
+
     static int Port(string hostAndPort) { return int.Parse(hostAndPort.Substring(hostAndPort.LastIndexOf(':') + 1)); }
 
     // Player [scene] [--seconds N] [--settings FILE] [--no-server]
@@ -81,11 +129,15 @@ public static class UnityPlayer
         }
         Start(scene, settings);
         string level = null;
-        PlayerLoop.RunUntil(() => {
+        bool lobby = PlayerLoop.RunUntil(() => {
             if (level != Application.loadedLevelName) Console.WriteLine("[player] scene " + (level = Application.loadedLevelName));
-            return false;
+            return AtLobby();
         }, seconds, 15);
+        if (lobby) Console.WriteLine("[player] lobby: " + Summary());
+        if (PlayerLoop.hasQuit) Console.WriteLine("[player] the game quit");
         if (game != null) game.Stop();
+        // the player ends the process, whatever threads the game's scripts still run (SecValue's validator)
+        Environment.Exit(0);
         return 0;
     }
 }

@@ -81,8 +81,10 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			Debug.Log("Application.Quit");
+			if (PlayerLoop.hasQuit) return;
 			PlayerLoop.SendToAll("OnApplicationQuit", null);
 			PlayerPrefs.Save();
+			PlayerLoop.hasQuit = true;
 		}
 		public static void OpenURL(string url) => Debug.Log("Application.OpenURL: " + url);
 		public static void RegisterLogCallback(LogCallback handler) { if (handler == null) _log = null; else _log += handler; }
@@ -173,7 +175,7 @@ namespace UnityEngine
 			for (int i = 0; i < dirs.Length - 1 && dirs[0] != "prefab"; i++)
 			{
 				string d = dirs[i];
-				if (d.StartsWith("tex")) return typeof(Texture2D);
+				if (d.StartsWith("tex") || d == "icon") return typeof(Texture2D);
 				if (d.StartsWith("sound") || d.StartsWith("audio")) return typeof(AudioClip);
 				if (d.StartsWith("font")) return typeof(Font);
 				if (d == "data") return typeof(TextAsset);
@@ -236,11 +238,73 @@ namespace UnityEngine
 		public byte[] bytes => _bytes;
 	}
 
+	// Stand-in bundles: a bundle file is UTF-8 JSON {"mainAsset": {"type", "name", and "text" or "base64" for a
+	// TextAsset, or "components": {"<script>": {"<field>": value}} for a GameObject}}; other bytes are no bundle.
 	public class AssetBundle : Object
 	{
 		public Object mainAsset { get; internal set; }
-		public static AssetBundle CreateFromFile(string path) => File.Exists(path) ? new AssetBundle { name = Path.GetFileName(path) } : null;
+		public static AssetBundle CreateFromFile(string path) => File.Exists(path) ? Read(File.ReadAllBytes(path), Path.GetFileName(path)) : null;
 		public void Unload(bool unloadAllLoadedObjects) { _destroyed = true; }
+
+		internal static AssetBundle Read(byte[] bytes, string name)
+		{
+			try
+			{
+				using (System.Text.Json.JsonDocument doc = System.Text.Json.JsonDocument.Parse(bytes))
+					return new AssetBundle { name = name, mainAsset = Asset(doc.RootElement.GetProperty("mainAsset")) };
+			}
+			catch (Exception) { return null; }
+		}
+
+		static Object Asset(System.Text.Json.JsonElement a)
+		{
+			string type = a.GetProperty("type").GetString(), name = a.TryGetProperty("name", out var n) ? n.GetString() : "";
+			if (type == "TextAsset")
+			{
+				var t = new TextAsset { name = name };
+				t._bytes = a.TryGetProperty("base64", out var b) ? Convert.FromBase64String(b.GetString()) : Encoding.UTF8.GetBytes(a.GetProperty("text").GetString());
+				return t;
+			}
+			if (type != "GameObject") return Resources.Blank(typeof(Object).Assembly.GetType("UnityEngine." + type) ?? typeof(Object), name);
+			var scripts = new List<string>();
+			if (a.TryGetProperty("components", out var cs)) foreach (var c in cs.EnumerateObject()) scripts.Add(c.Name);
+			GameObject g = PlayerLoop.Build(name, scripts.ToArray(), true);
+			foreach (string s in scripts)
+			{
+				Component c = g.GetComponent(PlayerLoop.FindType(s));
+				foreach (var f in cs.GetProperty(s).EnumerateObject())
+				{
+					var field = c.GetType().GetField(f.Name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+					if (field != null) field.SetValue(c, Value(field.FieldType, f.Value));
+				}
+			}
+			return g;
+		}
+
+		static object Value(Type t, System.Text.Json.JsonElement e)
+		{
+			if (t == typeof(string)) return e.GetString();
+			if (t == typeof(bool)) return e.GetBoolean();
+			if (t.IsEnum) return e.ValueKind == System.Text.Json.JsonValueKind.String ? Enum.Parse(t, e.GetString()) : Enum.ToObject(t, e.GetInt64());
+			if (t.IsPrimitive) return Convert.ChangeType(e.GetDouble(), t, System.Globalization.CultureInfo.InvariantCulture);
+			if (t.IsArray || t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+			{
+				Type it = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
+				var l = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(it));
+				foreach (var i in e.EnumerateArray()) l.Add(Value(it, i));
+				if (!t.IsArray) return l;
+				Array arr = Array.CreateInstance(it, l.Count);
+				l.CopyTo(arr, 0);
+				return arr;
+			}
+			object o = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+			foreach (var f in e.EnumerateObject())
+			{
+				var field = t.GetField(f.Name);
+				if (field != null) field.SetValue(o, Value(field.FieldType, f.Value));
+			}
+			return o;
+		}
 	}
 
 	public static class Caching
@@ -371,7 +435,7 @@ namespace UnityEngine
 				return _texture;
 			}
 		}
-		public AssetBundle assetBundle => _isDone && _error == null ? _bundle ??= new AssetBundle { name = url } : null;
+		public AssetBundle assetBundle => _isDone && _error == null ? _bundle ??= AssetBundle.Read(_bytes, url) : null;
 		public void Dispose() { }
 	}
 
@@ -413,17 +477,25 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static int touchCount => 0;
-		public static Touch[] touches => new Touch[0];
-		public static Touch GetTouch(int index) => default;
-		public static Vector3 mousePosition => Vector3.zero;
+		// the touches of this frame, as the player (or a test) hands them in
+		public static Touch[] touches { get; set; } = new Touch[0];
+		public static int touchCount => touches.Length;
+		public static Touch GetTouch(int index) => index < touches.Length ? touches[index] : default;
+		// stand-in only: a test (a player's finger) presses the mouse at a screen position and releases it; the
+		// press is "down" and the release "up" in the next frame only
+		static Vector3 _mouse;
+		static bool _held;
+		static int _downFrame = -1, _upFrame = -1;
+		public static void Press(Vector3 position) { _mouse = position; _held = true; _downFrame = Time.frameCount + 1; }
+		public static void Release() { _held = false; _upFrame = Time.frameCount + 1; }
+		public static Vector3 mousePosition => _mouse;
 		public static Vector3 acceleration => Vector3.zero;
 		public static bool GetKey(KeyCode key) => false;
 		public static bool GetKeyDown(KeyCode key) => false;
 		public static bool GetKeyUp(KeyCode key) => false;
-		public static bool GetMouseButton(int button) => false;
-		public static bool GetMouseButtonDown(int button) => false;
-		public static bool GetMouseButtonUp(int button) => false;
+		public static bool GetMouseButton(int button) => button == 0 && _held;
+		public static bool GetMouseButtonDown(int button) => button == 0 && _downFrame == Time.frameCount;
+		public static bool GetMouseButtonUp(int button) => button == 0 && _upFrame == Time.frameCount;
 	}
 
 	public class TouchScreenKeyboard
@@ -452,8 +524,9 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute
 	{
-		public RequireComponent(Type requiredComponent) { }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) { }
+		internal readonly Type[] _types;
+		public RequireComponent(Type requiredComponent) { _types = new[] { requiredComponent }; }
+		public RequireComponent(Type requiredComponent, Type requiredComponent2) { _types = new[] { requiredComponent, requiredComponent2 }; }
 	}
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 	public sealed class HideInInspector : Attribute { }

@@ -118,7 +118,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> _components = new List<Component>();
-		internal bool _activeSelf = true, _template, _placeholder, _keep;
+		internal bool _activeSelf = true, _template, _placeholder, _keep, _scene;
 		Transform _transform;
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
@@ -194,14 +194,14 @@ namespace UnityEngine
 		public Component GetComponentInChildren(Type type)
 		{
 			if (!activeInHierarchy) return null;
-			foreach (Component c in _components) if (type.IsInstanceOfType(c) && !c._destroyed) return c;
-			foreach (Transform t in _transform._children)
-			{
-				Component c = t._go.GetComponentInChildren(type);
-				if ((object)c != null) return c;
-			}
-			return null;
+			var l = new List<Component>();
+			Collect(type, false, l);
+			// asked for one T, a placeholder holds one, as by GetComponent (the prefab's child would)
+			return l.Count > 0 ? l[0] : GetComponent(type);
 		}
+		// a placeholder holding no engine component T in its hierarchy stands for art that would hold one (a model's
+		// Animation, Renderer...): it is given a T, as by GetComponent
+		Component Blank(Type type) => _placeholder && type.Assembly == typeof(Object).Assembly && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !_destroyed ? PlayerLoop.AddNew(this, type, 3) : null;
 		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => Cast<T>(GetComponentsInChildren(typeof(T), includeInactive));
 		public Component[] GetComponentsInChildren(Type type) => GetComponentsInChildren(type, false);
@@ -209,6 +209,7 @@ namespace UnityEngine
 		{
 			var l = new List<Component>();
 			Collect(type, includeInactive, l);
+			if (l.Count == 0 && (includeInactive || activeInHierarchy) && Blank(type) is Component c) l.Add(c);
 			return l.ToArray();
 		}
 		void Collect(Type type, bool includeInactive, List<Component> l)
@@ -304,6 +305,16 @@ namespace UnityEngine
 				if (part.Length == 0) continue;
 				Transform next = null;
 				foreach (Transform c in cur._children) if (c.name == part && !c._destroyed) { next = c; break; }
+				// a scene's object, or a placeholder holding no script that sets itself up in Awake (which may make its
+				// own children when it finds none), stands for its children too: a missing one is a blank placeholder
+				if ((object)next == null && (cur._go._scene || cur._go._placeholder && !cur._go._components.Exists(x => x is MonoBehaviour &&
+					x.GetType().GetMethod("Awake", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)?.DeclaringType.Assembly is System.Reflection.Assembly a && a != typeof(Object).Assembly)) && !cur._go._destroyed)
+				{
+					var g = new GameObject(part) { _placeholder = true };
+					g.transform._parent = cur;
+					cur._children.Add(g.transform);
+					next = g.transform;
+				}
 				if ((object)next == null) return null;
 				cur = next;
 			}

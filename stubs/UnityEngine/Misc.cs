@@ -118,17 +118,28 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		Material[] _materials = new Material[0];
+		bool _blank;
+		// a placeholder's renderer (a model the stand-in does not hold) has one blank material named like its object
+		Material[] Materials
+		{
+			get
+			{
+				if (!_blank && _materials.Length == 0 && (object)_go != null && _go._placeholder) _materials = new[] { new Material((Shader)null) { name = _go.name } };
+				_blank = true;
+				return _materials;
+			}
+		}
 		public bool enabled { get; set; } = true;
 		public bool castShadows { get; set; }
 		public bool receiveShadows { get; set; }
-		public Material sharedMaterial { get => _materials.Length > 0 ? _materials[0] : null; set => _materials = new[] { value }; }
-		public Material[] sharedMaterials { get => _materials; set => _materials = value ?? new Material[0]; }
+		public Material sharedMaterial { get => Materials.Length > 0 ? _materials[0] : null; set => _materials = new[] { value }; }
+		public Material[] sharedMaterials { get => Materials; set => _materials = value ?? new Material[0]; }
 		public Material material
 		{
-			get { if (_materials.Length == 0 || _materials[0] == null) sharedMaterial = new Material((Shader)null); return _materials[0]; }
+			get { if (Materials.Length == 0 || _materials[0] == null) sharedMaterial = new Material((Shader)null); return _materials[0]; }
 			set => sharedMaterial = value;
 		}
-		public Material[] materials { get => _materials; set => _materials = value ?? new Material[0]; }
+		public Material[] materials { get => Materials; set => _materials = value ?? new Material[0]; }
 		public Bounds bounds => new Bounds(transform.position, Vector3.zero);
 	}
 	public class MeshRenderer : Renderer { }
@@ -258,9 +269,12 @@ namespace UnityEngine
 	{
 		public float length { get; set; }
 		public WrapMode wrapMode { get; set; }
+		// the curves on the animated object itself: each drives a float field or property of one of its components
+		internal readonly List<(Type type, string property, AnimationCurve curve)> _curves = new List<(Type, string, AnimationCurve)>();
 		public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
 		{
 			if (curve != null && curve.keys.Length > 0) length = Math.Max(length, curve.keys[curve.keys.Length - 1].time);
+			if (curve != null && string.IsNullOrEmpty(relativePath)) _curves.Add((type, propertyName, curve));
 		}
 	}
 	public struct Keyframe
@@ -273,6 +287,20 @@ namespace UnityEngine
 	{
 		public Keyframe[] keys { get; set; }
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
+		// Hermite between the keys around the time, held at the first and last key outside them
+		public float Evaluate(float time)
+		{
+			if (keys.Length == 0) return 0;
+			if (time <= keys[0].time) return keys[0].value;
+			for (int i = 1; i < keys.Length; i++)
+				if (time < keys[i].time)
+				{
+					Keyframe a = keys[i - 1], b = keys[i];
+					float d = b.time - a.time, t = (time - a.time) / d, t2 = t * t, t3 = t2 * t;
+					return (2 * t3 - 3 * t2 + 1) * a.value + (t3 - 2 * t2 + t) * d * a.outTangent + (3 * t2 - 2 * t3) * b.value + (t3 - t2) * d * b.inTangent;
+				}
+			return keys[keys.Length - 1].value;
+		}
 	}
 	public class AnimationState
 	{
@@ -291,21 +319,71 @@ namespace UnityEngine
 		public AnimationClip clip { get; set; }
 		public bool playAutomatically { get; set; } = true;
 		public WrapMode wrapMode { get; set; }
-		public bool isPlaying => false;
-		public AnimationState this[string name] => _states.Find(s => s.name == name);
+		// only clips with curves play (a placeholder's clips have none): the one playing, sampled each frame
+		static readonly List<Animation> _playing = new List<Animation>();
+		AnimationState _state;
+		public bool isPlaying => _state != null;
+		// on a placeholder (a model the stand-in does not hold) every clip asked for exists, blank
+		public AnimationState this[string name]
+		{
+			get
+			{
+				AnimationState s = _states.Find(x => x.name == name);
+				if (s == null && (object)_go != null && _go._placeholder) { AddClip(new AnimationClip { name = name }, name); s = _states.Find(x => x.name == name); }
+				return s;
+			}
+		}
 		public void AddClip(AnimationClip clip, string newName)
 		{
 			_states.RemoveAll(s => s.name == newName);
 			_states.Add(new AnimationState { clip = clip, name = newName, wrapMode = clip != null ? clip.wrapMode : WrapMode.Default });
 		}
 		public bool Play() => clip != null;
-		public bool Play(string animation) => this[animation] != null;
+		public bool Play(string animation)
+		{
+			AnimationState s = this[animation];
+			if (s != null && s.clip != null && s.clip._curves.Count > 0)
+			{
+				_state = s;
+				s.time = 0;
+				if (!_playing.Contains(this)) _playing.Add(this);
+			}
+			return s != null;
+		}
 		public void CrossFade(string animation) { }
 		public void CrossFade(string animation, float fadeLength) { }
-		public void Stop() { }
-		public void Stop(string name) { }
-		public bool IsPlaying(string name) => false;
+		public void Stop() { _state = null; }
+		public void Stop(string name) { if (_state != null && _state.name == name) _state = null; }
+		public bool IsPlaying(string name) => _state != null && _state.name == name;
 		public IEnumerator GetEnumerator() => _states.ToArray().GetEnumerator();
+
+		// after Update, as the engine samples animations: advances each playing clip and writes its curves
+		internal static void Sample()
+		{
+			foreach (Animation a in _playing.ToArray())
+			{
+				AnimationState s = a._state;
+				if (s == null || !a) { _playing.Remove(a); continue; }
+				if (!a.enabled || !a.gameObject.activeInHierarchy) continue;
+				s.time += Time.deltaTime * s.speed;
+				WrapMode mode = s.wrapMode != WrapMode.Default ? s.wrapMode : a.wrapMode;
+				float t = s.time, length = s.length;
+				bool end = mode != WrapMode.Loop && t >= length;
+				if (mode == WrapMode.Loop) t = length > 0 ? t % length : 0;
+				else if (t > length) t = length;
+				s.normalizedTime = length > 0 ? t / length : 1;
+				foreach (var c in s.clip._curves)
+				{
+					Component target = a.GetComponent(c.type);
+					if (!target) continue;
+					var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+					System.Reflection.FieldInfo f = c.type.GetField(c.property, flags);
+					if (f != null) f.SetValue(target, c.curve.Evaluate(t));
+					else c.type.GetProperty(c.property, flags)?.SetValue(target, c.curve.Evaluate(t));
+				}
+				if (end && mode != WrapMode.ClampForever) { a._state = null; _playing.Remove(a); }
+			}
+		}
 	}
 
 	public class ParticleSystem : Component

@@ -1,0 +1,65 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+
+// Issue 13's tests: the lobby they begin and end at, and the steps a player takes on the way.
+static class Jobs13
+{
+    // the lobby shown at GameMainScene (after the start, or back from another scene)
+    public static bool Lobby(GameSession game, double seconds = 30)
+    {
+        if (Application.loadedLevelName != "GameMainScene") Application.LoadLevel("GameMainScene");
+        return game.Run(() => Application.loadedLevelName == "GameMainScene" && NetFish.instance != null && NetFish.instance.IsGameMainLoaded()
+            && PackGameMainTop.IsExist(), seconds);
+    }
+
+    public static void Load(GameSession game, string scene)
+    {
+        Application.LoadLevel(scene);
+        game.Run(() => Application.loadedLevelName == scene, 5);
+    }
+
+    // the update download begun at DownloadScene, through to the lobby
+    public static bool Download(GameSession game)
+    {
+        Load(game, "DownloadScene");
+        return game.Run(() => Application.loadedLevelName == "GameMainScene", 30) && Lobby(game);
+    }
+
+    // the start as the logo scene leaves it: its set-up, then the download and the lobby
+    public static bool FromTheLogo(GameSession game)
+    {
+        Load(game, "LogoRatingScene");
+        game.Run(() => false, 0.1);
+        return Download(game);
+    }
+
+    public static T Find<T>() where T : Component { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
+
+    // a tap on a button of the lobby's packs (they send the button to the scene by name)
+    public static void Tap(string button)
+    {
+        GameObject go = new GameObject(button);
+        Find<GameMainScene>().OnInputEx(go);
+        UnityEngine.Object.Destroy(go);
+    }
+
+    // the lobby's "Option" button
+    public static PopupOption Options(GameSession game)
+    {
+        Tap("PGMT Button Option");
+        game.Run(() => false, 0.1);
+        return PopupOption.GetInstance();
+    }
+
+    // a port of 127.0.0.1 where nothing listens
+    public static int ClosedPort()
+    {
+        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
+}

@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Issue 13: the update download, begun at DownloadScene as the logo scene leaves it.
+[Collection("game")]
+public class Jobs13Download
+{
+    readonly GameSession game;
+    public Jobs13Download(GameSession game) { this.game = game; game.Ready(); }
+
+    // DownloadScene -> CheckDownload -> DownloadScript -> CaramelController.DownloadUpdate("default.mul"): the list
+    // and its files from the update server, the file names shown, then GameMainScene and the lobby.
+    [Fact]
+    public void TheUpdateIsDownloadedAndTheGameGoesOnToTheLobby()
+    {
+        Assert.True(Jobs13.Lobby(game));
+        Application.LoadLevel("DownloadScene");
+        Assert.True(game.Run(() => Application.loadedLevelName == "DownloadScene"));
+        DownloadScene scene = Jobs13.Find<DownloadScene>();
+        Assert.True(game.Run(() => Application.loadedLevelName == "GameMainScene", 30));
+        Assert.True(DownloadManager.dwScript.downloadCompleted);
+        // the last file's name as the scene showed it
+        Assert.Contains(scene.m_textCheckUpdate.Text, new[] { "fish aquarium", "fish casting bg", "fish main bg", "strings", "Crown-dolphin" });
+        string strings = Caramel.instance.controller.GetCachePath("AssetBundles/Data/strings.txt");
+        Assert.True(File.Exists(strings));
+        Assert.Equal(1f, Caramel.instance.controller.downloadProgress);
+        Assert.True(Jobs13.Lobby(game));
+    }
+
+    // The update server down: the download fails, DownloadScene shows its alert and, on OK, starts again; once
+    // the server answers, the retry completes and the game goes on to GameMainScene.
+    [Fact]
+    public void ADownloadThatFailsShowsTheAlertAndRetries()
+    {
+        Assert.True(Jobs13.Lobby(game));
+        CaramelController controller = Caramel.instance.controller;
+        int port = controller.ports[CaramelController.Address.Update];
+        controller.ports[CaramelController.Address.Update] = Jobs13.ClosedPort();
+        int alerts = 0;
+        Caramel.Handler<int> counted = button => alerts++;
+        Caramel.AddHandler<int>(ref Caramel.instance.OnAlert, counted);
+        try
+        {
+            Application.LoadLevel("DownloadScene");
+            Assert.True(game.Run(() => Application.loadedLevelName == "DownloadScene"));
+            Assert.True(game.Run(() => alerts >= 2, 30));
+            Assert.Equal("DownloadScene", Application.loadedLevelName);
+            Assert.True(DownloadManager.dwScript.m_downloadFailed);
+        }
+        finally
+        {
+            controller.ports[CaramelController.Address.Update] = port;
+            Caramel.RemoveHandler<int>(ref Caramel.instance.OnAlert, counted);
+        }
+        Assert.True(game.Run(() => Application.loadedLevelName == "GameMainScene", 30));
+        Assert.True(DownloadManager.dwScript.downloadCompleted);
+        Assert.True(Jobs13.Lobby(game));
+    }
+}

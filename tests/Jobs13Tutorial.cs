@@ -1,0 +1,63 @@
+using UnityEngine;
+using Xunit;
+
+// Issue 13: the tutorial (L4): TutorialManager's tour and its progress in PlayerPrefs, PopupTutorial's pages.
+[Collection("game")]
+public class Jobs13Tutorial
+{
+    readonly GameSession game;
+    public Jobs13Tutorial(GameSession game) { this.game = game; game.Ready(); }
+
+    // The tour's progress is kept in PlayerPrefs TutorialLevel and read back by the manager at the next start: a
+    // finished tour (100) stays finished, an unfinished one (3) starts over at 1.
+    [Fact]
+    public void TheToursProgressIsSavedAndAnUnfinishedTourStartsOver()
+    {
+        Assert.True(Jobs13.Lobby(game));
+        int level = TutorialManager.m_tutorialLevel;
+        bool saved = PlayerPrefs.HasKey("TutorialLevel");
+        int stored = PlayerPrefs.GetInt("TutorialLevel");
+        try
+        {
+            TutorialManager.SaveTutorialLevel(100);
+            Assert.Equal(100, PlayerPrefs.GetInt("TutorialLevel"));
+            TutorialManager.LoadTutorialLevel();
+            Assert.True(TutorialManager.IsTutorialCompleted());
+            Assert.False(TutorialManager.IsMainTutorialing());
+            PlayerPrefs.SetInt("TutorialLevel", 3);
+            TutorialManager.LoadTutorialLevel();
+            Assert.Equal(1, TutorialManager.m_tutorialLevel);
+            Assert.True(TutorialManager.IsMainTutorialing());
+        }
+        finally
+        {
+            TutorialManager.m_tutorialLevel = level;
+            if (saved) PlayerPrefs.SetInt("TutorialLevel", stored); else PlayerPrefs.DeleteKey("TutorialLevel");
+        }
+    }
+
+    // Options "Tutorial" shows the casting help pages; Next turns them to the last, where, opened from the
+    // options, the "don't show again" tick is not offered and not saved; X closes the pages.
+    [Fact]
+    public void TheHelpPagesFromTheOptionsTurnAndTheirTickIsNotSaved()
+    {
+        Assert.True(Jobs13.Lobby(game));
+        PopupOption options = Jobs13.Options(game);
+        options.OnInputEx(new GameObject("POP Button Tutorial"));
+        Assert.True(PopupTutorial.IsExist());
+        PopupTutorial help = PopupTutorial.GetInstance();
+        game.Run(() => false, 0.1);
+        Assert.True(help.m_btnPrevious.IsHidden());
+        for (int i = 0; i < 3; i++) help.SendMessage("OnBtnNext");
+        Assert.True(help.m_btnNext.IsHidden());
+        Assert.False(help.m_btnCheck.IsHidden());
+        Assert.False(help.m_checkGroup.active);
+        PlayerPrefs.SetInt("TutorialCasting", 0);
+        help.SendMessage("OnBtnCheck");
+        Assert.Equal(0, PlayerPrefs.GetInt("TutorialCasting"));
+        help.SendMessage("OnBtnX");
+        Assert.False(PopupTutorial.IsExist());
+        options.SendMessage("OnBtnX");
+        Assert.True(Jobs13.Lobby(game));
+    }
+}
