@@ -56,6 +56,8 @@ public partial class Game
 	void Residents(JsonElement root)
 	{
 		JsonElement list;
+		// the promotions running ("promotions": [_GaeaPromotionMastInfo]), told to each player as they join
+		if (root.TryGetProperty("promotions", out list)) _promotions = (List<_GaeaPromotionMastInfo>)FromJson(typeof(List<_GaeaPromotionMastInfo>), list);
 		if (!root.TryGetProperty("residents", out list)) return;
 		foreach (JsonElement r in list.EnumerateArray())
 		{
@@ -79,6 +81,8 @@ public partial class Game
 			}
 		}
 	}
+
+	List<_GaeaPromotionMastInfo> _promotions = new List<_GaeaPromotionMastInfo>();
 
 	IEnumerable<Member> Anglers() { return players.Values.Where(p => p.charIdx >= 0); }
 
@@ -115,10 +119,14 @@ public partial class Game
 				c.push.Add(new CYLERIX_FISHING_VisitIncentiveCouponToC { itemInfo = new _FISHING_ITEM { llItemId = gift, nTotCount = n, nRemainCount = n, strMetaData = "" } });
 			}
 		}
-		// the attendance record (EventUserInfoToC) is not pushed for now: with it the lobby's start-up chain opens
-		// PopupAttendance, whose day slots need prefab children (Check, Comment, Color, Gray) the stand-in lacks
+		// the attendance record: today's day of the attendance event and whether its reward was taken
+		if (EventDays(1).Count > 0)
+			c.push.Add(new CYLERIX_FISHING_EventUserInfoToC { vecEventUserInfo = new List<_FISHING_EventUserInfo> { new _FISHING_EventUserInfo { nType = 1, nDepth = d.attendDay, bComplete = d.attendTaken, nAchieveCount = d.attendDay } } });
 		c.push.Add(MailLimits(p));
 		c.push.Add(GiftInfo(p));
+		XDR_GaeaPromotionMastDataToC promotions = new XDR_GaeaPromotionMastDataToC();
+		foreach (_GaeaPromotionMastInfo i in _promotions) promotions.listPromotionMastInfo.AddLast(Copy(i));
+		c.push.Add(promotions);
 		c.push.Add(new CYLERIX_FISHING_FriendsListExtrainfoForGlobalToC { nRemainFriendVisitRewardCount = VisitsLeft(p), giftHist = GiftHist(p), point = SocialPoints(p) });
 	}
 

@@ -17,6 +17,7 @@ public static class UnityPlayer
         { "NewWorldMapScene", new[] { "WorldMap/CWorldMapScene" } },
         { "newWorldMapScene", new[] { "WorldMap/CWorldMapScene" } },
         { "LoadFisheryScene", new[] { "LoadingFisheryScene" } },
+        { "GamePlayScene", new[] { "GamePlayScene", "GameManager/GameManager", "GUIManager/GUIManager", "FisheryManager/FisheryManager", "FightingSystemManager/FightingSystemManager", "FishManager/FishManager", "EnvironmentManager/EnvironmentManager", "EffectManager/EffectManager" } },
         { "MakeItemScene", new[] { "CMakeItemScene" } },
         { "DownloadScene", new[] { "DownloadScene", "CheckDownload" } },
         { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr" } },
@@ -26,12 +27,28 @@ public static class UnityPlayer
     static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]> {
         { "Prefab/Update/Caramel Controller", new[] { "CaramelController", "NetFish" } },
         { "Prefab/Update/download", new[] { "DownloadScript" } },
+        // the premium fisheries popup: its list row prefab (an inspector field) is a list item
+        { "Prefab/Popup/Popup Special", new[] { "CSpecialPopup", "List Item/UIListItem" } },
         { "Prefab/ListItem/ListItem Gold", new[] { "ListItem_ItemGold" } },
         { "Prefab/ListItem/ListItem Cash", new[] { "ListItem_ItemCash" } },
         // the equipment slots, each with its named marks that PackSlot looks up by name
         // the store's list and its rows (the list's row prefab: the store's inspector field, My Bag's load)
         { "Prefab/Pack/Pack Store", new[] { "PackStore", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon" } },
+        { "Prefab/Pack/Pack StoreLevelUp", new[] { "PackStoreLevelUp", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon" } },
         { "Prefab/ListItem/ListItem Item Horizon", new[] { "UIListItemEx", "ListItem_ItemHorizon" } },
+        { "Prefab/ListItem/ListItem StoneShop", new[] { "UIListItemContainerEx", "ListItem_StoneShop" } },
+        // the friends pack's list rows (PackBuddy loads them by path)
+        { "Prefab/CCO Buddy/ListItem Buddy", new[] { "UIListItemEx", "ListItemBuddy" } },
+        { "Prefab/CCO Buddy/ListItem Rank", new[] { "UIListItemEx", "ListItemRank" } },
+        { "Prefab/CCO Buddy/ListItem Add", new[] { "UIListItemEx", "ListItemAdd" } },
+        { "Prefab/CCO Buddy/ListItem Buddy, Gift", new[] { "ListItemBuddyGift" } },
+        { "Prefab/CCO Buddy/ListItem Buddy, News", new[] { "UIListItemEx", "ListItemBuddyNews" } },
+        // the progress bars of enhancing, breaking and mixing, and the time they fill in
+        { "Prefab/Popup/Popup Enhancing Progress", new[] { "PopupProgress", "PopupProgress.m_totalTime=1" } },
+        { "Prefab/Popup/Popup Break Item Progress", new[] { "PopupProgress", "PopupProgress.m_totalTime=1" } },
+        { "Prefab/Popup/Popup Mix Item Progress", new[] { "PopupProgress", "PopupProgress.m_totalTime=1" } },
+        // the attendance popup's day slots, each with its count, check, comment and colour/gray icons (found by name)
+        { "Prefab/Popup/Popup Attendance", new[] { "PopupAttendance", "Image Item/Count/SpriteText", "Image Item/Check/PackedSprite", "Image Item/Comment/PackedSprite", "Image Item/Gray/SimpleSprite", "Image Item/Color/SimpleSprite" } },
         { "Prefab/Pack/Pack Slot", new[] { "PackSlot", "Slots/Count/SpriteText", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Require/PackedSprite" } },
     };
 

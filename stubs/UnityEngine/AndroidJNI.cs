@@ -60,7 +60,8 @@ namespace UnityEngine
 			Get(clazz) is JClass c ? New(new JMethod { cls = c, name = name, sig = sig }) : IntPtr.Zero;
 		public static IntPtr NewGlobalRef(IntPtr obj) => obj;
 		public static void DeleteGlobalRef(IntPtr obj) => DeleteLocalRef(obj);
-		public static void DeleteLocalRef(IntPtr obj) { lock (_lock) _handles.Remove(obj.ToInt64()); }
+		// a class stays loaded for the life of the process, so its handle stays valid
+		public static void DeleteLocalRef(IntPtr obj) { lock (_lock) if (!(Get(obj) is JClass)) _handles.Remove(obj.ToInt64()); }
 		public static int PushLocalFrame(int capacity) => 0;
 		public static IntPtr PopLocalFrame(IntPtr result) => result;
 		public static IntPtr NewStringUTF(string bytes) => New(bytes ?? "");

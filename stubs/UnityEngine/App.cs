@@ -160,7 +160,7 @@ namespace UnityEngine
 			string name = path.Substring(path.LastIndexOf('/') + 1);
 			if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 			{
-				PlayerLoop.Prefabs.TryGetValue(path, out string[] scripts);
+				if (!PlayerLoop.Prefabs.TryGetValue(path, out string[] scripts)) scripts = PlayerLoop.PrefabScripts(path);
 				GameObject g = PlayerLoop.Build(name, scripts, true);
 				o = t == typeof(GameObject) ? g : g.GetComponent(t);
 			}

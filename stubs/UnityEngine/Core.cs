@@ -175,7 +175,7 @@ namespace UnityEngine
 		{
 			foreach (Component c in _components) if (type.IsInstanceOfType(c) && !c._destroyed) return c;
 			if (_placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !_destroyed)
-				return PlayerLoop.AddNew(this, type, 3);
+				return PlayerLoop.AddNew(this, type, 5);
 			return null;
 		}
 		public Component GetComponent(string type)
@@ -305,10 +305,9 @@ namespace UnityEngine
 				if (part.Length == 0) continue;
 				Transform next = null;
 				foreach (Transform c in cur._children) if (c.name == part && !c._destroyed) { next = c; break; }
-				// a scene's object, or a placeholder holding no script that sets itself up in Awake (which may make its
-				// own children when it finds none), stands for its children too: a missing one is a blank placeholder
-				if ((object)next == null && (cur._go._scene || cur._go._placeholder && !cur._go._components.Exists(x => x is MonoBehaviour &&
-					x.GetType().GetMethod("Awake", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)?.DeclaringType.Assembly is System.Reflection.Assembly a && a != typeof(Object).Assembly)) && !cur._go._destroyed)
+				// a scene's or prefab's object (a placeholder) stands for its children too: a missing one is a blank
+				// placeholder, but for an object made at run time (a clone) that it would not hold
+				if ((object)next == null && (cur._go._scene || cur._go._placeholder) && !part.EndsWith("(Clone)") && !cur._go._destroyed)
 				{
 					var g = new GameObject(part) { _placeholder = true };
 					g.transform._parent = cur;

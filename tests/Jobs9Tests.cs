@@ -1,0 +1,185 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Issue 9: the world map (J4), the key quests (J5), fishing (J6), contests (J7) and premium fisheries (J8),
+// each driven from its screen against the server stand-in.
+static class Jobs9
+{
+    // The lobby of a player who has been through the tutorial.
+    public static void Lobby(GameSession game)
+    {
+        TutorialManager.SaveTutorialLevel(100);
+        if (Application.loadedLevelName != "GameMainScene" && (NetFish.instance == null || !NetFish.instance.IsGameMainLoaded()))
+            Application.LoadLevel("GameMainScene");
+        Assert.True(game.Run(UnityPlayer.AtLobby, 30));
+    }
+
+    // The world map as the lobby's world button opens it, once its fisheries and key quests are in.
+    public static CWorldMapScene WorldMap(GameSession game)
+    {
+        Lobby(game);
+        WorldMapData.m_lstWorldMapFisheryInfo = new LinkedList<CYLERIX_FISHING_FisheryInfo>();
+        QuestData.m_lstMainQuestProgressInfo = new List<_FISHING_QuestProgressInfoGroupbyFisheryPoint>();
+        Application.LoadLevel("NewWorldMapScene");
+        Assert.True(game.Run(() => WorldMapData.m_lstWorldMapFisheryInfo.Count > 0 && QuestData.m_lstMainQuestProgressInfo.Count > 0, 30));
+        return CWorldMapScene.GetInstance();
+    }
+
+    // Leaves the fishery the test entered and goes back to the lobby.
+    public static void Leave(GameSession game)
+    {
+        NetFish.instance.Send_EXIT_FisheryInfo();
+        Application.LoadLevel("GameMainScene");
+        Assert.True(game.Run(() => Application.loadedLevelName == "GameMainScene" && NetFish.instance.IsGameMainLoaded(), 30));
+    }
+
+    public static T Field<T>(object o, string name)
+    {
+        return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+    }
+
+    public static int Weather(int fisheryId)
+    {
+        return WorldMapData.m_lstWorldMapFisheryInfo.First(f => f.nFisheryId == fisheryId).nWeather;
+    }
+
+    public static string SmallMsg() { return PopupCommonSmallMsg.GetInstance().m_strMsg.Text; }
+}
+
+[Collection("game")]
+public class Jobs9Tests
+{
+    readonly GameSession game;
+    public Jobs9Tests(GameSession game) { this.game = game; game.Ready(); }
+
+    // J4: the world map's fisheries, the contest and the premium fisheries from the server; the first
+    // island's spots with their boss rank holders; a spot entered with its weather.
+    [Fact]
+    public void WorldMapShowsTheFisheriesAndEntersASpot()
+    {
+        CWorldMapScene map = Jobs9.WorldMap(game);
+        Assert.Equal(RegionData.m_dicFishery.Values.Sum(f => f.mapFisheryPointMastInfo.Count), WorldMapData.m_lstWorldMapFisheryInfo.Count);
+        Assert.Contains(CompetitionData.m_competitionMapInfo.competitionMastInfo, k => k.nFisheryId == 3101);
+        Assert.Contains(WorldMapData.m_specialMap, s => s.nFisheryId == 2101);
+
+        map.SendMessage("OnBtnRegion1");
+        PointData[] spots = map.m_pointPopup.GetComponentsInChildren<PointData>();
+        Assert.Equal(new[] { 102, 103 }, spots.Select(s => Jobs9.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId).OrderBy(i => i));
+        PointData beach = spots.First(s => Jobs9.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId == 103);
+        bool leader = GameGlobal.me.m_userInfo.lstFishingLogInfo.Any(f => f.nFisheryId == 103 && f.nFishType == RegionData.GetFisheryPoint(103).nBossFishType);
+        Assert.True(game.Run(() => beach.m_stUserName.Text != null, 10));
+        Assert.Equal(leader ? (long)GameGlobal.me.m_user._number : 0, Jobs9.Field<long>(beach, "m_llRankUser"));
+
+        beach.SendMessage("OnBtnGoFish");
+        Assert.True(game.Run(() => Application.loadedLevelName != "NewWorldMapScene", 15));
+        Assert.Equal(103, GameState.m_selectedFisheryPoint);
+        Assert.Equal("Fishery_103", GameState.selectedFisheryPrefabName);
+        Assert.Equal(Jobs9.Weather(103), GameState.m_nWeather);
+        Jobs9.Leave(game);
+    }
+
+    // J4: a spot above the player's level is refused with its message, and no entry is asked for.
+    [Fact]
+    public void WorldMapRefusesASpotAboveThePlayersLevel()
+    {
+        CWorldMapScene map = Jobs9.WorldMap(game);
+        map.SendMessage("OnBtnRegion1");
+        PointData reef = map.m_pointPopup.GetComponentsInChildren<PointData>().First(s => Jobs9.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId == 102);
+        Assert.True(GameGlobal.me.m_userInfo.nLevel < 5);
+        reef.SendMessage("OnBtnGoFish");
+        game.Run(() => false, 1);
+        Assert.Equal("NewWorldMapScene", Application.loadedLevelName);
+        Assert.Equal("You haven't reached the required entry level.", Jobs9.SmallMsg());
+        Jobs9.Lobby(game);
+    }
+
+    // J5: the key quests of the Lost Land come with the world map; the key button offers the first one
+    // not yet accepted, its OK accepts it, and the next world map shows it accepted.
+    [Fact]
+    public void KeyQuestIsAcceptedFromTheWorldMap()
+    {
+        CWorldMapScene map = Jobs9.WorldMap(game);
+        _FISHING_QuestProgressInfoGroupbyFisheryPoint keys = QuestData.m_lstMainQuestProgressInfo.First(g => RegionData.GetFisheryPoint(g.nFisheryId).nFisheryType == 3);
+        Assert.Equal(new[] { 11, 12 }, keys.lstProgressInfo.Select(q => q.nId));
+        _FISHING_QuestProgressInfo first = keys.lstProgressInfo.FirstOrDefault(q => !q.bAccept);
+        Assert.NotNull(first);
+
+        map.SendMessage("OnBtnNewIslandKey");
+        PopupQuestContent offer = (PopupQuestContent)Object.FindObjectOfType(typeof(PopupQuestContent));
+        Assert.NotNull(offer);
+        game.Run(() => false, 0.3);
+        offer.SendMessage("OnBtnOK");
+        game.Run(() => false, 1);
+
+        map = Jobs9.WorldMap(game);
+        keys = QuestData.m_lstMainQuestProgressInfo.First(g => g.nFisheryId == keys.nFisheryId);
+        Assert.True(keys.lstProgressInfo.First(q => q.nId == first.nId).bAccept);
+        Jobs9.Lobby(game);
+    }
+
+    // J7: the contest's ticket state; entering without a ticket is refused; a ticket bought with game
+    // money costs its price and lets the player into the contest fishery.
+    [Fact]
+    public void ContestTicketIsBoughtAndTheContestEntered()
+    {
+        CWorldMapScene map = Jobs9.WorldMap(game);
+        _FISHING_FishingCompetitionMastInfo contest = CompetitionData.m_competitionMapInfo.competitionMastInfo.First(k => k.bOpened && !k.bResult);
+        map.SendMessage("OnBtnCompetition");
+        Assert.True(game.Run(() => PopupCompetition.IsExist(), 10));
+        Assert.Equal(CompetitionData.CAN_BUY_TICKET, CompetitionData.m_competitionMapInfo.nTicketButtonState);
+
+        map.SendMessage("GoCompetitionFishery");
+        Assert.True(game.Run(() => PopupBasicS.IsExist(), 10));
+        Assert.Equal("NewWorldMapScene", Application.loadedLevelName);
+
+        long gold = GameGlobal.me.m_userInfo.llGameMoney;
+        map.CompeitionTicketBuy(0, contest.nFisheryId, contest.nCompetitionID);
+        Assert.True(game.Run(() => CompetitionData.m_competitionMapInfo.bTicket, 10));
+        Assert.Equal(gold - contest.nTicketPriceMoney, GameGlobal.me.m_userInfo.llGameMoney);
+        Assert.Equal(CompetitionData.COMPETITION, CompetitionData.m_competitionMapInfo.nTicketButtonState);
+
+        map.SendMessage("GoCompetitionFishery");
+        Assert.True(game.Run(() => Application.loadedLevelName != "NewWorldMapScene", 15));
+        Assert.Equal(contest.nFisheryId, GameState.m_selectedFisheryPoint);
+        Assert.Equal(contest.nCompetitionType, GameState.m_nCompetitionType);
+        Jobs9.Leave(game);
+    }
+
+    // J8: the premium fisheries come with the world map with the player's ticket; entering one without a
+    // ticket is refused; a ticket bought (the confirm popup's OK reaches SpecialTicketBuy) costs its price,
+    // lets the player in, and its time runs from that first entry, as the next world map shows.
+    [Fact]
+    public void PremiumTicketIsBoughtAndTheFisheryEntered()
+    {
+        CWorldMapScene map = Jobs9.WorldMap(game);
+        CYLERIX_FISHING_SpecialMapInfo lagoon = WorldMapData.m_specialMap.First(s => s.nFisheryId == 2101);
+        Assert.True(lagoon.bOpened);
+        Assert.False(lagoon.bTicket);
+        Assert.Equal(Jobs9.Weather(2101), lagoon.nWeather);
+
+        map.GoFishery(RegionData.GetFisheryPoint(2101));
+        Assert.True(game.Run(() => PopupBasicS.IsExist(), 10));
+        Assert.Equal("NewWorldMapScene", Application.loadedLevelName);
+
+        long cash = GameGlobal.me.m_userInfo.llCashMoney;
+        FISHING_SpecialMapTicketInfo hour = lagoon.mapTicket[0];
+        map.SpecialTicketBuy(0, 2101);
+        Assert.True(game.Run(() => WorldMapData.m_specialMap.First(s => s.nFisheryId == 2101).bTicket, 10));
+        Assert.Equal(cash - hour.nFishPrice, GameGlobal.me.m_userInfo.llCashMoney);
+        Assert.Equal(hour.llSec, WorldMapData.m_specialMap.First(s => s.nFisheryId == 2101).llSec);
+
+        map.GoFishery(RegionData.GetFisheryPoint(2101));
+        Assert.True(game.Run(() => Application.loadedLevelName != "NewWorldMapScene", 15));
+        Assert.Equal(2101, GameState.m_selectedFisheryPoint);
+        Jobs9.Leave(game);
+
+        Jobs9.WorldMap(game);
+        lagoon = WorldMapData.m_specialMap.First(s => s.nFisheryId == 2101);
+        Assert.True(lagoon.bUsed && lagoon.bTicket && !lagoon.bExpired);
+        Assert.InRange(lagoon.llSec, 1, hour.llSec);
+        Jobs9.Lobby(game);
+    }
+}
