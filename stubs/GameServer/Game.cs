@@ -239,7 +239,8 @@ public partial class Game
 
 	void On(Ctx c, CYLERIX_COMM_FriendInfoListToS m)
 	{
-		IEnumerable<Member> list = c.p.friends.Select(Find).Where(f => f != null && (!m.bOnline || f.session != null));
+		// bOnline (the SDK's friend filter) keeps the friends who play the game online (have an angler), whose homes can be visited
+		IEnumerable<Member> list = c.p.friends.Select(Find).Where(f => f != null && (!m.bOnline || f.charIdx >= 0));
 		c.push.Add(FriendList(c.p, list.Skip(m.nOffset).Take(m.nSize > 0 ? m.nSize : int.MaxValue)));
 	}
 

@@ -121,7 +121,8 @@ public partial class Game
 	}
 
 	// ---- aquariums
-	// nMeans: Caramel.Purchase.Currency (1 cash, 2 gold); 100 unknown aquarium, 101 not sold for that money, 102 money short, 103 at the limit
+	// nMeans: Caramel.Purchase.Currency (1 cash, 2 gold); answered with BuyAquarium, the money (BuyItemResult) and the list (AquariumInfo);
+	// 100 unknown aquarium, 101 not sold for that money, 102 money short, 103 at the limit
 	void On(Ctx c, CYLERIX_FISHING_BuyAquariumToS m)
 	{
 		Member p = c.p;
@@ -142,7 +143,11 @@ public partial class Game
 			p.info.listAquarium.AddLast(a);
 		}
 		c.push.Add(r);
-		if (r.nResult == 0) c.push.Add(AquaList(p));
+		if (r.nResult != 0) return;
+		// the money after the purchase, as a bought item's answer gives it (the aquarium screen reads it there)
+		_FISHING_UserInfo u = p.info;
+		c.push.Add(new CYLERIX_FISHING_BuyItemResultToC { strResult = "", nMeans = m.nMeans, llGameMoney = u.llGameMoney, llCashMoney = u.llCashMoney, nFishTankSize = u.nFishTankSize, nFishBagSize = u.nFishBagSize, nFishItemBagSize = u.nFishItemBagSize, nGeneralBagSize = u.nGeneralBagSize, nPartsBagSize = u.nPartsBagSize });
+		c.push.Add(AquaList(p));
 	}
 
 	// bAll: the aquarium (its refund and its fish's prices), else the listed fish; 100 the first aquarium, 101 a fish not there, 102 not owned

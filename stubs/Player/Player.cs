@@ -12,18 +12,23 @@ public static class UnityPlayer
     public const string FirstScene = "LogoRatingScene";
 
     // Scenes whose script has another name than the scene, or that hold more scripts ("Object/Script": the
-    // script on a root object of that name, as the scene names it).
+    // script on a root object of that name, as the scene names it; "Object/Script.field=value": a value the
+    // scene gives that script's inspector field).
     static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]> {
         { "NewWorldMapScene", new[] { "WorldMap/CWorldMapScene" } },
         { "newWorldMapScene", new[] { "WorldMap/CWorldMapScene" } },
         { "LoadFisheryScene", new[] { "LoadingFisheryScene" } },
         { "GamePlayScene", new[] { "GamePlayScene", "GameManager/GameManager", "GUIManager/GUIManager", "FisheryManager/FisheryManager", "FightingSystemManager/FightingSystemManager", "FishManager/FishManager", "EnvironmentManager/EnvironmentManager", "EffectManager/EffectManager" } },
         { "MakeItemScene", new[] { "CMakeItemScene" } },
+        { "AquariumScene", new[] { "AquariumScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true" } },
         { "DownloadScene", new[] { "DownloadScene", "CheckDownload" } },
         { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr" } },
     };
 
-    // Prefabs whose scripts no caller asks for by GetComponent.
+    // Prefabs whose scripts no caller asks for by GetComponent, or whose content the scripts look for:
+    // "Child/Grandchild/Script" puts the script on every object of that path under the prefab (a
+    // placeholder of an inspector field is named by its label: m_slots[i] are "Slots"), and
+    // "Script.field=value" is a value the prefab gives that script's inspector field.
     static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]> {
         { "Prefab/Update/Caramel Controller", new[] { "CaramelController", "NetFish" } },
         { "Prefab/Update/download", new[] { "DownloadScript" } },
@@ -31,7 +36,6 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Special", new[] { "CSpecialPopup", "List Item/UIListItem" } },
         { "Prefab/ListItem/ListItem Gold", new[] { "ListItem_ItemGold" } },
         { "Prefab/ListItem/ListItem Cash", new[] { "ListItem_ItemCash" } },
-        // the equipment slots, each with its named marks that PackSlot looks up by name
         // the store's list and its rows (the list's row prefab: the store's inspector field, My Bag's load)
         { "Prefab/Pack/Pack Store", new[] { "PackStore", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon" } },
         { "Prefab/Pack/Pack StoreLevelUp", new[] { "PackStoreLevelUp", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon" } },
@@ -49,7 +53,9 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Mix Item Progress", new[] { "PopupProgress", "PopupProgress.m_totalTime=1" } },
         // the attendance popup's day slots, each with its count, check, comment and colour/gray icons (found by name)
         { "Prefab/Popup/Popup Attendance", new[] { "PopupAttendance", "Image Item/Count/SpriteText", "Image Item/Check/PackedSprite", "Image Item/Comment/PackedSprite", "Image Item/Gray/SimpleSprite", "Image Item/Color/SimpleSprite" } },
+        // the equipment slots, each with its named marks that PackSlot looks up by name
         { "Prefab/Pack/Pack Slot", new[] { "PackSlot", "Slots/Count/SpriteText", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Require/PackedSprite" } },
+        { "Prefab/Pack/Pack Slot Fighting", new[] { "PackSlotFighting", "Slots/Count/SpriteText", "Slots/Kind/PackedSprite", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Warning/PackedSprite" } },
     };
 
     public static Dictionary<string, string> ReadSettings(string path)

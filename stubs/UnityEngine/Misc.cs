@@ -316,10 +316,16 @@ namespace UnityEngine
 	public class Animation : Behaviour, IEnumerable
 	{
 		readonly List<AnimationState> _states = new List<AnimationState>();
-		public AnimationClip clip { get; set; }
+		// on a placeholder (a model the stand-in does not hold) the default clip exists, blank
+		AnimationClip _clip;
+		public AnimationClip clip
+		{
+			get { if ((object)_clip == null && (object)_go != null && _go._placeholder) _clip = new AnimationClip { name = _go.name, length = 1 }; return _clip; }
+			set => _clip = value;
+		}
 		public bool playAutomatically { get; set; } = true;
 		public WrapMode wrapMode { get; set; }
-		// only clips with curves play (a placeholder's clips have none): the one playing, sampled each frame
+		// clips with curves play, and a placeholder's blank clips (a second long): the one playing, sampled each frame
 		static readonly List<Animation> _playing = new List<Animation>();
 		AnimationState _state;
 		public bool isPlaying => _state != null;
@@ -329,7 +335,7 @@ namespace UnityEngine
 			get
 			{
 				AnimationState s = _states.Find(x => x.name == name);
-				if (s == null && (object)_go != null && _go._placeholder) { AddClip(new AnimationClip { name = name }, name); s = _states.Find(x => x.name == name); }
+				if (s == null && (object)_go != null && _go._placeholder) { AddClip(new AnimationClip { name = name, length = 1 }, name); s = _states.Find(x => x.name == name); }
 				return s;
 			}
 		}
@@ -342,7 +348,7 @@ namespace UnityEngine
 		public bool Play(string animation)
 		{
 			AnimationState s = this[animation];
-			if (s != null && s.clip != null && s.clip._curves.Count > 0)
+			if (s != null && s.clip != null && (s.clip._curves.Count > 0 || _go._placeholder))
 			{
 				_state = s;
 				s.time = 0;
@@ -350,8 +356,8 @@ namespace UnityEngine
 			}
 			return s != null;
 		}
-		public void CrossFade(string animation) { }
-		public void CrossFade(string animation, float fadeLength) { }
+		public void CrossFade(string animation) => Play(animation);
+		public void CrossFade(string animation, float fadeLength) => Play(animation);
 		public void Stop() { _state = null; }
 		public void Stop(string name) { if (_state != null && _state.name == name) _state = null; }
 		public bool IsPlaying(string name) => _state != null && _state.name == name;
@@ -381,7 +387,8 @@ namespace UnityEngine
 					if (f != null) f.SetValue(target, c.curve.Evaluate(t));
 					else c.type.GetProperty(c.property, flags)?.SetValue(target, c.curve.Evaluate(t));
 				}
-				if (end && mode != WrapMode.ClampForever) { a._state = null; _playing.Remove(a); }
+				// the end is seen for one frame (normalizedTime 1, still playing) before the clip stops
+				if (end && mode != WrapMode.ClampForever && s.time - Time.deltaTime * s.speed >= length) { a._state = null; _playing.Remove(a); }
 			}
 		}
 	}

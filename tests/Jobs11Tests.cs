@@ -1,0 +1,442 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Issue 11: the store (J14), My Bag (J15), enhancing (J16), parts (J17), gacha (J18), buying cash (J19)
+// and exchanging cash for gold (J20), each driven from its screen against the server stand-in.
+static class Jobs11
+{
+    public const long BambooRod = 111001, CarbonRod = 151002, GoldenRod = 111002, Stone = 2417001, Grip = 2811001, Tip = 2811002;
+
+    public static GameServer.Member Me(GameSession game)
+    {
+        Assert.True(game.Run(() => NetFish.instance != null && NetFish.instance.IsGameMainLoaded(), 30));
+        return game.server.game.Find((long)GameGlobal.me.m_user._number);
+    }
+
+    // Money the player has earned elsewhere, on the server and for the player.
+    public static void Earn(GameSession game, long gold, long cash)
+    {
+        GameServer.Member p = Me(game);
+        lock (game.server.game)
+        {
+            p.info.llGameMoney += gold;
+            p.info.llCashMoney += cash;
+            GameGlobal.me.MoneySet(p.info.llGameMoney, p.info.llCashMoney);
+        }
+    }
+
+    public static GameMainScene Lobby(GameSession game)
+    {
+        Me(game);
+        if (UnityEngine.Object.FindObjectOfType(typeof(GameMainScene)) == null) Back(game);
+        return (GameMainScene)UnityEngine.Object.FindObjectOfType(typeof(GameMainScene));
+    }
+
+    // Back to the lobby, once it is built again (its menu and level shown, its loading popup gone).
+    public static void Back(GameSession game)
+    {
+        Application.LoadLevel("GameMainScene");
+        game.Run(() => UnityEngine.Object.FindObjectOfType(typeof(GameMainScene)) != null, 10);
+        Assert.True(game.Run(() => PackGameMainMenu.IsExist() && PackLevel.IsExist() && !PopupLoading.IsExist(), 10));
+        game.Run(() => false, 0.3);   // the lobby's last start-up frames, as a player looks before tapping
+    }
+
+    public static void Tap(MonoBehaviourEx screen, string button) { screen.OnInputEx(new GameObject(button)); }
+
+    public static int Count(long id) { return GameGlobal.me.GetItemRemainCount(id); }
+
+    // A store purchase as the player makes it: the item popup (as a store row's tap opens it), Buy, then OK.
+    public static void Buy(GameSession game, long id)
+    {
+        GameMainScene main = Lobby(game);
+        if (!PackStore.IsExist())
+        {
+            Tap(main, "PTM Store");
+            Assert.True(game.Run(() => PackStore.IsExist(), 10));
+        }
+        PopupItemStore.GetInstance().ShowModal(PackStore.instance.transform, PackStore.instance, null, null, ItemData.Get(id), false, null);
+        Tap(PackStore.instance, "PIS Buy");
+        Tap(PackStore.instance, "PIOC OK");
+    }
+
+    public static GameItem BuyNew(GameSession game, long id)
+    {
+        int before = GameGlobal.me.m_itemListFish.Concat(GameGlobal.me.m_itemListParts).Count(i => i.GetID() == id);
+        Buy(game, id);
+        Assert.True(game.Run(() => GameGlobal.me.m_itemListFish.Concat(GameGlobal.me.m_itemListParts).Count(i => i.GetID() == id) > before, 10));
+        return GameGlobal.me.m_itemListFish.Concat(GameGlobal.me.m_itemListParts).Where(i => i.GetID() == id).OrderBy(i => i.GetSeq()).Last();
+    }
+
+    // My Bag opened from the lobby, and an item's popup as a tap on its row opens it.
+    public static PackMyBag MyBag(GameSession game, GameItem item)
+    {
+        GameMainScene main = Lobby(game);
+        if (!PackMyBag.IsExist())
+        {
+            Tap(main, "PTM MyBag");
+            Assert.True(game.Run(() => PackMyBag.IsExist(), 10));
+        }
+        Assert.True(game.Run(() => !PopupLoading.IsExist(), 10));
+        if (item != null) PackMyBag.instance.ShowPopupItemMyBag(item);
+        return PackMyBag.instance;
+    }
+}
+
+[Collection("game")]
+public class Jobs11StoreTests : IDisposable
+{
+    readonly GameSession game;
+    public Jobs11StoreTests(GameSession game) { this.game = game; game.Ready(); }
+    public void Dispose() { Jobs11.Back(game); }
+
+    // J14: a rod bought with gold: the server charges the master's price, the rod is in the bag and the
+    // equip offer (PopupItemOKWear) follows.
+    [Fact]
+    public void BuysARodWithGold()
+    {
+        Jobs11.Earn(game, 1000, 0);
+        long gold = GameGlobal.me.MoneyGetGame();
+        GameItem rod = Jobs11.BuyNew(game, Jobs11.BambooRod);
+        Assert.Equal(gold - ItemData.Get(Jobs11.BambooRod).llSaleGameMoney, GameGlobal.me.MoneyGetGame());
+        Assert.Equal(gold - ItemData.Get(Jobs11.BambooRod).llSaleGameMoney, Jobs11.Me(game).info.llGameMoney);
+        Assert.Contains(Jobs11.Me(game).items, i => i.llItemSeq == rod.GetSeq());
+        Assert.True(PopupItemOKWear.IsExist());
+    }
+
+    // J14 mistake: gold short of the price: the game opens the gold exchange (J20) and sends nothing.
+    [Fact]
+    public void GoldShortOpensTheGoldExchange()
+    {
+        int before = Jobs11.Me(game).items.Count;
+        Jobs11.Buy(game, Jobs11.GoldenRod);
+        Assert.True(PopupGold.IsExist());
+        Assert.True(game.Run(() => PopupGold.m_items != null, 10));
+        Assert.Equal(before, Jobs11.Me(game).items.Count);
+        PopupGold.DelInstance();
+    }
+}
+
+[Collection("game")]
+public class Jobs11MyBagTests : IDisposable
+{
+    readonly GameSession game;
+    public Jobs11MyBagTests(GameSession game) { this.game = game; game.Ready(); }
+    public void Dispose() { Jobs11.Back(game); }
+
+    // J15: take the worn rod off and wear it again (PIMB TakeOff / Wear): the slot and the summed attack follow.
+    [Fact]
+    public void TakesOffAndWearsTheRod()
+    {
+        Jobs11.Me(game);
+        GameItem rod = GameGlobal.me.GetSlot(ITEM_SLOT.ROD) ?? GameGlobal.me.m_itemListFish.First(i => ItemData.IsKindRod(i.GetID()));
+        long seq = rod.GetSeq();
+        if (GameGlobal.me.GetSlot(ITEM_SLOT.ROD) == null) Wear(seq);
+        int attack = GameGlobal.me.m_specGongGyeokRyeok;
+        Jobs11.Tap(Jobs11.MyBag(game, GameGlobal.me.GetSlot(ITEM_SLOT.ROD)), "PIMB TakeOff");
+        Assert.True(game.Run(() => GameGlobal.me.GetSlot(ITEM_SLOT.ROD) == null, 10));
+        Assert.True(GameGlobal.me.m_specGongGyeokRyeok < attack);
+        Assert.Equal(0, Jobs11.Me(game).items.First(i => i.llItemSeq == seq).nEqipSlot);
+
+        Wear(seq);
+        Assert.Equal(seq, GameGlobal.me.GetSlot(ITEM_SLOT.ROD).GetSeq());
+        Assert.Equal(attack, (int)GameGlobal.me.m_specGongGyeokRyeok);
+    }
+
+    // Wearing binds the rod to the player (GwiSok): the game asks first (PIMB Wear, then PIOC OK).
+    void Wear(long seq)
+    {
+        PackMyBag bag = Jobs11.MyBag(game, GameGlobal.me.FindItem(seq));
+        Jobs11.Tap(bag, "PIMB Wear");
+        Assert.Equal(PopupItemOKCancel.Type.GwiSok, PopupItemOKCancel.GetInstance().m_type);
+        Jobs11.Tap(bag, "PIOC OK");
+        Assert.True(game.Run(() => GameGlobal.me.GetSlot(ITEM_SLOT.ROD) != null, 10));
+    }
+
+    // J15: sell a bought rod (PIMB Sell, PITS Sell): it leaves the bag and its refund comes in gold.
+    [Fact]
+    public void SellsARod()
+    {
+        Jobs11.Earn(game, 1000, 0);
+        GameItem rod = Jobs11.BuyNew(game, Jobs11.BambooRod);
+        long gold = GameGlobal.me.MoneyGetGame(), refund = (long)rod.m_item.dRefundPrice;
+        Assert.True(refund > 0);
+        PackMyBag bag = Jobs11.MyBag(game, rod);
+        Jobs11.Tap(bag, "PIMB Sell");
+        Jobs11.Tap(bag, "PITS Sell");
+        Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()) == null, 10));
+        Assert.Equal(gold + refund, GameGlobal.me.MoneyGetGame());
+        Assert.DoesNotContain(Jobs11.Me(game).items, i => i.llItemSeq == rod.GetSeq());
+    }
+
+    // J15: repair a worn-down rod (PIMB Repair, PIOC OK): HP back to the master's, the fix price paid.
+    [Fact]
+    public void RepairsARod()
+    {
+        Jobs11.Earn(game, 1000, 0);
+        GameItem rod = Jobs11.BuyNew(game, Jobs11.BambooRod);
+        lock (game.server.game) Jobs11.Me(game).items.First(i => i.llItemSeq == rod.GetSeq()).nHp = 10;
+        rod.m_item.nHp = 10;
+        long gold = GameGlobal.me.MoneyGetGame(), price = rod.m_item.llFixGameMoneyPrice;
+        PackMyBag bag = Jobs11.MyBag(game, rod);
+        Jobs11.Tap(bag, "PIMB Repair");
+        Jobs11.Tap(bag, "PIOC OK");
+        Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()).m_item.nHp == rod.m_itemMaster.nHp, 10));
+        Assert.Equal(gold - price, GameGlobal.me.MoneyGetGame());
+    }
+
+    // J15: enlarge the general bag with gold (PMB Expansion General, PIOC Ext Gold).
+    [Fact]
+    public void EnlargesTheGeneralBag()
+    {
+        Jobs11.Earn(game, 3000, 0);
+        int size = GameGlobal.me.m_userInfo.nGeneralBagSize;
+        long gold = GameGlobal.me.MoneyGetGame();
+        PackMyBag bag = Jobs11.MyBag(game, null);
+        Jobs11.Tap(bag, "PMB Expansion General");
+        Assert.True(game.Run(() => PopupItemOKCancel.GetInstance().m_type == PopupItemOKCancel.Type.Slot, 10));
+        long charge = PopupItemOKCancel.GetInstance().m_slotGold;
+        Jobs11.Tap(bag, "PIOC Ext Gold");
+        Assert.True(game.Run(() => GameGlobal.me.m_userInfo.nGeneralBagSize > size, 10));
+        Assert.Equal(gold - charge, GameGlobal.me.MoneyGetGame());
+        Assert.Equal(GameGlobal.me.m_userInfo.nGeneralBagSize, Jobs11.Me(game).info.nGeneralBagSize);
+    }
+}
+
+[Collection("game")]
+public class Jobs11EnhancingTests : IDisposable
+{
+    readonly GameSession game;
+    public Jobs11EnhancingTests(GameSession game) { this.game = game; game.Ready(); }
+    public void Dispose() { PopupEnhancing.DelInstance(); Jobs11.Back(game); }
+
+    // The enhancing popup for a rod, with stones bought in its stone shop (PED BuyStone, then OnBtnBuy).
+    PopupEnhancing Open(GameItem rod, int stones)
+    {
+        PackMyBag bag = Jobs11.MyBag(game, rod);
+        Jobs11.Tap(bag, "PIMB Enhancing");
+        PopupEnhancing popup = PopupEnhancing.GetInstance();
+        for (int k = 0; k < stones; k++)
+        {
+            int have = Jobs11.Count(Jobs11.Stone);
+            Jobs11.Tap(popup, "PED BuyStone");
+            PopupStoneShop.GetInstance().OnBtnBuy(ItemData.Get(Jobs11.Stone));
+            Assert.True(game.Run(() => Jobs11.Count(Jobs11.Stone) == have + 1, 10));
+            PopupStoneShop.GetInstance().OnInputEx(new GameObject("PopupBasicS OK"));
+        }
+        return popup;
+    }
+
+    void Enhance(PopupEnhancing popup)
+    {
+        Jobs11.Tap(popup, "PEC Enhancing");
+        Jobs11.Tap(popup, "PED Enhancing");
+        Assert.True(game.Run(() => popup.m_enhancingResultMsg == null && !PopupProgress.IsExist(), 15));
+    }
+
+    // J16: grade 0 to 1 (rate 100%): one stone used, the grade and the rod's attack go up.
+    [Fact]
+    public void EnhancesARod()
+    {
+        Jobs11.Earn(game, 1000 + 200, 0);
+        GameItem rod = Jobs11.BuyNew(game, Jobs11.BambooRod);
+        PopupEnhancing popup = Open(rod, 1);
+        int stones = Jobs11.Count(Jobs11.Stone);
+        Enhance(popup);
+        Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()).m_item.nUpgradeLv == 1, 5));
+        Assert.Equal(stones - 1, Jobs11.Count(Jobs11.Stone));
+        Assert.True(ItemEnhancingData.GetEnhancingDefaultDamage(GameGlobal.me.FindItem(rod.GetSeq())) > rod.m_itemMaster.nDefaultDamage);
+    }
+
+    // J16 failure: grade 1 to 2 fails on its first try (rate 50%); the recovery (PED Recovering) pays the
+    // revert price in cash and gives the grade back.
+    [Fact]
+    public void FailsThenRecoversForCash()
+    {
+        Jobs11.Earn(game, 1000 + 600, 10);
+        GameItem rod = Jobs11.BuyNew(game, Jobs11.BambooRod);
+        PopupEnhancing popup = Open(rod, 3);
+        Enhance(popup);
+        Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()).m_item.nUpgradeLv == 1, 5));
+        PopupAcquireItemDialog.DelInstance();
+        Enhance(popup);
+        GameItem failed = GameGlobal.me.FindItem(rod.GetSeq());
+        Assert.Equal(0, failed.m_item.nUpgradeLv);
+        Assert.True(failed.m_item.nEnhancingRevertPrice > 0);
+        Assert.Equal("[#FF3737]Enhancement failed!", PopupEnhancingDialog.GetInstance().m_textName.Text);
+
+        long cash = GameGlobal.me.MoneyGetCash(), price = failed.m_item.nEnhancingRevertPrice;
+        Jobs11.Tap(popup, "PED Recovering");
+        Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()).m_item.nUpgradeLv == 1, 10));
+        Assert.Equal(cash - price, GameGlobal.me.MoneyGetCash());
+        Assert.Equal(0, GameGlobal.me.FindItem(rod.GetSeq()).m_item.nEnhancingRevertPrice);
+    }
+}
+
+[Collection("game")]
+public class Jobs11PartsTests : IDisposable
+{
+    readonly GameSession game;
+    public Jobs11PartsTests(GameSession game) { this.game = game; game.Ready(); }
+    public void Dispose() { Jobs11.Back(game); }
+
+    // J17: break rods until both parts of the Carbon Rod are held (PIMB Break, then Dismantle), then mix
+    // them (PIMB Mix): the parts go and a Carbon Rod comes.
+    [Fact]
+    public void BreaksRodsIntoPartsAndMixesThem()
+    {
+        for (int k = 0; k < 12 && (Jobs11.Count(Jobs11.Grip) == 0 || Jobs11.Count(Jobs11.Tip) == 0); k++)
+        {
+            Jobs11.Earn(game, 1000, 0);
+            GameItem rod = Jobs11.BuyNew(game, Jobs11.BambooRod);
+            int parts = Jobs11.Count(Jobs11.Grip) + Jobs11.Count(Jobs11.Tip);
+            Jobs11.Tap(Jobs11.MyBag(game, rod), "PIMB Break");
+            PopupBreakItemDialog.GetInstance().OnBtnBreak();
+            Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()) == null && Jobs11.Count(Jobs11.Grip) + Jobs11.Count(Jobs11.Tip) == parts + 1, 15));
+            PopupBreakItemDialog.GetInstance().OnInputEx(new GameObject("PAID OK"));
+        }
+        Assert.True(Jobs11.Count(Jobs11.Grip) > 0 && Jobs11.Count(Jobs11.Tip) > 0);
+
+        int grips = Jobs11.Count(Jobs11.Grip), carbon = GameGlobal.me.m_itemListFish.Count(i => i.GetID() == Jobs11.CarbonRod);
+        GameItem grip = GameGlobal.me.m_itemListParts.First(i => i.GetID() == Jobs11.Grip);
+        Jobs11.Tap(Jobs11.MyBag(game, grip), "PIMB Mix");
+        Assert.True(game.Run(() => GameGlobal.me.m_itemListFish.Count(i => i.GetID() == Jobs11.CarbonRod) == carbon + 1, 15));
+        Assert.Equal(grips - 1, Jobs11.Count(Jobs11.Grip));
+        Assert.Equal(GameGlobal.me.m_itemListFish.Count(i => i.GetID() == Jobs11.CarbonRod), Jobs11.Me(game).items.Count(i => i.llItemId == Jobs11.CarbonRod));
+    }
+}
+
+[Collection("game")]
+public class Jobs11GachaTests : IDisposable
+{
+    readonly GameSession game;
+    public Jobs11GachaTests(GameSession game) { this.game = game; game.Ready(); }
+    public void Dispose() { PopupGachaResult.DelInstance(); Jobs11.Back(game); }
+
+    GachaScene Open(Gacha.GachaTypes type)
+    {
+        Jobs11.Lobby(game);
+        Application.LoadLevel("GachaScene");
+        GachaScene scene = null;
+        Assert.True(game.Run(() => GameObject.Find("GachaScene") != null && (scene = GameObject.Find("GachaScene").GetComponent<GachaScene>()) != null && Gacha.dicGachaTypesItemId.Count > 0, 10));
+        // the machine view knows its scene, as the scene file links them
+        scene.gachaPlay.gachaScene = scene;
+        scene.ChangeViewPlay(type);
+        Assert.True(game.Run(() => !PopupLoading.IsExist(), 10));
+        return scene;
+    }
+
+    // J18: one draw for gold (start, the ball in the hole): the price is paid and the prize is in the bag.
+    [Fact]
+    public void DrawsOnceForGold()
+    {
+        Jobs11.Earn(game, 500, 0);
+        GachaScene scene = Open(Gacha.GachaTypes.FISHHOOK);
+        long gold = GameGlobal.me.MoneyGetGame();
+        int items = Jobs11.Me(game).items.Sum(i => i.nRemainCount);
+        scene.gachaPlay.OnButtonStart();
+        Assert.True(scene.gachaPlay.isPlaying);
+        scene.gachaPlay.OnHoleIn();
+        Assert.True(game.Run(() => !scene.gachaPlay.isPlaying, 10));
+        Assert.Equal(gold - 500, GameGlobal.me.MoneyGetGame());
+        Assert.True(PopupLanding.IsExist());
+        Assert.True(game.Run(() => GameGlobal.me.m_itemListFish.Concat(GameGlobal.me.m_itemListFishConsume).Concat(GameGlobal.me.m_itemListParts).Sum(i => i.m_item.nRemainCount)
+            == Jobs11.Me(game).items.Where(i => i.nEqipSlot == 0).Sum(i => i.nRemainCount), 5));
+        Assert.True(Jobs11.Me(game).items.Sum(i => i.nRemainCount) > items);
+    }
+
+    // J18: ten draws (the Draw Multiple confirmation): ten prizes wait in the result popup; selling them
+    // pays their refund, and the server keeps none waiting.
+    [Fact]
+    public void DrawsTenAndSellsThePrizes()
+    {
+        Jobs11.Earn(game, 4500, 0);
+        GachaScene scene = Open(Gacha.GachaTypes.FISHHOOK);
+        long gold = GameGlobal.me.MoneyGetGame();
+        scene.gachaPlay.OnButtonStartConsecution();
+        scene.gachaPlay.OnInputEx(new GameObject("PopupBasicS _OK_PlayGachaConsecution"));
+        scene.gachaPlay.OnHoleIn();
+        Assert.True(game.Run(() => PopupGachaResult.IsExist() && !scene.gachaPlay.isPlaying, 10));
+        Assert.Equal(gold - 4500, GameGlobal.me.MoneyGetGame());
+        GameServer.Member me = Jobs11.Me(game);
+        var waiting = new System.Collections.Generic.List<int>();
+        long refund = 0;
+        lock (game.server.game)
+        {
+            // the prizes on offer are what the server holds for the player
+            var enter = new CYLERIX_FISHING_EnterGachaToS();
+            GameServer.Game.Ctx c = game.server.game.Handle(me, new XDR.IMessage[] { enter });
+            var held = ((CYLERIX_FISHING_EnterGachaToC)c.push[0]).mapGachaItem;
+            Assert.Equal(10, held.Count);
+            waiting.AddRange(held.Keys);
+            refund = held.Values.Sum(i => (long)i.nRefundMoney);
+        }
+        NetFish.instance.Send_GetGachaItem(true, waiting);
+        Assert.True(game.Run(() => GameGlobal.me.MoneyGetGame() == gold - 4500 + refund, 10));
+    }
+}
+
+[Collection("game")]
+public class Jobs11MoneyTests : IDisposable
+{
+    readonly GameSession game;
+    public Jobs11MoneyTests(GameSession game) { this.game = game; game.Ready(); }
+    public void Dispose() { CaramelActivity.PurchasesPay = false; Jobs11.Back(game); }
+
+    PopupCash OpenCash()
+    {
+        Jobs11.Lobby(game);
+        SceneUtility.ShowPopupCash();
+        PopupCash popup = null;
+        Assert.True(game.Run(() => PopupCash.IsExist() && PopupCash.m_items != null && (popup = PopupCash.GetInstance()) != null, 10));
+        return popup;
+    }
+
+    // J19: the billing stand-in leaves the purchase unpaid: the game shows its failure, the cash is unchanged.
+    [Fact]
+    public void UnpaidCashPurchaseFails()
+    {
+        PopupCash popup = OpenCash();
+        long cash = GameGlobal.me.MoneyGetCash();
+        popup.OnBtnBuyCash(PopupCash.m_items[0]);
+        Assert.True(game.Run(() => PopupBasicS.IsExist(), 10));
+        Assert.Equal("Purchase Cash", PopupBasicS.GetInstance().m_textTitle.Text);
+        Assert.Equal(cash, GameGlobal.me.MoneyGetCash());
+        Assert.Equal(cash, Jobs11.Me(game).info.llCashMoney);
+        PopupCash.DelInstance();
+    }
+
+    // J19: the test lets the purchase pay: the delivery adds the goods' cash, for the player and the server.
+    [Fact]
+    public void PaidCashPurchaseIsDelivered()
+    {
+        PopupCash popup = OpenCash();
+        long cash = GameGlobal.me.MoneyGetCash();
+        Item goods = PopupCash.m_items[0];
+        CaramelActivity.PurchasesPay = true;
+        popup.OnBtnBuyCash(goods);
+        Assert.True(game.Run(() => GameGlobal.me.MoneyGetCash() == cash + goods._totalCount, 10));
+        Assert.Equal(cash + goods._totalCount, Jobs11.Me(game).info.llCashMoney);
+        PopupCash.DelInstance();
+    }
+
+    // J20: exchange cash for gold (a gold row's button, then PCR Purchase): cash for its price, gold for its value.
+    [Fact]
+    public void ExchangesCashForGold()
+    {
+        Jobs11.Earn(game, 0, 10);
+        Jobs11.Lobby(game);
+        SceneUtility.ShowPopupGold();
+        Assert.True(game.Run(() => PopupGold.IsExist() && PopupGold.m_items != null, 10));
+        _FISHING_ITEM_MAST item = ItemData.Get(PopupGold.m_items[0]);
+        long gold = GameGlobal.me.MoneyGetGame(), cash = GameGlobal.me.MoneyGetCash();
+        PopupGold popup = PopupGold.GetInstance();
+        popup.OnBtnBuyGold(item);
+        Jobs11.Tap(popup, "PCR Purchase");
+        Assert.True(game.Run(() => GameGlobal.me.MoneyGetGame() == gold + item.nSpecialValue, 10));
+        Assert.Equal(cash - item.llSaleCashMoney, GameGlobal.me.MoneyGetCash());
+        Assert.Equal(GameGlobal.me.MoneyGetCash(), Jobs11.Me(game).info.llCashMoney);
+        PopupGold.DelInstance();
+    }
+}
