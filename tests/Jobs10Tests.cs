@@ -1,0 +1,520 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using XDR;
+using Xunit;
+
+// Issue 10: the keepnet (J9), aquariums (J10), fish sets (J11), the pets' pickups (J12) and the
+// rare-fish market (J13), each driven from its screen against the server stand-in.
+static class Jobs10
+{
+    public static GameServer.Member Me(GameSession game)
+    {
+        Assert.True(game.ToLobby(), Tail(game));
+        return game.server.game.Find((long)GameGlobal.me.m_user._number);
+    }
+
+    public static string Tail(GameSession game) { string t = game.Printed; return t.Substring(Math.Max(0, t.Length - 4000)); }
+
+    // A fish as the fishing job leaves it: in the server's keepnet and in the player's.
+    public static _FishTankFishInfo CatchFish(GameSession game, int type, int grade = 1)
+    {
+        GameServer.Member p = Me(game);
+        var fish = new _FishTankFishInfo { fishInfo = new _CatchedFishInfo { nFisheryId = 101, nFishType = type, nRareRatio = 1, fSize = 30f, nBaitItem = 511001, nSalePrice = 100 + type, nFishSizeGrade = grade } };
+        lock (game.server.game)
+        {
+            fish.llFishSeq = ++p.seq;
+            p.info.lstFishTank.AddLast(fish);
+        }
+        GameGlobal.me.m_userInfo.lstFishTank.AddLast(GameServer.Game.Copy(fish));
+        return fish;
+    }
+
+    // A fish already in an aquarium (as the keepnet's move leaves it), on the server and for the player.
+    public static long AquariumFish(GameSession game, long aquarium, int type, int grade = 1)
+    {
+        GameServer.Member p = Me(game);
+        var fish = new _FishTankFishInfo { fishInfo = new _CatchedFishInfo { nFisheryId = 101, nFishType = type, nRareRatio = 1, fSize = 30f, nBaitItem = 511001, nSalePrice = 100 + type, nFishSizeGrade = grade } };
+        lock (game.server.game)
+        {
+            fish.llFishSeq = ++p.seq;
+            p.info.listAquarium.First(a => a.llItemSeq == aquarium).lstAquariumFishInfo.AddLast(fish);
+        }
+        GameGlobal.me.AddAquariumFish(aquarium, GameServer.Game.Copy(fish));
+        return fish.llFishSeq;
+    }
+
+    // Money the player has earned elsewhere, on the server and for the player.
+    public static void Earn(GameSession game, long gold, long cash)
+    {
+        GameServer.Member p = Me(game);
+        lock (game.server.game)
+        {
+            p.info.llGameMoney += gold;
+            p.info.llCashMoney += cash;
+            GameGlobal.me.MoneySet(p.info.llGameMoney, p.info.llCashMoney);
+        }
+    }
+
+    // An aquarium holding no fish, on the server and for the player.
+    public static long EmptyAquarium(GameSession game)
+    {
+        GameServer.Member p = Me(game);
+        long seq = FirstAquarium();
+        lock (game.server.game)
+        {
+            p.info.listAquarium.First.Value.lstAquariumFishInfo.Clear();
+            foreach (var set in game.server.game.setStart.Keys.Where(k => k.Item1 == p.no && k.Item2 == seq).ToList()) game.server.game.setStart.Remove(set);
+        }
+        GameGlobal.me.m_userInfo.listAquarium.First.Value.lstAquariumFishInfo.Clear();
+        return seq;
+    }
+
+    public static _FISHING_AquariumInfo OnServer(GameSession game, long aquarium) { return Me(game).info.listAquarium.First(a => a.llItemSeq == aquarium); }
+
+    public static long FirstAquarium() { return GameGlobal.me.m_userInfo.listAquarium.First.Value.llItemSeq; }
+
+    public static T Load<T>(GameSession game, string scene) where T : UnityEngine.Object
+    {
+        T before = (T)UnityEngine.Object.FindObjectOfType(typeof(T)), script = null;
+        Application.LoadLevel(scene);
+        Assert.True(game.Run(() => (script = (T)UnityEngine.Object.FindObjectOfType(typeof(T))) != null && script != before, 10));
+        return script;
+    }
+
+    public static void Lobby(GameSession game)
+    {
+        KeepnetScene.m_bPopup = true;
+        Application.LoadLevel("GameMainScene");
+        game.Run(() => UnityEngine.Object.FindObjectOfType(typeof(GameMainScene)) != null, 10);
+        game.Run(() => false, 0.5);   // its start-up done
+    }
+
+    public static void Tap(MonoBehaviourEx screen, string button) { screen.OnInputEx(new GameObject(button)); }
+
+    // closes the shop popups a refused purchase opened
+    public static void CloseShops()
+    {
+        if (PopupGold.IsExist()) PopupGold.DelInstance();
+        if (PopupCash.IsExist()) PopupCash.DelInstance();
+        if (PopupLogin.IsExist()) PopupLogin.DelInstance();
+    }
+}
+
+[Collection("game")]
+public class Jobs10KeepnetTests : IDisposable
+{
+    readonly GameSession game;
+    public Jobs10KeepnetTests(GameSession game) { this.game = game; game.Ready(); }
+    public void Dispose() { Jobs10.Lobby(game); }
+
+    KeepnetScene Open()
+    {
+        KeepnetScene.m_bPopup = false;
+        KeepnetScene scene = Jobs10.Load<KeepnetScene>(game, "KeepnetScene");
+        Assert.True(game.Run(() => scene.m_myOneDay != null && scene.m_listFish.Count > 0, 10));
+        return scene;
+    }
+
+    // Sell one fish (PSF Sell), then everything (PSFA Sell All): the server pays each fish's price and
+    // the keepnet and gold are replaced by its answer.
+    [Fact]
+    public void SellsOneFishAndThenAll()
+    {
+        Jobs10.CatchFish(game, 1);
+        Jobs10.CatchFish(game, 2);
+        KeepnetScene scene = Open();
+        var tank = GameGlobal.me.m_userInfo.lstFishTank;
+        _FishTankFishInfo first = tank.First.Value;
+        long gold = GameGlobal.me.m_userInfo.llGameMoney, price = first.fishInfo.nSalePrice * (first.fishInfo.nFishType == scene.m_myOneDay.nFishType ? 100 + scene.m_myOneDay.nFishAddValueRatio : 100) / 100;
+        int count = tank.Count;
+
+        scene.SendMessage("OnBtnSell");
+        Jobs10.Tap(scene, "PSF Button Sell");
+        Assert.True(game.Run(() => GameGlobal.me.m_userInfo.lstFishTank.Count == count - 1, 10));
+        Assert.Equal(gold + price, GameGlobal.me.m_userInfo.llGameMoney);
+        Assert.DoesNotContain(GameGlobal.me.m_userInfo.lstFishTank, f => f.llFishSeq == first.llFishSeq);
+
+        scene.SendMessage("OnBtnSellAll");
+        Jobs10.Tap(scene, "PSFA Button Sell All");
+        Assert.True(game.Run(() => GameGlobal.me.m_userInfo.lstFishTank.Count == 0, 10));
+        Assert.True(GameGlobal.me.m_userInfo.llGameMoney > gold + price);
+        Assert.Empty(Jobs10.Me(game).info.lstFishTank);
+    }
+
+    // Release (PopupBasicM _OK_ReleaseFish): the fish goes and its type's release reward (bait) comes.
+    [Fact]
+    public void ReleasesAFishForBait()
+    {
+        Jobs10.CatchFish(game, 1);
+        KeepnetScene scene = Open();
+        long seq = GameGlobal.me.m_userInfo.lstFishTank.First.Value.llFishSeq;
+        int bait = GameGlobal.me.FindItem(Jobs10.Me(game).items.First(i => i.llItemId == 511001).llItemSeq).m_item.nRemainCount;
+
+        scene.SendMessage("OnBtnRelease");
+        Jobs10.Tap(scene, "PopupBasicM Button_OK_ReleaseFish");
+        Assert.True(game.Run(() => !GameGlobal.me.m_userInfo.lstFishTank.Any(f => f.llFishSeq == seq), 10));
+        Assert.Equal(bait + 50, GameGlobal.me.FindItem(Jobs10.Me(game).items.First(i => i.llItemId == 511001).llItemSeq).m_item.nRemainCount);
+    }
+
+    // Move to an aquarium (the aquarium picked in the list), then the same into a full aquarium: refused.
+    [Fact]
+    public void MovesAFishToTheAquariumButNotIntoAFullOne()
+    {
+        long aquarium = Jobs10.EmptyAquarium(game);
+        Jobs10.CatchFish(game, 2);
+        KeepnetScene scene = Open();
+        _FishTankFishInfo fish = GameGlobal.me.m_userInfo.lstFishTank.First.Value;
+
+        scene.OnSelectAquariumToMoveFish(aquarium);
+        Assert.True(game.Run(() => GameGlobal.me.GetAquariumFish(aquarium, fish.llFishSeq) != null, 10));
+        Assert.DoesNotContain(GameGlobal.me.m_userInfo.lstFishTank, f => f.llFishSeq == fish.llFishSeq);
+
+        // the mistake: an aquarium with every slot taken
+        _FISHING_AquariumInfo server = Jobs10.Me(game).info.listAquarium.First(a => a.llItemSeq == aquarium);
+        int size = server.nAquariumSize;
+        lock (game.server.game) server.nAquariumSize = server.lstAquariumFishInfo.Count;
+        try
+        {
+            Jobs10.CatchFish(game, 1);
+            scene = Open();
+            long seq = GameGlobal.me.m_userInfo.lstFishTank.First.Value.llFishSeq;
+            scene.OnSelectAquariumToMoveFish(aquarium);
+            Assert.True(game.Run(() => UnityEngine.Object.FindObjectOfType(typeof(PopupMsg)) != null, 10));
+            Assert.Contains(GameGlobal.me.m_userInfo.lstFishTank, f => f.llFishSeq == seq);
+            Assert.Contains(Jobs10.Me(game).info.lstFishTank, f => f.llFishSeq == seq);
+        }
+        finally { lock (game.server.game) server.nAquariumSize = size; }
+    }
+
+    // More slots (the expand row, PASE OK, paid in gold).
+    [Fact]
+    public void BuysMoreSlotsWithGold()
+    {
+        Jobs10.Earn(game, 3000, 0);
+        KeepnetScene scene = Open();
+        int size = GameGlobal.me.m_userInfo.nFishTankSize;
+        long gold = GameGlobal.me.m_userInfo.llGameMoney;
+        scene.SendMessage("BuySlot");
+        Jobs10.Tap(scene, "PASE OK");
+        Assert.True(game.Run(() => GameGlobal.me.m_userInfo.nFishTankSize == size + 5, 10));
+        Assert.Equal(gold - 3000, GameGlobal.me.m_userInfo.llGameMoney);
+    }
+}
+
+[Collection("game")]
+public class Jobs10AquariumTests : IDisposable
+{
+    readonly GameSession game;
+    public Jobs10AquariumTests(GameSession game) { this.game = game; game.Ready(); }
+    public void Dispose() { Jobs10.Lobby(game); }
+
+    AquariumScene Open(long aquarium)
+    {
+        // the aquarium's art comes with the update download, as after the logo scene
+        if (DownloadManager.dwScript == null || !DownloadManager.dwScript.downloadCompleted)
+        {
+            Application.LoadLevel("DownloadScene");
+            Assert.True(game.Run(() => Application.loadedLevelName == "GameMainScene" && DownloadManager.dwScript != null && DownloadManager.dwScript.downloadCompleted, 30));
+            Jobs10.Lobby(game);
+        }
+        AquariumScene scene = Jobs10.Load<AquariumScene>(game, "AquariumScene");
+        Assert.True(game.Run(() => scene.CurrentUser != null, 10));
+        scene.LoadBackground(aquarium);
+        Assert.True(game.Run(() => scene.CurrentAquarium != null && scene.CurrentAquarium.nDelay > 0, 10), Jobs10.Tail(game));
+        return scene;
+    }
+
+    AquariumItem Item(long idOrSeq)
+    {
+        AquariumItem item = new GameObject("AquariumItem").AddComponent<AquariumItem>();
+        item.aquariumIdOrSeq = idOrSeq;
+        return item;
+    }
+
+    void Select(FishListPanel panel, long fishSeq)
+    {
+        panel.BuildListFish(false);
+        for (int i = 0; i < panel.listFish.Count; i++)
+        {
+            panel.listFish.SetSelectedItem(i);
+            if (panel.GetSelectedFishSequence() == fishSeq) return;
+        }
+        Assert.Fail("fish " + fishSeq + " not in the list");
+    }
+
+    long Buy(AquariumScene scene)
+    {
+        int count = GameGlobal.me.m_userInfo.listAquarium.Count;
+        Item(1711002).OnButtonBuy();
+        Jobs10.Tap(scene, "PAT Buy");
+        Assert.True(game.Run(() => GameGlobal.me.m_userInfo.listAquarium.Count == count + 1, 10));
+        return GameGlobal.me.m_userInfo.listAquarium.Last.Value.llItemSeq;
+    }
+
+    void Sell(AquariumScene scene, long aquarium)
+    {
+        Item(aquarium).OnButtonSell();
+        Jobs10.Tap(scene, "PAT Sell");
+        Assert.True(game.Run(() => GameGlobal.me.GetAquariumInfoBySeq(aquarium) == null, 10));
+    }
+
+    // Buy a Coral Aquarium with gold (PAT Buy: BuyAquarium, then the AquariumInfo push), then sell it (PAT Sell) for its refund.
+    [Fact]
+    public void BuysAnAquariumAndSellsIt()
+    {
+        Jobs10.Earn(game, 4000, 0);
+        AquariumScene scene = Open(Jobs10.FirstAquarium());
+        long gold = GameGlobal.me.m_userInfo.llGameMoney;
+        long seq = Buy(scene);
+        Assert.Equal(1711002, GameGlobal.me.m_userInfo.listAquarium.Last.Value.llAquariumItemId);
+        Assert.Equal(4, GameGlobal.me.m_userInfo.listAquarium.Last.Value.nAquariumSize);
+        Assert.Equal(gold - 4000, GameGlobal.me.m_userInfo.llGameMoney);
+
+        Sell(scene, seq);
+        Assert.Equal(gold - 2000, GameGlobal.me.m_userInfo.llGameMoney);
+        Assert.Null(Jobs10.Me(game).info.listAquarium.FirstOrDefault(a => a.llItemSeq == seq));
+    }
+
+    // The mistake: gold short of the price. The code opens the gold shop and sends nothing.
+    [Fact]
+    public void BuyingWithoutEnoughGoldOpensTheGoldShop()
+    {
+        AquariumScene scene = Open(Jobs10.FirstAquarium());
+        long gold = GameGlobal.me.m_userInfo.llGameMoney;
+        Jobs10.Earn(game, -gold, 0);
+        try
+        {
+            int count = GameGlobal.me.m_userInfo.listAquarium.Count;
+            Item(1711002).OnButtonBuy();
+            Jobs10.Tap(scene, "PAT Buy");
+            Assert.True(game.Run(() => PopupGold.IsExist() || PopupLogin.IsExist(), 5));
+            game.Run(() => false, 0.5);
+            Assert.Equal(count, Jobs10.Me(game).info.listAquarium.Count);
+        }
+        finally { Jobs10.Earn(game, gold, 0); Jobs10.CloseShops(); }
+    }
+
+    // A fish sold (PAS OK), one made the profile fish (PASC Set), one released for bait (_OK_ReleaseFish).
+    [Fact]
+    public void SellsReleasesAndFavoursFish()
+    {
+        long aquarium = Jobs10.EmptyAquarium(game);
+        long sold = Jobs10.AquariumFish(game, aquarium, 1), favourite = Jobs10.AquariumFish(game, aquarium, 2), released = Jobs10.AquariumFish(game, aquarium, 1);
+        AquariumScene scene = Open(aquarium);
+        long gold = GameGlobal.me.m_userInfo.llGameMoney;
+
+        scene.SellFish(sold);
+        Jobs10.Tap(scene, "PAS OK");
+        Assert.True(game.Run(() => GameGlobal.me.GetAquariumFish(aquarium, sold) == null, 10));
+        Assert.True(GameGlobal.me.m_userInfo.llGameMoney >= gold + 101);
+
+        Select(scene.fishListPanel, favourite);
+        scene.SetDelegateFish(favourite);
+        Jobs10.Tap(scene, "PASC Set");
+        Assert.True(game.Run(() => GameGlobal.me.m_userInfo.llFishSeq == favourite, 10));
+        Assert.Equal(2, GameGlobal.me.m_userInfo.nFishType);
+
+        Select(scene.fishListPanel, released);
+        scene.ReleaseFish(released);
+        Jobs10.Tap(scene, "PopupBasicM Button_OK_ReleaseFish");
+        Assert.True(game.Run(() => GameGlobal.me.GetAquariumFish(aquarium, released) == null, 10));
+        Assert.Null(Jobs10.OnServer(game, aquarium).lstAquariumFishInfo.FirstOrDefault(f => f.llFishSeq == released));
+    }
+
+    // A fish moved to a second aquarium (the aquarium picked in the list).
+    [Fact]
+    public void MovesAFishBetweenAquariums()
+    {
+        long aquarium = Jobs10.EmptyAquarium(game);
+        long fish = Jobs10.AquariumFish(game, aquarium, 2);
+        Jobs10.Earn(game, 4000, 0);
+        AquariumScene scene = Open(aquarium);
+        long second = Buy(scene);
+        try
+        {
+            Select(scene.fishListPanel, fish);
+            scene.OnSelectAquariumToMoveFish(second);
+            Assert.True(game.Run(() => GameGlobal.me.GetAquariumFish(second, fish) != null, 10));
+            Assert.Null(GameGlobal.me.GetAquariumFish(aquarium, fish));
+            Assert.NotNull(Jobs10.OnServer(game, second).lstAquariumFishInfo.FirstOrDefault(f => f.llFishSeq == fish));
+        }
+        finally { Sell(scene, second); }
+    }
+
+    // One more slot (PASE OK, paid in gold), a new name (PopupAquariumMore), the representative aquarium.
+    [Fact]
+    public void AddsASlotRenamesAndMakesItRepresentative()
+    {
+        long aquarium = Jobs10.FirstAquarium();
+        AquariumScene scene = Open(aquarium);
+        _FISHING_AquariumInfo ai = GameGlobal.me.GetAquariumInfoBySeq(aquarium);
+        if (ai.nAquariumSize >= 10) lock (game.server.game) Jobs10.OnServer(game, aquarium).nAquariumSize = ai.nAquariumSize = 5;
+        int size = ai.nAquariumSize;
+        Jobs10.Earn(game, ai.llAddSlotPrcGameMoney, 0);
+        long gold = GameGlobal.me.m_userInfo.llGameMoney, price = ai.llAddSlotPrcGameMoney;
+
+        scene.AskToExtendSlot(aquarium);
+        Jobs10.Tap(scene, "PASE OK");
+        Assert.True(game.Run(() => ai.nAquariumSize == size + 1, 10));
+        Assert.Equal(gold - price, GameGlobal.me.m_userInfo.llGameMoney);
+
+        Item(aquarium).OnButtonMore();
+        PopupAquariumMore more = PopupAquariumMore.GetInstance();
+        more.textFieldName.Text = "Reef Tank";
+        more.OnCommitName();
+        Assert.True(game.Run(() => GameGlobal.me.GetAquariumNickName(aquarium) == "Reef Tank", 10));
+
+        lock (game.server.game) Jobs10.Me(game).info.llProfileAquariumItemSeq = GameGlobal.me.m_userInfo.llProfileAquariumItemSeq = 0;
+        more.SetDelegateState(false);
+        more.OnButtonSetDelegate();
+        Assert.True(game.Run(() => GameGlobal.me.m_userInfo.llProfileAquariumItemSeq == aquarium, 10));
+        PopupAquariumMore.DelInstance();
+    }
+
+    // Coins produced over time (the aquarium's production as it opens), collected from the production panel.
+    [Fact]
+    public void ProducesCoinsAndCollectsThem()
+    {
+        long aquarium = Jobs10.EmptyAquarium(game);
+        Jobs10.AquariumFish(game, aquarium, 1, 2);
+        AquariumScene scene = Open(aquarium);
+        float perMinute = GameConst.GetProductionRatioWeightedBySizeGrade(10, 2) * 60 / 3600f;
+        Assert.True(game.Run(() => Math.Abs(scene.CurrentAquarium.fProduceValue - perMinute) < 0.001f, 10));
+
+        int perHour = GameConst.GetProductionRatioWeightedBySizeGrade(10, 2);
+        game.Run(() => false, 0.2);
+        lock (game.server.game) game.server.game.aquaTime[(Jobs10.Me(game).no, aquarium)] -= TimeSpan.FromHours(10);   // ten hours later
+        long gold = GameGlobal.me.m_userInfo.llGameMoney;
+        scene.SendGetAquariumStackPoint();
+        Assert.True(game.Run(() => GameGlobal.me.m_userInfo.llGameMoney >= gold + 10 * perHour, 10));
+        Assert.True(GameGlobal.me.m_userInfo.llGameMoney <= gold + 10 * perHour + 1);
+        Assert.True(Jobs10.OnServer(game, aquarium).dStackedValue < 1);
+    }
+
+    // A complete fish set (Sea Bream + Mackerel in the Small Aquarium) produces its reward: claimed too early
+    // nothing comes; an hour later the claim brings the bait and the set starts again.
+    [Fact]
+    public void FishSetProducesItsRewardWhenDone()
+    {
+        long aquarium = Jobs10.EmptyAquarium(game);
+        Jobs10.AquariumFish(game, aquarium, 1);
+        Jobs10.AquariumFish(game, aquarium, 2);
+        AquariumScene scene = Open(aquarium);
+        Func<_FISHING_Aquarium_ProduceInfo> set = () => AquariumSetData.GetProduceInfo().FirstOrDefault(i => i.llAquariumSeq == aquarium && i.nMastId == 1);
+        Assert.True(game.Run(() => set() != null && set().bSetCollection, 10));
+        GameServer.Member p = Jobs10.Me(game);
+        Func<int> bait = () => GameGlobal.me.FindItem(p.items.First(i => i.llItemId == 511001).llItemSeq).m_item.nRemainCount;
+        int before = bait();
+
+        scene.SendGetAquariumSetCollectionProduceItem(1);
+        game.Run(() => false, 0.5);
+        Assert.Equal(before, bait());
+
+        lock (game.server.game) game.server.game.setStart[(p.no, aquarium, 1)] -= 3600;   // an hour later
+        scene.SendGetAquariumSetCollectionProduceItem(1);
+        Assert.True(game.Run(() => bait() == before + 50, 10));
+        NetFish.instance.Send_AquariumSetCollectionProduceRefresh(aquarium);
+        Assert.True(game.Run(() => set().llProduceSec < 60, 10));
+    }
+
+    // Buy a Clownfish in the rare-fish market (picked in the list, then PABF OK), paid in cash, into the aquarium on screen.
+    [Fact]
+    public void BuysARareFishWithCash()
+    {
+        long aquarium = Jobs10.EmptyAquarium(game);
+        Jobs10.Earn(game, 0, 10);
+        AquariumScene scene = Open(aquarium);
+        long cash = GameGlobal.me.m_userInfo.llCashMoney;
+        scene.OnButtonRareFishMarket();
+        RareFishMarket market = scene.rareFishMarket;
+        Assert.True(game.Run(() => Enumerable.Range(0, market.rareFishList.Count).Any(i => market.rareFishList.GetItem(i) is RareFishListItem r && r.fishType == 4), 10));
+        market.rareFishList.SetSelectedItem(Enumerable.Range(0, market.rareFishList.Count).First(i => market.rareFishList.GetItem(i) is RareFishListItem r && r.fishType == 4));
+        market.OnSelect();
+        Assert.Equal(4, PopupAquariumBuyFish.GetInstance().fishType);
+        market.OnInputEx(new GameObject("PABF OK"));
+        Assert.True(game.Run(() => GameGlobal.me.m_userInfo.listAquarium.First.Value.lstAquariumFishInfo.Any(f => f.fishInfo.nFishType == 4), 10));
+        Assert.Equal(cash - 10, GameGlobal.me.m_userInfo.llCashMoney);
+        Assert.Contains(Jobs10.OnServer(game, aquarium).lstAquariumFishInfo, f => f.fishInfo.nFishType == 4);
+    }
+
+    // The mistake: a rare fish (the Giant Grouper, 900 cash) picked in the market with too little cash.
+    // The code opens the cash shop and nothing is bought.
+    [Fact]
+    public void PickingARareFishWithoutEnoughCashOpensTheCashShop()
+    {
+        long aquarium = Jobs10.EmptyAquarium(game);
+        AquariumScene scene = Open(aquarium);
+        scene.OnButtonRareFishMarket();
+        RareFishMarket market = scene.rareFishMarket;
+        Assert.True(game.Run(() => Enumerable.Range(0, market.rareFishList.Count).Any(i => market.rareFishList.GetItem(i) is RareFishListItem r && r.fishType == 3), 10));
+        int at = Enumerable.Range(0, market.rareFishList.Count).First(i => market.rareFishList.GetItem(i) is RareFishListItem r && r.fishType == 3);
+        long cash = GameGlobal.me.m_userInfo.llCashMoney;
+        Assert.True(cash < 900);
+
+        market.rareFishList.SetSelectedItem(at);
+        market.OnSelect();
+        Assert.True(game.Run(() => PopupCash.IsExist() || PopupLogin.IsExist(), 5));
+        Assert.False(PopupAquariumBuyFish.IsExist());
+        Assert.Empty(Jobs10.OnServer(game, aquarium).lstAquariumFishInfo);
+        Assert.Equal(cash, GameGlobal.me.m_userInfo.llCashMoney);
+        Jobs10.CloseShops();
+    }
+}
+
+[Collection("game")]
+public class Jobs10PetTests : IDisposable
+{
+    readonly GameSession game;
+    public Jobs10PetTests(GameSession game) { this.game = game; game.Ready(); }
+    public void Dispose() { Jobs10.Lobby(game); }
+
+    // The aquarium fills up: AquariumManager's timer raises GoldFull; Pinky's tap collects every aquarium's coins.
+    [Fact]
+    public void PinkyCollectsTheCoinsOfFullAquariums()
+    {
+        long aquarium = Jobs10.EmptyAquarium(game);
+        Jobs10.AquariumFish(game, aquarium, 3, 4);
+        _FISHING_AquariumInfo server = Jobs10.OnServer(game, aquarium);
+        lock (game.server.game) { server.dStackedValue = server.llProduceMax - 0.001; game.server.game.aquaTime[(Jobs10.Me(game).no, aquarium)] = DateTime.Now; }   // a moment from full
+        AquariumManager.AquariumEvent raised = AquariumManager.AquariumEvent.None;
+        AquariumManager.GetInstance().SetAquariumEventDelegate(e => raised = e);
+        NetFish.instance.Send_AquariumProduceInfo(aquarium);
+        // GoldFull comes from the timer set for the moment it fills (or from the 20-second check)
+        Assert.True(game.Run(() => raised == AquariumManager.AquariumEvent.GoldFull || raised == AquariumManager.AquariumEvent.All, 25));
+        Assert.True(AquariumManager.GetInstance().CheckAquariumGoldFull(aquarium));
+
+        long gold = GameGlobal.me.m_userInfo.llGameMoney;
+        Pinky pinky = new GameObject("Pinky").AddComponent<Pinky>();
+        pinky.SendMessage("GetAquaCoinAll");
+        Assert.True(game.Run(() => GameGlobal.me.m_userInfo.llGameMoney >= gold + server.llProduceMax - 1, 10));
+        Assert.Equal(0, GameGlobal.me.GetAquariumInfoBySeq(aquarium).dStackedValue);
+        Assert.False(AquariumManager.GetInstance().CheckAquariumGoldFull(false));
+        UnityEngine.Object.Destroy(pinky.gameObject);
+    }
+
+    // A fish set done producing: SetCollectionCompleted, then the set pet picks up every set's reward.
+    [Fact]
+    public void SetPetPicksUpFinishedSets()
+    {
+        long aquarium = Jobs10.EmptyAquarium(game);
+        Jobs10.AquariumFish(game, aquarium, 1);
+        Jobs10.AquariumFish(game, aquarium, 2);
+        GameServer.Member p = Jobs10.Me(game);
+        NetFish.instance.Send_AquariumSetCollectionProduceRefresh(aquarium);
+        Assert.True(game.Run(() => AquariumSetData.GetProduceInfo().Any(i => i.llAquariumSeq == aquarium && i.bSetCollection), 10));
+        lock (game.server.game) game.server.game.setStart[(p.no, aquarium, 1)] -= 3600;   // an hour later
+        NetFish.instance.Send_AquariumSetCollectionProduceRefresh(aquarium);
+        Assert.True(game.Run(() => AquariumManager.GetInstance().CheckAquariumSetCollectionCompleted(false), 10));
+
+        Func<int> bait = () => GameGlobal.me.FindItem(p.items.First(i => i.llItemId == 511001).llItemSeq).m_item.nRemainCount;
+        int before = bait();
+        PetAquaSetPickup pet = new GameObject("PetAquaSetPickup").AddComponent<PetAquaSetPickup>();
+        Assert.True(pet.SendToServer_GetAquaSetFullAll());
+        Assert.True(game.Run(() => bait() == before + 50, 10));
+        Assert.False(GameGlobal.m_isPetFailItemPickup);
+        Assert.False(AquariumManager.GetInstance().CheckAquariumSetCollectionCompleted(false));
+        if (PopupSetCollectionFull.IsExist()) PopupSetCollectionFull.DelInstance();
+        UnityEngine.Object.Destroy(pet.gameObject);
+    }
+}
