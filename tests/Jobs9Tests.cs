@@ -31,6 +31,8 @@ static class Jobs9
     // Leaves the fishery the test entered and goes back to the lobby.
     public static void Leave(GameSession game)
     {
+        // a fishery's download still running would change the scene later on
+        game.Run(() => Application.loadedLevelName != "LoadFisheryScene" || DownloadManager.dwScript == null, 15);
         NetFish.instance.Send_EXIT_FisheryInfo();
         Application.LoadLevel("GameMainScene");
         Assert.True(game.Run(() => Application.loadedLevelName == "GameMainScene" && NetFish.instance.IsGameMainLoaded(), 30));

@@ -18,7 +18,7 @@ public static class UnityPlayer
         { "NewWorldMapScene", new[] { "WorldMap/CWorldMapScene" } },
         { "newWorldMapScene", new[] { "WorldMap/CWorldMapScene" } },
         { "LoadFisheryScene", new[] { "LoadingFisheryScene" } },
-        { "GamePlayScene", new[] { "GamePlayScene", "GameManager/GameManager", "GUIManager/GUIManager", "FisheryManager/FisheryManager", "FightingSystemManager/FightingSystemManager", "FishManager/FishManager", "EnvironmentManager/EnvironmentManager", "EffectManager/EffectManager" } },
+        { "GamePlayScene", new[] { "GamePlayScene", "GameManager/GameManager", "GUIManager/GUIManager", "FisheryManager/FisheryManager", "FightingSystemManager/FightingSystemManager", "FightingSystemManager/FightingSystemManager.m_optCheckResult=true", "FishManager/FishManager", "EnvironmentManager/EnvironmentManager", "EffectManager/EffectManager", "CFadeInOut/CFadeInOut" } },
         { "MakeItemScene", new[] { "CMakeItemScene" } },
         { "AquariumScene", new[] { "AquariumScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true" } },
         { "DownloadScene", new[] { "DownloadScene", "CheckDownload" } },
