@@ -174,7 +174,13 @@ public class Jobs12Tests : IDisposable
     public void ShowsTheRecordHolderAndThePlayersRank()
     {
         var caught = new _CatchedFishInfo { nFisheryId = 101, tCatchedDate = 1357000000, nFishType = 2, nRareRatio = 1, fSize = 35f, nBaitItem = 511001, nSalePrice = 100, nFishSizeGrade = 1 };
-        lock (game.server.game) Jobs12.Me(game).info.lstFishingLogInfo.AddLast(caught);
+        lock (game.server.game)
+        {
+            Jobs12.Me(game).info.lstFishingLogInfo.AddLast(caught);
+            // MarinaLee's record stays above any Mackerel (45 at most) the player lands in other tests
+            var log = game.server.game.Find(Jobs12.Marina).info.lstFishingLogInfo;
+            if (log.First.Value.fSize < 50) log.AddFirst(new _CatchedFishInfo { nFisheryId = 101, nFishType = 2, nRareRatio = 1, fSize = 50f, nBaitItem = 511001, nFishSizeGrade = 2 });
+        }
         GameGlobal.me.m_userInfo.lstFishingLogInfo.AddLast(GameServer.Game.Copy(caught));
 
         FishCollectionScene scene = Jobs12.Open<FishCollectionScene>(game, "Collection");
@@ -309,6 +315,12 @@ public class Jobs12Tests : IDisposable
     [Fact]
     public void ShowsTheHallOfFameAndTheRareRanking()
     {
+        // a legendary catch keeps CaptainKim first, whatever the player has landed in other tests
+        lock (game.server.game)
+        {
+            var log = game.server.game.Find(Jobs12.Kim).info.lstFishingLogInfo;
+            if (log.First.Value.nRareRatio < 1000) log.AddFirst(new _CatchedFishInfo { nFisheryId = 102, nFishType = 3, nRareRatio = 1000, fSize = 150f, nBaitItem = 511001, nFishSizeGrade = 3 });
+        }
         HallOfFameScene scene = Jobs12.Open<HallOfFameScene>(game, "Ranking");
         Assert.True(game.Run(() => scene.mainData != null, 10));
         Assert.Contains(scene.mainData.vecHallInfo, h => h.nType == 1 && h.strNick == "CaptainKim");

@@ -25,7 +25,8 @@ public class Jobs13Download
         Assert.Contains(scene.m_textCheckUpdate.Text, new[] { "fish aquarium", "fish casting bg", "fish main bg", "strings", "Crown-dolphin" });
         string strings = Caramel.instance.controller.GetCachePath("AssetBundles/Data/strings.txt");
         Assert.True(File.Exists(strings));
-        Assert.Equal(1f, Caramel.instance.controller.downloadProgress);
+        // the queue may still finish a list another scene asked for
+        Assert.True(game.Run(() => Caramel.instance.controller.downloadProgress == 1f, 15));
         Assert.True(Jobs13.Lobby(game));
     }
 

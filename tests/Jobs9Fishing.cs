@@ -4,10 +4,12 @@ using Xunit;
 
 // Issue 9, J6: fishing at spot 103 from the world map, with the fishery's pack downloaded as the game does.
 [Collection("game")]
-public class Jobs9Fishing
+public class Jobs9Fishing : System.IDisposable
 {
     readonly GameSession game;
-    public Jobs9Fishing(GameSession game) { this.game = game; game.Ready(); }
+    readonly System.Random random;
+    public Jobs9Fishing(GameSession game) { this.game = game; game.Ready(); random = ServerRandom; }
+    public void Dispose() { ServerRandom = random; Time.timeScale = 1; }
 
     // World map -> spot 103 -> its download -> GamePlayScene; the cast (GUIManager.CastingStart) gets the
     // server's fish, the hook is tapped on the bite, the grab tapped over a note wins the fight, and the
@@ -15,29 +17,12 @@ public class Jobs9Fishing
     [Fact]
     public void CastFightsAndLandsAFish()
     {
-        // the downloader is made at DownloadScene, as after the logo
-        if (DownloadManager.dwScript == null || !DownloadManager.dwScript.downloadCompleted)
-        {
-            Application.LoadLevel("DownloadScene");
-            Assert.True(game.Run(() => Application.loadedLevelName == "GameMainScene" && DownloadManager.dwScript != null && DownloadManager.dwScript.downloadCompleted, 30));
-        }
-        CWorldMapScene map = Jobs9.WorldMap(game);
-        map.SendMessage("OnBtnRegion1");
-        PointData beach = map.m_pointPopup.GetComponentsInChildren<PointData>().First(s => Jobs9.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId == 103);
-        beach.SendMessage("OnBtnGoFish");
-        Assert.True(game.Run(() => Application.loadedLevelName == "GamePlayScene" && FightingSystemManager.GetInstance() != null
-            && FightingSystemManager.GetInstance().GetFightingState() == eFightingState.Ready, 30));
-
+        EnterSpot103();
         _FISHING_UserInfo me = GameGlobal.me.m_userInfo;
         int tank = me.lstFishTank.Count, log = me.lstFishingLogInfo.Count;
         uint level = me.nLevel, ep = me.nEP;
-        GUIManager.GetInstance().CastingStart(true);
-        bool hooked = false;
-        Assert.True(game.Run(() => {
-            eFightingState s = FightingSystemManager.GetInstance().GetFightingState();
-            if (s == eFightingState.Biting && !hooked) { hooked = true; GUIManager.GetInstance().SendMessage("OnButtonHooking"); }
-            if (s == eFightingState.Fighting && OverANote()) GUIManager.GetInstance().SendMessage("OnButtonHit");
-            return s == eFightingState.Result; }, 60));
+        CastAndHook();
+        Fight();
 
         Assert.True(game.Run(() => me.lstFishTank.Count == tank + 1, 15));
         _CatchedFishInfo caught = me.lstFishTank.Last.Value.fishInfo;
@@ -47,6 +32,157 @@ public class Jobs9Fishing
         Assert.True(me.nLevel > level || me.nEP > ep);
         Jobs9.Leave(game);
     }
+
+    // A big fish that ran away is offered again (PopupRetryFight); its retry (PRF Button Retry) costs cash,
+    // the server hooks the same fish again with one retry less, and the fight starts over and lands it.
+    [Fact]
+    public void RetryAfterARunAwayFightsTheFishAgain()
+    {
+        EnterSpot103();
+        LoseABigFish();
+        GameManager gm = GameManager.GetInstance();
+        long cost = gm.m_lRetryCashCost;
+        if (GameGlobal.me.MoneyGetCash() < cost) Cash(cost);   // other tests may have spent the cash
+        long cash = GameGlobal.me.MoneyGetCash();
+        int retries = gm.m_nRemainRetryCount, tank = GameGlobal.me.m_userInfo.lstFishTank.Count;
+        Assert.True(retries > 0 && cost > 0);
+        TapRetryPopup("PRF Button Retry");
+        Assert.True(game.Run(() => State == eFightingState.Fighting, 20));
+        Assert.Equal(cash - cost, GameGlobal.me.MoneyGetCash());
+        Assert.Equal(retries - 1, (int)gm.m_nRemainRetryCount);
+        // the landing keeps the fish only if the server hooked the one that ran away again
+        Fight();
+        Assert.True(game.Run(() => GameGlobal.me.m_userInfo.lstFishTank.Count == tank + 1, 15));
+        Jobs9.Leave(game);
+    }
+
+    // The mistake: a retry with less cash than it costs opens the cash shop and asks the server nothing.
+    // Quitting the offer goes back to the ready, where the weather pushed on entry is shown.
+    [Fact]
+    public void RetryWithTooLittleCashOpensTheCashShop()
+    {
+        EnterSpot103();
+        LoseABigFish();
+        long cash = GameGlobal.me.MoneyGetCash(), cost = GameManager.GetInstance().m_lRetryCashCost;
+        try
+        {
+            Cash(cost - 1);
+            int asked = Asked("ReHookingFishToS");
+            TapRetryPopup("PRF Button Retry");
+            Assert.True(game.Run(() => PopupCash.IsExist() || PopupLogin.IsExist(), 5));
+            game.Run(() => false, 1);
+            Assert.True(PopupRetryFight.IsExist());
+            Assert.Equal(asked, Asked("ReHookingFishToS"));
+            Assert.Equal(cost - 1, GameGlobal.me.MoneyGetCash());
+        }
+        finally { Cash(cash); }
+        if (PopupCash.IsExist()) PopupCash.DelInstance();
+        if (PopupLogin.IsExist()) PopupLogin.DelInstance();
+
+        TapRetryPopup("PRF Button Close");
+        Assert.True(game.Run(() => GUIManager.GetInstance().GetState() == eGUIState.eReady, 15));
+        Assert.Equal(Jobs9.Weather(103), GameState.m_nWeather);
+        Assert.Equal((eWeather)Jobs9.Weather(103), Jobs9.Field<eWeather>(EnvironmentManager.GetInstance(), "currWeather"));
+        Jobs9.Leave(game);
+    }
+
+    // The catch just landed is released (the landing pack's release button, which the landing's bCanReleaseRecent
+    // enables; then the confirm popup's OK): it leaves the fish tank and its release reward (its type's bait)
+    // comes, the money unchanged.
+    [Fact]
+    public void ReleasesTheLastCatchForItsReward()
+    {
+        EnterSpot103();
+        _FISHING_UserInfo me = GameGlobal.me.m_userInfo;
+        int tank = me.lstFishTank.Count;
+        CastAndHook();
+        Fight();
+        Assert.True(game.Run(() => me.lstFishTank.Count == tank + 1, 15));
+        Assert.Equal("1", GUIManager.GetInstance().cashedLandingMsg.mapExtraData["bCanReleaseRecent"]);
+        _FishTankFishInfo last = me.lstFishTank.Last.Value;
+        long bait = FishData.GetTypeMaster(last.fishInfo.nFishType).vecBait[0], gold = me.llGameMoney, cash = me.llCashMoney;
+        int baits = Count(bait);
+
+        Assert.True(game.Run(() => PackLanding.instance != null, 15));
+        PackLanding.instance.OnButtonReleaseFish();
+        PopupBasicM.GetInstance().OnInputEx(new GameObject("PopupBasicM Button_OK_ReleaseFish"));
+        Assert.True(game.Run(() => me.lstFishTank.Count == tank, 10));
+        Assert.DoesNotContain(me.lstFishTank, f => f.llFishSeq == last.llFishSeq);
+        Assert.Equal(baits + FishData.GetTypeMaster(last.fishInfo.nFishType).nReleaseType * ItemData.Get(bait).nBuyCount, Count(bait));
+        Assert.Equal(gold, me.llGameMoney);
+        Assert.Equal(cash, me.llCashMoney);
+        Jobs9.Leave(game);
+    }
+
+    static int Count(long item) { GameItem i = GameGlobal.me.IsExist(item); return i == null ? 0 : i.m_item.nRemainCount; }
+
+    // World map -> spot 103 -> its download -> GamePlayScene, ready to cast
+    void EnterSpot103()
+    {
+        Jobs9.Downloader(game);
+        CWorldMapScene map = Jobs9.WorldMap(game);
+        map.SendMessage("OnBtnRegion1");
+        PointData beach = map.m_pointPopup.GetComponentsInChildren<PointData>().First(s => Jobs9.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId == 103);
+        beach.SendMessage("OnBtnGoFish");
+        // the weather held from the world map goes stale while the fishery loads, as when the hour turns:
+        // the fishery's weather comes with the push on entry (ChangeWeatherPushToC)
+        Assert.True(game.Run(() => Application.loadedLevelName == "LoadFisheryScene", 15));
+        GameState.m_nWeather = (Jobs9.Weather(103) + 1) % 3;
+        Jobs9.InFishery(game);
+        Assert.True(game.Run(() => State == eFightingState.Ready, 10));
+    }
+
+    static eFightingState State { get { return FightingSystemManager.GetInstance().GetFightingState(); } }
+
+    // the cast (GUIManager.CastingStart) and the hook tapped on the bite: the fight begins
+    void CastAndHook()
+    {
+        GUIManager.GetInstance().CastingStart(true);
+        bool hooked = false;
+        Assert.True(game.Run(() => {
+            if (State == eFightingState.Biting && !hooked) { hooked = true; GUIManager.GetInstance().SendMessage("OnButtonHooking"); }
+            return State == eFightingState.Fighting; }, 30));
+    }
+
+    // the grab tapped over a note wins the fight
+    void Fight()
+    {
+        Assert.True(game.Run(() => {
+            if (State == eFightingState.Fighting && OverANote()) GUIManager.GetInstance().SendMessage("OnButtonHit");
+            return State == eFightingState.Result; }, 60));
+    }
+
+    // A big fish (the server's fish sizes at 0.9 of their range) is hooked and no note is tapped: when the
+    // fight's time is up (the game's clock run 10 times faster meanwhile) it runs away and its retry is offered.
+    void LoseABigFish()
+    {
+        ServerRandom = new BigFish();
+        CastAndHook();
+        Time.timeScale = 10;
+        Assert.True(game.Run(() => PopupRetryFight.IsExist(), 30));
+        Time.timeScale = 1;
+    }
+
+    // a tap on the retry popup's button (the popup passes it on to GUIManager.OnInputEx)
+    static void TapRetryPopup(string button) { PopupRetryFight.GetInstance().OnInputEx(new GameObject(button)); }
+
+    sealed class BigFish : System.Random { public override double NextDouble() { return 0.9; } }
+
+    System.Random ServerRandom
+    {
+        get { return Jobs9.Field<System.Random>(game.server.game, "_random"); }
+        set { typeof(GameServer.Game).GetField("_random", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(game.server.game, value); }
+    }
+
+    // the player's cash, on the server and in the game
+    void Cash(long cash)
+    {
+        lock (game.server.game) game.server.game.Find((long)GameGlobal.me.m_user._number).info.llCashMoney = cash;
+        GameGlobal.me.MoneySetCash(cash);
+    }
+
+    // how many of these messages the server was sent so far
+    int Asked(string message) { return game.Printed.Split(" -> CYLERIX_FISHING_" + message).Length - 1; }
 
     // the moving grab stands over an active note's box, well inside its good zone: when a player taps
     static bool OverANote()

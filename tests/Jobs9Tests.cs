@@ -38,6 +38,21 @@ static class Jobs9
         Assert.True(game.Run(() => Application.loadedLevelName == "GameMainScene" && NetFish.instance.IsGameMainLoaded(), 30));
     }
 
+    // The downloader that fetches a fishery's pack, made at DownloadScene as after the logo.
+    public static void Downloader(GameSession game)
+    {
+        if (DownloadManager.dwScript != null && DownloadManager.dwScript.downloadCompleted) return;
+        Application.LoadLevel("DownloadScene");
+        Assert.True(game.Run(() => Application.loadedLevelName == "GameMainScene" && DownloadManager.dwScript != null && DownloadManager.dwScript.downloadCompleted, 30));
+    }
+
+    // The fishery entered from the world map, through its pack's download, until GamePlayScene is ready to cast.
+    public static GUIManager InFishery(GameSession game)
+    {
+        Assert.True(game.Run(() => Application.loadedLevelName == "GamePlayScene" && GUIManager.GetInstance() != null && GUIManager.GetInstance().GetState() == eGUIState.eReady, 30));
+        return GUIManager.GetInstance();
+    }
+
     public static T Field<T>(object o, string name)
     {
         return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);

@@ -522,6 +522,7 @@ public partial class Game
 				u.fishingLogInfo = caught;
 				u.fishTank = new _FishTankFishInfo { llFishSeq = ++p.seq, fishInfo = caught };
 				p.info.lstFishTank.AddLast(u.fishTank);
+				r.mapExtraData["bCanReleaseRecent"] = "1";
 				u.nGetEP = (uint)Math.Max(1, type.nProdValue);
 				u.bLvUp = AddExp(p, u.nGetEP);
 				foreach (_FISHING_QuestMastInfo q in Quests())

@@ -74,7 +74,7 @@ public partial class Game
 		case ".txt": return new { type = "TextAsset", name, text = File.ReadAllText(file) };
 		case ".mp3": case ".wav": case ".ogg": return new { type = "AudioClip", name };
 		case ".png": return new { type = "Texture2D", name };
-		default: return new { type = "GameObject", name };
+		default: return File.ReadAllText(file).StartsWith("{") ? JsonDocument.Parse(File.ReadAllText(file)).RootElement : (object)new { type = "GameObject", name };	// a JSON file is its own asset
 		}
 	}
 

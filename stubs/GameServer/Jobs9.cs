@@ -11,7 +11,7 @@ namespace GameServer;
 
 public partial class Game
 {
-	class Tickets
+	public class Tickets
 	{
 		public HashSet<int> contests = new HashSet<int>();
 		public Dictionary<int, long[]> premium = new Dictionary<int, long[]>();	// fishery -> { duration, expiry (0 until the first entry) }
@@ -26,7 +26,7 @@ public partial class Game
 	List<_FISHING_FishingCompetitionMastInfo> _contests;
 	List<CYLERIX_FISHING_SpecialMapInfo> _specialMaps;
 
-	Tickets TicketsOf(Member p)
+	public Tickets TicketsOf(Member p)
 	{
 		Tickets t;
 		if (!_tickets.TryGetValue(p.no, out t)) _tickets[p.no] = t = new Tickets();
@@ -42,7 +42,7 @@ public partial class Game
 	}
 
 	// the contests as they stand now: open from llCompetitionDate, with their result from llCompetitionResultDate
-	List<_FISHING_FishingCompetitionMastInfo> Contests()
+	public List<_FISHING_FishingCompetitionMastInfo> Contests()
 	{
 		if (_contests == null) _contests = RuleList<_FISHING_FishingCompetitionMastInfo>("competitions");
 		long now = Now();

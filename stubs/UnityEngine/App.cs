@@ -239,7 +239,7 @@ namespace UnityEngine
 	}
 
 	// Stand-in bundles: a bundle file is UTF-8 JSON {"mainAsset": {"type", "name", and "text" or "base64" for a
-	// TextAsset, or "components": {"<script>": {"<field>": value}} for a GameObject}}; other bytes are no bundle.
+	// TextAsset, or "components": {"<script>": {"<field>": value}, "<child>/": {}} for a GameObject}}; other bytes are no bundle.
 	public class AssetBundle : Object
 	{
 		public Object mainAsset { get; internal set; }
@@ -271,6 +271,7 @@ namespace UnityEngine
 			GameObject g = PlayerLoop.Build(name, scripts.ToArray(), true);
 			foreach (string s in scripts)
 			{
+				if (s.EndsWith("/")) continue;	// a child alone ("mouth/": a model's named part)
 				Component c = g.GetComponent(PlayerLoop.FindType(s));
 				foreach (var f in cs.GetProperty(s).EnumerateObject())
 				{

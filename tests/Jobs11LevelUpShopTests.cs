@@ -1,0 +1,60 @@
+using System.Linq;
+using UnityEngine;
+using XDR;
+using Xunit;
+
+// Issue 11, J14: the level-up discount shop offered after a level up, a purchase at its price, and closing it.
+[Collection("game")]
+public class Jobs11LevelUpShopTests
+{
+    readonly GameSession game;
+    public Jobs11LevelUpShopTests(GameSession game) { this.game = game; game.Ready(); }
+
+    // A level earned elsewhere (its EP reached), on the server and for the player; the next request's
+    // answer brings the shop, its first row is bought at the discounted price through the item popup, and
+    // the shop is closed.
+    [Fact]
+    public void LevelUpShopSellsAtItsDiscountAndCloses()
+    {
+        Jobs11.Lobby(game);
+        GameServer.Member p = Jobs11.Me(game);
+        lock (game.server.game)
+        {
+            p.info.nTotalEP += p.info.nNextLevelUpEP - p.info.nEP;
+            p.info.nEP = 0;
+            p.info.nLevel++;
+            p.info.nNextLevelUpEP = p.info.nLevel * 100;
+            GameGlobal.me.m_userInfo.nLevel = p.info.nLevel;
+            GameGlobal.me.m_userInfo.nEP = p.info.nEP;
+            GameGlobal.me.m_userInfo.nNextLevelUpEP = p.info.nNextLevelUpEP;
+        }
+        Jobs11.Earn(game, 200, 10);
+        NetFish.instance.Send_ExchangeInfo();
+        Assert.True(game.Run(() => PackStoreLevelUp.IsExist(), 10));
+        // the shop's first row, tapped as a player taps it, once the shop has built its rows
+        UIBigScrollListEx list = PackStoreLevelUp.instance.m_list;
+        Assert.True(game.Run(() => list.Count > 0 && !PopupLoading.IsExist(), 10));
+        ListItem_ItemHorizon row = ((Component)list.GetItem(0)).GetComponent<ListItem_ItemHorizon>();
+        _FISHING_LvUpDiscountShopInfo discount = row.m_discount;
+        _FISHING_ITEM_MAST im = ItemData.Get(discount.llItemId);
+        Assert.True(discount.nDiscountPer > 0);
+        bool payCash = row.m_cash || im.llSaleGameMoney < 0;   // a cash-only item's row is not marked cash
+        long price = payCash ? discount.llAfterCashPrice : discount.llAfterMoneyPrice;
+        Assert.Equal((payCash ? im.llSaleCashMoney : im.llSaleGameMoney) * (100 - discount.nDiscountPer) / 100, price);
+
+        long gold = GameGlobal.me.MoneyGetGame(), cash = GameGlobal.me.MoneyGetCash();
+        int owned = p.items.Where(i => i.llItemId == im.llItemId).Sum(i => i.nRemainCount);
+        list.SetSelectedItem(0);
+        Jobs11.Tap(PackStoreLevelUp.instance, "PSLU List");
+        Jobs11.Tap(PackStoreLevelUp.instance, "PIS Buy");
+        Jobs11.Tap(PackStoreLevelUp.instance, "PIOC OK");
+        Assert.True(game.Run(() => GameGlobal.me.MoneyGetGame() != gold || GameGlobal.me.MoneyGetCash() != cash, 10));
+        Assert.Equal(payCash ? gold : gold - price, GameGlobal.me.MoneyGetGame());
+        Assert.Equal(payCash ? cash - price : cash, GameGlobal.me.MoneyGetCash());
+        lock (game.server.game) Assert.True(p.items.Where(i => i.llItemId == im.llItemId).Sum(i => i.nRemainCount) > owned);
+
+        Jobs11.Tap(PackStoreLevelUp.instance, "PSLU Close");
+        Assert.True(game.Run(() => !PackStoreLevelUp.IsExist(), 10));
+        Jobs11.Back(game);
+    }
+}

@@ -1,0 +1,119 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Issue 9, J7 and J8 inside the fishery: the contest fishery's pushes and state check, and a premium
+// fishery's ticket running out while the player fishes.
+[Collection("game")]
+public class Jobs9Contest
+{
+    readonly GameSession game;
+    public Jobs9Contest(GameSession game) { this.game = game; game.Ready(); }
+
+    GameServer.Game Server { get { return game.server.game; } }
+    GameServer.Game.Tickets Tickets { get { lock (Server) return Server.TicketsOf(Server.Find((long)GameGlobal.me.m_user._number)); } }
+    static long Now() { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
+
+    // The contest fishery entered from the world map with the server holding the player's ticket
+    // (bought as ContestTicketIsBoughtAndTheContestEntered does); the ticket given here is taken back by done.
+    _FISHING_FishingCompetitionMastInfo EnterContest(out Action done)
+    {
+        Jobs9.Downloader(game);
+        GameServer.Game.Tickets t = Tickets;
+        int id;
+        bool given;
+        lock (Server)
+        {
+            id = Server.Contests().First(k => k.bOpened && !k.bResult).nCompetitionID;
+            given = t.contests.Add(id);
+        }
+        done = () => { if (given) lock (Server) t.contests.Remove(id); };
+        CWorldMapScene map = Jobs9.WorldMap(game);
+        _FISHING_FishingCompetitionMastInfo contest = CompetitionData.m_competitionMapInfo.competitionMastInfo.First(k => k.nCompetitionID == id);
+        CompetitionData.m_nCompetitionID = 0;
+        CompetitionData.m_nFishCount = -1;
+        map.SendMessage("GoCompetitionFishery");
+        return contest;
+    }
+
+    // J7: in the contest fishery, the server's push after the entry fills CompetitionData with the contest
+    // and its fish left, and the ready state's check (GUIManager.SetState -> CheckContestState) finds it open.
+    [Fact]
+    public void ContestFisheryShowsTheContestFromItsPush()
+    {
+        Action done;
+        _FISHING_FishingCompetitionMastInfo contest = EnterContest(out done);
+        try
+        {
+            GUIManager gui = Jobs9.InFishery(game);
+            Assert.True(game.Run(() => CompetitionData.m_nCompetitionID == contest.nCompetitionID, 10));
+            Assert.Equal(contest.nCompetitionType, CompetitionData.m_nCompetitionType);
+            Assert.Equal(contest.nFishSetCount, CompetitionData.m_nFishSetCount);
+            Assert.Equal(contest.nFishCount, CompetitionData.m_nFishCount);
+            Assert.Equal(CompetitionData.COMPETITION, CompetitionData.m_nTicketButtonState);
+            Assert.False(gui.isCompetitionFinished);   // the check's answer came before the push
+            Jobs9.Leave(game);
+        }
+        finally { done(); }
+    }
+
+    // J7: the contest ends on the server (its result time comes) while the player fishes: the next ready
+    // state's check answers it closed and the game shows the contest finished with its result popup.
+    [Fact]
+    public void ContestEndedWhileFishingIsShownFinished()
+    {
+        Action done;
+        _FISHING_FishingCompetitionMastInfo contest = EnterContest(out done);
+        _FISHING_FishingCompetitionMastInfo onServer;
+        lock (Server) onServer = Server.Contests().First(k => k.nCompetitionID == contest.nCompetitionID);
+        long resultDate = onServer.llCompetitionResultDate;
+        try
+        {
+            GUIManager gui = Jobs9.InFishery(game);
+            Assert.True(game.Run(() => CompetitionData.m_nCompetitionID == contest.nCompetitionID, 10));
+            Assert.False(gui.isCompetitionFinished || CCompetitionResult.IsExist());
+            lock (Server) onServer.llCompetitionResultDate = Now();
+            gui.SetState(eGUIState.eReady);
+            Assert.True(game.Run(() => CCompetitionResult.IsExist(), 10));
+            Assert.True(gui.isCompetitionFinished);
+            Jobs9.Leave(game);
+        }
+        finally
+        {
+            lock (Server) onServer.llCompetitionResultDate = resultDate;
+            done();
+        }
+    }
+
+    // J8: entering the premium fishery with a ticket a few seconds from its end (the world map gives its
+    // time left), the game's expiry timer (GameManager.SpecialFisheryExpireCheck) shows the expired popup.
+    [Fact]
+    public void PremiumTicketRunsOutInTheFishery()
+    {
+        Jobs9.Downloader(game);
+        GameServer.Game.Tickets t = Tickets;
+        long[] had;
+        lock (Server)
+        {
+            t.premium.TryGetValue(2101, out had);
+            t.premium[2101] = new long[] { 3600, Now() + 4 };
+        }
+        try
+        {
+            CWorldMapScene map = Jobs9.WorldMap(game);
+            Assert.InRange(WorldMapData.m_specialMap.First(s => s.nFisheryId == 2101).llSec, 2, 4);
+            map.GoFishery(RegionData.GetFisheryPoint(2101));
+            GUIManager gui = Jobs9.InFishery(game);
+            Assert.Equal(eGUIPopupState.eNone, Jobs9.Field<eGUIPopupState>(gui, "m_popupState"));
+            Assert.True(game.Run(() => Jobs9.Field<eGUIPopupState>(gui, "m_popupState") == eGUIPopupState.eSpecialFisheryTicketExpired, 10));
+            PopupBasicS popup = PopupBasicS.GetInstance();
+            Assert.Equal(GameString.strSpecialHoTicketExpiredTitle, popup.m_textTitle.Text);
+            Jobs9.Leave(game);
+        }
+        finally
+        {
+            lock (Server) { if (had == null) t.premium.Remove(2101); else t.premium[2101] = had; }
+        }
+    }
+}
