@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -15,20 +16,27 @@ public class Jobs9Contest
     GameServer.Game.Tickets Tickets { get { lock (Server) return Server.TicketsOf(Server.Find((long)GameGlobal.me.m_user._number)); } }
     static long Now() { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
 
+    // the contests' fish left on the server (a type 1 contest ends when its count reaches 0)
+    Dictionary<int, int> FishLeft { get { return Jobs9.Field<Dictionary<int, int>>(Server, "_contestFishLeft"); } }
+
     // The contest fishery entered from the world map with the server holding the player's ticket
-    // (bought as ContestTicketIsBoughtAndTheContestEntered does); the ticket given here is taken back by done.
+    // (bought as ContestTicketIsBoughtAndTheContestEntered does); done takes back the ticket given here
+    // and puts back the contest's fish left and the player's scores.
     _FISHING_FishingCompetitionMastInfo EnterContest(out Action done)
     {
         Jobs9.Downloader(game);
         GameServer.Game.Tickets t = Tickets;
-        int id;
+        int id, left;
         bool given;
+        Dictionary<int, int> scores;
         lock (Server)
         {
             id = Server.Contests().First(k => k.bOpened && !k.bResult).nCompetitionID;
             given = t.contests.Add(id);
+            left = FishLeft[id];
+            scores = new Dictionary<int, int>(t.scores);
         }
-        done = () => { if (given) lock (Server) t.contests.Remove(id); };
+        done = () => { lock (Server) { if (given) t.contests.Remove(id); FishLeft[id] = left; t.scores = scores; } };
         CWorldMapScene map = Jobs9.WorldMap(game);
         _FISHING_FishingCompetitionMastInfo contest = CompetitionData.m_competitionMapInfo.competitionMastInfo.First(k => k.nCompetitionID == id);
         CompetitionData.m_nCompetitionID = 0;
@@ -84,6 +92,74 @@ public class Jobs9Contest
             lock (Server) onServer.llCompetitionResultDate = resultDate;
             done();
         }
+    }
+
+    // J7: a landing of the contest's target fish scores it for the player (type 1: the target fish landed),
+    // and the rank push after it gives the contest's ranking with the player's rank and score.
+    [Fact]
+    public void TargetFishLandedInTheContestIsRanked()
+    {
+        Action done;
+        _FISHING_FishingCompetitionMastInfo contest = EnterContest(out done);
+        try
+        {
+            Jobs9.InFishery(game);
+            int score;
+            lock (Server) score = Tickets.scores.GetValueOrDefault(contest.nCompetitionID);
+            CompetitionData.m_nMyRank = 0;
+            LandTheTarget(contest);
+            Assert.True(game.Run(() => CompetitionData.m_nMyRank != 0, 15));
+            Assert.Equal(1, CompetitionData.m_nMyRank);
+            Assert.Equal(score + 1, CompetitionData.m_MyScore);
+            _FISHING_CompetitionResult_UserInfo me = Assert.Single(CompetitionData.m_competitionResultUserInfo);
+            Assert.Equal((long)GameGlobal.me.m_user._number, me.llMemberNo);
+            Assert.Equal(contest.nFishCount - 1, CompetitionData.m_nFishCount);
+            Jobs9.Leave(game);
+        }
+        finally { done(); }
+    }
+
+    // J7: the contest's last fish landed ends it on the server: its push (CompetitionInfoMainPushToC) brings
+    // the result, and back at the ready (the landing's fishing button) the game shows it, the player first.
+    [Fact]
+    public void LastFishLandedEndsTheContestWithItsResult()
+    {
+        Action done;
+        _FISHING_FishingCompetitionMastInfo contest = EnterContest(out done);
+        try
+        {
+            GUIManager gui = Jobs9.InFishery(game);
+            lock (Server) FishLeft[contest.nCompetitionID] = 1;
+            LandTheTarget(contest);
+            Assert.True(game.Run(() => gui.isCompetitionFinished, 15));
+            Assert.True(CompetitionData.m_bCompetitionResultState);
+            Assert.Equal(1, CompetitionData.m_CompetitionResult.Single(r => r.nCompetitionID == contest.nCompetitionID).myInfo.nRank);
+            Assert.True(game.Run(() => PackLanding.instance != null, 15));
+            PackLanding.instance.OnButtonFishing();
+            Assert.True(game.Run(() => CCompetitionResult.IsExist() && CCompetitionResult.GetInstance().m_stMyRanking.Text == "#1", 10));
+            Jobs9.Leave(game);
+        }
+        finally { done(); }
+    }
+
+    // The contest's target fish (the Giant Grouper, the last of 3101's fish, which the server's random picks
+    // here) cast for, hooked and landed.
+    void LandTheTarget(_FISHING_FishingCompetitionMastInfo contest)
+    {
+        System.Random had = Jobs9.ServerRandom(game, new LastFish());
+        try
+        {
+            Jobs9.CastAndHook(game);
+            Assert.Equal(contest.nTargetFishType, FishData.GetMaster(Server.Find((long)GameGlobal.me.m_user._number).cast.nFishId).nFishType);
+            Jobs9.Fight(game);
+        }
+        finally { Jobs9.ServerRandom(game, had); }
+    }
+
+    sealed class LastFish : System.Random
+    {
+        public override int Next(int maxValue) { return maxValue - 1; }
+        public override double NextDouble() { return 0; }
     }
 
     // J8: entering the premium fishery with a ticket a few seconds from its end (the world map gives its

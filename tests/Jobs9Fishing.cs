@@ -8,8 +8,8 @@ public class Jobs9Fishing : System.IDisposable
 {
     readonly GameSession game;
     readonly System.Random random;
-    public Jobs9Fishing(GameSession game) { this.game = game; game.Ready(); random = ServerRandom; }
-    public void Dispose() { ServerRandom = random; Time.timeScale = 1; }
+    public Jobs9Fishing(GameSession game) { this.game = game; game.Ready(); random = Jobs9.Field<System.Random>(game.server.game, "_random"); }
+    public void Dispose() { Jobs9.ServerRandom(game, random); Time.timeScale = 1; }
 
     // World map -> spot 103 -> its download -> GamePlayScene; the cast (GUIManager.CastingStart) gets the
     // server's fish, the hook is tapped on the bite, the grab tapped over a note wins the fight, and the
@@ -21,8 +21,8 @@ public class Jobs9Fishing : System.IDisposable
         _FISHING_UserInfo me = GameGlobal.me.m_userInfo;
         int tank = me.lstFishTank.Count, log = me.lstFishingLogInfo.Count;
         uint level = me.nLevel, ep = me.nEP;
-        CastAndHook();
-        Fight();
+        Jobs9.CastAndHook(game);
+        Jobs9.Fight(game);
 
         Assert.True(game.Run(() => me.lstFishTank.Count == tank + 1, 15));
         _CatchedFishInfo caught = me.lstFishTank.Last.Value.fishInfo;
@@ -47,11 +47,11 @@ public class Jobs9Fishing : System.IDisposable
         int retries = gm.m_nRemainRetryCount, tank = GameGlobal.me.m_userInfo.lstFishTank.Count;
         Assert.True(retries > 0 && cost > 0);
         TapRetryPopup("PRF Button Retry");
-        Assert.True(game.Run(() => State == eFightingState.Fighting, 20));
+        Assert.True(game.Run(() => Jobs9.State == eFightingState.Fighting, 20));
         Assert.Equal(cash - cost, GameGlobal.me.MoneyGetCash());
         Assert.Equal(retries - 1, (int)gm.m_nRemainRetryCount);
         // the landing keeps the fish only if the server hooked the one that ran away again
-        Fight();
+        Jobs9.Fight(game);
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.lstFishTank.Count == tank + 1, 15));
         Jobs9.Leave(game);
     }
@@ -95,8 +95,8 @@ public class Jobs9Fishing : System.IDisposable
         EnterSpot103();
         _FISHING_UserInfo me = GameGlobal.me.m_userInfo;
         int tank = me.lstFishTank.Count;
-        CastAndHook();
-        Fight();
+        Jobs9.CastAndHook(game);
+        Jobs9.Fight(game);
         Assert.True(game.Run(() => me.lstFishTank.Count == tank + 1, 15));
         Assert.Equal("1", GUIManager.GetInstance().cashedLandingMsg.mapExtraData["bCanReleaseRecent"]);
         _FishTankFishInfo last = me.lstFishTank.Last.Value;
@@ -111,6 +111,28 @@ public class Jobs9Fishing : System.IDisposable
         Assert.Equal(baits + FishData.GetTypeMaster(last.fishInfo.nFishType).nReleaseType * ItemData.Get(bait).nBuyCount, Count(bait));
         Assert.Equal(gold, me.llGameMoney);
         Assert.Equal(cash, me.llCashMoney);
+        Jobs9.Leave(game);
+    }
+
+    // The mistake: the bait in its slot used up (when a player runs out, the cast button is refused with the
+    // can't-cast popup, and the server is asked nothing).
+    [Fact]
+    public void CastWithTheBaitUsedUpIsRefused()
+    {
+        EnterSpot103();
+        GameItem bait = GameGlobal.me.GetSlot(ITEM_SLOT.BAIT);
+        int had = bait.m_item.nRemainCount, asked = Asked("GAME_CastingToS");
+        try
+        {
+            bait.m_item.nRemainCount = 0;
+            GUIManager.GetInstance().SendMessage("OnButtonCasting");
+            Assert.True(game.Run(() => PopupBasicS.IsExist(), 5));
+            Assert.Equal(GameString.strCantCasting_Title, PopupBasicS.GetInstance().m_textTitle.Text);
+            game.Run(() => false, 1);
+            Assert.Equal(eGUIState.eReady, GUIManager.GetInstance().GetState());
+            Assert.Equal(asked, Asked("GAME_CastingToS"));
+        }
+        finally { bait.m_item.nRemainCount = had; }
         Jobs9.Leave(game);
     }
 
@@ -129,35 +151,15 @@ public class Jobs9Fishing : System.IDisposable
         Assert.True(game.Run(() => Application.loadedLevelName == "LoadFisheryScene", 15));
         GameState.m_nWeather = (Jobs9.Weather(103) + 1) % 3;
         Jobs9.InFishery(game);
-        Assert.True(game.Run(() => State == eFightingState.Ready, 10));
-    }
-
-    static eFightingState State { get { return FightingSystemManager.GetInstance().GetFightingState(); } }
-
-    // the cast (GUIManager.CastingStart) and the hook tapped on the bite: the fight begins
-    void CastAndHook()
-    {
-        GUIManager.GetInstance().CastingStart(true);
-        bool hooked = false;
-        Assert.True(game.Run(() => {
-            if (State == eFightingState.Biting && !hooked) { hooked = true; GUIManager.GetInstance().SendMessage("OnButtonHooking"); }
-            return State == eFightingState.Fighting; }, 30));
-    }
-
-    // the grab tapped over a note wins the fight
-    void Fight()
-    {
-        Assert.True(game.Run(() => {
-            if (State == eFightingState.Fighting && OverANote()) GUIManager.GetInstance().SendMessage("OnButtonHit");
-            return State == eFightingState.Result; }, 60));
+        Assert.True(game.Run(() => Jobs9.State == eFightingState.Ready, 10));
     }
 
     // A big fish (the server's fish sizes at 0.9 of their range) is hooked and no note is tapped: when the
     // fight's time is up (the game's clock run 10 times faster meanwhile) it runs away and its retry is offered.
     void LoseABigFish()
     {
-        ServerRandom = new BigFish();
-        CastAndHook();
+        Jobs9.ServerRandom(game, new BigFish());
+        Jobs9.CastAndHook(game);
         Time.timeScale = 10;
         Assert.True(game.Run(() => PopupRetryFight.IsExist(), 30));
         Time.timeScale = 1;
@@ -168,12 +170,6 @@ public class Jobs9Fishing : System.IDisposable
 
     sealed class BigFish : System.Random { public override double NextDouble() { return 0.9; } }
 
-    System.Random ServerRandom
-    {
-        get { return Jobs9.Field<System.Random>(game.server.game, "_random"); }
-        set { typeof(GameServer.Game).GetField("_random", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(game.server.game, value); }
-    }
-
     // the player's cash, on the server and in the game
     void Cash(long cash)
     {
@@ -183,13 +179,4 @@ public class Jobs9Fishing : System.IDisposable
 
     // how many of these messages the server was sent so far
     int Asked(string message) { return game.Printed.Split(" -> CYLERIX_FISHING_" + message).Length - 1; }
-
-    // the moving grab stands over an active note's box, well inside its good zone: when a player taps
-    static bool OverANote()
-    {
-        TargetUI t = GUIManager.GetInstance().m_targetUI;
-        if (!t.m_isMovingGrab || t.m_currTargetIndex < 0 || t.m_currTargetIndex >= t.m_noteActive.Length || t.m_noteActive[t.m_currTargetIndex] <= 0) return false;
-        Vector3 box = (Vector3)typeof(TargetUI).GetMethod("GetNoteBoxPosition", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(t, new object[] { t.m_currTargetIndex });
-        return Mathf.Abs(box.x - t.m_grabUpFish.transform.localPosition.x) < 20;
-    }
 }

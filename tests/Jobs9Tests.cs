@@ -64,6 +64,42 @@ static class Jobs9
     }
 
     public static string SmallMsg() { return PopupCommonSmallMsg.GetInstance().m_strMsg.Text; }
+
+    public static eFightingState State { get { return FightingSystemManager.GetInstance().GetFightingState(); } }
+
+    // the cast (GUIManager.CastingStart) and the hook tapped on the bite: the fight begins
+    public static void CastAndHook(GameSession game)
+    {
+        GUIManager.GetInstance().CastingStart(true);
+        bool hooked = false;
+        Assert.True(game.Run(() => {
+            if (State == eFightingState.Biting && !hooked) { hooked = true; GUIManager.GetInstance().SendMessage("OnButtonHooking"); }
+            return State == eFightingState.Fighting; }, 30));
+    }
+
+    // the grab tapped over a note wins the fight
+    public static void Fight(GameSession game)
+    {
+        Assert.True(game.Run(() => {
+            if (State == eFightingState.Fighting && OverANote()) GUIManager.GetInstance().SendMessage("OnButtonHit");
+            return State == eFightingState.Result; }, 60));
+    }
+
+    // the moving grab stands over an active note's box, well inside its good zone: when a player taps
+    static bool OverANote()
+    {
+        TargetUI t = GUIManager.GetInstance().m_targetUI;
+        if (!t.m_isMovingGrab || t.m_currTargetIndex < 0 || t.m_currTargetIndex >= t.m_noteActive.Length || t.m_noteActive[t.m_currTargetIndex] <= 0) return false;
+        Vector3 box = (Vector3)typeof(TargetUI).GetMethod("GetNoteBoxPosition", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(t, new object[] { t.m_currTargetIndex });
+        return Mathf.Abs(box.x - t.m_grabUpFish.transform.localPosition.x) < 20;
+    }
+
+    // swaps the server's random (it picks the fish of a cast and its size) and gives back the one it had
+    public static System.Random ServerRandom(GameSession game, System.Random random)
+    {
+        FieldInfo f = typeof(GameServer.Game).GetField("_random", BindingFlags.Instance | BindingFlags.NonPublic);
+        lock (game.server.game) { System.Random had = (System.Random)f.GetValue(game.server.game); f.SetValue(game.server.game, random); return had; }
+    }
 }
 
 [Collection("game")]
@@ -138,7 +174,7 @@ public class Jobs9Tests
     }
 
     // J7: the contest's ticket state; entering without a ticket is refused; a ticket bought with game
-    // money costs its price and lets the player into the contest fishery.
+    // money costs its price, grows the jackpot by it (its push) and lets the player into the contest fishery.
     [Fact]
     public void ContestTicketIsBoughtAndTheContestEntered()
     {
@@ -152,10 +188,12 @@ public class Jobs9Tests
         Assert.True(game.Run(() => PopupBasicS.IsExist(), 10));
         Assert.Equal("NewWorldMapScene", Application.loadedLevelName);
 
-        long gold = GameGlobal.me.m_userInfo.llGameMoney;
+        long gold = GameGlobal.me.m_userInfo.llGameMoney, jackpot = Jobs9.Field<long>(game.server.game, "_jackpot");
         map.CompeitionTicketBuy(0, contest.nFisheryId, contest.nCompetitionID);
         Assert.True(game.Run(() => CompetitionData.m_competitionMapInfo.bTicket, 10));
         Assert.Equal(gold - contest.nTicketPriceMoney, GameGlobal.me.m_userInfo.llGameMoney);
+        Assert.Equal(jackpot + contest.nTicketPriceMoney, GameGlobal.m_msgCompetitionJackpot.llJackpot);   // the jackpot push
+        Assert.Equal(jackpot + contest.nTicketPriceMoney, CompetitionData.m_jackpot);
         Assert.Equal(CompetitionData.COMPETITION, CompetitionData.m_competitionMapInfo.nTicketButtonState);
 
         map.SendMessage("GoCompetitionFishery");

@@ -112,4 +112,30 @@ public class UDownloadTests : IDisposable
         Assert.Equal("map data", File.ReadAllText(UDownloadList._history["data/map"]._cachePath));
         Assert.Equal(Path.Combine(Application.temporaryCachePath, "data_map"), UDownloadList._history["data/map"]._cachePath);
     }
+
+    // Three slots share a list of four items: its completer runs once, when the last item is in, not while
+    // items are still downloading in the other slots.
+    [Fact]
+    public void ListSharedBySlotsCompletesOnceItsLastItemIsIn()
+    {
+        var items = new List<string>();
+        for (int i = 0; i < 4; i++)
+        {
+            items.Add("{\"_path\": \"data/fish" + i + "\", \"_version\": 1, \"_bundle\": \"CompressedBundle\"}");
+            Put("Android/data_fish" + i + ".unity3d", "{\"mainAsset\": {\"type\": \"TextAsset\", \"name\": \"fish\", \"text\": \"fish\"}}");
+        }
+        Put("Android/shoal.mul", "{\"mainAsset\": {\"type\": \"GameObject\", \"name\": \"shoal\", \"components\": {\"UDownloadList\": {\"_immediate\": true, \"_items\": [" + string.Join(",", items) + "]}}}}");
+        var loaded = new List<string>();
+        var loadedAtCompletion = new List<int>();
+        int slots = UDownload._count;
+        UDownload._count = 3;
+        try
+        {
+            UDownload.QueueList(url + "Android/shoal.mul", job => loadedAtCompletion.Add(loaded.Count), (path, job) => loaded.Add(path), path => true);
+            Drain();
+        }
+        finally { UDownload._count = slots; }
+
+        Assert.Equal(new[] { 4 }, loadedAtCompletion);
+    }
 }

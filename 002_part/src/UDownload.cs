@@ -567,9 +567,9 @@ public class UDownload
 			}
 		}
 
-		// The caller's completer runs once, when no unclaimed items remain, and temporarily sees
-		// the list's WWW in the slot.
-		if(node._paused || list.Remains(node._items))			return;
+		// The caller's completer runs once, when no item is left unclaimed or still downloading in
+		// another slot, and temporarily sees the list's WWW in the slot.
+		if(node._paused || list.Remains(node._items) || node._items > 0)			return;
 
 		if(completer != null)
 		{

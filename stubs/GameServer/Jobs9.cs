@@ -1,11 +1,13 @@
 // Stand-in for the game's server: contests, premium fisheries and their tickets, the fishery entry rules,
-// the re-hook after a run-away and the pushes on entering a fishery. The contests and premium fisheries
-// are rules of masterdata.json ("competitions", "specialMaps"); the tickets are each player's state.
+// the re-hook after a run-away and the pushes on entering a fishery, on a contest's jackpot, ranking and end.
+// The contests and premium fisheries are rules of masterdata.json ("competitions", "specialMaps"); the
+// tickets and contest scores are each player's state.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
 using XDR;
+using XLO.Client;
 
 namespace GameServer;
 
@@ -16,6 +18,7 @@ public partial class Game
 		public HashSet<int> contests = new HashSet<int>();
 		public Dictionary<int, long[]> premium = new Dictionary<int, long[]>();	// fishery -> { duration, expiry (0 until the first entry) }
 		public int contest;																// the contest of the fishery the player is in
+		public Dictionary<int, int> scores = new Dictionary<int, int>();				// contest -> the player's score in it (type 1: its target fish landed)
 		public CYLERIX_FISHING_GAME_CastingToC runaway;									// the last fish that got away, while it may be retried
 		public int retries;
 	}
@@ -164,7 +167,11 @@ public partial class Game
 			else
 			{
 				t.contests.Add(k.nCompetitionID);
-				if (!cash) _jackpot += price;
+				if (!cash)
+				{
+					_jackpot += price;
+					foreach (Member x in players.Values.Where(x => x.session != null)) Push(c, x, new CYLERIX_FISHING_CompetitionJackpotPushToC { llJackpot = _jackpot });	// to the players online
+				}
 			}
 			r.nTicketButtonState = TicketButton(p);
 		}
@@ -232,6 +239,23 @@ public partial class Game
 		};
 	}
 
+	// the contest's ranking: the players by their score in it, best first, and the player's own line
+	_FISHING_CompetitionResult_RankInfo ContestResult(Member p, _FISHING_FishingCompetitionMastInfo k)
+	{
+		_FISHING_CompetitionResult_RankInfo r = new _FISHING_CompetitionResult_RankInfo { nCompetitionID = k.nCompetitionID, nCompetitionType = k.nCompetitionType, nTargetFishType = k.nTargetFishType };
+		foreach (KeyValuePair<long, Tickets> e in _tickets.Where(e => e.Value.scores.ContainsKey(k.nCompetitionID)).OrderByDescending(e => e.Value.scores[k.nCompetitionID]))
+			r.vecUserInfo.Add(new _FISHING_CompetitionResult_UserInfo { nRank = r.vecUserInfo.Count + 1, llMemberNo = e.Key, strNick = Find(e.Key).nick, dScore = e.Value.scores[k.nCompetitionID] });
+		r.myInfo = r.vecUserInfo.FirstOrDefault(u => u.llMemberNo == p.no) ?? new _FISHING_CompetitionResult_UserInfo { llMemberNo = p.no, strNick = p.nick };
+		return r;
+	}
+
+	// a push to a player: to the one asking with its answer, to another on its session
+	static void Push(Ctx c, Member to, IMessage m)
+	{
+		if (to == c.p) c.push.Add(m);
+		else to.session.Send(new Wire.Writer(Wire.Push).Bytes(Wire.SaveMessages(new IMessage[] { m })).ToFrame());
+	}
+
 	void On(Ctx c, CYLERIX_FISHING_CheckContestStateToS m)
 	{
 		_FISHING_FishingCompetitionMastInfo k = Contests().FirstOrDefault(x => x.nCompetitionID == TicketsOf(c.p).contest);
@@ -270,8 +294,23 @@ public partial class Game
 		_FISHING_FishingCompetitionMastInfo k = Contests().FirstOrDefault(x => x.nCompetitionID == t.contest);
 		if (k != null && m.blsFightingResult && r.updatedUserInfo.fishingLogInfo.nFishType == k.nTargetFishType)
 		{
-			if (k.nCompetitionType == 1) _contestFishLeft[k.nCompetitionID] = Math.Max(0, _contestFishLeft[k.nCompetitionID] - 1);
-			c.push.Add(ContestPush(p, Contests().First(x => x.nCompetitionID == t.contest)));
+			bool on = !k.bResult;
+			if (k.nCompetitionType == 1)
+			{
+				_contestFishLeft[k.nCompetitionID] = Math.Max(0, _contestFishLeft[k.nCompetitionID] - 1);
+				t.scores[k.nCompetitionID] = t.scores.GetValueOrDefault(k.nCompetitionID) + 1;
+			}
+			c.push.Add(ContestPush(p, Contests().First(x => x.nCompetitionID == t.contest)));	// Contests() brings k up to date
+			_FISHING_CompetitionResult_RankInfo rank = ContestResult(p, k);
+			c.push.Add(new CYLERIX_FISHING_CompetitionResult_RankInfoPushToC { vecUserInfo = rank.vecUserInfo, nMyRank = rank.myInfo.nRank, dMyScore = rank.myInfo.dScore, strRankMsg = "" });
+			// the landing that ended the contest (its last fish): its result to the players in it
+			if (on && k.bResult)
+				foreach (Member x in players.Values.Where(x => x.session != null && x.fishery == k.nFisheryId && TicketsOf(x).contest == k.nCompetitionID))
+				{
+					CYLERIX_FISHING_CompetitionInfoMainPushToC end = new CYLERIX_FISHING_CompetitionInfoMainPushToC { strResult = "", nCompetitionState = ContestState(), bCompetitionResultState = true, competitionMapInfo = ContestMap(x) };
+					end.competitionResultInfo.AddLast(ContestResult(x, k));
+					Push(c, x, end);
+				}
 		}
 	}
 
