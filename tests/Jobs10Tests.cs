@@ -214,8 +214,7 @@ public class Jobs10AquariumTests : IDisposable
         // the aquarium's art comes with the update download, as after the logo scene
         if (DownloadManager.dwScript == null || !DownloadManager.dwScript.downloadCompleted)
         {
-            Application.LoadLevel("DownloadScene");
-            Assert.True(game.Run(() => Application.loadedLevelName == "GameMainScene" && DownloadManager.dwScript != null && DownloadManager.dwScript.downloadCompleted, 30));
+            Jobs9.Downloader(game);
             Jobs10.Lobby(game);
         }
         AquariumScene scene = Jobs10.Load<AquariumScene>(game, "AquariumScene");

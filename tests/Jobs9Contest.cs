@@ -13,7 +13,7 @@ public class Jobs9Contest
     public Jobs9Contest(GameSession game) { this.game = game; game.Ready(); }
 
     GameServer.Game Server { get { return game.server.game; } }
-    GameServer.Game.Tickets Tickets { get { lock (Server) return Server.TicketsOf(Server.Find((long)GameGlobal.me.m_user._number)); } }
+    GameServer.Game.Tickets Tickets { get { lock (Server) return Server.TicketsOf(Jobs12.Me(game)); } }
     static long Now() { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
 
     // the contests' fish left on the server (a type 1 contest ends when its count reaches 0)
@@ -150,7 +150,7 @@ public class Jobs9Contest
         try
         {
             Jobs9.CastAndHook(game);
-            Assert.Equal(contest.nTargetFishType, FishData.GetMaster(Server.Find((long)GameGlobal.me.m_user._number).cast.nFishId).nFishType);
+            Assert.Equal(contest.nTargetFishType, FishData.GetMaster(Jobs12.Me(game).cast.nFishId).nFishType);
             Jobs9.Fight(game);
         }
         finally { Jobs9.ServerRandom(game, had); }

@@ -173,7 +173,7 @@ public class Jobs9Fishing : System.IDisposable
     // the player's cash, on the server and in the game
     void Cash(long cash)
     {
-        lock (game.server.game) game.server.game.Find((long)GameGlobal.me.m_user._number).info.llCashMoney = cash;
+        lock (game.server.game) Jobs12.Me(game).info.llCashMoney = cash;
         GameGlobal.me.MoneySetCash(cash);
     }
 

@@ -38,8 +38,8 @@ public class MailListItem : UIListItemContainerEx
 		mailData = mail;
 		m_listType = listType;
 		
-		BindButton(buttonRead, "OnBtnRead");
-		BindButton(buttonGetItem, "OnBtnGetItem");
+		BindButton(buttonRead, this, "OnBtnRead");
+		BindButton(buttonGetItem, this, "OnBtnGetItem");
 		if (null != buttonCheck)
 		{
 			buttonCheck.scriptWithMethodToInvoke = this;
@@ -120,11 +120,12 @@ public class MailListItem : UIListItemContainerEx
 		}
 	}
 	
-	void BindButton(UIButton button, string method)
+	// a view's button calls the view's method (the mail views bind theirs at their start)
+	public static void BindButton(UIButton button, MonoBehaviour view, string method)
 	{
 		if (null != button)
 		{
-			button.scriptWithMethodToInvoke = this;
+			button.scriptWithMethodToInvoke = view;
 			button.methodToInvoke = method;
 		}
 	}

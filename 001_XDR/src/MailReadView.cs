@@ -21,9 +21,9 @@ public class MailReadView : MonoBehaviour
 	
 	public void Show(bool show)
 	{
-		BindButton(buttonGetItem, "OnBtnGetItem");
-		BindButton(buttonReply, "OnBtnReply");
-		BindButton(buttonClose, "OnBtnClose");
+		MailListItem.BindButton(buttonGetItem, this, "OnBtnGetItem");
+		MailListItem.BindButton(buttonReply, this, "OnBtnReply");
+		MailListItem.BindButton(buttonClose, this, "OnBtnClose");
 		
 		gameObject.SetActiveRecursively(show);
 	}
@@ -86,15 +86,6 @@ public class MailReadView : MonoBehaviour
 		if (null != buttonGetItem)
 		{
 			buttonGetItem.Hide(!canGet);
-		}
-	}
-	
-	void BindButton(UIButton button, string method)
-	{
-		if (null != button)
-		{
-			button.scriptWithMethodToInvoke = this;
-			button.methodToInvoke = method;
 		}
 	}
 	

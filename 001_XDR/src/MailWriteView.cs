@@ -26,8 +26,8 @@ public class MailWriteView : MonoBehaviour
 	
 	public void Show(bool show)
 	{
-		BindButton(buttonSend, "OnBtnSend");
-		BindButton(buttonClose, "OnBtnClose");
+		MailListItem.BindButton(buttonSend, this, "OnBtnSend");
+		MailListItem.BindButton(buttonClose, this, "OnBtnClose");
 		
 		gameObject.SetActiveRecursively(show);
 		
@@ -113,15 +113,6 @@ public class MailWriteView : MonoBehaviour
 			}
 		}
 		SetReceiver((long)selected.m_user._number, selected.m_user._nick);
-	}
-	
-	void BindButton(UIButton button, string method)
-	{
-		if (null != button)
-		{
-			button.scriptWithMethodToInvoke = this;
-			button.methodToInvoke = method;
-		}
 	}
 	
 	public void OnBtnSend()

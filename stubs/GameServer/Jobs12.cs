@@ -338,7 +338,7 @@ public partial class Game
 			nNoticeType = rare ? 1 : 3, strTitle = "", llMemberNo = who.no, strNick = who.nick, nLevel = (int)who.info.nLevel, strFisheryName = point == null ? "" : point.strFisheryName,
 			strFishName = type == null ? "" : type.strFishName, fFishSize = fish.fSize, nFishType = fish.nFishType, llTime = Clock(), strNotice = ""
 		};
-		byte[] frame = new Wire.Writer(Wire.Push).Bytes(Wire.SaveMessages(new IMessage[] { n })).ToFrame();
+		byte[] frame = PushFrame(n);
 		foreach (Member p in players.Values.Where(x => x != who && x.session != null && (who.session == null || x.lobby == who.lobby)))
 		{
 			DailyOf(p).cheerable = true;

@@ -74,7 +74,9 @@ public partial class Game
 		case ".txt": return new { type = "TextAsset", name, text = File.ReadAllText(file) };
 		case ".mp3": case ".wav": case ".ogg": return new { type = "AudioClip", name };
 		case ".png": return new { type = "Texture2D", name };
-		default: return File.ReadAllText(file).StartsWith("{") ? JsonDocument.Parse(File.ReadAllText(file)).RootElement : (object)new { type = "GameObject", name };	// a JSON file is its own asset
+		default:
+			string text = File.ReadAllText(file);	// a JSON file is its own asset
+			return text.StartsWith("{") ? JsonDocument.Parse(text).RootElement : (object)new { type = "GameObject", name };
 		}
 	}
 

@@ -253,8 +253,10 @@ public partial class Game
 	static void Push(Ctx c, Member to, IMessage m)
 	{
 		if (to == c.p) c.push.Add(m);
-		else to.session.Send(new Wire.Writer(Wire.Push).Bytes(Wire.SaveMessages(new IMessage[] { m })).ToFrame());
+		else to.session.Send(PushFrame(m));
 	}
+
+	static byte[] PushFrame(IMessage m) { return new Wire.Writer(Wire.Push).Bytes(Wire.SaveMessages(new IMessage[] { m })).ToFrame(); }
 
 	void On(Ctx c, CYLERIX_FISHING_CheckContestStateToS m)
 	{
