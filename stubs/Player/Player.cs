@@ -28,10 +28,14 @@ public static class UnityPlayer
     // Prefabs whose scripts no caller asks for by GetComponent, or whose content the scripts look for:
     // "Child/Grandchild/Script" puts the script on every object of that path under the prefab (a
     // placeholder of an inspector field is named by its label: m_slots[i] are "Slots"), and
-    // "Script.field=value" is a value the prefab gives that script's inspector field.
+    // "Script.field=value" is a value the prefab gives that script's inspector field ("Script.field.member=value":
+    // a member of what that field holds, as a button's name or the method it invokes on a script named by the value).
     static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]> {
         { "Prefab/Update/Caramel Controller", new[] { "CaramelController", "NetFish" } },
         { "Prefab/Update/download", new[] { "DownloadScript" } },
+        // the character selection and its decision popup: the names their buttons hold
+        { "Prefab/Pack/Pack CharacterSelect", new[] { "PackCharacterSelect", "PackCharacterSelect.m_buttonBoy.name=PCS Boy", "PackCharacterSelect.m_buttonGirl.name=PCS Girl" } },
+        { "Prefab/Popup/Popup Character Decision", new[] { "PopupCharacterDecision", "PopupCharacterDecision.m_ok.name=PCD OK", "PopupCharacterDecision.m_cancel.name=PCD Cancel" } },
         // the premium fisheries popup: its list row prefab (an inspector field) is a list item
         { "Prefab/Popup/Popup Special", new[] { "CSpecialPopup", "List Item/UIListItem" } },
         { "Prefab/ListItem/ListItem Gold", new[] { "ListItem_ItemGold" } },
@@ -107,17 +111,49 @@ public static class UnityPlayer
     }
 
     // The player's finger: a tap on a control as EZ GUI delivers it when a touch hits the control's
-    // collider. The game tells its buttons apart by their object names, which its prefabs hold and
-    // the placeholders do not, so the tap first names the control as the game's handler expects.
-    public static bool Tap(AutoSpriteControlBase control, string name)
+    // collider, a press and then its release where it was pressed: a list row takes that as RELEASE (it
+    // selects on a release without a drag), other controls as TAP. The control keeps its name: the game
+    // tells its buttons apart by the names that the tables give them, as the prefabs do.
+    public static bool Tap(AutoSpriteControlBase control, string label)
     {
-        Collider hit = control == null ? null : control.GetComponent<Collider>();
-        if (control == null || !control.gameObject.activeInHierarchy || hit != null && !hit.enabled) return false;
-        Console.WriteLine("[player] tap " + name);
-        control.gameObject.name = name;
-        var ptr = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP, active = true, isTap = true };
+        if (!Touchable(control)) return false;
+        Console.WriteLine("[player] tap " + label);
+        var ptr = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.PRESS, active = true, isTap = true };
+        control.OnInput(ref ptr);
+        ptr = new POINTER_INFO { evt = control is IUIListObjectEx ? POINTER_INFO.INPUT_EVENT.RELEASE : POINTER_INFO.INPUT_EVENT.TAP, isTap = true };
         control.OnInput(ref ptr);
         return true;
+    }
+
+    public static bool Tap(ControlBase control, string label)
+    {
+        if (!Touchable(control)) return false;
+        Console.WriteLine("[player] tap " + label);
+        control.OnInput(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.PRESS, active = true, isTap = true });
+        control.OnInput(new POINTER_INFO { evt = control is IUIListObjectEx ? POINTER_INFO.INPUT_EVENT.RELEASE : POINTER_INFO.INPUT_EVENT.TAP, isTap = true });
+        return true;
+    }
+
+    // A tap on a control that looks for itself under the finger (a ray from its camera): the finger
+    // rests on it until it has seen the press, then is lifted, and the control fires on the release.
+    public static bool Tap(UIBoxCollider box, string label)
+    {
+        if (!Touchable(box)) return false;
+        Console.WriteLine("[player] tap " + label);
+        Press(box.collider);
+        PlayerLoop.RunUntil(() => box.IsPress(), 1, 0);
+        Release();
+        PlayerLoop.Frame();
+        return true;
+    }
+
+    public static void Press(Collider under) { Input.Press(new Vector3(Screen.width / 2, Screen.height / 2, 0), under); }
+    public static void Release() { Input.Release(); }
+
+    static bool Touchable(Component control)
+    {
+        Collider hit = control == null ? null : control.GetComponent<Collider>();
+        return control != null && control.gameObject.activeInHierarchy && (hit == null || hit.enabled);
     }
 
     // What the start did, as the lobby shows it.

@@ -479,7 +479,13 @@ namespace UnityEngine
 	public static class Input
 	{
 		// the touches of this frame, as the player (or a test) hands them in
-		public static Touch[] touches { get; set; } = new Touch[0];
+		static Touch[] _touches = new Touch[0];
+		public static Touch[] touches
+		{
+			get => (object)_under == null || !_held && _upFrame != Time.frameCount ? _touches
+				: new[] { new Touch { position = _mouse, tapCount = 1, phase = _downFrame == Time.frameCount ? TouchPhase.Began : _held ? TouchPhase.Stationary : TouchPhase.Ended } };
+			set => _touches = value;
+		}
 		public static int touchCount => touches.Length;
 		public static Touch GetTouch(int index) => index < touches.Length ? touches[index] : default;
 		// stand-in only: a test (a player's finger) presses the mouse at a screen position and releases it; the
@@ -487,7 +493,11 @@ namespace UnityEngine
 		static Vector3 _mouse;
 		static bool _held;
 		static int _downFrame = -1, _upFrame = -1;
-		public static void Press(Vector3 position) { _mouse = position; _held = true; _downFrame = Time.frameCount + 1; }
+		public static void Press(Vector3 position) { _mouse = position; _held = true; _downFrame = Time.frameCount + 1; _under = null; }
+		// a finger on the screen over a collider: it touches, and the engine's rays hit that collider until it is lifted
+		static Collider _under;
+		public static void Press(Vector3 position, Collider under) { Press(position); _under = under; }
+		internal static Collider under => _held || _upFrame == Time.frameCount ? _under : null;
 		public static void Release() { _held = false; _upFrame = Time.frameCount + 1; }
 		public static Vector3 mousePosition => _mouse;
 		public static Vector3 acceleration => Vector3.zero;

@@ -445,9 +445,10 @@ namespace UnityEngine
 	{
 		public static float bounceThreshold { get; set; } = 2;
 		public static float minPenetrationForPenalty { get; set; } = 0.01f;
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default; return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { hitInfo = default; return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) { hitInfo = default; return false; }
+		// a ray hits only the collider under the player's finger (Input.Press): the screen's layout is not known here
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { Collider c = Input.under; hitInfo = new RaycastHit { collider = c }; return c != null && c.enabled && c.gameObject.activeInHierarchy; }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) => Raycast(ray, out hitInfo);
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) => Raycast(ray, out hitInfo);
 		public static bool Raycast(Ray ray, float distance) => false;
 		public static bool Raycast(Vector3 origin, Vector3 direction) => false;
 		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) => false;
