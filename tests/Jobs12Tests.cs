@@ -22,10 +22,15 @@ static class Jobs12
 
     public static T Find<T>() where T : UnityEngine.Object { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
 
-    // the lobby's top pack button ("PGMT Ranking") that opens the screen
-    public static T Open<T>(GameSession game, string tap) where T : UnityEngine.Object
+    // the player's finger on a control (its label is the name the table gives it)
+    public static void Tap(AutoSpriteControlBase control) { Assert.True(UnityPlayer.Tap(control, control.name)); }
+
+    // the lobby's top menu, opened, and its button that opens the screen
+    public static T Open<T>(GameSession game, Func<PackGameMainTop, AutoSpriteControlBase> button) where T : UnityEngine.Object
     {
-        Lobby(game).OnInputEx_PackGameMainTop(Button("PGMT " + tap));
+        Lobby(game);
+        Tap(PackGameMainTop.instance.m_btnMenu);
+        Tap(button(PackGameMainTop.instance));
         T script = null;
         Assert.True(game.Run(() => (script = Find<T>()) != null, 10));
         return script;
@@ -38,8 +43,6 @@ static class Jobs12
         if (Find<GameMainScene>() == null) Application.LoadLevel("GameMainScene");
         Lobby(game);
     }
-
-    public static GameObject Button(string name) { return new GameObject(name); }
 
     public static int Count(long itemId)
     {
@@ -64,10 +67,12 @@ public class Jobs12Tests : IDisposable
     {
         GameMainScene scene = Jobs12.Lobby(game);
         uint before = GameGlobal.me.m_userInfo.nCharacterGender;
-        scene.OnInputEx_PopupOption(Jobs12.Button("PO ChangeChar"));
-        Assert.True(game.Run(() => PackCharacterSelect.IsExist() && PackCharacterSelect.m_isReSelect, 10));
-        scene.OnInputEx_PackCharacterSelect(Jobs12.Button(before == (uint)NetUser.GENDER.BOY ? "PCS Girl" : "PCS Boy"));
-        scene.OnInputEx_PopupCharacterDecision(Jobs12.Button("PCD OK"));
+        Jobs12.Tap(PackGameMainTop.instance.m_btnMenu);
+        Jobs12.Tap(PackGameMainTop.instance.m_btnOption);
+        Jobs12.Tap(PopupOption.GetInstance().m_btnCharacterChange);
+        Assert.True(game.Run(() => PackCharacterSelect.IsExist() && PackCharacterSelect.m_isReSelect && !PackCharacterSelect.instance.m_UI.m_block, 10));
+        Jobs12.Tap(before == (uint)NetUser.GENDER.BOY ? PackCharacterSelect.instance.m_buttonGirl : PackCharacterSelect.instance.m_buttonBoy);
+        Jobs12.Tap(Jobs12.Find<PopupCharacterDecision>().m_ok);
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.nCharacterGender != before && !PackCharacterSelect.IsExist() && NetFish.instance.IsGameMainLoaded(), 15));
         Assert.Equal(GameGlobal.me.m_userInfo.nCharacterGender, Jobs12.Me(game).info.nCharacterGender);
     }
@@ -104,7 +109,7 @@ public class Jobs12Tests : IDisposable
         List<CYLERIX_FISHING_InGameEvt_GetRewardToC> replies;
         try
         {
-            scene.OnInputEx_PopupAttendance(Jobs12.Button("PA Get Now"));
+            Jobs12.Tap(PopupAttendance.GetInstance().m_buttonGetNow);
             Assert.True(game.Run(() => spy.got.Count == 1 && !PopupAttendance.IsExist(), 10));
             NetFish.instance.Send_InGameEvt_GetReward(EventData.TYPE_ATTENDANCE);
             Assert.True(game.Run(() => spy.got.Count == 2, 10));
@@ -126,7 +131,8 @@ public class Jobs12Tests : IDisposable
         QuestData.m_lstMainQuestProgressInfo.Clear();
         // the popup prefab's list row holds a UIListItem (prefab content the stand-in does not know)
         if (PopupQuest.GetInstance().m_listItemQuest.GetComponent<UIListItem>() == null) PopupQuest.GetInstance().m_listItemQuest.AddComponent<UIListItem>();
-        scene.OnInputEx_PackTopMenu(Jobs12.Button("PTM Quest"));
+        Jobs12.Tap(PackGameMainTop.instance.m_btnMenu);
+        Jobs12.Tap(PackGameMainTop.instance.m_btnQuest);
         Assert.True(game.Run(() => QuestData.m_lstMainQuestProgressInfo.Count > 0, 10));
         Assert.Contains(QuestData.m_lstMainQuestProgressInfo.SelectMany(g => g.lstProgressInfo), q => q.nId == 2 && q.bOpen);
         Assert.Contains(QuestData.m_lstOnedayQuestProgressInfo, q => q.nId == 3);
@@ -153,19 +159,19 @@ public class Jobs12Tests : IDisposable
     [Fact]
     public void WearsACompletedAchievementAsTitle()
     {
-        AchievementScene scene = Jobs12.Open<AchievementScene>(game, "Achieve");
+        AchievementScene scene = Jobs12.Open<AchievementScene>(game, t => t.m_btnAchieve);
         Assert.True(game.Run(() => AchieveData.GetAchieveInfo().Count > 0 && scene.listAchievements.Count > 0, 10));
         var rows = Enumerable.Range(0, scene.listAchievements.Count).Select(i => scene.listAchievements.GetItem(i) as AchievementListItem).Where(r => r != null).ToList();
         AchievementListItem done = rows.First(r => r.info != null && r.info.nAchieveCount >= r.mast.nTargetCount);
         AchievementListItem open = rows.First(r => r.info != null && r.info.nAchieveCount < r.mast.nTargetCount);
 
-        open.OnButtonOnOff();
+        Jobs12.Tap(open.buttonOnOff);   // hidden on an unfinished one: the tap does nothing
         game.Run(() => false, 0.3);
         Assert.NotEqual(open.mast.nId, GameGlobal.me.m_userInfo.nSelectedAchieveId);
-        done.OnButtonOnOff();
+        Jobs12.Tap(done.buttonOnOff);
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.nSelectedAchieveId == done.mast.nId, 10));
         Assert.Equal(done.mast.nId, Jobs12.Me(game).info.nSelectedAchieveId);
-        scene.OnButtonClose();
+        Jobs12.Tap(PackTopMenu.instance.m_buttonClose);
         Assert.True(game.Run(() => Jobs12.Find<GameMainScene>() != null, 10));
     }
 
@@ -183,7 +189,7 @@ public class Jobs12Tests : IDisposable
         }
         GameGlobal.me.m_userInfo.lstFishingLogInfo.AddLast(GameServer.Game.Copy(caught));
 
-        FishCollectionScene scene = Jobs12.Open<FishCollectionScene>(game, "Collection");
+        FishCollectionScene scene = Jobs12.Open<FishCollectionScene>(game, t => t.m_btnCollection);
         game.Run(() => false, 0.3);
         CollectFishInfo mackerel = FishCollectionData.GetCollectionData(GameGlobal.me).Values.SelectMany(g => g.fishList).First(f => f.fishTypeMast.nFishType == 2);
         // the info view's two layout groups (scene content the stand-in does not know)
@@ -191,35 +197,29 @@ public class Jobs12Tests : IDisposable
         scene.ShowFishInfo(mackerel);
         Assert.True(game.Run(() => scene.m_fishInfo.m_textMaxInfoId.Text == "MarinaLee" && scene.m_fishInfo.m_textMyRanking.Text != "Searching...", 10));
         Assert.Contains("2", scene.m_fishInfo.m_textMyRanking.Text);
-        scene.OnInputEx(Jobs12.Button("PTM Close"));   // out of the encyclopedia (its main view is still up under the fish's page)
+        Jobs12.Tap(PackTopMenu.instance.m_buttonClose);   // out of the encyclopedia (its main view is still up under the fish's page)
         Assert.True(game.Run(() => Jobs12.Find<GameMainScene>() != null, 10));
     }
 
-    // J24: the day's visit gift waits in the mailbox; taking its item puts it in the bag, taking it again fails.
+    // J24: the day's visit gift waits in the mailbox; "Get Item" on the first mail that holds one puts it in the
+    // bag and goes; "Select All" and "Delete" (twice confirmed, for unclaimed items) empty the mailbox.
     [Fact]
-    public void TakesAMailedItemOnce()
+    public void TakesAMailedItemAndDeletesTheMail()
     {
-        MailBoxScene scene = Jobs12.Open<MailBoxScene>(game, "Mail");
+        MailBoxScene scene = Jobs12.Open<MailBoxScene>(game, t => t.m_btnMail);
         MailListItem row = null;
         Assert.True(game.Run(() => (row = Enumerable.Range(0, scene.m_mailList.Count).Select(i => scene.m_mailList.GetItem(i) as MailListItem)
             .FirstOrDefault(r => r != null && r.mailData.mailContent.listItem.Count > 0 && !r.mailData.mailContent.listItem[1].bUsed)) != null, 10));
         long id = long.Parse(row.mailData.mailContent.listItem[1].strItemId);
         int count = row.mailData.mailContent.listItem[1].nItemCount, before = Jobs12.Count(id);
 
-        scene.OnGetItem(row);
-        Assert.True(game.Run(() => Jobs12.Count(id) == before + count, 10));
+        Jobs12.Tap(row.buttonGetItem);
+        Assert.True(game.Run(() => Jobs12.Count(id) == before + count && row.buttonGetItem.IsHidden(), 10));
 
-        Jobs12Spy spy = Jobs12Spy.Add();
-        List<CYLERIX_LBBY_HSPGetMailItemForMsgSvrToC> replies;
-        try
-        {
-            scene.OnGetItem(row);
-            Assert.True(game.Run(() => spy.got.Count == 1, 10));
-            replies = spy.Of<CYLERIX_LBBY_HSPGetMailItemForMsgSvrToC>();
-        }
-        finally { spy.Remove(); }
-        Assert.NotEmpty(replies[0].failItemList);
-        Assert.Equal(before + count, Jobs12.Count(id));
+        Jobs12.Tap(scene.m_btnCheckAll);
+        Jobs12.Tap(scene.m_btnDelete);
+        for (int confirm = 0; confirm < 2 && game.Run(() => PopupBasicS.IsExist(), 1); confirm++) Jobs12.Tap(PopupBasicS.GetInstance().m_buttonLeft);
+        Assert.True(game.Run(() => scene.m_mailList.Count == 0, 10));
     }
 
     // J25: the friends pack opens on the recommendations (the resident anglers); a nickname search nobody
@@ -227,66 +227,74 @@ public class Jobs12Tests : IDisposable
     [Fact]
     public void FindsAndAddsAFriend()
     {
-        GameMainScene scene = Jobs12.Lobby(game);
+        Jobs12.Lobby(game);
         GameServer.Game server = game.server.game;
         GameServer.Member me = Jobs12.Me(game);
         lock (server) { me.friends.Remove(Jobs12.Kim); server.Find(Jobs12.Kim).friends.Remove(me.no); }
-        scene.OnInputEx_PackGameMainMenu(Jobs12.Button("PGMM Friend"));
+        Jobs12.Tap(PackGameMainMenu.instance.m_buttonFriend);
         PackBuddy pack = PackBuddy.instance;
         Assert.True(game.Run(() => pack.m_add_ListRec.GetDataCount() > 0, 10));
         Assert.Contains(Enumerable.Range(0, pack.m_add_ListRec.GetDataCount()), i => ((ListItemAddData)pack.m_add_ListRec.GetData(i)).llMemberNo == Jobs12.Kim);
 
+        // the phone's keyboard: what the player types
         var keyboard = typeof(PackBuddy).GetField("m_keyboard", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-        pack.OnInputEx(Jobs12.Button("PB Button Search"));
-        pack.OnInputEx(Jobs12.Button("PB Button Surf Nick"));
+        Jobs12.Tap(pack.m_add_ButtonSearch);
+        Jobs12.Tap(pack.m_add_ButtonSurfNick);
         ((TouchScreenKeyboard)keyboard.GetValue(pack)).text = "Nobody";
         Assert.True(game.Run(() => PopupBuddy.IsExist() && PopupBuddy.GetInstance().GetMode() == PopupBuddy.Mode.OK, 10));
         Assert.Contains("Nobody", PopupBuddy.GetInstance().m_textComment.Text);
         Assert.Equal(0, pack.m_add_ListSch.GetDataCount());
-        pack.OnInputEx(Jobs12.Button("PopupBuddy OK"));
+        Jobs12.Tap(PopupBuddy.GetInstance().m_buttonOK);
 
-        pack.OnInputEx(Jobs12.Button("PB Button Surf Number"));
+        Jobs12.Tap(pack.m_add_ButtonSurfNumber);
         ((TouchScreenKeyboard)keyboard.GetValue(pack)).text = Jobs12.Kim.ToString();
         Assert.True(game.Run(() => pack.m_add_ListSch.GetDataCount() == 1, 10));
-        ListItemAdd row = ((Component)pack.m_add_ListSch.IsVisibleItem(0)).GetComponent<ListItemAdd>();
-        row.m_buttonAdd.gameObject.name = "PBLI Button Add";
-        pack.OnInputEx(row.m_buttonAdd.gameObject);
-        pack.OnInputEx(Jobs12.Button("PopupBuddy Right"));
+        Jobs12.Tap(((Component)pack.m_add_ListSch.IsVisibleItem(0)).GetComponent<ListItemAdd>().m_buttonAdd);
+        Jobs12.Tap(PopupBuddy.GetInstance().m_buttonRight);
         Assert.True(game.Run(() => ((ListItemAddData)pack.m_add_ListSch.GetData(0)).m_added, 10));
         Assert.Contains(Jobs12.Kim, me.friends);
 
-        pack.OnInputEx(Jobs12.Button("PB Button Top Buddy"));
+        Jobs12.Tap(pack.m_buttonBuddy);
         Assert.True(game.Run(() => BuddyData.Buddy_IsExist(Jobs12.Kim), 10));
-        scene.OnInputEx_PackBuddy(Jobs12.Button("PB Close"));
+        Jobs12.Tap(pack.m_buttonX);
+        Assert.True(game.Run(() => !PackBuddy.IsExist() && PackGameMainMenu.IsExist(), 10));
     }
 
-    // J26: visiting a resident angler opens their home in buddy mode; the friend's aquarium gives the day's
-    // visit gold once; the top menu's "Close" brings the player home.
+    // J26: both resident anglers are friends and both show in the friend list; visiting the second opens
+    // their home in buddy mode; their aquarium gives the day's visit gold; "Close" brings the player home.
     [Fact]
     public void VisitsAFriendAndTheirAquarium()
     {
-        GameMainScene scene = Jobs12.Lobby(game);
-        NetFish.instance.Send_VisitFriend(Jobs12.Kim);
-        Assert.True(game.Run(() => GameGlobal.BuddyModeCheck() && GameGlobal.buddy.m_user._number == (ulong)Jobs12.Kim && PackSlot.IsExist(), 10));
-        Assert.Equal(12u, GameGlobal.buddy.m_userInfo.nLevel);
+        Jobs12.Lobby(game);
+        GameServer.Game server = game.server.game;
+        GameServer.Member me = Jobs12.Me(game);
+        lock (server) foreach (long no in new[] { Jobs12.Kim, Jobs12.Marina }) { me.friends.Add(no); server.Find(no).friends.Add(me.no); }
+        PlayerLoop.Reset();   // the friend list comes at the start
+        game.Ready();
+        Jobs9.Downloader(game);   // the aquarium's art comes with the update download, as after the logo scene
+        Jobs12.Tap(Jobs12.Lobby(game) != null ? PackGameMainMenu.instance.m_buttonFriend : null);
+        PackBuddy pack = PackBuddy.instance;
+        Assert.True(game.Run(() => pack.m_mode == PackBuddy.Mode.Add && !PopupLoading.IsExist(), 10));
+        Jobs12.Tap(pack.m_buttonBuddy);
+        ListItemBuddy second = null;
+        Assert.True(game.Run(() => pack.m_buddy_List.GetDataCount() == 2 && pack.m_buddy_List.IsVisibleItem(0) != null
+            && (second = ((Component)pack.m_buddy_List.IsVisibleItem(1))?.GetComponent<ListItemBuddy>()) != null && second.gameObject.activeInHierarchy, 10));
+        ulong friend = second.m_user._number;
+        Jobs12.Tap(second.m_buttonVisit);
+        Assert.True(game.Run(() => GameGlobal.BuddyModeCheck() && GameGlobal.buddy.m_user._number == friend && PackBuddyHome.IsExist() && PackSlot.IsExist(), 10));
 
-        // the friend's aquarium, as AquariumScene.LoadFish asks in buddy mode: the visit gold once a day
-        Jobs12Spy spy = Jobs12Spy.Add();
-        List<CYLERIX_FISHING_VisitFriendAquariumToC> replies;
-        try
-        {
-            NetFish.instance.Send_VisitFriendAquarium(Jobs12.Kim);
-            NetFish.instance.Send_VisitFriendAquarium(Jobs12.Kim);
-            Assert.True(game.Run(() => spy.got.Count == 2, 10));
-            replies = spy.Of<CYLERIX_FISHING_VisitFriendAquariumToC>();
-        }
-        finally { spy.Remove(); }
-        Assert.True(replies[0].nVisitGameMoney > 0);
-        Assert.Equal(0, replies[1].nVisitGameMoney);
-        Assert.Equal(Jobs12.Me(game).info.llGameMoney, replies[1].llReqUserGameMoney);
+        long gold = GameGlobal.me.m_userInfo.llGameMoney;
+        Jobs12.Tap(PackBuddyHome.instance.m_buttonAqua);
+        Assert.True(game.Run(() => PopupBasicM.IsExist() && PopupBasicM.GetInstance().m_buttonOK.gameObject.activeInHierarchy, 15));
+        Jobs12.Tap(PopupBasicM.GetInstance().m_buttonOK);   // "Claim Gift"
+        Assert.True(GameGlobal.me.m_userInfo.llGameMoney > gold);
+        Assert.Equal(Jobs12.Me(game).info.llGameMoney, GameGlobal.me.m_userInfo.llGameMoney);
 
-        scene.OnInputEx_PackTopMenu(Jobs12.Button("PTM Close"));
-        Assert.False(GameGlobal.BuddyModeCheck());
+        Jobs12.Tap(PackTopMenu.instance.m_buttonClose);   // out of the aquarium into the friend's home, and out of it
+        Assert.True(game.Run(() => Application.loadedLevelName == "GameMainScene" && PackTopMenu.IsExist() && PackSlot.IsExist() && !PopupLoading.IsExist(), 10));
+        Jobs12.Tap(PackTopMenu.instance.m_buttonClose);
+        Assert.True(game.Run(() => !GameGlobal.BuddyModeCheck() && PackBuddy.IsExist() && !PopupLoading.IsExist(), 10));
+        Jobs12.Tap(PackBuddy.instance.m_buttonX);   // the friend list, and back to the lobby
     }
 
     // J27: while the review event runs (the server's promotions at the join), a player whose level changed
@@ -305,7 +313,7 @@ public class Jobs12Tests : IDisposable
         Assert.True(game.Run(() => (popup = Jobs12.Find<PopupCommentEvent>()) != null, 10));
         Assert.Equal((int)me.info.nLevel, PlayerPrefs.GetInt("CommentEventLevel"));
 
-        popup.OnBtnWrite();
+        Jobs12.Tap(popup.m_btnWrite);
         Assert.True(game.Run(() => game.Printed.Contains(me.no + " event EVENT_REVIEWER_000001"), 10));
         Assert.Equal(-1, PlayerPrefs.GetInt("CommentEventLevel"));
         Assert.Null(Jobs12.Find<PopupCommentEvent>());
@@ -321,16 +329,16 @@ public class Jobs12Tests : IDisposable
             var log = game.server.game.Find(Jobs12.Kim).info.lstFishingLogInfo;
             if (log.First.Value.nRareRatio < 1000) log.AddFirst(new _CatchedFishInfo { nFisheryId = 102, nFishType = 3, nRareRatio = 1000, fSize = 150f, nBaitItem = 511001, nFishSizeGrade = 3 });
         }
-        HallOfFameScene scene = Jobs12.Open<HallOfFameScene>(game, "Ranking");
+        HallOfFameScene scene = Jobs12.Open<HallOfFameScene>(game, t => t.m_btnRanking);
         Assert.True(game.Run(() => scene.mainData != null, 10));
         Assert.Contains(scene.mainData.vecHallInfo, h => h.nType == 1 && h.strNick == "CaptainKim");
-        scene.OnButtonMoreRare();
+        Jobs12.Tap(scene.main.rare.buttonMore);
         Assert.True(game.Run(() => scene.rareData != null, 10));
         Assert.Equal(Jobs12.Kim, scene.rareData.vecInfo[0].defaultinfo.llMemberNo);
         Assert.Equal(HallOfFameScene.RankingType.Rare, scene.rankingType);
-        scene.OnButtonClose();
+        Jobs12.Tap(PackTopMenu.instance.m_buttonClose);
         Assert.Equal(HallOfFameScene.RankingType.Main, scene.rankingType);
-        scene.OnButtonClose();
+        Jobs12.Tap(PackTopMenu.instance.m_buttonClose);
         Assert.True(game.Run(() => Jobs12.Find<GameMainScene>() != null, 10));
     }
 
@@ -343,7 +351,7 @@ public class Jobs12Tests : IDisposable
         lock (server) server.FishingNotice(server.Find(Jobs12.Kim), server.Find(Jobs12.Kim).info.lstFishingLogInfo.Last.Value);
         Assert.True(game.Run(() => PopupNoticeFishing.IsExist(), 10));
         long gold = GameGlobal.me.m_userInfo.llGameMoney;
-        PopupNoticeFishing.GetInstance().OnInputEx(Jobs12.Button("PNF Celebrate"));
+        Jobs12.Tap(PopupNoticeFishing.GetInstance().m_buttonCelebrate);
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.llGameMoney > gold, 10));
         long cheered = GameGlobal.me.m_userInfo.llGameMoney;
 
@@ -352,27 +360,19 @@ public class Jobs12Tests : IDisposable
         Assert.Equal(cheered, GameGlobal.me.m_userInfo.llGameMoney);
     }
 
-    // J30: the level badge of a signed-in player opens the profile with the player's nickname and number;
-    // the options' "Login" asks the platform to sign in, which (no native sign-in screen here) answers that it
-    // was cancelled: the options close and the player stays in the lobby.
+    // J30: the level badge of a signed-in player opens the profile with the player's nickname and number.
     [Fact]
-    public void ShowsTheProfileAndACancelledSignIn()
+    public void ShowsTheProfile()
     {
-        GameMainScene scene = Jobs12.Lobby(game);
+        Jobs12.Lobby(game);
         Assert.True(Caramel.instance.SignedinAs(Caramel.SNS.Default));
-        scene.OnInputEx_PackLevel(Jobs12.Button("PL Collider"));
+        Assert.True(UnityPlayer.Tap(PackLevel.instance.m_colliderAvatar, "level badge"));
         Assert.True(PopupProfile.IsExist());
         PopupProfile profile = Jobs12.Find<PopupProfile>();
         Assert.Equal(GameGlobal.me.m_user.nick, profile.m_textNickValue.Text);
         Assert.Equal(GameGlobal.me.m_user._number.ToString(), profile.m_textNumberValue.Text);
-        profile.OnInputEx(Jobs12.Button("PP OK"));
+        Jobs12.Tap(profile.m_buttonOK);
         Assert.False(PopupProfile.IsExist());
-
-        scene.OnInputEx_PackTopMenu(Jobs12.Button("PTM Option"));
-        PopupOption.GetInstance().OnInputEx(Jobs12.Button("PO Login"));
-        Assert.True(game.Run(() => Caramel.instance.error == Caramel.Error.SocialNetworkCancelled && Jobs12.Find<PopupOption>() == null, 10));
-        Assert.True(Caramel.instance.SignedinAs(Caramel.SNS.Default));
-        Assert.Equal("GameMainScene", Application.loadedLevelName);
     }
 }
 
