@@ -22,8 +22,12 @@ static class Jobs12
 
     public static T Find<T>() where T : UnityEngine.Object { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
 
-    // the player's finger on a control (its label is the name the table gives it)
-    public static void Tap(AutoSpriteControlBase control) { Assert.True(UnityPlayer.Tap(control, control.name)); }
+    // the player's finger on a control once the screen has shown it (a frame), labelled by the name the table gives it
+    public static void Tap(AutoSpriteControlBase control)
+    {
+        PlayerLoop.Frame();
+        Assert.True(UnityPlayer.Tap(control, control.name));
+    }
 
     // the lobby's top menu, opened, and its button that opens the screen
     public static T Open<T>(GameSession game, Func<PackGameMainTop, AutoSpriteControlBase> button) where T : UnityEngine.Object
@@ -201,20 +205,21 @@ public class Jobs12Tests : IDisposable
         Assert.True(game.Run(() => Jobs12.Find<GameMainScene>() != null, 10));
     }
 
-    // J24: the day's visit gift waits in the mailbox; "Get Item" on the first mail that holds one puts it in the
-    // bag and goes; "Select All" and "Delete" (twice confirmed, for unclaimed items) empty the mailbox.
+    // J24: a gift mail comes on top of the day's visit gift; "Get Item" on the first mail puts its item in the bag
+    // and goes; "Select All" and "Delete" (twice confirmed, for the unclaimed gift) empty the mailbox.
     [Fact]
     public void TakesAMailedItemAndDeletesTheMail()
     {
+        Jobs12.Lobby(game);
+        lock (game.server.game) typeof(GameServer.Game).GetMethod("MailItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .Invoke(game.server.game, new object[] { 0L, Jobs12.Me(game), "A gift", 511001L, 2 });
         MailBoxScene scene = Jobs12.Open<MailBoxScene>(game, t => t.m_btnMail);
-        MailListItem row = null;
-        Assert.True(game.Run(() => (row = Enumerable.Range(0, scene.m_mailList.Count).Select(i => scene.m_mailList.GetItem(i) as MailListItem)
-            .FirstOrDefault(r => r != null && r.mailData.mailContent.listItem.Count > 0 && !r.mailData.mailContent.listItem[1].bUsed)) != null, 10));
-        long id = long.Parse(row.mailData.mailContent.listItem[1].strItemId);
-        int count = row.mailData.mailContent.listItem[1].nItemCount, before = Jobs12.Count(id);
+        Assert.True(game.Run(() => scene.m_mailList.Count >= 2, 10));
+        MailListItem first = (MailListItem)scene.m_mailList.GetItem(0);
+        int before = Jobs12.Count(511001);
 
-        Jobs12.Tap(row.buttonGetItem);
-        Assert.True(game.Run(() => Jobs12.Count(id) == before + count && row.buttonGetItem.IsHidden(), 10));
+        Jobs12.Tap(first.buttonGetItem);
+        Assert.True(game.Run(() => Jobs12.Count(511001) == before + 2 && first.buttonGetItem.IsHidden(), 10));
 
         Jobs12.Tap(scene.m_btnCheckAll);
         Jobs12.Tap(scene.m_btnDelete);
