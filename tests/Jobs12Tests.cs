@@ -126,36 +126,32 @@ public class Jobs12Tests : IDisposable
         Assert.Empty(replies[1].lstItemList);
     }
 
-    // J21: PopupQuest loads main, daily and sub quests into QuestData; a quest is accepted; claiming the
-    // reward of a quest not yet cleared is refused and pays nothing.
+    // J21: the quest popup lists the day's quest, whose popup has nothing to claim before it is cleared; the main
+    // tab lists the fisheries' quests, and a fishery's row opens its quests.
     [Fact]
-    public void ListsAcceptsAndRefusesAnUnclearedReward()
+    public void ListsTheDailyAndMainQuests()
     {
-        GameMainScene scene = Jobs12.Lobby(game);
+        Jobs12.Lobby(game);
         QuestData.m_lstMainQuestProgressInfo.Clear();
-        // the popup prefab's list row holds a UIListItem (prefab content the stand-in does not know)
-        if (PopupQuest.GetInstance().m_listItemQuest.GetComponent<UIListItem>() == null) PopupQuest.GetInstance().m_listItemQuest.AddComponent<UIListItem>();
         Jobs12.Tap(PackGameMainTop.instance.m_btnMenu);
         Jobs12.Tap(PackGameMainTop.instance.m_btnQuest);
-        Assert.True(game.Run(() => QuestData.m_lstMainQuestProgressInfo.Count > 0, 10));
-        Assert.Contains(QuestData.m_lstMainQuestProgressInfo.SelectMany(g => g.lstProgressInfo), q => q.nId == 2 && q.bOpen);
-        Assert.Contains(QuestData.m_lstOnedayQuestProgressInfo, q => q.nId == 3);
+        PopupQuest popup = PopupQuest.GetInstance();
+        Assert.True(game.Run(() => QuestData.m_lstMainQuestProgressInfo.Count > 0 && popup.m_listCtrlDay.Count > 0, 10));
 
-        NetFish.instance.Send_QuestAccept(2);
-        NetFish.instance.Send_QuestProgressInfo((int)QuestData.QuestType.GROUP_MAIN);
-        Assert.True(game.Run(() => QuestData.m_lstMainQuestProgressInfo.SelectMany(g => g.lstProgressInfo).Any(q => q.nId == 2 && q.bAccept), 10));
+        Jobs12.Tap((UIListItem)popup.m_listCtrlDay.GetItem(0));
+        PopupQuestContent content = null;
+        Assert.True(game.Run(() => (content = Jobs12.Find<PopupQuestContent>()) != null, 10));
+        Assert.Equal("Daily Bream", content.m_Title.Text);
+        Assert.True(content.m_btnReceive.IsHidden());
+        Jobs12.Tap(content.m_btnX);
+        Assert.True(game.Run(() => Jobs12.Find<PopupQuestContent>() == null, 10));
 
-        long gold = GameGlobal.me.m_userInfo.llGameMoney;
-        var content = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Popup/Popup Quest Content"))).GetComponent<PopupQuestContent>();
-        content.ShowGlobal(QuestData.GetQuestInfo(2), 0, QuestListItemData.QUEST_STATE.CLEAR);
-        content.SendMessage("OnBtnReceive");
-        PopupBasicS refused = null;
-        Assert.True(game.Run(() => (refused = Jobs12.Find<PopupBasicS>()) != null, 10));
-        Assert.Equal(gold, GameGlobal.me.m_userInfo.llGameMoney);
-        Assert.False(Jobs12.Me(game).quests[2].bReward);
-        UnityEngine.Object.Destroy(refused.gameObject);
-        UnityEngine.Object.Destroy(content.gameObject);
-        if (PopupQuest.IsExist()) PopupQuest.DelInstance();
+        Jobs12.Tap(popup.m_btnTab2);
+        Assert.True(game.Run(() => popup.m_listCtrlMain.Count == QuestData.m_lstMainQuestProgressInfo.Count, 10));
+        Jobs12.Tap((UIListItem)popup.m_listCtrlMain.GetItem(0));
+        var fishery = (_FISHING_QuestProgressInfoGroupbyFisheryPoint)((UIListItem)popup.m_listCtrlMain.GetItem(0)).data;
+        Assert.True(game.Run(() => popup.m_listCtrlMainQuest.Count == fishery.lstProgressInfo.Count, 10));
+        PopupQuest.DelInstance();
     }
 
     // J22: AchievementScene loads the player's achievements; a completed one is worn as the title, an

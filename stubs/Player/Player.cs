@@ -72,6 +72,15 @@ public static class UnityPlayer
             "PopupOption.m_btnCustomerCenter.name=POP Button CustomerCenter", "PopupOption.m_btnLogin.name=POP Button Login" } },
         { "Prefab/Popup/Popup Profile", new[] { "PopupProfile", "PopupProfile.m_buttonOK.name=PP Button OK" } },
         { "Prefab/Popup/Popup NoticeFishing", new[] { "PopupNoticeFishing", "PopupNoticeFishing.m_buttonCelebrate.name=PNF Button Celebrate" } },
+        // the quest popup: its tabs and lists call the popup's methods; a quest's popup: its receive and close buttons
+        { "Prefab/Popup/Popup Quest", new[] { "PopupQuest", "PopupQuest.m_btnTab1.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_btnTab1.methodToInvoke=OnBtnTab1",
+            "PopupQuest.m_btnTab2.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_btnTab2.methodToInvoke=OnBtnTab2", "PopupQuest.m_btnTab3.scriptWithMethodToInvoke=PopupQuest",
+            "PopupQuest.m_btnTab3.methodToInvoke=OnBtnTab3", "PopupQuest.m_listCtrlDay.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlDay.methodToInvoke=OnSelectListDay",
+            "PopupQuest.m_listCtrlMain.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlMain.methodToInvoke=OnSelectListMain",
+            "PopupQuest.m_listCtrlMainQuest.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlMainQuest.methodToInvoke=OnSelectMainQuestList" } },
+        { "Prefab/Popup/Popup Quest Content", new[] { "PopupQuestContent", "PopupQuestContent.m_btnX.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnX.methodToInvoke=OnBtnClose",
+            "PopupQuestContent.m_btnOK.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnOK.methodToInvoke=OnBtnOK",
+            "PopupQuestContent.m_btnReceive.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnReceive.methodToInvoke=OnBtnReceive" } },
         // the review popup: its buttons call the popup's methods, and the scene goes on with its start-up popups by their names
         { "Prefab/Popup/Popup Comment Event", new[] { "PopupCommentEvent", "PopupCommentEvent.m_btnWrite.name=PCE write", "PopupCommentEvent.m_btnWrite.scriptWithMethodToInvoke=PopupCommentEvent",
             "PopupCommentEvent.m_btnWrite.methodToInvoke=OnBtnWrite", "PopupCommentEvent.m_btnNext.name=PCE next", "PopupCommentEvent.m_btnNext.scriptWithMethodToInvoke=PopupCommentEvent",
