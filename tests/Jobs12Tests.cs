@@ -320,7 +320,7 @@ public class Jobs12Tests : IDisposable
         Assert.Null(Jobs12.Find<PopupCommentEvent>());
     }
 
-    // J28: the hall of fame shows the leaders, and "more" opens the rare-fish ranking.
+    // J28: the hall of fame shows the leaders, offers a visit to the rare-fish leader, and "more" opens the rare-fish ranking.
     [Fact]
     public void ShowsTheHallOfFameAndTheRareRanking()
     {
@@ -333,6 +333,9 @@ public class Jobs12Tests : IDisposable
         HallOfFameScene scene = Jobs12.Open<HallOfFameScene>(game, t => t.m_btnRanking);
         Assert.True(game.Run(() => scene.mainData != null, 10));
         Assert.Contains(scene.mainData.vecHallInfo, h => h.nType == 1 && h.strNick == "CaptainKim");
+        Jobs12.Tap(scene.main.rare.buttonVisitFriend);   // the leader's home is offered, and declined
+        Assert.True(game.Run(() => PopupBasicS.IsExist() && PopupBasicS.GetInstance().m_textComment.Text.Contains("CaptainKim"), 10));
+        Jobs12.Tap(PopupBasicS.GetInstance().m_buttonRight);
         Jobs12.Tap(scene.main.rare.buttonMore);
         Assert.True(game.Run(() => scene.rareData != null, 10));
         Assert.Equal(Jobs12.Kim, scene.rareData.vecInfo[0].defaultinfo.llMemberNo);

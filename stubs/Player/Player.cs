@@ -25,12 +25,22 @@ public static class UnityPlayer
         // the mailbox: its buttons' methods, the top anchor where the scene holds it and the list's view
         { "MailBoxScene", new[] { "MailBoxScene", "MailBoxScene.m_btnCheckAll.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnCheckAll.methodToInvoke=OnBtnCheckAll",
             "MailBoxScene.m_btnDelete.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnDelete.methodToInvoke=OnBtnDelete",
+            "MailBoxScene.m_btnCombo.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnCombo.methodToInvoke=OnBtnCombo",
+            "MailBoxScene.m_btnCombo1.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnCombo1.methodToInvoke=OnBtnCombo1",
+            "MailBoxScene.m_btnCombo2.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnCombo2.methodToInvoke=OnBtnCombo2",
+            "MailBoxScene.m_btnCombo3.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnCombo3.methodToInvoke=OnBtnCombo3",
+            "MailBoxScene.m_btnChangeListMode.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnChangeListMode.methodToInvoke=OnBtnChangeListMode",
+            "MailBoxScene.m_btnSend.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnSend.methodToInvoke=OnButtonSend",
             "MailBoxScene.m_topCenterObj.transform.localPosition=0,320,0", "MailBoxScene.m_mailList.viewableArea=600,400" } },
-        // the achievements' title switch on each row, the hall of fame's "more" buttons
+        // the achievements: the title switch on each row, the two worlds; the hall of fame: its "more" and visit buttons
         { "AchievementScene", new[] { "AchievementScene", "AchievementScene.achievementListItemPrefab.AchievementListItem.buttonOnOff.scriptWithMethodToInvoke=AchievementListItem",
-            "AchievementScene.achievementListItemPrefab.AchievementListItem.buttonOnOff.methodToInvoke=OnButtonOnOff" } },
+            "AchievementScene.achievementListItemPrefab.AchievementListItem.buttonOnOff.methodToInvoke=OnButtonOnOff",
+            "AchievementScene.buttonWorld1.scriptWithMethodToInvoke=AchievementScene", "AchievementScene.buttonWorld1.methodToInvoke=OnButtonWorld1",
+            "AchievementScene.buttonWorld2.scriptWithMethodToInvoke=AchievementScene", "AchievementScene.buttonWorld2.methodToInvoke=OnButtonWorld2" } },
         { "HallOfFameScene", new[] { "HallOfFameScene", "HallOfFameScene.main.rare.buttonMore.scriptWithMethodToInvoke=HallOfFameScene", "HallOfFameScene.main.rare.buttonMore.methodToInvoke=OnButtonMoreRare",
-            "HallOfFameScene.main.fish.buttonMore.scriptWithMethodToInvoke=HallOfFameScene", "HallOfFameScene.main.fish.buttonMore.methodToInvoke=OnButtonMoreFish" } },
+            "HallOfFameScene.main.fish.buttonMore.scriptWithMethodToInvoke=HallOfFameScene", "HallOfFameScene.main.fish.buttonMore.methodToInvoke=OnButtonMoreFish",
+            "HallOfFameScene.main.rare.buttonVisitFriend.scriptWithMethodToInvoke=RankInfoMain", "HallOfFameScene.main.rare.buttonVisitFriend.methodToInvoke=OnButtonVisitFriend",
+            "HallOfFameScene.main.fish.buttonVisitFriend.scriptWithMethodToInvoke=RankInfoMain", "HallOfFameScene.main.fish.buttonVisitFriend.methodToInvoke=OnButtonVisitFriend" } },
         { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr" } },
     };
 
