@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -39,5 +40,36 @@ public class Jobs13TestScenes
         Assert.NotNull(Jobs13.Find<GameUpdateSuccessTestScene>());
         DownloadManager.strFailNextSceneName = fail;
         Assert.True(Jobs13.Lobby(game));
+    }
+
+    // The test scenes loaded by name hold what they read (README, "Test scenes"): they run without quitting,
+    // and csvTest reads its fishery table without a parser error.
+    [Fact]
+    public void TheTestScenesRunWithoutQuitting()
+    {
+        foreach (string scene in new[] { "AquaScene", "AquaTestScene", "FishAnimationTest", "RenderOrderTest", "csvTest" })
+        {
+            Jobs13.Load(game, scene);
+            game.Run(() => false, 0.5);
+        }
+        Assert.DoesNotContain("CSVParser", game.Printed);
+        Assert.True(Jobs13.Lobby(game));
+    }
+
+    // On the way into a fishery its loading scene shows a fish for sale by name and the next tip from the strings.
+    [Fact]
+    public void TheFisheryLoadingScreenShowsAFishAndTheNextTip()
+    {
+        Jobs9.Downloader(game);
+        CWorldMapScene map = Jobs9.WorldMap(game);
+        map.SendMessage("OnBtnRegion1");
+        map.m_pointPopup.GetComponentsInChildren<PointData>().First(s => Jobs9.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId == 103).SendMessage("OnBtnGoFish");
+        LoadingBg screen = null;
+        Assert.True(game.Run(() => (screen = Jobs13.Find<LoadingBg>()) != null, 15));
+        Jobs9.InFishery(game);
+        Assert.Contains(screen.m_textName.Text, new[] { "Giant Grouper", "Clownfish" });
+        Assert.Equal(StringBundle.GetInstance().GetString("Loading_Tip0" + PlayerPrefs.GetInt("TipIndex")), screen.m_textTip.Text);
+        Assert.NotEqual("", screen.m_textTip.Text);
+        Jobs9.Leave(game);
     }
 }

@@ -17,11 +17,17 @@ public static class UnityPlayer
     static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]> {
         { "NewWorldMapScene", new[] { "WorldMap/CWorldMapScene" } },
         { "newWorldMapScene", new[] { "WorldMap/CWorldMapScene" } },
-        { "LoadFisheryScene", new[] { "LoadingFisheryScene" } },
+        // the fishery loading scene: its loading screen (a fish's name and model, the next tip)
+        { "LoadFisheryScene", new[] { "LoadingFisheryScene", "LoadingBg/LoadingBg" } },
         { "GamePlayScene", new[] { "GamePlayScene", "GameManager/GameManager", "GUIManager/GUIManager", "FisheryManager/FisheryManager", "FightingSystemManager/FightingSystemManager", "FightingSystemManager/FightingSystemManager.m_optCheckResult=true", "FishManager/FishManager", "EnvironmentManager/EnvironmentManager", "EffectManager/EffectManager", "CFadeInOut/CFadeInOut" } },
         { "MakeItemScene", new[] { "CMakeItemScene" } },
         { "AquariumScene", new[] { "AquariumScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true" } },
         { "DownloadScene", new[] { "DownloadScene", "CheckDownload" } },
+        // the test scenes: their tanks' FishManager, the model whose animations it plays, the renderer it orders
+        { "AquaScene", new[] { "AquaScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true" } },
+        { "AquaTestScene", new[] { "AquaTestScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true", "TouchGestureForAqua/TouchGestureForAqua" } },
+        { "FishAnimationTest", new[] { "FishAnimationTest", "FishAI", "FishAnimationTest.m_AnimaitonCount=3" } },
+        { "RenderOrderTest", new[] { "RenderOrderTest", "MeshRenderer", "MeshRenderer.material.name=RenderOrderTest" } },
         { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr" } },
     };
 

@@ -164,7 +164,13 @@ namespace UnityEngine
 				GameObject g = PlayerLoop.Build(name, scripts, true);
 				o = t == typeof(GameObject) ? g : g.GetComponent(t);
 			}
-			else o = Blank(t, name);
+			else
+			{
+				o = Blank(t, name);
+				// a data file the player's build holds (Resources/<path>.<ext> beside the program) is the text asset's content
+				string dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path));
+				if (o is TextAsset text && Directory.Exists(dir) && Directory.GetFiles(dir, name + ".*") is string[] files && files.Length > 0) text._bytes = File.ReadAllBytes(files[0]);
+			}
 			if ((object)o != null) _cache[key] = o;
 			return o;
 		}
