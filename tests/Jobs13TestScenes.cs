@@ -56,11 +56,12 @@ public class Jobs13TestScenes
         Assert.True(Jobs13.Lobby(game));
     }
 
-    // On the way into a fishery its loading scene shows a fish for sale by name and the next tip from the strings.
+    // From the logo (its download brings the strings) into a fishery: the fishery's loading scene shows a fish
+    // for sale by name and the next tip from the strings.
     [Fact]
     public void TheFisheryLoadingScreenShowsAFishAndTheNextTip()
     {
-        Jobs9.Downloader(game);
+        Assert.True(Jobs13.FromTheLogo(game));
         CWorldMapScene map = Jobs9.WorldMap(game);
         map.SendMessage("OnBtnRegion1");
         map.m_pointPopup.GetComponentsInChildren<PointData>().First(s => Jobs9.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId == 103).SendMessage("OnBtnGoFish");
