@@ -37,21 +37,16 @@ static class Jobs13
 
     public static T Find<T>() where T : Component { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
 
-    // a tap on a button of the lobby's packs (they send the button to the scene by name)
-    public static void Tap(string button)
-    {
-        GameObject go = new GameObject(button);
-        Find<GameMainScene>().OnInputEx(go);
-        UnityEngine.Object.Destroy(go);
-    }
-
     // the lobby's "Option" button
     public static PopupOption Options(GameSession game)
     {
-        Tap("PGMT Button Option");
+        UnityPlayer.Tap(PackGameMainTop.instance.m_btnOption, "Option");
         game.Run(() => false, 0.1);
         return PopupOption.GetInstance();
     }
+
+    // a button that the prefab or scene holds under the object, by its name
+    public static UIButton Button(Component on, string name) { return on.transform.Find(name).GetComponent<UIButton>(); }
 
     // a port of 127.0.0.1 where nothing listens
     public static int ClosedPort()

@@ -8,26 +8,25 @@ public class Jobs13Options
     readonly GameSession game;
     public Jobs13Options(GameSession game) { this.game = game; game.Ready(); }
 
-    // PopupOption's switches are saved in PlayerPrefs; Logout leaves the lobby, logs out and goes to the logo,
-    // whose set-up reads the options back (GameGlobal.LoadOption); the next start sets the music's volume by them.
+    // A tap on PopupOption's switches (the lobby's Option) flips them and saves them in PlayerPrefs; the phone has
+    // no vibration, so that switch takes no taps. Logout leaves the lobby, logs out and goes to the logo, whose
+    // set-up reads the options back (GameGlobal.LoadOption); the next start sets the music's volume by them.
     [Fact]
     public void TheSwitchesAreSavedAndLogoutGoesToTheLogoWhichReadsThemBack()
     {
         Assert.True(Jobs13.Download(game));
+        GameGlobal.optionBgSound = GameGlobal.optionEffectSound = true;
         PopupOption popup = Jobs13.Options(game);
-        popup.m_btnBgm.SetValue(false);
-        popup.OnBtnBgm();
-        popup.m_btnEff.SetValue(false);
-        popup.OnBtnEff();
+        UnityPlayer.Tap(popup.m_btnBgm, "BGM");
+        UnityPlayer.Tap(popup.m_btnEff, "SFX");
+        UnityPlayer.Tap(popup.m_btnVib, "Vibrate");
+        Assert.True(game.Run(() => PlayerPrefs.GetString("OptionEffectSound") == "False"));
         Assert.Equal("False", PlayerPrefs.GetString("OptionBgSound"));
-        Assert.Equal("False", PlayerPrefs.GetString("OptionEffectSound"));
         Assert.Equal(0f, GameObject.Find("fish_main_bg").GetComponent<AudioSource>().volume);
-        // the phone has no vibration: the switch shows off and takes no taps
         Assert.False(popup.m_btnVib.GetValue());
-        Assert.False(popup.m_btnVib.controlIsEnabled);
 
         GameGlobal.optionBgSound = GameGlobal.optionEffectSound = true;
-        popup.OnInputEx(new GameObject("POP Button Logout"));
+        UnityPlayer.Tap(Jobs13.Button(popup, "POP Button Logout"), "Logout");
         Assert.True(game.Run(() => Application.loadedLevelName == "LogoRatingScene"));
         Assert.False(NetFish.instance.IsLogin());
         Assert.Null(Jobs13.Find<PopupOption>());
@@ -39,12 +38,11 @@ public class Jobs13Options
         Assert.Equal(0f, GameObject.Find("fish_main_bg").GetComponent<AudioSource>().volume);
         popup = Jobs13.Options(game);
         Assert.False(popup.m_btnBgm.GetValue());
-        popup.m_btnBgm.SetValue(true);
-        popup.OnBtnBgm();
-        popup.m_btnEff.SetValue(true);
-        popup.OnBtnEff();
-        Assert.Equal(1f, GameObject.Find("fish_main_bg").GetComponent<AudioSource>().volume);
-        popup.SendMessage("OnBtnX");
+        UnityPlayer.Tap(popup.m_btnBgm, "BGM");
+        UnityPlayer.Tap(popup.m_btnEff, "SFX");
+        Assert.True(game.Run(() => GameObject.Find("fish_main_bg").GetComponent<AudioSource>().volume == 1f));
+        UnityPlayer.Tap(Jobs13.Button(popup, "POP Button X"), "X");
+        Assert.True(game.Run(() => Jobs13.Find<PopupOption>() == null));
         Assert.Equal("True", PlayerPrefs.GetString("OptionBgSound"));
     }
 
@@ -58,20 +56,16 @@ public class Jobs13Options
         Assert.True(music.loop);
         Assert.Equal(GameGlobal.optionBgSound ? 1f : 0f, music.volume);
 
-        Jobs13.Tap("PGMT Button Collection");
+        UnityPlayer.Tap(PackGameMainTop.instance.m_btnCollection, "Collection");
+        GameObject effect = GameObject.Find("fish_button");   // the tap's click, until the frame ends
+        Assert.False(effect.GetComponent<AudioSource>().loop);
+        Assert.Equal(SoundManager.volumeEffect, effect.GetComponent<AudioSource>().volume);
         Assert.True(game.Run(() => Application.loadedLevelName == "FishCollectionScene" && GameObject.Find("fish_aquarium") != null));
         Assert.Null(GameObject.Find("fish_main_bg"));
 
         Assert.True(Jobs13.Lobby(game));
         Assert.NotNull(GameObject.Find("fish_main_bg"));
         Assert.Null(GameObject.Find("fish_aquarium"));
-        PopupOption popup = Jobs13.Options(game);
-        popup.SendMessage("OnBtnX");
-        GameObject effect = GameObject.Find("fish_popup_close");
-        Assert.NotNull(effect);
-        Assert.False(effect.GetComponent<AudioSource>().loop);
-        Assert.Equal(SoundManager.volumeEffect, effect.GetComponent<AudioSource>().volume);
-        Assert.Null(Jobs13.Find<PopupOption>());
     }
 
     static readonly System.Collections.Generic.List<string> _log = new System.Collections.Generic.List<string>();
@@ -84,7 +78,7 @@ public class Jobs13Options
         Assert.True(Jobs13.Lobby(game));
         if (!_logging) { _logging = true; Application.RegisterLogCallback((m, s, t) => { lock (_log) _log.Add(m); }); }
         lock (_log) _log.Clear();
-        Jobs13.Tap("PGMT Button Cafe");
+        UnityPlayer.Tap(PackGameMainTop.instance.m_btnCafe, "Cafe");
         lock (_log) Assert.Contains("Application.OpenURL: http://cafe.example/", _log);
         Assert.True(Jobs13.Lobby(game));
     }

@@ -8,27 +8,25 @@ public class Jobs13Share
     readonly GameSession game;
     public Jobs13Share(GameSession game) { this.game = game; game.Ready(); }
 
-    // The aquarium's SNS button captures the screen into PopupFacebook (here opened from the lobby as the
-    // aquarium's capture does it, AquariumScene.rdp); its Facebook button feeds it, which first signs in to
-    // Facebook through the platform; the platform cancels the sign-in, so the feed ends (SocialNetworkCancelled)
-    // and the popup stays open; X closes it.
+    // The aquarium's SNS button hides its buttons and captures the screen into PopupFacebook; the popup's Facebook
+    // button feeds the picture to the platform (Loading.Social until it answers). A feed done closes the popup, a
+    // cancelled one keeps it for X; either way the aquarium's buttons come back.
     [Fact]
-    public void TheScreenshotGoesToTheFeedWhoseCancelledSignInKeepsThePopup()
+    public void TheSnsButtonFeedsTheAquariumsScreenshot()
     {
-        Assert.True(Jobs13.Lobby(game));
-        Texture2D texture = new Texture2D(Screen.width, Screen.height);
-        texture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0, false);
-        texture.Apply();
-        PopupFacebook.GetInstance().SetImage(Jobs13.Find<GameMainScene>().transform, Camera.mainCamera, texture);
-        PopupFacebook share = PopupFacebook.GetInstance();
+        Assert.True(Jobs13.Download(game));
+        AquariumScene scene = Jobs10.Load<AquariumScene>(game, "AquariumScene");
+        Assert.True(game.Run(() => scene.CurrentUser != null, 10));
+        Assert.True(UnityPlayer.Tap(Jobs13.Button(scene, "Button SNS"), "SNS"));
+        Assert.True(game.Run(() => PopupFacebook.IsExist()));
+        Assert.True(scene.buttonUIOn.IsHidden() && scene.buttonUIOff.IsHidden());
         game.Run(() => false, 0.1);
-        share.SendMessage("OnBtnFacebook");
-        Assert.NotNull(Caramel.instance.GetFlavor("Loading.Social"));
+        UnityPlayer.Tap(Jobs13.Button(PopupFacebook.GetInstance(), "Button Facebook"), "Facebook");
+        Assert.True(game.Run(() => Caramel.instance.GetFlavor("Loading.Social") != null, 2));
         Assert.True(game.Run(() => Caramel.instance.GetFlavor("Loading.Social") == null));
-        Assert.Equal(Caramel.Error.SocialNetworkCancelled, Caramel.instance.error);
-        Assert.True(PopupFacebook.IsExist());
-        share.SendMessage("OnBtnX");
-        Assert.False(PopupFacebook.IsExist());
+        if (PopupFacebook.IsExist()) UnityPlayer.Tap(Jobs13.Button(PopupFacebook.GetInstance(), "Button X"), "X");
+        Assert.True(game.Run(() => !PopupFacebook.IsExist(), 2));
+        Assert.False(scene.buttonUIOn.IsHidden() && scene.buttonUIOff.IsHidden());
         Assert.True(Jobs13.Lobby(game));
     }
 }

@@ -22,7 +22,7 @@ public class Jobs13UnderTheSea
     public void TenTapsInTheCollectionOpenTheHiddenGameAndCloseGoesBack()
     {
         Assert.True(Jobs13.Download(game));
-        Jobs13.Tap("PGMT Button Collection");
+        UnityPlayer.Tap(PackGameMainTop.instance.m_btnCollection, "Collection");
         Assert.True(game.Run(() => Application.loadedLevelName == "FishCollectionScene"));
         Vector3 corner = new Vector3(Screen.width * 0.1f, Screen.height * 0.95f, 0f);
         for (int i = 0; i < 9; i++) Tap(corner);
@@ -45,7 +45,7 @@ public class Jobs13UnderTheSea
         foreach (Transform t in UTS_ItemMgr.instance.transform) gold |= t.gameObject.active && t.GetComponent<UTS_ItemControl>() != null;
         Assert.True(gold);
 
-        sea.OnBtnClose();
+        UnityPlayer.Tap(Jobs13.Button(sea, "Button Close"), "Close");
         Assert.True(game.Run(() => Application.loadedLevelName == "FishCollectionScene"));
         Assert.True(Jobs13.Lobby(game));
     }

@@ -13,7 +13,7 @@ public static class UnityPlayer
 
     // Scenes whose script has another name than the scene, or that hold more scripts ("Object/Script": the
     // script on a root object of that name, as the scene names it; "Object/Script.field=value": a value the
-    // scene gives that script's inspector field).
+    // scene gives that script's inspector field; "Object/Child/Script.field=value": on the script of that child).
     static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]> {
         { "NewWorldMapScene", new[] { "WorldMap/CWorldMapScene" } },
         { "newWorldMapScene", new[] { "WorldMap/CWorldMapScene" } },
@@ -21,27 +21,38 @@ public static class UnityPlayer
         { "LoadFisheryScene", new[] { "LoadingFisheryScene", "LoadingBg/LoadingBg" } },
         { "GamePlayScene", new[] { "GamePlayScene", "GameManager/GameManager", "GUIManager/GUIManager", "FisheryManager/FisheryManager", "FightingSystemManager/FightingSystemManager", "FightingSystemManager/FightingSystemManager.m_optCheckResult=true", "FishManager/FishManager", "EnvironmentManager/EnvironmentManager", "EffectManager/EffectManager", "CFadeInOut/CFadeInOut" } },
         { "MakeItemScene", new[] { "CMakeItemScene" } },
-        { "AquariumScene", new[] { "AquariumScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true" } },
+        // the aquarium and its SNS button (a screenshot to share)
+        { "AquariumScene", new[] { "AquariumScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true", "AquariumScene/Button SNS/UIButtonScaleEx", "AquariumScene/Button SNS/UIButtonScaleEx.scriptWithMethodToInvoke=AquariumScene", "AquariumScene/Button SNS/UIButtonScaleEx.methodToInvoke=OnButtonSNS" } },
         { "DownloadScene", new[] { "DownloadScene", "CheckDownload" } },
         // the test scenes: their tanks' FishManager, the model whose animations it plays, the renderer it orders
         { "AquaScene", new[] { "AquaScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true" } },
         { "AquaTestScene", new[] { "AquaTestScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true", "TouchGestureForAqua/TouchGestureForAqua" } },
         { "FishAnimationTest", new[] { "FishAnimationTest", "FishAI", "FishAnimationTest.m_AnimaitonCount=3" } },
         { "RenderOrderTest", new[] { "RenderOrderTest", "MeshRenderer", "MeshRenderer.material.name=RenderOrderTest" } },
-        { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr" } },
+        { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr", "UnderTheSea/Button Close/UIButton", "UnderTheSea/Button Close/UIButton.scriptWithMethodToInvoke=UnderTheSea", "UnderTheSea/Button Close/UIButton.methodToInvoke=OnBtnClose" } },
     };
 
     // Prefabs whose scripts no caller asks for by GetComponent, or whose content the scripts look for:
     // "Child/Grandchild/Script" puts the script on every object of that path under the prefab (a
     // placeholder of an inspector field is named by its label: m_slots[i] are "Slots"), and
     // "Script.field=value" is a value the prefab gives that script's inspector field ("Script.field.member=value":
-    // a member of what that field holds, as a button's name or the method it invokes on a script named by the value).
+    // a member of what that field holds, as a button's name or the method it invokes on a script named by the value;
+    // "Child/Script.field=value": a value for the script of that child, a button that no field holds).
     static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]> {
         { "Prefab/Update/Caramel Controller", new[] { "CaramelController", "NetFish" } },
         { "Prefab/Update/download", new[] { "DownloadScript" } },
         // the character selection and its decision popup: the names their buttons hold
         { "Prefab/Pack/Pack CharacterSelect", new[] { "PackCharacterSelect", "PackCharacterSelect.m_buttonBoy.name=PCS Boy", "PackCharacterSelect.m_buttonGirl.name=PCS Girl" } },
         { "Prefab/Popup/Popup Character Decision", new[] { "PopupCharacterDecision", "PopupCharacterDecision.m_ok.name=PCD OK", "PopupCharacterDecision.m_cancel.name=PCD Cancel" } },
+        // the lobby's top pack: the names its buttons hold (the lobby routes on them)
+        { "Prefab/Pack/Pack GameMainTop", new[] { "PackGameMainTop", "PackGameMainTop.m_btnMail.name=PGMT Button Mail", "PackGameMainTop.m_btnMenu.name=PGMT Button Menu", "PackGameMainTop.m_btnClose.name=PGMT Button Close", "PackGameMainTop.m_btnQuest.name=PGMT Button Quest", "PackGameMainTop.m_btnKeepnet.name=PGMT Button Keepnet",
+            "PackGameMainTop.m_btnMybag.name=PGMT Button Mybag", "PackGameMainTop.m_btnStore.name=PGMT Button Store", "PackGameMainTop.m_btnCollection.name=PGMT Button Collection", "PackGameMainTop.m_btnRanking.name=PGMT Button Ranking", "PackGameMainTop.m_btnCafe.name=PGMT Button Cafe", "PackGameMainTop.m_btnOption.name=PGMT Button Option", "PackGameMainTop.m_btnAchieve.name=PGMT Button Achieve" } },
+        // the options' switches and their methods, Logout (routed on its name) and X; the sharing popup's X and Facebook
+        { "Prefab/Popup/Popup Option", new[] { "PopupOption", "PopupOption.m_btnBgm.scriptWithMethodToInvoke=PopupOption", "PopupOption.m_btnBgm.methodToInvoke=OnBtnBgm",
+            "PopupOption.m_btnEff.scriptWithMethodToInvoke=PopupOption", "PopupOption.m_btnEff.methodToInvoke=OnBtnEff", "PopupOption.m_btnVib.scriptWithMethodToInvoke=PopupOption", "PopupOption.m_btnVib.methodToInvoke=OnBtnVib",
+            "POP Button Logout/UIButtonScaleEx", "POP Button Logout/UIButtonScaleEx.scriptToInvokeEx=PopupOption", "POP Button X/UIButton", "POP Button X/UIButton.scriptWithMethodToInvoke=PopupOption", "POP Button X/UIButton.methodToInvoke=OnBtnX" } },
+        { "Prefab/Popup/Popup Facebook", new[] { "PopupFacebook", "Button X/UIButton", "Button X/UIButton.scriptWithMethodToInvoke=PopupFacebook", "Button X/UIButton.methodToInvoke=OnBtnX",
+            "Button Facebook/UIButton", "Button Facebook/UIButton.scriptWithMethodToInvoke=PopupFacebook", "Button Facebook/UIButton.methodToInvoke=OnBtnFacebook" } },
         // the premium fisheries popup: its list row prefab (an inspector field) is a list item
         { "Prefab/Popup/Popup Special", new[] { "CSpecialPopup", "List Item/UIListItem" } },
         { "Prefab/ListItem/ListItem Gold", new[] { "ListItem_ItemGold" } },
