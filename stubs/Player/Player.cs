@@ -13,14 +13,16 @@ public static class UnityPlayer
 
     // Scenes whose script has another name than the scene, or that hold more scripts ("Object/Script": the
     // script on a root object of that name, as the scene names it; "Object/Script.field=value": a value the
-    // scene gives that script's inspector field).
+    // scene gives that script's inspector field; "Object/Child/Script.field=value": on the script of that child).
     static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]> {
         { "NewWorldMapScene", new[] { "WorldMap/CWorldMapScene" } },
         { "newWorldMapScene", new[] { "WorldMap/CWorldMapScene" } },
-        { "LoadFisheryScene", new[] { "LoadingFisheryScene" } },
+        // the fishery loading scene: its loading screen (a fish's name and model, the next tip)
+        { "LoadFisheryScene", new[] { "LoadingFisheryScene", "LoadingBg/LoadingBg" } },
         { "GamePlayScene", new[] { "GamePlayScene", "GameManager/GameManager", "GUIManager/GUIManager", "FisheryManager/FisheryManager", "FightingSystemManager/FightingSystemManager", "FightingSystemManager/FightingSystemManager.m_optCheckResult=true", "FishManager/FishManager", "EnvironmentManager/EnvironmentManager", "EffectManager/EffectManager", "CFadeInOut/CFadeInOut" } },
         { "MakeItemScene", new[] { "CMakeItemScene" } },
-        { "AquariumScene", new[] { "AquariumScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true" } },
+        // the aquarium and its SNS button (a screenshot to share)
+        { "AquariumScene", new[] { "AquariumScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true", "AquariumScene/Button SNS/UIButtonScaleEx", "AquariumScene/Button SNS/UIButtonScaleEx.scriptWithMethodToInvoke=AquariumScene", "AquariumScene/Button SNS/UIButtonScaleEx.methodToInvoke=OnButtonSNS" } },
         { "DownloadScene", new[] { "DownloadScene", "CheckDownload" } },
         // the mailbox: its buttons' methods, the top anchor where the scene holds it and the list's view
         { "MailBoxScene", new[] { "MailBoxScene", "MailBoxScene.m_btnCheckAll.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnCheckAll.methodToInvoke=OnBtnCheckAll",
@@ -41,20 +43,36 @@ public static class UnityPlayer
             "HallOfFameScene.main.fish.buttonMore.scriptWithMethodToInvoke=HallOfFameScene", "HallOfFameScene.main.fish.buttonMore.methodToInvoke=OnButtonMoreFish",
             "HallOfFameScene.main.rare.buttonVisitFriend.scriptWithMethodToInvoke=RankInfoMain", "HallOfFameScene.main.rare.buttonVisitFriend.methodToInvoke=OnButtonVisitFriend",
             "HallOfFameScene.main.fish.buttonVisitFriend.scriptWithMethodToInvoke=RankInfoMain", "HallOfFameScene.main.fish.buttonVisitFriend.methodToInvoke=OnButtonVisitFriend" } },
-        { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr" } },
+        // the test scenes: their tanks' FishManager, the model whose animations it plays, the renderer it orders
+        { "AquaScene", new[] { "AquaScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true" } },
+        { "AquaTestScene", new[] { "AquaTestScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true", "TouchGestureForAqua/TouchGestureForAqua" } },
+        { "FishAnimationTest", new[] { "FishAnimationTest", "FishAI", "FishAnimationTest.m_AnimaitonCount=3" } },
+        { "RenderOrderTest", new[] { "RenderOrderTest", "MeshRenderer", "MeshRenderer.material.name=RenderOrderTest" } },
+        { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr", "UnderTheSea/Button Close/UIButton", "UnderTheSea/Button Close/UIButton.scriptWithMethodToInvoke=UnderTheSea", "UnderTheSea/Button Close/UIButton.methodToInvoke=OnBtnClose" } },
     };
 
     // Prefabs whose scripts no caller asks for by GetComponent, or whose content the scripts look for:
     // "Child/Grandchild/Script" puts the script on every object of that path under the prefab (a
     // placeholder of an inspector field is named by its label: m_slots[i] are "Slots"), and
     // "Script.field=value" is a value the prefab gives that script's inspector field ("Script.field.member=value":
-    // a member of what that field holds, as a button's name or the method it invokes on a script named by the value).
+    // a member of what that field holds, as a button's name or the method it invokes on a script named by the value;
+    // "Child/Script.field=value": a value for the script of that child, a button that no field holds).
     static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]> {
         { "Prefab/Update/Caramel Controller", new[] { "CaramelController", "NetFish" } },
         { "Prefab/Update/download", new[] { "DownloadScript" } },
         // the character selection and its decision popup: the names their buttons hold
         { "Prefab/Pack/Pack CharacterSelect", new[] { "PackCharacterSelect", "PackCharacterSelect.m_buttonBoy.name=PCS Boy", "PackCharacterSelect.m_buttonGirl.name=PCS Girl" } },
         { "Prefab/Popup/Popup Character Decision", new[] { "PopupCharacterDecision", "PopupCharacterDecision.m_ok.name=PCD OK", "PopupCharacterDecision.m_cancel.name=PCD Cancel" } },
+        // the lobby's top pack: the names its buttons hold (the lobby routes on them)
+        { "Prefab/Pack/Pack GameMainTop", new[] { "PackGameMainTop", "PackGameMainTop.m_btnMail.name=PGMT Button Mail", "PackGameMainTop.m_btnMenu.name=PGMT Button Menu", "PackGameMainTop.m_btnClose.name=PGMT Button Close", "PackGameMainTop.m_btnQuest.name=PGMT Button Quest", "PackGameMainTop.m_btnKeepnet.name=PGMT Button Keepnet",
+            "PackGameMainTop.m_btnMybag.name=PGMT Button Mybag", "PackGameMainTop.m_btnStore.name=PGMT Button Store", "PackGameMainTop.m_btnCollection.name=PGMT Button Collection", "PackGameMainTop.m_btnRanking.name=PGMT Button Ranking", "PackGameMainTop.m_btnCafe.name=PGMT Button Cafe", "PackGameMainTop.m_btnOption.name=PGMT Button Option", "PackGameMainTop.m_btnAchieve.name=PGMT Button Achieve" } },
+        // the options' switches and their methods, Logout (routed on its name) and X, the names of its other buttons (the lobby routes on them); the sharing popup's X and Facebook
+        { "Prefab/Popup/Popup Option", new[] { "PopupOption", "PopupOption.m_btnBgm.scriptWithMethodToInvoke=PopupOption", "PopupOption.m_btnBgm.methodToInvoke=OnBtnBgm",
+            "PopupOption.m_btnEff.scriptWithMethodToInvoke=PopupOption", "PopupOption.m_btnEff.methodToInvoke=OnBtnEff", "PopupOption.m_btnVib.scriptWithMethodToInvoke=PopupOption", "PopupOption.m_btnVib.methodToInvoke=OnBtnVib",
+            "POP Button Logout/UIButtonScaleEx", "POP Button Logout/UIButtonScaleEx.scriptToInvokeEx=PopupOption", "POP Button X/UIButton", "POP Button X/UIButton.scriptWithMethodToInvoke=PopupOption", "POP Button X/UIButton.methodToInvoke=OnBtnX",
+            "PopupOption.m_btnCharacterChange.name=POP Button ChangeChar", "PopupOption.m_btnTutorial.name=POP Button Tutorial", "PopupOption.m_btnCustomerCenter.name=POP Button CustomerCenter", "PopupOption.m_btnLogin.name=POP Button Login" } },
+        { "Prefab/Popup/Popup Facebook", new[] { "PopupFacebook", "Button X/UIButton", "Button X/UIButton.scriptWithMethodToInvoke=PopupFacebook", "Button X/UIButton.methodToInvoke=OnBtnX",
+            "Button Facebook/UIButton", "Button Facebook/UIButton.scriptWithMethodToInvoke=PopupFacebook", "Button Facebook/UIButton.methodToInvoke=OnBtnFacebook" } },
         // the premium fisheries popup: its list row prefab (an inspector field) is a list item
         { "Prefab/Popup/Popup Special", new[] { "CSpecialPopup", "List Item/UIListItem" } },
         { "Prefab/ListItem/ListItem Gold", new[] { "ListItem_ItemGold" } },
@@ -64,12 +82,7 @@ public static class UnityPlayer
         { "Prefab/Pack/Pack StoreLevelUp", new[] { "PackStoreLevelUp", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon" } },
         { "Prefab/ListItem/ListItem Item Horizon", new[] { "UIListItemEx", "ListItem_ItemHorizon" } },
         { "Prefab/ListItem/ListItem StoneShop", new[] { "UIListItemContainerEx", "ListItem_StoneShop" } },
-        // the lobby's packs: the names their buttons hold (the scene routes on them) and the level badge
-        { "Prefab/Pack/Pack GameMainTop", new[] { "PackGameMainTop", "PackGameMainTop.m_btnMail.name=PGMT Button Mail", "PackGameMainTop.m_btnMenu.name=PGMT Button Menu",
-            "PackGameMainTop.m_btnClose.name=PGMT Button Close", "PackGameMainTop.m_btnQuest.name=PGMT Button Quest", "PackGameMainTop.m_btnKeepnet.name=PGMT Button Keepnet",
-            "PackGameMainTop.m_btnMybag.name=PGMT Button Mybag", "PackGameMainTop.m_btnStore.name=PGMT Button Store", "PackGameMainTop.m_btnCollection.name=PGMT Button Collection",
-            "PackGameMainTop.m_btnRanking.name=PGMT Button Ranking", "PackGameMainTop.m_btnCafe.name=PGMT Button Cafe", "PackGameMainTop.m_btnOption.name=PGMT Button Option",
-            "PackGameMainTop.m_btnAchieve.name=PGMT Button Achieve" } },
+        // the lobby's other packs: the names their buttons hold (the scene routes on them) and the level badge
         { "Prefab/Pack/Pack GameMainMenu", new[] { "PackGameMainMenu", "PackGameMainMenu.m_buttonAquarium.name=PGMM Button Aquarium", "PackGameMainMenu.m_buttonGacha.name=PGMM Button Gacha",
             "PackGameMainMenu.m_buttonFriend.name=PGMM Button Friend", "PackGameMainMenu.m_buttonStart.name=PGMM Button Start" } },
         { "Prefab/Pack/Pack Level", new[] { "PackLevel", "PackLevel.m_colliderAvatar.name=PackLevel Collider", "PackLevel.m_buttonUp.name=PackLevel Button Up",
@@ -78,8 +91,6 @@ public static class UnityPlayer
             "PackTopMenu.m_buttonOption.name=PTM Button Option", "PackTopMenu.m_buttonKeepnet.name=PTM Button Keepnet", "PackTopMenu.m_buttonMyBag.name=PTM Button MyBag",
             "PackTopMenu.m_buttonMyBagS.name=PTM Button MyBag S", "PackTopMenu.m_buttonQuest.name=PTM Button Quest", "PackTopMenu.m_buttonStore.name=PTM Button Store",
             "PackTopMenu.m_buttonStoreS.name=PTM Button Store S", "PackTopMenu.m_buttonAqua.name=PTM Button Aqua" } },
-        { "Prefab/Popup/Popup Option", new[] { "PopupOption", "PopupOption.m_btnCharacterChange.name=POP Button ChangeChar", "PopupOption.m_btnTutorial.name=POP Button Tutorial",
-            "PopupOption.m_btnCustomerCenter.name=POP Button CustomerCenter", "PopupOption.m_btnLogin.name=POP Button Login" } },
         { "Prefab/Popup/Popup Profile", new[] { "PopupProfile", "PopupProfile.m_buttonOK.name=PP Button OK" } },
         { "Prefab/Popup/Popup NoticeFishing", new[] { "PopupNoticeFishing", "PopupNoticeFishing.m_buttonCelebrate.name=PNF Button Celebrate" } },
         // the quest popup: its tabs and lists call the popup's methods; a quest's popup: its receive and close buttons
