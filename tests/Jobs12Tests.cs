@@ -6,7 +6,7 @@ using Xunit;
 
 // Issue 12: the character (J1), the lobby's start-up pushes and attendance (J2, J3), quests (J21),
 // achievements (J22), the encyclopedia's rankings (J23), mail (J24), friends (J25), visits (J26), the review event (J27),
-// the hall of fame (J28), the fishing notices' cheer (J29) and the profile and sign-in (J30), each driven
+// the hall of fame (J28), the fishing notices' cheer (J29) and the profile (J30), each tapped
 // from where a player starts it.
 static class Jobs12
 {
@@ -175,7 +175,7 @@ public class Jobs12Tests : IDisposable
         Assert.True(game.Run(() => Jobs12.Find<GameMainScene>() != null, 10));
     }
 
-    // J23: the encyclopedia's fish shows the biggest catch of all anglers and the player's rank.
+    // J23: the encyclopedia's Mackerel, found in its collection, shows the biggest catch of all anglers and the player's rank.
     [Fact]
     public void ShowsTheRecordHolderAndThePlayersRank()
     {
@@ -190,14 +190,17 @@ public class Jobs12Tests : IDisposable
         GameGlobal.me.m_userInfo.lstFishingLogInfo.AddLast(GameServer.Game.Copy(caught));
 
         FishCollectionScene scene = Jobs12.Open<FishCollectionScene>(game, t => t.m_btnCollection);
-        game.Run(() => false, 0.3);
-        CollectFishInfo mackerel = FishCollectionData.GetCollectionData(GameGlobal.me).Values.SelectMany(g => g.fishList).First(f => f.fishTypeMast.nFishType == 2);
-        // the info view's two layout groups (scene content the stand-in does not know)
-        if (scene.m_fishInfo.m_infos.Length < 2) scene.m_fishInfo.m_infos = new[] { new GameObject("Info 0"), new GameObject("Info 1") };
-        scene.ShowFishInfo(mackerel);
+        ListItem_ItemCollectionGroup group = null;   // the collection that holds the Mackerel
+        Assert.True(game.Run(() => (group = scene.m_main.GetComponentsInChildren<ListItem_ItemCollectionGroup>().FirstOrDefault(g => g.m_groupInfo.fishList.Any(f => f.fishTypeMast.nFishType == 2))) != null, 10));
+        Jobs12.Tap(group.m_btn);
+        Jobs12.Tap(scene.m_main.m_btnShowCollection);
+        CollectionFishListRow row = null;
+        Assert.True(game.Run(() => (row = scene.m_fishList.GetComponentsInChildren<CollectionFishListRow>().FirstOrDefault(r => r.m_textName.Text == "Mackerel")) != null, 10));
+        Jobs12.Tap(row.m_btnMore);
         Assert.True(game.Run(() => scene.m_fishInfo.m_textMaxInfoId.Text == "MarinaLee" && scene.m_fishInfo.m_textMyRanking.Text != "Searching...", 10));
         Assert.Contains("2", scene.m_fishInfo.m_textMyRanking.Text);
-        Jobs12.Tap(PackTopMenu.instance.m_buttonClose);   // out of the encyclopedia (its main view is still up under the fish's page)
+        Jobs12.Tap(PackTopMenu.instance.m_buttonClose);   // back to the collections, and out of the encyclopedia
+        Jobs12.Tap(PackTopMenu.instance.m_buttonClose);
         Assert.True(game.Run(() => Jobs12.Find<GameMainScene>() != null, 10));
     }
 

@@ -34,6 +34,17 @@ public static class UnityPlayer
             "MailBoxScene.m_btnChangeListMode.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnChangeListMode.methodToInvoke=OnBtnChangeListMode",
             "MailBoxScene.m_btnSend.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnSend.methodToInvoke=OnButtonSend",
             "MailBoxScene.m_topCenterObj.transform.localPosition=0,320,0", "MailBoxScene.m_mailList.viewableArea=600,400" } },
+        // the encyclopedia: a collection's row, "View Collection" and each fish's "more" in the fish list's rows
+        { "FishCollectionScene", new[] { "FishCollectionScene", "FishCollectionScene.m_main.m_groupListItemPrefab.ListItem_ItemCollectionGroup.m_btn.scriptWithMethodToInvoke=ListItem_ItemCollectionGroup",
+            "FishCollectionScene.m_main.m_groupListItemPrefab.ListItem_ItemCollectionGroup.m_btn.methodToInvoke=OnBtnTouched", "FishCollectionScene.m_main.m_groupList.viewableArea=300,600",
+            "FishCollectionScene.m_fishList.m_fishList.viewableArea=600,400", "FishCollectionScene.m_main.m_btnShowCollection.scriptWithMethodToInvoke=FishCollectionScene",
+            "FishCollectionScene.m_main.m_btnShowCollection.methodToInvoke=OnBtnShowFishList",
+            "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[0].m_btnMore.scriptWithMethodToInvoke=CollectionFishListRow",
+            "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[0].m_btnMore.methodToInvoke=OnBtnMore",
+            "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[1].m_btnMore.scriptWithMethodToInvoke=CollectionFishListRow",
+            "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[1].m_btnMore.methodToInvoke=OnBtnMore",
+            "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[2].m_btnMore.scriptWithMethodToInvoke=CollectionFishListRow",
+            "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[2].m_btnMore.methodToInvoke=OnBtnMore" } },
         // the achievements: the title switch on each row, the two worlds; the hall of fame: its "more" and visit buttons
         { "AchievementScene", new[] { "AchievementScene", "AchievementScene.achievementListItemPrefab.AchievementListItem.buttonOnOff.scriptWithMethodToInvoke=AchievementListItem",
             "AchievementScene.achievementListItemPrefab.AchievementListItem.buttonOnOff.methodToInvoke=OnButtonOnOff",
