@@ -1,6 +1,6 @@
 // Stand-in for the phone platform of the Caramel SDK: the Java class com/mivanix/caramel/CaramelActivity
 // that CaramelController reaches through AndroidJNI. It signs a local user in, answers the user, friend,
-// photo and record queries from what it holds, leaves purchases unpaid, and shows no native screen.
+// photo and record queries from what it holds, keeps a fed picture, leaves purchases unpaid, and shows no native screen.
 // Its answers (UnitySendMessage in the real platform) reach the "Caramel Controller" on the next frame.
 using System;
 using System.Collections.Generic;
@@ -66,19 +66,30 @@ public static class CaramelActivity {
             http.PostAsync(url, new System.Net.Http.StringContent("memberNo=" + UserNumber + "&goods=" + Uri.EscapeDataString(goods ?? ""))).Wait();
     }
 
+    // a feed (SNS, message, picture file) goes through: the picture is kept in the program's data folder, and its
+    // kept file is the answer; a picture that cannot be read fails it (an empty answer, as when the player cancels)
+    static string Feed(string image) {
+        if (string.IsNullOrEmpty(image) || !System.IO.File.Exists(image)) return string.Empty;
+        string kept = System.IO.Path.Combine(Application.persistentDataPath, "feed-" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".png");
+        System.IO.File.Copy(image, kept, true);
+        return kept;
+    }
+
     static string Hex(int n) { return n.ToString("X"); }
 
     static string Counted(string s) { return Hex(s.Length) + ";" + s + ";"; }
 
-    // Sugar login record: '1', separator, no error word, error code 0, ticket, no description, server and
-    // LCS unchanged, the photo address as it is, then the SNS sign-in state and the lock flag
+    // Sugar login record: '1', separator, no error word, error code 0, ticket, the description (the game's
+    // market page, on the launch address), server and LCS unchanged, the photo address as it is, then the
+    // SNS sign-in state and the lock flag
     static string LoginRecord() {
         _ticket = "LOCAL-" + UserNumber.ToString("X");
-        string record = "1;;0;" + Counted(_ticket) + "0;0;0;";
         CaramelController c = Caramel.instance.controller;
+        string market = c == null ? "0;" : Counted("http://" + c.addresses[CaramelController.Address.Launch] + ":" + c.ports[CaramelController.Address.Launch] + "/market");
+        string record = "1;;0;" + Counted(_ticket) + market + "0;0;";
         if (SignedIn && c != null) {
             string photo = "http://" + c.addresses[CaramelController.Address.Photo] + ":" + c.ports[CaramelController.Address.Photo] + c.uris[CaramelController.Address.Photo];
-            record = "1;;0;" + Counted(_ticket) + "0;0;0;" + Counted(photo) + "00";
+            record += Counted(photo) + "00";
         }
         return record;
     }
@@ -103,8 +114,10 @@ public static class CaramelActivity {
         case "nomadCustomers":
         case "nomadHelp":
         case "nomadWeb":
-        case "caramelFeed":
             Answer("FinishNomad", string.Empty);
+            return null;
+        case "caramelFeed":
+            Answer("FinishNomad", Feed(args[2] as string));
             return null;
         case "nomadGallery":
             Answer("FinishGallery", string.Empty);

@@ -55,6 +55,7 @@ public partial class Game
 		_newItems = (List<_FISHING_ITEM>)FromJson(typeof(List<_FISHING_ITEM>), root.GetProperty("newItems"));
 		_rules = root.GetProperty("rules");
 		Residents(root);
+		StartContestClock();
 		Log("master data " + dataFile + ": " + string.Join(", ", masters.Select(m => m.Key + " v" + Version(m.Value))));
 	}
 

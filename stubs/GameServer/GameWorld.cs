@@ -235,6 +235,7 @@ public partial class Game
 		else if (!free && !(game >= 0 && Pay(p, game, 0)) && !(cash >= 0 && Pay(p, 0, cash))) r.nResult = 102;
 		else
 		{
+			LvUpShopBought(p, im.llItemId);
 			double refund = game > 0 ? game * Rule("refundPercent") / 100.0 : 0;
 			int n = im.nBuyCount > 0 ? im.nBuyCount : 1;
 			if (stack != null)

@@ -370,7 +370,7 @@ public partial class Game
 		c.push.Add(r);
 	}
 
-	// ---- the level-up discount shop: offered on a level up (rules "lvUpShop": items and discount), closed by the player
+	// ---- the level-up discount shop: offered on a level up (rules "lvUpShop": items and discount), closed by the player or a purchase
 	public CYLERIX_FISHING_LvUpDiscountShopInfoToC LvUpShop(Member p)
 	{
 		CYLERIX_FISHING_LvUpDiscountShopInfoToC r = new CYLERIX_FISHING_LvUpDiscountShopInfoToC();
@@ -406,6 +406,12 @@ public partial class Game
 	{
 		List<_FISHING_LvUpDiscountShopInfo> l;
 		return _lvUpShop.TryGetValue(p.no, out l) ? l.FirstOrDefault(i => i.llItemId == itemId) : null;
+	}
+
+	// an item bought at its discount ends the offer: the shop closes after a purchase without telling the server
+	void LvUpShopBought(Member p, long itemId)
+	{
+		if (Discount(p, itemId) != null) _lvUpShop.Remove(p.no);
 	}
 
 	void On(Ctx c, CYLERIX_FISHING_LvUpDiscountShopCloseToS m)

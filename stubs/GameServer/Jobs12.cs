@@ -455,6 +455,9 @@ public partial class Game
 		c.push.Add(r);
 	}
 
+	// the game's page in the market, which the review event's "Rate Now" opens (the login record gives its address)
+	public const string MarketPage = "<html><head><title>Fishing</title></head><body><h1>Fishing</h1><p>Rate the game and tell other anglers about it.</p></body></html>";
+
 	// ---- the review event and other events the client reports: kept per player, no answer
 	void On(Ctx c, XDR_GaeaEventFromClientToS m)
 	{

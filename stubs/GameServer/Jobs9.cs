@@ -1,5 +1,6 @@
 // Stand-in for the game's server: contests, premium fisheries and their tickets, the fishery entry rules,
-// the re-hook after a run-away and the pushes on entering a fishery, on a contest's jackpot, ranking and end.
+// the re-hook after a run-away and the pushes on entering a fishery, on a contest's jackpot, ranking and end
+// (by its last fish or by its result time, which the server's clock watches).
 // The contests and premium fisheries are rules of masterdata.json ("competitions", "specialMaps"); the
 // tickets and contest scores are each player's state.
 using System;
@@ -56,6 +57,7 @@ public partial class Game
 			k.nFishCount = left;
 			k.bResult = now >= k.llCompetitionResultDate || k.nCompetitionType == 1 && left <= 0;
 			k.bOpened = now >= k.llCompetitionDate;
+			if (!k.bResult) _contestsEnded.Remove(k.nCompetitionID);	// on (again): its end is still to come
 		}
 		return _contests;
 	}
@@ -249,10 +251,10 @@ public partial class Game
 		return r;
 	}
 
-	// a push to a player: to the one asking with its answer, to another on its session
+	// a push to a player: to the one asking with its answer, to another (or from the server's clock, c null) on its session
 	static void Push(Ctx c, Member to, IMessage m)
 	{
-		if (to == c.p) c.push.Add(m);
+		if (c != null && to == c.p) c.push.Add(m);
 		else to.session.Send(PushFrame(m));
 	}
 
@@ -305,15 +307,36 @@ public partial class Game
 			c.push.Add(ContestPush(p, Contests().First(x => x.nCompetitionID == t.contest)));	// Contests() brings k up to date
 			_FISHING_CompetitionResult_RankInfo rank = ContestResult(p, k);
 			c.push.Add(new CYLERIX_FISHING_CompetitionResult_RankInfoPushToC { vecUserInfo = rank.vecUserInfo, nMyRank = rank.myInfo.nRank, dMyScore = rank.myInfo.dScore, strRankMsg = "" });
-			// the landing that ended the contest (its last fish): its result to the players in it
-			if (on && k.bResult)
-				foreach (Member x in players.Values.Where(x => x.session != null && x.fishery == k.nFisheryId && TicketsOf(x).contest == k.nCompetitionID))
-				{
-					CYLERIX_FISHING_CompetitionInfoMainPushToC end = new CYLERIX_FISHING_CompetitionInfoMainPushToC { strResult = "", nCompetitionState = ContestState(), bCompetitionResultState = true, competitionMapInfo = ContestMap(x) };
-					end.competitionResultInfo.AddLast(ContestResult(x, k));
-					Push(c, x, end);
-				}
+			// the landing that ended the contest (its last fish)
+			if (on && k.bResult) ContestEnded(c, k);
 		}
+	}
+
+	// a contest's end (its last fish landed, or its result time come): its result to the players in it, once
+	readonly HashSet<int> _contestsEnded = new HashSet<int>();
+
+	void ContestEnded(Ctx c, _FISHING_FishingCompetitionMastInfo k)
+	{
+		if (!_contestsEnded.Add(k.nCompetitionID)) return;
+		foreach (Member x in players.Values.Where(x => x.session != null && x.fishery == k.nFisheryId && TicketsOf(x).contest == k.nCompetitionID))
+		{
+			CYLERIX_FISHING_CompetitionInfoMainPushToC end = new CYLERIX_FISHING_CompetitionInfoMainPushToC { strResult = "", nCompetitionState = ContestState(), bCompetitionResultState = true, competitionMapInfo = ContestMap(x) };
+			end.competitionResultInfo.AddLast(ContestResult(x, k));
+			Push(c, x, end);
+		}
+	}
+
+	// the server's clock: each second, the contests whose result time has come end
+	System.Threading.Timer _contestClock;
+
+	void StartContestClock()
+	{
+		_contestClock = new System.Threading.Timer(_ =>
+		{
+			lock (this)
+				foreach (_FISHING_FishingCompetitionMastInfo k in Contests())
+					if (k.bResult && Now() >= k.llCompetitionResultDate) ContestEnded(null, k);
+		}, null, 1000, 1000);
 	}
 
 	// the re-hook after a run-away: 101 no fish to hook again, 102 no retry left or cash short

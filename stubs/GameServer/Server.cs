@@ -1,5 +1,5 @@
 // Stand-in for the game's server: the XLO lobby server on 127.0.0.1 (TCP, the frames of stubs/Caramel/XLO/Wire.cs)
-// and the HTTP services the Caramel Controller calls (LCS last lobby, Update files, Photo slots, Bug reports).
+// and the HTTP services the Caramel Controller calls (LCS last lobby, Update files, Photo slots, Bug reports, the market page).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -247,6 +247,10 @@ public class Server
 			System.Collections.Specialized.NameValueCollection f = System.Web.HttpUtility.ParseQueryString(body);
 			lock (game) game.Paid(long.Parse(f["memberNo"]), f["goods"]);
 			answer = Encoding.UTF8.GetBytes("OK");
+		}
+		else if (path == "/market")
+		{
+			answer = Encoding.UTF8.GetBytes(Game.MarketPage);
 		}
 		else if (c.Request.HttpMethod == "POST" && path.EndsWith(".php"))
 		{
