@@ -468,34 +468,57 @@ public class Jobs10PetTests : IDisposable
     public Jobs10PetTests(GameSession game) { this.game = game; game.Ready(); }
     public void Dispose() { Jobs10.Lobby(game); }
 
-    // The aquarium fills up: AquariumManager's timer raises GoldFull; Pinky's tap collects every aquarium's coins.
+    // A pet of the item master bought in the store (its popup opened as a row's tap opens it, Buy, OK) and
+    // worn from My Bag (Wear, then OK: worn, it is bound to the player), as it follows the player in the lobby.
+    T Wear<T>(long id) where T : Pet
+    {
+        Jobs9.Downloader(game);   // the pets' models come with the update download
+        Jobs11.Back(game);
+        Jobs11.Earn(game, ItemData.Get(id).llSaleGameMoney, 0);
+        Jobs11.Buy(game, id);
+        GameItem bought = null;
+        Assert.True(game.Run(() => (bought = GameGlobal.me.m_itemListGeneral.FirstOrDefault(i => i.GetID() == id)) != null, 10));
+        Jobs11.Tap(Jobs11.MyBag(game, bought), "PIMB Wear");
+        Assert.Equal(PopupItemOKCancel.Type.GwiSok, PopupItemOKCancel.GetInstance().m_type);
+        Jobs11.Tap(PackMyBag.instance, "PIOC OK");
+        Assert.True(game.Run(() => GameGlobal.me.FindItem_Slot(bought.GetSeq()) != null, 10));
+        ITEM_SLOT slot = GameGlobal.me.GetSlot(ITEM_SLOT.PET_1)?.GetSeq() == bought.GetSeq() ? ITEM_SLOT.PET_1 : ITEM_SLOT.PET_2;
+        Assert.Equal(bought.GetSeq(), GameGlobal.me.GetSlot(slot).GetSeq());
+        lock (game.server.game) Assert.Equal((int)slot, Jobs10.Me(game).items.First(i => i.llItemSeq == bought.GetSeq()).nEqipSlot);
+        Jobs11.Back(game);
+        Player avatar = PackAvatar.instance.m_playerAvatar;
+        return Assert.IsType<T>(slot == ITEM_SLOT.PET_1 ? avatar.m_pet : avatar.m_petSecond);
+    }
+
+    // Pinky worn: the aquarium fills up (AquariumManager's timer raises GoldFull), Pinky shows it, and the
+    // finger on Pinky collects every aquarium's coins.
     [Fact]
     public void PinkyCollectsTheCoinsOfFullAquariums()
     {
+        Pinky pinky = Wear<Pinky>(2711001);
         long aquarium = Jobs10.EmptyAquarium(game);
         Jobs10.AquariumFish(game, aquarium, 3, 4);
         _FISHING_AquariumInfo server = Jobs10.OnServer(game, aquarium);
         lock (game.server.game) { server.dStackedValue = server.llProduceMax - 0.001; game.server.game.aquaTime[(Jobs10.Me(game).no, aquarium)] = DateTime.Now; }   // a moment from full
-        AquariumManager.AquariumEvent raised = AquariumManager.AquariumEvent.None;
-        AquariumManager.GetInstance().SetAquariumEventDelegate(e => raised = e);
         NetFish.instance.Send_AquariumProduceInfo(aquarium);
         // GoldFull comes from the timer set for the moment it fills (or from the 20-second check)
-        Assert.True(game.Run(() => raised == AquariumManager.AquariumEvent.GoldFull || raised == AquariumManager.AquariumEvent.All, 25));
-        Assert.True(AquariumManager.GetInstance().CheckAquariumGoldFull(aquarium));
+        Assert.True(game.Run(() => pinky.m_state == PetState.eMaxGold, 25));
 
         long gold = GameGlobal.me.m_userInfo.llGameMoney;
-        Pinky pinky = new GameObject("Pinky").AddComponent<Pinky>();
-        pinky.SendMessage("GetAquaCoinAll");
+        UnityPlayer.Press(pinky.GetComponent<Collider>());
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.llGameMoney >= gold + server.llProduceMax - 1, 10));
+        UnityPlayer.Release();
         Assert.Equal(0, GameGlobal.me.GetAquariumInfoBySeq(aquarium).dStackedValue);
+        lock (game.server.game) Assert.True(server.dStackedValue < 1);
         Assert.False(AquariumManager.GetInstance().CheckAquariumGoldFull(false));
-        UnityEngine.Object.Destroy(pinky.gameObject);
     }
 
-    // A fish set done producing: SetCollectionCompleted, then the set pet picks up every set's reward.
+    // Kkunyang (the set pet) worn: a fish set done producing raises SetCollectionCompleted, Kkunyang shows it,
+    // and the finger on Kkunyang picks up every finished set's reward.
     [Fact]
     public void SetPetPicksUpFinishedSets()
     {
+        PetAquaSetPickup pet = Wear<PetAquaSetPickup>(2711002);
         long aquarium = Jobs10.EmptyAquarium(game);
         Jobs10.AquariumFish(game, aquarium, 1);
         Jobs10.AquariumFish(game, aquarium, 2);
@@ -504,16 +527,15 @@ public class Jobs10PetTests : IDisposable
         Assert.True(game.Run(() => AquariumSetData.GetProduceInfo().Any(i => i.llAquariumSeq == aquarium && i.bSetCollection), 10));
         lock (game.server.game) game.server.game.setStart[(p.no, aquarium, 1)] -= 3600;   // an hour later
         NetFish.instance.Send_AquariumSetCollectionProduceRefresh(aquarium);
-        Assert.True(game.Run(() => AquariumManager.GetInstance().CheckAquariumSetCollectionCompleted(false), 10));
+        Assert.True(game.Run(() => pet.m_state == PetState.eAquaSetDone, 25));
 
         Func<int> bait = () => GameGlobal.me.FindItem(p.items.First(i => i.llItemId == 511001).llItemSeq).m_item.nRemainCount;
         int before = bait();
-        PetAquaSetPickup pet = new GameObject("PetAquaSetPickup").AddComponent<PetAquaSetPickup>();
-        Assert.True(pet.SendToServer_GetAquaSetFullAll());
+        UnityPlayer.Press(pet.GetComponent<Collider>());
         Assert.True(game.Run(() => bait() == before + 50, 10));
+        UnityPlayer.Release();
         Assert.False(GameGlobal.m_isPetFailItemPickup);
         Assert.False(AquariumManager.GetInstance().CheckAquariumSetCollectionCompleted(false));
         if (PopupSetCollectionFull.IsExist()) PopupSetCollectionFull.DelInstance();
-        UnityEngine.Object.Destroy(pet.gameObject);
     }
 }
