@@ -3,7 +3,7 @@ using UnityEngine;
 using XDR;
 using Xunit;
 
-// Issue 11, J14: the level-up discount shop offered after a level up, a purchase at its price, and closing it.
+// Issue 11, J14: the level-up discount shop offered after a level up, a purchase at its price that ends the offer.
 [Collection("game")]
 public class Jobs11LevelUpShopTests
 {
@@ -12,9 +12,9 @@ public class Jobs11LevelUpShopTests
 
     // A level earned elsewhere (its EP reached), on the server and for the player; the next request's
     // answer brings the shop, its first row is bought at the discounted price through the item popup, and
-    // the shop is closed.
+    // the shop closes with the offer ended.
     [Fact]
-    public void LevelUpShopSellsAtItsDiscountAndCloses()
+    public void LevelUpShopSellsAtItsDiscountOnce()
     {
         Jobs11.Lobby(game);
         GameServer.Member p = Jobs11.Me(game);
@@ -53,8 +53,18 @@ public class Jobs11LevelUpShopTests
         Assert.Equal(payCash ? cash - price : cash, GameGlobal.me.MoneyGetCash());
         lock (game.server.game) Assert.True(p.items.Where(i => i.llItemId == im.llItemId).Sum(i => i.nRemainCount) > owned);
 
-        Jobs11.Tap(PackStoreLevelUp.instance, "PSLU Close");
+        // OK on the equip offer that follows closes the shop (GameGlobal.PSLU_Hide, no close request): the
+        // purchase ended the offer, and the regular store sells the item at its full price again
+        Jobs11.Tap(PackStoreLevelUp.instance, "PIOW OK");
         Assert.True(game.Run(() => !PackStoreLevelUp.IsExist(), 10));
+        lock (game.server.game) Assert.Null(game.server.game.Discount(p, im.llItemId));
+        Jobs11.Earn(game, 200, 10);
+        gold = GameGlobal.me.MoneyGetGame();
+        cash = GameGlobal.me.MoneyGetCash();
+        Jobs11.Buy(game, im.llItemId);
+        Assert.True(game.Run(() => GameGlobal.me.MoneyGetGame() != gold || GameGlobal.me.MoneyGetCash() != cash, 10));
+        Assert.Equal(payCash ? cash - im.llSaleCashMoney : cash, GameGlobal.me.MoneyGetCash());
+        Assert.Equal(payCash ? gold : gold - im.llSaleGameMoney, GameGlobal.me.MoneyGetGame());
         Jobs11.Back(game);
     }
 }

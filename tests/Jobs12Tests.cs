@@ -290,8 +290,8 @@ public class Jobs12Tests : IDisposable
     }
 
     // J27: while the review event runs (the server's promotions at the join), a player whose level changed
-    // since last asked is asked at the lobby's start-up to rate the game; "Rate Now" tells the server and
-    // stops the asking.
+    // since last asked is asked at the lobby's start-up to rate the game; "Rate Now" tells the server, stops
+    // the asking and opens the market page that the platform's login record gave (the server stand-in's).
     [Fact]
     public void AsksForAReviewAndTellsTheServer()
     {
@@ -305,10 +305,14 @@ public class Jobs12Tests : IDisposable
         Assert.True(game.Run(() => (popup = Jobs12.Find<PopupCommentEvent>()) != null, 10));
         Assert.Equal((int)me.info.nLevel, PlayerPrefs.GetInt("CommentEventLevel"));
 
-        popup.OnBtnWrite();
+        Assert.True(UnityPlayer.Tap(popup.m_btnWrite, "Rate Now"));
         Assert.True(game.Run(() => game.Printed.Contains(me.no + " event EVENT_REVIEWER_000001"), 10));
         Assert.Equal(-1, PlayerPrefs.GetInt("CommentEventLevel"));
         Assert.Null(Jobs12.Find<PopupCommentEvent>());
+        string market = "http://127.0.0.1:" + game.server.HttpPort + "/market";
+        Assert.Equal(market, Caramel.instance.controller._marketUrl);
+        Assert.Contains("Application.OpenURL: " + market, game.Printed);
+        using (var http = new System.Net.Http.HttpClient()) Assert.Equal(GameServer.Game.MarketPage, http.GetStringAsync(market).Result);
     }
 
     // J28: the hall of fame shows the leaders, and "more" opens the rare-fish ranking.

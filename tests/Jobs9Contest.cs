@@ -66,8 +66,8 @@ public class Jobs9Contest
         finally { done(); }
     }
 
-    // J7: the contest ends on the server (its result time comes) while the player fishes: the next ready
-    // state's check answers it closed and the game shows the contest finished with its result popup.
+    // J7: the contest ends on the server (its result time comes) while the player fishes: the server's push
+    // brings the result, and the game shows the contest finished with its result popup.
     [Fact]
     public void ContestEndedWhileFishingIsShownFinished()
     {
@@ -82,9 +82,11 @@ public class Jobs9Contest
             Assert.True(game.Run(() => CompetitionData.m_nCompetitionID == contest.nCompetitionID, 10));
             Assert.False(gui.isCompetitionFinished || CCompetitionResult.IsExist());
             lock (Server) onServer.llCompetitionResultDate = Now();
-            gui.SetState(eGUIState.eReady);
             Assert.True(game.Run(() => CCompetitionResult.IsExist(), 10));
             Assert.True(gui.isCompetitionFinished);
+            Assert.True(CompetitionData.m_bCompetitionResultState);
+            _FISHING_CompetitionResult_RankInfo result = CompetitionData.m_CompetitionResult.Single(r => r.nCompetitionID == contest.nCompetitionID);
+            Assert.Equal((long)GameGlobal.me.m_user._number, result.myInfo.llMemberNo);
             Jobs9.Leave(game);
         }
         finally

@@ -36,6 +36,11 @@ public static class UnityPlayer
         // the character selection and its decision popup: the names their buttons hold
         { "Prefab/Pack/Pack CharacterSelect", new[] { "PackCharacterSelect", "PackCharacterSelect.m_buttonBoy.name=PCS Boy", "PackCharacterSelect.m_buttonGirl.name=PCS Girl" } },
         { "Prefab/Popup/Popup Character Decision", new[] { "PopupCharacterDecision", "PopupCharacterDecision.m_ok.name=PCD OK", "PopupCharacterDecision.m_cancel.name=PCD Cancel" } },
+        // the review event's popup: its buttons' names (the lobby routes them) and the methods they invoke on it
+        { "Prefab/Popup/Popup Comment Event", new[] { "PopupCommentEvent",
+            "PopupCommentEvent.m_btnWrite.name=PCE write", "PopupCommentEvent.m_btnWrite.scriptWithMethodToInvoke=PopupCommentEvent", "PopupCommentEvent.m_btnWrite.methodToInvoke=OnBtnWrite",
+            "PopupCommentEvent.m_btnNext.name=PCE next", "PopupCommentEvent.m_btnNext.scriptWithMethodToInvoke=PopupCommentEvent", "PopupCommentEvent.m_btnNext.methodToInvoke=OnBtnNext",
+            "PopupCommentEvent.m_btnNoWrite.name=PCE no write", "PopupCommentEvent.m_btnNoWrite.scriptWithMethodToInvoke=PopupCommentEvent", "PopupCommentEvent.m_btnNoWrite.methodToInvoke=OnBtnNoWrite" } },
         // the premium fisheries popup: its list row prefab (an inspector field) is a list item
         { "Prefab/Popup/Popup Special", new[] { "CSpecialPopup", "List Item/UIListItem" } },
         { "Prefab/ListItem/ListItem Gold", new[] { "ListItem_ItemGold" } },
