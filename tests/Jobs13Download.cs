@@ -22,7 +22,7 @@ public class Jobs13Download
         Assert.True(game.Run(() => Application.loadedLevelName == "GameMainScene", 30));
         Assert.True(DownloadManager.dwScript.downloadCompleted);
         // the last file's name as the scene showed it
-        Assert.Contains(scene.m_textCheckUpdate.Text, new[] { "fish aquarium", "fish casting bg", "fish main bg", "strings", "Crown-dolphin" });
+        Assert.Contains(scene.m_textCheckUpdate.Text, new[] { "fish aquarium", "fish casting bg", "fish main bg", "strings", "Crown-dolphin", "Pinky", "Kkunyang" });
         string strings = Caramel.instance.controller.GetCachePath("AssetBundles/Data/strings.txt");
         Assert.True(File.Exists(strings));
         // the queue may still finish a list another scene asked for
