@@ -74,6 +74,11 @@ public static class UnityPlayer
         // the character selection and its decision popup: the names their buttons hold
         { "Prefab/Pack/Pack CharacterSelect", new[] { "PackCharacterSelect", "PackCharacterSelect.m_buttonBoy.name=PCS Boy", "PackCharacterSelect.m_buttonGirl.name=PCS Girl" } },
         { "Prefab/Popup/Popup Character Decision", new[] { "PopupCharacterDecision", "PopupCharacterDecision.m_ok.name=PCD OK", "PopupCharacterDecision.m_cancel.name=PCD Cancel" } },
+        // the review event's popup: its buttons' names (the lobby routes them) and the methods they invoke on it
+        { "Prefab/Popup/Popup Comment Event", new[] { "PopupCommentEvent",
+            "PopupCommentEvent.m_btnWrite.name=PCE write", "PopupCommentEvent.m_btnWrite.scriptWithMethodToInvoke=PopupCommentEvent", "PopupCommentEvent.m_btnWrite.methodToInvoke=OnBtnWrite",
+            "PopupCommentEvent.m_btnNext.name=PCE next", "PopupCommentEvent.m_btnNext.scriptWithMethodToInvoke=PopupCommentEvent", "PopupCommentEvent.m_btnNext.methodToInvoke=OnBtnNext",
+            "PopupCommentEvent.m_btnNoWrite.name=PCE no write", "PopupCommentEvent.m_btnNoWrite.scriptWithMethodToInvoke=PopupCommentEvent", "PopupCommentEvent.m_btnNoWrite.methodToInvoke=OnBtnNoWrite" } },
         // the lobby's top pack: the names its buttons hold (the lobby routes on them)
         { "Prefab/Pack/Pack GameMainTop", new[] { "PackGameMainTop", "PackGameMainTop.m_btnMail.name=PGMT Button Mail", "PackGameMainTop.m_btnMenu.name=PGMT Button Menu", "PackGameMainTop.m_btnClose.name=PGMT Button Close", "PackGameMainTop.m_btnQuest.name=PGMT Button Quest", "PackGameMainTop.m_btnKeepnet.name=PGMT Button Keepnet",
             "PackGameMainTop.m_btnMybag.name=PGMT Button Mybag", "PackGameMainTop.m_btnStore.name=PGMT Button Store", "PackGameMainTop.m_btnCollection.name=PGMT Button Collection", "PackGameMainTop.m_btnRanking.name=PGMT Button Ranking", "PackGameMainTop.m_btnCafe.name=PGMT Button Cafe", "PackGameMainTop.m_btnOption.name=PGMT Button Option", "PackGameMainTop.m_btnAchieve.name=PGMT Button Achieve" } },
@@ -113,11 +118,6 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Quest Content", new[] { "PopupQuestContent", "PopupQuestContent.m_btnX.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnX.methodToInvoke=OnBtnClose",
             "PopupQuestContent.m_btnOK.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnOK.methodToInvoke=OnBtnOK",
             "PopupQuestContent.m_btnReceive.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnReceive.methodToInvoke=OnBtnReceive" } },
-        // the review popup: its buttons call the popup's methods, and the scene goes on with its start-up popups by their names
-        { "Prefab/Popup/Popup Comment Event", new[] { "PopupCommentEvent", "PopupCommentEvent.m_btnWrite.name=PCE write", "PopupCommentEvent.m_btnWrite.scriptWithMethodToInvoke=PopupCommentEvent",
-            "PopupCommentEvent.m_btnWrite.methodToInvoke=OnBtnWrite", "PopupCommentEvent.m_btnNext.name=PCE next", "PopupCommentEvent.m_btnNext.scriptWithMethodToInvoke=PopupCommentEvent",
-            "PopupCommentEvent.m_btnNext.methodToInvoke=OnBtnNext", "PopupCommentEvent.m_btnNoWrite.name=PCE no write", "PopupCommentEvent.m_btnNoWrite.scriptWithMethodToInvoke=PopupCommentEvent",
-            "PopupCommentEvent.m_btnNoWrite.methodToInvoke=OnBtnNoWrite" } },
         { "Prefab/Popup/Popup Basic S", new[] { "PopupBasicS", "PopupBasicS.m_buttonOK.name=PopupBasicS OK", "PopupBasicS.m_buttonClose.name=PopupBasicS Close",
             "PopupBasicS.m_buttonLeft.name=PopupBasicS Left", "PopupBasicS.m_buttonRight.name=PopupBasicS Right" } },
         { "Prefab/Popup/Popup Basic M", new[] { "PopupBasicM", "PopupBasicM.m_buttonOK.name=PopupBasicM OK", "PopupBasicM.m_buttonClose.name=PopupBasicM Close",
