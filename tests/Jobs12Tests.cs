@@ -402,6 +402,4 @@ public class Jobs12Spy : NetFishHandler
     public void Remove() { NetFish.instance.HandlerRemove(this); Destroy(gameObject); }
     public List<T> Of<T>() { return got.OfType<T>().ToList(); }
     public override bool OnNetInGameEvt_GetReward(CYLERIX_FISHING_InGameEvt_GetRewardToC msg) { got.Add(msg); return true; }
-    public override bool OnNetGetMailItem(CYLERIX_LBBY_HSPGetMailItemForMsgSvrToC msg) { got.Add(msg); return true; }
-    public override bool OnNetVisitFriendAquarium(CYLERIX_FISHING_VisitFriendAquariumToC msg) { got.Add(msg); return true; }
 }
