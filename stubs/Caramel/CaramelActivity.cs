@@ -17,6 +17,9 @@ public static class CaramelActivity {
     public static string DeviceId = "desktop-device";
     public static bool SignedIn = true;
 
+    // the sign-in to a social network gives the local user's access token, unless the player cancels it (a test sets this)
+    public static bool SigninCancels;
+
     // purchases stay unpaid; only a test sets this to let one pay
     public static bool PurchasesPay;
 
@@ -123,7 +126,7 @@ public static class CaramelActivity {
             Answer("FinishGallery", string.Empty);
             return null;
         case "nomadSignin":
-            Answer("FinishSignin", "SigninCancelled");
+            Answer("FinishSignin", SigninCancels ? "SigninCancelled" : "token-" + UserNumber);
             return null;
         case "nomadPause": {
                 int counter = Convert.ToInt32(args[0]);

@@ -18,6 +18,8 @@ public class Server
 	public string updateFolder, photoFolder;
 	public int Port { get; private set; }
 	public int HttpPort { get; private set; }
+	// the pictures that the social network's photo post kept in the photo folder, by file name
+	public readonly List<string> Feeds = new List<string>();
 	TcpListener _tcp;
 	HttpListener _http;
 	readonly List<Session> _sessions = new List<Session>();
@@ -222,7 +224,9 @@ public class Server
 	void Serve(HttpListenerContext c)
 	{
 		string path = c.Request.Url.AbsolutePath;
-		string body = new StreamReader(c.Request.InputStream).ReadToEnd();
+		var raw = new MemoryStream();
+		c.Request.InputStream.CopyTo(raw);
+		string body = Encoding.UTF8.GetString(raw.ToArray());
 		byte[] answer = null;
 		if (path.EndsWith("getLocationInfo.json"))
 		{
@@ -247,6 +251,20 @@ public class Server
 			System.Collections.Specialized.NameValueCollection f = System.Web.HttpUtility.ParseQueryString(body);
 			lock (game) game.Paid(long.Parse(f["memberNo"]), f["goods"]);
 			answer = Encoding.UTF8.GetBytes("OK");
+		}
+		else if (c.Request.HttpMethod == "POST" && path == "/me/photos")
+		{
+			// the social network's photo post: the form's picture ("source") is kept with the photos
+			string form = Encoding.Latin1.GetString(raw.ToArray()), boundary = "--" + c.Request.ContentType.Substring(c.Request.ContentType.IndexOf("boundary=") + 9);
+			int part = form.IndexOf("name=\"source\""), start = part < 0 ? -1 : form.IndexOf("\r\n\r\n", part) + 4;
+			if (start >= 4)
+			{
+				Directory.CreateDirectory(photoFolder);
+				string kept = "feed-" + DateTime.Now.Ticks + ".png";
+				File.WriteAllBytes(Path.Combine(photoFolder, kept), Encoding.Latin1.GetBytes(form.Substring(start, form.IndexOf("\r\n" + boundary, start) - start)));
+				lock (Feeds) Feeds.Add(kept);
+				answer = Encoding.UTF8.GetBytes("{\"id\":\"" + kept + "\"}");
+			}
 		}
 		else if (path == "/market")
 		{

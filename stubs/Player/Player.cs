@@ -175,6 +175,7 @@ public static class UnityPlayer
             controller.addresses[a] = value.Substring(0, value.LastIndexOf(':'));
             controller.ports[a] = Port(value);
         }
+        foreach (var s in settings) if (s.Key.IndexOf('.') > 0) WWW.hosts[s.Key] = s.Value;
         Application.LoadLevel(FirstScene);
         PlayerLoop.Frame();
         if (scene != FirstScene) {

@@ -378,6 +378,8 @@ namespace UnityEngine
 		Texture2D _texture;
 		AssetBundle _bundle;
 		public string url { get; }
+		// stand-in only: hosts that the game's code names and the player resolves to this machine (its settings)
+		public static readonly Dictionary<string, string> hosts = new Dictionary<string, string>();
 
 		public WWW(string url) : this(url, null, null) { }
 		public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
@@ -400,7 +402,8 @@ namespace UnityEngine
 					else _error = "Couldn't open file " + path;
 					return;
 				}
-				var req = new HttpRequestMessage(postData != null ? HttpMethod.Post : HttpMethod.Get, url);
+				Uri u = new Uri(url);
+				var req = new HttpRequestMessage(postData != null ? HttpMethod.Post : HttpMethod.Get, hosts.TryGetValue(u.Host, out string at) ? "http://" + at + u.PathAndQuery : url);
 				string contentType = null;
 				if (headers != null)
 					foreach (DictionaryEntry h in headers)
