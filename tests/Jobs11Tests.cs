@@ -47,18 +47,37 @@ static class Jobs11
 
     public static int Count(long id) { return GameGlobal.me.GetItemRemainCount(id); }
 
-    // A store purchase as the player makes it: the item popup (as a store row's tap opens it), Buy, then OK.
+    // The store from the lobby's top menu, once its list is built.
+    public static PackStore Store(GameSession game)
+    {
+        Lobby(game);
+        if (!PackStore.IsExist() && !PackGameMainTop.IsExist()) UnityPlayer.Tap(PackTopMenu.instance.m_buttonStoreS, "Store");   // from My Bag
+        else if (!PackStore.IsExist())
+        {
+            UnityPlayer.Tap(PackGameMainTop.instance.m_btnMenu, "Menu");
+            UnityPlayer.Tap(PackGameMainTop.instance.m_btnStore, "Store");
+        }
+        Assert.True(game.Run(() => PackStore.IsExist() && PackStore.instance.m_list.Count > 0 && !PopupLoading.IsExist(), 10));
+        return PackStore.instance;
+    }
+
+    // The row a list shows for an entry: the player drags the list until it is in sight (the list binds its
+    // views to the entries in sight).
+    public static UIListItemEx Row(UIBigScrollListEx list, Func<UIListItemEx, bool> shows)
+    {
+        Func<UIListItemEx> find = () => Enumerable.Range(0, list.Count).Select(i => list.GetItem(i) as UIListItemEx).FirstOrDefault(r => r != null && r.gameObject.active && shows(r));
+        for (int k = 0; find() == null && k < list.GetDataCount(); k++) list.ScrollListTo(k / (float)list.GetDataCount());
+        Assert.NotNull(find());
+        return find();
+    }
+
+    // A store purchase as the player makes it: the item's gold row, Buy, then OK.
     public static void Buy(GameSession game, long id)
     {
-        GameMainScene main = Lobby(game);
-        if (!PackStore.IsExist())
-        {
-            Tap(main, "PTM Store");
-            Assert.True(game.Run(() => PackStore.IsExist(), 10));
-        }
-        PopupItemStore.GetInstance().ShowModal(PackStore.instance.transform, PackStore.instance, null, null, ItemData.Get(id), false, null);
-        Tap(PackStore.instance, "PIS Buy");
-        Tap(PackStore.instance, "PIOC OK");
+        PackStore store = Store(game);
+        UnityPlayer.Tap(Row(store.m_list, r => r.data is _FISHING_ITEM_MAST m && m.llItemId == id && !r.GetComponent<ListItem_ItemHorizon>().m_cash), ItemData.Get(id).strItemName);
+        UnityPlayer.Tap(PopupItemStore.GetInstance().m_buttonBuy, "Buy");
+        UnityPlayer.Tap(PopupItemOKCancel.GetInstance().m_buttonOK, "OK");
     }
 
     public static GameItem BuyNew(GameSession game, long id)
@@ -69,18 +88,25 @@ static class Jobs11
         return GameGlobal.me.m_itemListFish.Concat(GameGlobal.me.m_itemListParts).Where(i => i.GetID() == id).OrderBy(i => i.GetSeq()).Last();
     }
 
-    // My Bag opened from the lobby, and an item's popup as a tap on its row opens it.
+    // My Bag opened from the lobby's menu, and an item's row tapped (in its tab: Fish, or Parts) to open its popup.
     public static PackMyBag MyBag(GameSession game, GameItem item)
     {
-        GameMainScene main = Lobby(game);
-        if (!PackMyBag.IsExist())
+        Lobby(game);
+        if (!PackMyBag.IsExist() && !PackGameMainTop.IsExist()) UnityPlayer.Tap(PackTopMenu.instance.m_buttonMyBagS, "My Bag");   // from the store
+        else if (!PackMyBag.IsExist())
         {
-            Tap(main, "PTM MyBag");
-            Assert.True(game.Run(() => PackMyBag.IsExist(), 10));
+            UnityPlayer.Tap(PackGameMainTop.instance.m_btnMenu, "Menu");
+            UnityPlayer.Tap(PackGameMainTop.instance.m_btnMybag, "My Bag");
         }
-        Assert.True(game.Run(() => !PopupLoading.IsExist(), 10));
-        if (item != null) PackMyBag.instance.ShowPopupItemMyBag(item);
-        return PackMyBag.instance;
+        Assert.True(game.Run(() => PackMyBag.IsExist() && PackMyBag.instance.m_list.Count > 0 && !PopupLoading.IsExist(), 10));
+        PackMyBag bag = PackMyBag.instance;
+        if (item != null && GameGlobal.me.m_itemListParts.Contains(item))
+        {
+            UnityPlayer.Tap(bag.m_buttonParts, "Parts");
+            Assert.True(game.Run(() => !PopupLoading.IsExist() && bag.m_list.Count > 0, 10));
+        }
+        if (item != null) UnityPlayer.Tap(Row(bag.m_list, r => r.data == item), item.m_itemMaster.strItemName);
+        return bag;
     }
 }
 
@@ -91,16 +117,18 @@ public class Jobs11StoreTests : IDisposable
     public Jobs11StoreTests(GameSession game) { this.game = game; game.Ready(); }
     public void Dispose() { Jobs11.Back(game); }
 
-    // J14: a rod bought with gold: the server charges the master's price, the rod is in the bag and the
-    // equip offer (PopupItemOKWear) follows.
+    // J14: the Rod tab's second row, the Carbon Rod (sold for cash only): the server charges the master's
+    // price, the rod is in the bag and the equip offer (PopupItemOKWear) follows.
     [Fact]
-    public void BuysARodWithGold()
+    public void BuysTheSecondRodOfTheTab()
     {
-        Jobs11.Earn(game, 1000, 0);
-        long gold = GameGlobal.me.MoneyGetGame();
-        GameItem rod = Jobs11.BuyNew(game, Jobs11.BambooRod);
-        Assert.Equal(gold - ItemData.Get(Jobs11.BambooRod).llSaleGameMoney, GameGlobal.me.MoneyGetGame());
-        Assert.Equal(gold - ItemData.Get(Jobs11.BambooRod).llSaleGameMoney, Jobs11.Me(game).info.llGameMoney);
+        long price = ItemData.Get(Jobs11.CarbonRod).llSaleCashMoney;
+        Jobs11.Earn(game, 0, price);
+        long cash = GameGlobal.me.MoneyGetCash();
+        Assert.Equal(Jobs11.CarbonRod, ((_FISHING_ITEM_MAST)Jobs11.Store(game).m_list.GetItem(1).Data).llItemId);
+        GameItem rod = Jobs11.BuyNew(game, Jobs11.CarbonRod);
+        Assert.Equal(cash - price, GameGlobal.me.MoneyGetCash());
+        Assert.Equal(cash - price, Jobs11.Me(game).info.llCashMoney);
         Assert.Contains(Jobs11.Me(game).items, i => i.llItemSeq == rod.GetSeq());
         Assert.True(PopupItemOKWear.IsExist());
     }
@@ -110,7 +138,10 @@ public class Jobs11StoreTests : IDisposable
     public void GoldShortOpensTheGoldExchange()
     {
         int before = Jobs11.Me(game).items.Count;
-        Jobs11.Buy(game, Jobs11.GoldenRod);
+        long gold = GameGlobal.me.MoneyGetGame();
+        Jobs11.Earn(game, -gold, 0);
+        try { Jobs11.Buy(game, Jobs11.BambooRod); }
+        finally { Jobs11.Earn(game, gold, 0); }
         Assert.True(PopupGold.IsExist());
         Assert.True(game.Run(() => PopupGold.m_items != null, 10));
         Assert.Equal(before, Jobs11.Me(game).items.Count);
@@ -125,7 +156,7 @@ public class Jobs11MyBagTests : IDisposable
     public Jobs11MyBagTests(GameSession game) { this.game = game; game.Ready(); }
     public void Dispose() { Jobs11.Back(game); }
 
-    // J15: take the worn rod off and wear it again (PIMB TakeOff / Wear): the slot and the summed attack follow.
+    // J15: take the worn rod off and wear it again (its slot, TakeOff; its row, Wear): the slot and the summed attack follow.
     [Fact]
     public void TakesOffAndWearsTheRod()
     {
@@ -134,7 +165,9 @@ public class Jobs11MyBagTests : IDisposable
         long seq = rod.GetSeq();
         if (GameGlobal.me.GetSlot(ITEM_SLOT.ROD) == null) Wear(seq);
         int attack = GameGlobal.me.m_specGongGyeokRyeok;
-        Jobs11.Tap(Jobs11.MyBag(game, GameGlobal.me.GetSlot(ITEM_SLOT.ROD)), "PIMB TakeOff");
+        Jobs11.MyBag(game, null);
+        UnityPlayer.Tap(PackSlot.instance.m_slots[0].GetComponent<UIButtonEx>(), "the rod's slot");
+        UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonTakeOff, "Take Off");
         Assert.True(game.Run(() => GameGlobal.me.GetSlot(ITEM_SLOT.ROD) == null, 10));
         Assert.True(GameGlobal.me.m_specGongGyeokRyeok < attack);
         Assert.Equal(0, Jobs11.Me(game).items.First(i => i.llItemSeq == seq).nEqipSlot);
@@ -144,17 +177,17 @@ public class Jobs11MyBagTests : IDisposable
         Assert.Equal(attack, (int)GameGlobal.me.m_specGongGyeokRyeok);
     }
 
-    // Wearing binds the rod to the player (GwiSok): the game asks first (PIMB Wear, then PIOC OK).
+    // Wearing binds the rod to the player (GwiSok): the game asks first (Wear, then OK).
     void Wear(long seq)
     {
-        PackMyBag bag = Jobs11.MyBag(game, GameGlobal.me.FindItem(seq));
-        Jobs11.Tap(bag, "PIMB Wear");
+        Jobs11.MyBag(game, GameGlobal.me.FindItem(seq));
+        UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonWear, "Wear");
         Assert.Equal(PopupItemOKCancel.Type.GwiSok, PopupItemOKCancel.GetInstance().m_type);
-        Jobs11.Tap(bag, "PIOC OK");
+        UnityPlayer.Tap(PopupItemOKCancel.GetInstance().m_buttonOK, "OK");
         Assert.True(game.Run(() => GameGlobal.me.GetSlot(ITEM_SLOT.ROD) != null, 10));
     }
 
-    // J15: sell a bought rod (PIMB Sell, PITS Sell): it leaves the bag and its refund comes in gold.
+    // J15: sell a bought rod (its row, Sell, then Sell in the sale popup): it leaves the bag and its refund comes in gold.
     [Fact]
     public void SellsARod()
     {
@@ -162,15 +195,15 @@ public class Jobs11MyBagTests : IDisposable
         GameItem rod = Jobs11.BuyNew(game, Jobs11.BambooRod);
         long gold = GameGlobal.me.MoneyGetGame(), refund = (long)rod.m_item.dRefundPrice;
         Assert.True(refund > 0);
-        PackMyBag bag = Jobs11.MyBag(game, rod);
-        Jobs11.Tap(bag, "PIMB Sell");
-        Jobs11.Tap(bag, "PITS Sell");
+        Jobs11.MyBag(game, rod);
+        UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonSell, "Sell");
+        UnityPlayer.Tap(PopupItemSell.GetInstance().m_buttonSell, "Sell");
         Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()) == null, 10));
         Assert.Equal(gold + refund, GameGlobal.me.MoneyGetGame());
         Assert.DoesNotContain(Jobs11.Me(game).items, i => i.llItemSeq == rod.GetSeq());
     }
 
-    // J15: repair a worn-down rod (PIMB Repair, PIOC OK): HP back to the master's, the fix price paid.
+    // J15: repair a worn-down rod (Repair, then OK): HP back to the master's, the fix price paid.
     [Fact]
     public void RepairsARod()
     {
@@ -179,14 +212,14 @@ public class Jobs11MyBagTests : IDisposable
         lock (game.server.game) Jobs11.Me(game).items.First(i => i.llItemSeq == rod.GetSeq()).nHp = 10;
         rod.m_item.nHp = 10;
         long gold = GameGlobal.me.MoneyGetGame(), price = rod.m_item.llFixGameMoneyPrice;
-        PackMyBag bag = Jobs11.MyBag(game, rod);
-        Jobs11.Tap(bag, "PIMB Repair");
-        Jobs11.Tap(bag, "PIOC OK");
+        Jobs11.MyBag(game, rod);
+        UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonRepair, "Repair");
+        UnityPlayer.Tap(PopupItemOKCancel.GetInstance().m_buttonOK, "OK");
         Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()).m_item.nHp == rod.m_itemMaster.nHp, 10));
         Assert.Equal(gold - price, GameGlobal.me.MoneyGetGame());
     }
 
-    // J15: enlarge the general bag with gold (PMB Expansion General, PIOC Ext Gold).
+    // J15: enlarge the general bag with gold (the General tab's expansion row, then Gold).
     [Fact]
     public void EnlargesTheGeneralBag()
     {
@@ -194,10 +227,12 @@ public class Jobs11MyBagTests : IDisposable
         int size = GameGlobal.me.m_userInfo.nGeneralBagSize;
         long gold = GameGlobal.me.MoneyGetGame();
         PackMyBag bag = Jobs11.MyBag(game, null);
-        Jobs11.Tap(bag, "PMB Expansion General");
+        UnityPlayer.Tap(bag.m_buttonGeneral, "General");
+        Assert.True(game.Run(() => !PopupLoading.IsExist() && bag.m_list.GetDataCount() > size, 10));
+        UnityPlayer.Tap(Jobs11.Row(bag.m_list, r => r.GetComponent<ListItem_ItemHorizon>().p_type == ListItem_ItemHorizon.Type.Expansion).GetComponent<ListItem_ItemHorizon>().m_buttonSlotGeneral, "Expand Slots");
         Assert.True(game.Run(() => PopupItemOKCancel.GetInstance().m_type == PopupItemOKCancel.Type.Slot, 10));
         long charge = PopupItemOKCancel.GetInstance().m_slotGold;
-        Jobs11.Tap(bag, "PIOC Ext Gold");
+        UnityPlayer.Tap(PopupItemOKCancel.GetInstance().m_buttonExtGold, "Gold");
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.nGeneralBagSize > size, 10));
         Assert.Equal(gold - charge, GameGlobal.me.MoneyGetGame());
         Assert.Equal(GameGlobal.me.m_userInfo.nGeneralBagSize, Jobs11.Me(game).info.nGeneralBagSize);

@@ -41,9 +41,34 @@ public static class UnityPlayer
         { "Prefab/ListItem/ListItem Gold", new[] { "ListItem_ItemGold" } },
         { "Prefab/ListItem/ListItem Cash", new[] { "ListItem_ItemCash" } },
         // the store's list and its rows (the list's row prefab: the store's inspector field, My Bag's load)
-        { "Prefab/Pack/Pack Store", new[] { "PackStore", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon" } },
+        // the lobby's folding top menu and the other scenes' top menu, by the names the scenes route on
+        { "Prefab/Pack/Pack GameMainTop", new[] { "PackGameMainTop", "PackGameMainTop.m_btnMenu.name=PGMT Menu", "PackGameMainTop.m_btnClose.name=PGMT Close", "PackGameMainTop.m_btnMail.name=PGMT Mail",
+            "PackGameMainTop.m_btnCafe.name=PGMT Cafe", "PackGameMainTop.m_btnCollection.name=PGMT Collection", "PackGameMainTop.m_btnKeepnet.name=PGMT Keepnet", "PackGameMainTop.m_btnMybag.name=PGMT Mybag",
+            "PackGameMainTop.m_btnOption.name=PGMT Option", "PackGameMainTop.m_btnQuest.name=PGMT Quest", "PackGameMainTop.m_btnStore.name=PGMT Store", "PackGameMainTop.m_btnRanking.name=PGMT Ranking",
+            "PackGameMainTop.m_btnAchieve.name=PGMT Achieve" } },
+        { "Prefab/Pack/Pack TopMenu", new[] { "PackTopMenu", "PackTopMenu.m_buttonStore.name=PTM Store", "PackTopMenu.m_buttonStoreS.name=PTM Store S", "PackTopMenu.m_buttonMyBag.name=PTM MyBag",
+            "PackTopMenu.m_buttonMyBagS.name=PTM MyBag S", "PackTopMenu.m_buttonKeepnet.name=PTM Keepnet", "PackTopMenu.m_buttonAqua.name=PTM Aqua", "PackTopMenu.m_buttonClose.name=PTM Close" } },
+        // the store's tabs and list, its rows 600 wide and 100 high (a pool of views as the list shows them)
+        { "Prefab/Pack/Pack Store", new[] { "PackStore", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon", "PackStore.m_list.name=PS List", "PackStore.m_buttonRod.name=PS Rod",
+            "PackStore.m_buttonFloat.name=PS Float", "PackStore.m_buttonLineBaitPastebait.name=PS Consume", "PackStore.m_buttonClothHair.name=PS ClothHair", "PackStore.m_buttonAccPet.name=PS AccPet",
+            "PackStore.m_list.m_prefabItem.UIListItemEx.width=600", "PackStore.m_list.m_prefabItem.UIListItemEx.height=100" } },
+        // the item popups of the store and My Bag
+        { "Prefab/Popup/Popup Item Store", new[] { "PopupItemStore", "PopupItemStore.m_buttonBuy.name=PIS Buy", "PopupItemStore.m_buttonCancel.name=PIS Cancel", "PopupItemStore.m_buttonPreview.name=PIS Preview" } },
+        { "Prefab/Popup/Popup Item OKCancel", new[] { "PopupItemOKCancel", "PopupItemOKCancel.m_buttonOK.name=PIOC OK", "PopupItemOKCancel.m_buttonCancel.name=PIOC Cancel", "PopupItemOKCancel.m_buttonCancelTop.name=PIOC Top Cancel",
+            "PopupItemOKCancel.m_buttonExtGold.name=PIOC Ext Gold", "PopupItemOKCancel.m_buttonExtCash.name=PIOC Ext Cash" } },
+        { "Prefab/Popup/Popup Item OKWear", new[] { "PopupItemOKWear", "PopupItemOKWear.m_buttonOK.name=PIOW OK", "PopupItemOKWear.m_buttonWear.name=PIOW Wear", "PopupItemOKWear.m_buttonCancel.name=PIOW Cancel" } },
+        { "Prefab/Popup/Popup Item OK", new[] { "PopupItemOK", "PopupItemOK.m_buttonOK.name=PIO OK", "PopupItemOK.m_buttonCancel.name=PIO Cancel" } },
+        { "Prefab/Popup/Popup Item Sell", new[] { "PopupItemSell", "PopupItemSell.m_buttonSell.name=PITS Sell", "PopupItemSell.m_buttonCancel.name=PITS Cancel", "PopupItemSell.m_buttonX.name=PITS X Cancel" } },
+        { "Prefab/Popup/Popup Item MyBag", new[] { "PopupItemMyBag", "PopupItemMyBag.m_buttonCancel.name=PIMB Cancel", "PopupItemMyBag.m_buttonCancelBottom.name=PIMB Bottom Cancel", "PopupItemMyBag.m_buttonRepair.name=PIMB Repair",
+            "PopupItemMyBag.m_buttonWear.name=PIMB Wear", "PopupItemMyBag.m_buttonSell.name=PIMB Sell", "PopupItemMyBag.m_buttonTakeOff.name=PIMB TakeOff", "PopupItemMyBag.m_buttonGift.name=PIMB Gift",
+            "PopupItemMyBag.m_buttonMix.name=PIMB Mix", "PopupItemMyBag.m_buttonEnhancing.name=PIMB Enhancing", "PopupItemMyBag.m_buttonBreak.name=PIMB Break", "PopupItemMyBag.m_buttonGacha.name=PIMB Gacha" } },
+        // My Bag's tabs and list (its rows: ListItem Item Horizon)
+        { "Prefab/Pack/Pack MyBag", new[] { "PackMyBag", "PackMyBag.m_list.name=PMB List", "PackMyBag.m_buttonFishConsume.name=PMB FishConsume", "PackMyBag.m_buttonFish.name=PMB Fish",
+            "PackMyBag.m_buttonGeneral.name=PMB General", "PackMyBag.m_buttonParts.name=PMB Parts", "PackMyBag.m_buttonTicket.name=PMB Ticket", "PackMyBag.m_buttonClose.name=PMB Close" } },
         { "Prefab/Pack/Pack StoreLevelUp", new[] { "PackStoreLevelUp", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon" } },
-        { "Prefab/ListItem/ListItem Item Horizon", new[] { "UIListItemEx", "ListItem_ItemHorizon" } },
+        { "Prefab/ListItem/ListItem Item Horizon", new[] { "UIListItemEx", "ListItem_ItemHorizon", "UIListItemEx.width=600", "UIListItemEx.height=100",
+            "ListItem_ItemHorizon.m_buttonSlotFish.name=PMB Expansion Fish", "ListItem_ItemHorizon.m_buttonSlotFishConsume.name=PMB Expansion FishConsume",
+            "ListItem_ItemHorizon.m_buttonSlotGeneral.name=PMB Expansion General", "ListItem_ItemHorizon.m_buttonSlotParts.name=PMB Expansion Parts" } },
         { "Prefab/ListItem/ListItem StoneShop", new[] { "UIListItemContainerEx", "ListItem_StoneShop" } },
         // the friends pack's list rows (PackBuddy loads them by path)
         { "Prefab/CCO Buddy/ListItem Buddy", new[] { "UIListItemEx", "ListItemBuddy" } },
@@ -58,7 +83,9 @@ public static class UnityPlayer
         // the attendance popup's day slots, each with its count, check, comment and colour/gray icons (found by name)
         { "Prefab/Popup/Popup Attendance", new[] { "PopupAttendance", "Image Item/Count/SpriteText", "Image Item/Check/PackedSprite", "Image Item/Comment/PackedSprite", "Image Item/Gray/SimpleSprite", "Image Item/Color/SimpleSprite" } },
         // the equipment slots, each with its named marks that PackSlot looks up by name
-        { "Prefab/Pack/Pack Slot", new[] { "PackSlot", "Slots/Count/SpriteText", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Require/PackedSprite" } },
+        { "Prefab/Pack/Pack Slot", new[] { "PackSlot", "Slots/Count/SpriteText", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Require/PackedSprite",
+            "PackSlot.m_slots[0].UIButtonEx.name=Slot 0", "PackSlot.m_slots[1].UIButtonEx.name=Slot 1", "PackSlot.m_slots[2].UIButtonEx.name=Slot 2",
+            "PackSlot.m_slots[3].UIButtonEx.name=Slot 3", "PackSlot.m_slots[4].UIButtonEx.name=Slot 4", "PackSlot.m_slots[5].UIButtonEx.name=Slot 5" } },
         { "Prefab/Pack/Pack Slot Fighting", new[] { "PackSlotFighting", "Slots/Count/SpriteText", "Slots/Kind/PackedSprite", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Warning/PackedSprite" } },
     };
 
