@@ -44,16 +44,15 @@ public class Jobs11LevelUpShopTests
 
         long gold = GameGlobal.me.MoneyGetGame(), cash = GameGlobal.me.MoneyGetCash();
         int owned = p.items.Where(i => i.llItemId == im.llItemId).Sum(i => i.nRemainCount);
-        list.SetSelectedItem(0);
-        Jobs11.Tap(PackStoreLevelUp.instance, "PSLU List");
-        Jobs11.Tap(PackStoreLevelUp.instance, "PIS Buy");
-        Jobs11.Tap(PackStoreLevelUp.instance, "PIOC OK");
+        UnityPlayer.Tap((UIListItemEx)list.GetItem(0), im.strItemName);
+        UnityPlayer.Tap(PopupItemStore.GetInstance().m_buttonBuy, "Buy");
+        UnityPlayer.Tap(PopupItemOKCancel.GetInstance().m_buttonOK, "OK");
         Assert.True(game.Run(() => GameGlobal.me.MoneyGetGame() != gold || GameGlobal.me.MoneyGetCash() != cash, 10));
         Assert.Equal(payCash ? gold : gold - price, GameGlobal.me.MoneyGetGame());
         Assert.Equal(payCash ? cash - price : cash, GameGlobal.me.MoneyGetCash());
         lock (game.server.game) Assert.True(p.items.Where(i => i.llItemId == im.llItemId).Sum(i => i.nRemainCount) > owned);
 
-        Jobs11.Tap(PackStoreLevelUp.instance, "PSLU Close");
+        UnityPlayer.Tap(PackStoreLevelUp.instance.m_buttonClose, "Close");
         Assert.True(game.Run(() => !PackStoreLevelUp.IsExist(), 10));
         Jobs11.Back(game);
     }

@@ -43,8 +43,6 @@ static class Jobs11
         game.Run(() => false, 0.3);   // the lobby's last start-up frames, as a player looks before tapping
     }
 
-    public static void Tap(MonoBehaviourEx screen, string button) { screen.OnInputEx(new GameObject(button)); }
-
     public static int Count(long id) { return GameGlobal.me.GetItemRemainCount(id); }
 
     // The store from the lobby's top menu, once its list is built.
@@ -246,28 +244,34 @@ public class Jobs11EnhancingTests : IDisposable
     public Jobs11EnhancingTests(GameSession game) { this.game = game; game.Ready(); }
     public void Dispose() { PopupEnhancing.DelInstance(); Jobs11.Back(game); }
 
-    // The enhancing popup for a rod, with stones bought in its stone shop (PED BuyStone, then OnBtnBuy).
-    PopupEnhancing Open(GameItem rod, int stones)
+    // The enhancing popup for a rod (its row, Enhance).
+    PopupEnhancing Open(GameItem rod)
     {
-        PackMyBag bag = Jobs11.MyBag(game, rod);
-        Jobs11.Tap(bag, "PIMB Enhancing");
-        PopupEnhancing popup = PopupEnhancing.GetInstance();
-        for (int k = 0; k < stones; k++)
-        {
-            int have = Jobs11.Count(Jobs11.Stone);
-            Jobs11.Tap(popup, "PED BuyStone");
-            PopupStoneShop.GetInstance().OnBtnBuy(ItemData.Get(Jobs11.Stone));
-            Assert.True(game.Run(() => Jobs11.Count(Jobs11.Stone) == have + 1, 10));
-            PopupStoneShop.GetInstance().OnInputEx(new GameObject("PopupBasicS OK"));
-        }
-        return popup;
+        Jobs11.MyBag(game, rod);
+        UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonEnhancing, "Enhance");
+        return PopupEnhancing.GetInstance();
     }
 
-    void Enhance(PopupEnhancing popup)
+    // Enhance; while short of stones the dialog offers the stone shop, whose first row buys one (Buy, OK,
+    // then Enhance again); then the dialog's Enhance.
+    int Enhance(PopupEnhancing popup)
     {
-        Jobs11.Tap(popup, "PEC Enhancing");
-        Jobs11.Tap(popup, "PED Enhancing");
+        int bought = 0;
+        UnityPlayer.Tap(popup.m_btnEnhancing, "Enhance");
+        while (!PopupEnhancingDialog.GetInstance().m_btnBuyStone.IsHidden())
+        {
+            int have = Jobs11.Count(Jobs11.Stone);
+            UnityPlayer.Tap(PopupEnhancingDialog.GetInstance().m_btnBuyStone, "Buy Stones");
+            Assert.True(game.Run(() => PopupStoneShop.GetInstance().m_list.Count > 0, 5));
+            UnityPlayer.Tap(((Component)PopupStoneShop.GetInstance().m_list.GetItem(0)).GetComponent<ListItem_StoneShop>().m_btnBuy, "Buy");
+            Assert.True(game.Run(() => Jobs11.Count(Jobs11.Stone) == have + 1, 10));
+            bought++;
+            UnityPlayer.Tap(PopupBasicS.GetInstance().m_buttonOK, "OK");
+            UnityPlayer.Tap(popup.m_btnEnhancing, "Enhance");
+        }
+        UnityPlayer.Tap(PopupEnhancingDialog.GetInstance().m_btnEnhancing, "Enhance");
         Assert.True(game.Run(() => popup.m_enhancingResultMsg == null && !PopupProgress.IsExist(), 15));
+        return bought;
     }
 
     // J16: grade 0 to 1 (rate 100%): one stone used, the grade and the rod's attack go up.
@@ -276,11 +280,9 @@ public class Jobs11EnhancingTests : IDisposable
     {
         Jobs11.Earn(game, 1000 + 200, 0);
         GameItem rod = Jobs11.BuyNew(game, Jobs11.BambooRod);
-        PopupEnhancing popup = Open(rod, 1);
-        int stones = Jobs11.Count(Jobs11.Stone);
-        Enhance(popup);
+        int stones = Jobs11.Count(Jobs11.Stone), bought = Enhance(Open(rod));
         Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()).m_item.nUpgradeLv == 1, 5));
-        Assert.Equal(stones - 1, Jobs11.Count(Jobs11.Stone));
+        Assert.Equal(stones + bought - 1, Jobs11.Count(Jobs11.Stone));
         Assert.True(ItemEnhancingData.GetEnhancingDefaultDamage(GameGlobal.me.FindItem(rod.GetSeq())) > rod.m_itemMaster.nDefaultDamage);
     }
 
@@ -291,10 +293,10 @@ public class Jobs11EnhancingTests : IDisposable
     {
         Jobs11.Earn(game, 1000 + 600, 10);
         GameItem rod = Jobs11.BuyNew(game, Jobs11.BambooRod);
-        PopupEnhancing popup = Open(rod, 3);
+        PopupEnhancing popup = Open(rod);
         Enhance(popup);
         Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()).m_item.nUpgradeLv == 1, 5));
-        PopupAcquireItemDialog.DelInstance();
+        UnityPlayer.Tap(PopupAcquireItemDialog.GetInstance().m_btnOk, "OK");
         Enhance(popup);
         GameItem failed = GameGlobal.me.FindItem(rod.GetSeq());
         Assert.Equal(0, failed.m_item.nUpgradeLv);
@@ -302,7 +304,7 @@ public class Jobs11EnhancingTests : IDisposable
         Assert.Equal("[#FF3737]Enhancement failed!", PopupEnhancingDialog.GetInstance().m_textName.Text);
 
         long cash = GameGlobal.me.MoneyGetCash(), price = failed.m_item.nEnhancingRevertPrice;
-        Jobs11.Tap(popup, "PED Recovering");
+        UnityPlayer.Tap(PopupEnhancingDialog.GetInstance().m_btnRecovering, "Recover");
         Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()).m_item.nUpgradeLv == 1, 10));
         Assert.Equal(cash - price, GameGlobal.me.MoneyGetCash());
         Assert.Equal(0, GameGlobal.me.FindItem(rod.GetSeq()).m_item.nEnhancingRevertPrice);
@@ -326,16 +328,18 @@ public class Jobs11PartsTests : IDisposable
             Jobs11.Earn(game, 1000, 0);
             GameItem rod = Jobs11.BuyNew(game, Jobs11.BambooRod);
             int parts = Jobs11.Count(Jobs11.Grip) + Jobs11.Count(Jobs11.Tip);
-            Jobs11.Tap(Jobs11.MyBag(game, rod), "PIMB Break");
-            PopupBreakItemDialog.GetInstance().OnBtnBreak();
+            Jobs11.MyBag(game, rod);
+            UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonBreak, "Break");
+            UnityPlayer.Tap(PopupBreakItemDialog.GetInstance().m_btnBreak, "Break");
             Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()) == null && Jobs11.Count(Jobs11.Grip) + Jobs11.Count(Jobs11.Tip) == parts + 1, 15));
-            PopupBreakItemDialog.GetInstance().OnInputEx(new GameObject("PAID OK"));
+            UnityPlayer.Tap(PopupAcquireItemDialog.GetInstance().m_btnOk, "OK");
         }
         Assert.True(Jobs11.Count(Jobs11.Grip) > 0 && Jobs11.Count(Jobs11.Tip) > 0);
 
         int grips = Jobs11.Count(Jobs11.Grip), carbon = GameGlobal.me.m_itemListFish.Count(i => i.GetID() == Jobs11.CarbonRod);
         GameItem grip = GameGlobal.me.m_itemListParts.First(i => i.GetID() == Jobs11.Grip);
-        Jobs11.Tap(Jobs11.MyBag(game, grip), "PIMB Mix");
+        Jobs11.MyBag(game, grip);
+        UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonMix, "Mix");
         Assert.True(game.Run(() => GameGlobal.me.m_itemListFish.Count(i => i.GetID() == Jobs11.CarbonRod) == carbon + 1, 15));
         Assert.Equal(grips - 1, Jobs11.Count(Jobs11.Grip));
         Assert.Equal(GameGlobal.me.m_itemListFish.Count(i => i.GetID() == Jobs11.CarbonRod), Jobs11.Me(game).items.Count(i => i.llItemId == Jobs11.CarbonRod));
@@ -349,29 +353,28 @@ public class Jobs11GachaTests : IDisposable
     public Jobs11GachaTests(GameSession game) { this.game = game; game.Ready(); }
     public void Dispose() { PopupGachaResult.DelInstance(); Jobs11.Back(game); }
 
-    GachaScene Open(Gacha.GachaTypes type)
+    // The lucky draw from the lobby's menu, and its hook machine picked in the machines' list.
+    GachaScene Open()
     {
         Jobs11.Lobby(game);
-        Application.LoadLevel("GachaScene");
+        UnityPlayer.Tap(PackGameMainMenu.instance.m_buttonGacha, "Lucky Draw");
         GachaScene scene = null;
-        Assert.True(game.Run(() => GameObject.Find("GachaScene") != null && (scene = GameObject.Find("GachaScene").GetComponent<GachaScene>()) != null && Gacha.dicGachaTypesItemId.Count > 0, 10));
-        // the machine view knows its scene, as the scene file links them
-        scene.gachaPlay.gachaScene = scene;
-        scene.ChangeViewPlay(type);
-        Assert.True(game.Run(() => !PopupLoading.IsExist(), 10));
+        Assert.True(game.Run(() => (scene = GachaScene.Instance) != null && Gacha.dicGachaTypesItemId.Count > 0 && !PopupLoading.IsExist(), 10));
+        UnityPlayer.Tap(scene.gachaList.gachaItems[0].button, "Hooks");
+        Assert.True(game.Run(() => scene.gachaType == Gacha.GachaTypes.FISHHOOK && !PopupLoading.IsExist(), 10));
         return scene;
     }
 
-    // J18: one draw for gold (start, the ball in the hole): the price is paid and the prize is in the bag.
+    // J18: one draw for gold (Start, then the ball falls in a hole): the price is paid and the prize is in the bag.
     [Fact]
     public void DrawsOnceForGold()
     {
         Jobs11.Earn(game, 500, 0);
-        GachaScene scene = Open(Gacha.GachaTypes.FISHHOOK);
+        GachaScene scene = Open();
         long gold = GameGlobal.me.MoneyGetGame();
         int items = Jobs11.Me(game).items.Sum(i => i.nRemainCount);
-        scene.gachaPlay.OnButtonStart();
-        Assert.True(scene.gachaPlay.isPlaying);
+        UnityPlayer.Tap(scene.gachaPlay.buttonStartMoney, "Start");
+        Assert.True(game.Run(() => scene.gachaPlay.isPlaying, 5));
         scene.gachaPlay.OnHoleIn();
         Assert.True(game.Run(() => !scene.gachaPlay.isPlaying, 10));
         Assert.Equal(gold - 500, GameGlobal.me.MoneyGetGame());
@@ -387,10 +390,11 @@ public class Jobs11GachaTests : IDisposable
     public void DrawsTenAndSellsThePrizes()
     {
         Jobs11.Earn(game, 4500, 0);
-        GachaScene scene = Open(Gacha.GachaTypes.FISHHOOK);
+        GachaScene scene = Open();
         long gold = GameGlobal.me.MoneyGetGame();
-        scene.gachaPlay.OnButtonStartConsecution();
-        scene.gachaPlay.OnInputEx(new GameObject("PopupBasicS _OK_PlayGachaConsecution"));
+        UnityPlayer.Tap(scene.gachaPlay.buttonStartConsecution, "Draw Multiple");
+        Assert.True(game.Run(() => PopupBasicS.IsExist(), 5));
+        UnityPlayer.Tap(PopupBasicS.GetInstance().m_buttonLeft, "Draw Multiple");
         scene.gachaPlay.OnHoleIn();
         Assert.True(game.Run(() => PopupGachaResult.IsExist() && !scene.gachaPlay.isPlaying, 10));
         Assert.Equal(gold - 4500, GameGlobal.me.MoneyGetGame());
@@ -419,14 +423,26 @@ public class Jobs11MoneyTests : IDisposable
     public Jobs11MoneyTests(GameSession game) { this.game = game; game.Ready(); }
     public void Dispose() { CaramelActivity.PurchasesPay = false; Jobs11.Back(game); }
 
-    PopupCash OpenCash()
+    // The money counter, as the keepnet shows it (the lobby's menu, Keepnet).
+    static PackMoney Counter(GameSession game)
     {
         Jobs11.Lobby(game);
-        SceneUtility.ShowPopupCash();
+        UnityPlayer.Tap(PackGameMainTop.instance.m_btnMenu, "Menu");
+        UnityPlayer.Tap(PackGameMainTop.instance.m_btnKeepnet, "Keepnet");
+        Assert.True(game.Run(() => PackMoney.IsExist() && Application.loadedLevelName == "KeepnetScene", 10));
+        return PackMoney.instance;
+    }
+
+    // The cash shop from the counter's cash.
+    PopupCash OpenCash()
+    {
+        UnityPlayer.Tap(Counter(game).m_buttonCashMoney, "Cash");
         PopupCash popup = null;
-        Assert.True(game.Run(() => PopupCash.IsExist() && PopupCash.m_items != null && (popup = PopupCash.GetInstance()) != null, 10));
+        Assert.True(game.Run(() => PopupCash.IsExist() && PopupCash.m_items != null && (popup = PopupCash.GetInstance()).m_list.Count > 0, 10));
         return popup;
     }
+
+    void BuyFirst(PopupCash popup) {  UnityPlayer.Tap(((Component)popup.m_list.GetItem(0)).GetComponent<ListItem_ItemCash>().m_Items[0].m_btnBuy, "Buy"); }
 
     // J19: the billing stand-in leaves the purchase unpaid: the game shows its failure, the cash is unchanged.
     [Fact]
@@ -434,7 +450,7 @@ public class Jobs11MoneyTests : IDisposable
     {
         PopupCash popup = OpenCash();
         long cash = GameGlobal.me.MoneyGetCash();
-        popup.OnBtnBuyCash(PopupCash.m_items[0]);
+        BuyFirst(popup);
         Assert.True(game.Run(() => PopupBasicS.IsExist(), 10));
         Assert.Equal("Purchase Cash", PopupBasicS.GetInstance().m_textTitle.Text);
         Assert.Equal(cash, GameGlobal.me.MoneyGetCash());
@@ -450,25 +466,25 @@ public class Jobs11MoneyTests : IDisposable
         long cash = GameGlobal.me.MoneyGetCash();
         Item goods = PopupCash.m_items[0];
         CaramelActivity.PurchasesPay = true;
-        popup.OnBtnBuyCash(goods);
+        BuyFirst(popup);
         Assert.True(game.Run(() => GameGlobal.me.MoneyGetCash() == cash + goods._totalCount, 10));
         Assert.Equal(cash + goods._totalCount, Jobs11.Me(game).info.llCashMoney);
         PopupCash.DelInstance();
     }
 
-    // J20: exchange cash for gold (a gold row's button, then PCR Purchase): cash for its price, gold for its value.
+    // J20: exchange cash for gold (the counter's gold, the first goods' Buy, then Purchase): cash for its price, gold for its value.
     [Fact]
     public void ExchangesCashForGold()
     {
         Jobs11.Earn(game, 0, 10);
-        Jobs11.Lobby(game);
-        SceneUtility.ShowPopupGold();
-        Assert.True(game.Run(() => PopupGold.IsExist() && PopupGold.m_items != null, 10));
+        UnityPlayer.Tap(Counter(game).m_buttonGameMoney, "Gold");
+        Assert.True(game.Run(() => PopupGold.IsExist() && PopupGold.m_items != null && PopupGold.GetInstance().m_list.Count > 0, 10));
         _FISHING_ITEM_MAST item = ItemData.Get(PopupGold.m_items[0]);
         long gold = GameGlobal.me.MoneyGetGame(), cash = GameGlobal.me.MoneyGetCash();
-        PopupGold popup = PopupGold.GetInstance();
-        popup.OnBtnBuyGold(item);
-        Jobs11.Tap(popup, "PCR Purchase");
+        UnityPlayer.Tap(((Component)PopupGold.GetInstance().m_list.GetItem(0)).GetComponent<ListItem_ItemGold>().m_Items[0].m_btnBuy, "Buy");
+        Assert.True(game.Run(() => PopupChargeResult.IsExist(), 5));
+        game.Run(() => false, 0.2);   // its first frames, as a player looks before tapping
+        UnityPlayer.Tap(PopupChargeResult.GetInstance().m_btnPurchase, "Purchase");
         Assert.True(game.Run(() => GameGlobal.me.MoneyGetGame() == gold + item.nSpecialValue, 10));
         Assert.Equal(cash - item.llSaleCashMoney, GameGlobal.me.MoneyGetCash());
         Assert.Equal(GameGlobal.me.MoneyGetCash(), Jobs11.Me(game).info.llCashMoney);

@@ -22,6 +22,11 @@ public static class UnityPlayer
         { "MakeItemScene", new[] { "CMakeItemScene" } },
         { "AquariumScene", new[] { "AquariumScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true" } },
         { "DownloadScene", new[] { "DownloadScene", "CheckDownload" } },
+        // the lucky draw: the machines' list (each machine's button opens its view) and the machine's start buttons
+        { "GachaScene", new[] { "GachaScene", "GachaScene.gachaList.gachaItems[0].type=FISHHOOK", "GachaScene.gachaList.gachaItems[0].button.scriptWithMethodToInvoke=GachaList",
+            "GachaScene.gachaList.gachaItems[0].button.methodToInvoke=OnButtonFISHHOOK", "GachaScene.gachaPlay.buttonStartMoney.scriptWithMethodToInvoke=GachaPlay",
+            "GachaScene.gachaPlay.buttonStartMoney.methodToInvoke=OnButtonStart", "GachaScene.gachaPlay.buttonStartConsecution.scriptWithMethodToInvoke=GachaPlay",
+            "GachaScene.gachaPlay.buttonStartConsecution.methodToInvoke=OnButtonStartConsecution" } },
         { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr" } },
     };
 
@@ -38,8 +43,31 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Character Decision", new[] { "PopupCharacterDecision", "PopupCharacterDecision.m_ok.name=PCD OK", "PopupCharacterDecision.m_cancel.name=PCD Cancel" } },
         // the premium fisheries popup: its list row prefab (an inspector field) is a list item
         { "Prefab/Popup/Popup Special", new[] { "CSpecialPopup", "List Item/UIListItem" } },
-        { "Prefab/ListItem/ListItem Gold", new[] { "ListItem_ItemGold" } },
-        { "Prefab/ListItem/ListItem Cash", new[] { "ListItem_ItemCash" } },
+        // the gold and cash shops' list items, three goods each, whose Buy calls its goods' row
+        { "Prefab/ListItem/ListItem Gold", new[] { "ListItem_ItemGold", "ListItem_ItemGold.m_Items[0].m_btnBuy.scriptWithMethodToInvoke=PopupGoldItemRow", "ListItem_ItemGold.m_Items[0].m_btnBuy.methodToInvoke=OnBtnBuy",
+            "ListItem_ItemGold.m_Items[1].m_btnBuy.scriptWithMethodToInvoke=PopupGoldItemRow", "ListItem_ItemGold.m_Items[1].m_btnBuy.methodToInvoke=OnBtnBuy",
+            "ListItem_ItemGold.m_Items[2].m_btnBuy.scriptWithMethodToInvoke=PopupGoldItemRow", "ListItem_ItemGold.m_Items[2].m_btnBuy.methodToInvoke=OnBtnBuy" } },
+        { "Prefab/ListItem/ListItem Cash", new[] { "ListItem_ItemCash", "ListItem_ItemCash.m_Items[0].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[0].m_btnBuy.methodToInvoke=OnBtnBuy",
+            "ListItem_ItemCash.m_Items[1].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[1].m_btnBuy.methodToInvoke=OnBtnBuy",
+            "ListItem_ItemCash.m_Items[2].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[2].m_btnBuy.methodToInvoke=OnBtnBuy" } },
+        { "Prefab/Pack/Pack Money", new[] { "PackMoney", "PackMoney.m_buttonGameMoney.name=PM Gold", "PackMoney.m_buttonCashMoney.name=PM Cash" } },
+        { "Prefab/Pack/Pack GameMainMenu", new[] { "PackGameMainMenu", "PackGameMainMenu.m_buttonAquarium.name=PGMM Aquarium", "PackGameMainMenu.m_buttonGacha.name=PGMM Gacha",
+            "PackGameMainMenu.m_buttonFriend.name=PGMM Friend", "PackGameMainMenu.m_buttonStart.name=PGMM Start" } },
+        // the cash and gold shops' and the stone shop's lists, and the area they show
+        { "Prefab/Popup/Popup Cash", new[] { "PopupCash", "PopupCash.m_list.viewableArea=600,400" } },
+        { "Prefab/Popup/Popup Gold", new[] { "PopupGold", "PopupGold.m_list.viewableArea=600,400" } },
+        { "Prefab/Popup/Popup Stone Shop", new[] { "PopupStoneShop", "PopupStoneShop.m_list.viewableArea=600,400" } },
+        { "Prefab/Popup/Popup Charge Result", new[] { "PopupChargeResult", "PopupChargeResult.m_btnClose.name=PCR Close", "PopupChargeResult.m_btnOk.name=PCR OK", "PopupChargeResult.m_btnPurchase.name=PCR Purchase" } },
+        // the small and middle message boxes (a caller appends what its answer is to their names)
+        { "Prefab/Popup/Popup Basic S", new[] { "PopupBasicS", "PopupBasicS.m_buttonOK.name=PopupBasicS OK", "PopupBasicS.m_buttonClose.name=PopupBasicS Close", "PopupBasicS.m_buttonLeft.name=PopupBasicS Left", "PopupBasicS.m_buttonRight.name=PopupBasicS Right" } },
+        { "Prefab/Popup/Popup Basic M", new[] { "PopupBasicM", "PopupBasicM.m_buttonOK.name=PopupBasicM OK", "PopupBasicM.m_buttonClose.name=PopupBasicM Close", "PopupBasicM.m_buttonLeft.name=PopupBasicM Left", "PopupBasicM.m_buttonRight.name=PopupBasicM Right" } },
+        // enhancing: the popup, its dialogs, the stone shop's rows, the break dialog and the acquired item's dialog
+        { "Prefab/Popup/Popup Enhancing", new[] { "PopupEnhancing", "PopupEnhancing.m_btnEnhancing.name=PEC Enhancing", "PopupEnhancing.m_btnCancel.name=PEC Cancel", "PopupEnhancing.m_btnClose.name=PEC Close Cancel" } },
+        { "Prefab/Popup/Popup Enhancing Dialog", new[] { "PopupEnhancingDialog", "PopupEnhancingDialog.m_btnOk.name=PED OK", "PopupEnhancingDialog.m_btnCancel.name=PED Cancel", "PopupEnhancingDialog.m_btnEnhancing.name=PED Enhancing",
+            "PopupEnhancingDialog.m_btnBuyStone.name=PED BuyStone", "PopupEnhancingDialog.m_btnFailOk.name=PED Fail OK", "PopupEnhancingDialog.m_btnRecovering.name=PED Recovering" } },
+        { "Prefab/Popup/Popup Break Item Dialog", new[] { "PopupBreakItemDialog", "PopupBreakItemDialog.m_btnBreak.scriptWithMethodToInvoke=PopupBreakItemDialog", "PopupBreakItemDialog.m_btnBreak.methodToInvoke=OnBtnBreak",
+            "PopupBreakItemDialog.m_btnCancel.scriptWithMethodToInvoke=PopupBreakItemDialog", "PopupBreakItemDialog.m_btnCancel.methodToInvoke=OnBtnClose" } },
+        { "Prefab/Popup/Popup Acquire Item Dialog", new[] { "PopupAcquireItemDialog", "PopupAcquireItemDialog.m_btnOk.name=PAID OK" } },
         // the store's list and its rows (the list's row prefab: the store's inspector field, My Bag's load)
         // the lobby's folding top menu and the other scenes' top menu, by the names the scenes route on
         { "Prefab/Pack/Pack GameMainTop", new[] { "PackGameMainTop", "PackGameMainTop.m_btnMenu.name=PGMT Menu", "PackGameMainTop.m_btnClose.name=PGMT Close", "PackGameMainTop.m_btnMail.name=PGMT Mail",
@@ -65,11 +93,12 @@ public static class UnityPlayer
         // My Bag's tabs and list (its rows: ListItem Item Horizon)
         { "Prefab/Pack/Pack MyBag", new[] { "PackMyBag", "PackMyBag.m_list.name=PMB List", "PackMyBag.m_buttonFishConsume.name=PMB FishConsume", "PackMyBag.m_buttonFish.name=PMB Fish",
             "PackMyBag.m_buttonGeneral.name=PMB General", "PackMyBag.m_buttonParts.name=PMB Parts", "PackMyBag.m_buttonTicket.name=PMB Ticket", "PackMyBag.m_buttonClose.name=PMB Close" } },
-        { "Prefab/Pack/Pack StoreLevelUp", new[] { "PackStoreLevelUp", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon" } },
+        { "Prefab/Pack/Pack StoreLevelUp", new[] { "PackStoreLevelUp", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon", "PackStoreLevelUp.m_list.name=PSLU List",
+            "PackStoreLevelUp.m_buttonClose.name=PSLU Close", "PackStoreLevelUp.m_list.m_prefabItem.UIListItemEx.width=600", "PackStoreLevelUp.m_list.m_prefabItem.UIListItemEx.height=100" } },
         { "Prefab/ListItem/ListItem Item Horizon", new[] { "UIListItemEx", "ListItem_ItemHorizon", "UIListItemEx.width=600", "UIListItemEx.height=100",
             "ListItem_ItemHorizon.m_buttonSlotFish.name=PMB Expansion Fish", "ListItem_ItemHorizon.m_buttonSlotFishConsume.name=PMB Expansion FishConsume",
             "ListItem_ItemHorizon.m_buttonSlotGeneral.name=PMB Expansion General", "ListItem_ItemHorizon.m_buttonSlotParts.name=PMB Expansion Parts" } },
-        { "Prefab/ListItem/ListItem StoneShop", new[] { "UIListItemContainerEx", "ListItem_StoneShop" } },
+        { "Prefab/ListItem/ListItem StoneShop", new[] { "UIListItemContainerEx", "ListItem_StoneShop", "ListItem_StoneShop.m_btnBuy.scriptWithMethodToInvoke=ListItem_StoneShop", "ListItem_StoneShop.m_btnBuy.methodToInvoke=OnBtnBuy" } },
         // the friends pack's list rows (PackBuddy loads them by path)
         { "Prefab/CCO Buddy/ListItem Buddy", new[] { "UIListItemEx", "ListItemBuddy" } },
         { "Prefab/CCO Buddy/ListItem Rank", new[] { "UIListItemEx", "ListItemRank" } },

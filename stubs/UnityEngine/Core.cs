@@ -306,8 +306,8 @@ namespace UnityEngine
 				Transform next = null;
 				foreach (Transform c in cur._children) if (c.name == part && !c._destroyed) { next = c; break; }
 				// a scene's or prefab's object (a placeholder) stands for its children too: a missing one is a blank
-				// placeholder, but for an object made at run time (a clone) that it would not hold
-				if ((object)next == null && (cur._go._scene || cur._go._placeholder) && !part.EndsWith("(Clone)") && !cur._go._destroyed)
+				// placeholder, but for an object made at run time (a clone, or one named as the prefab it is made from) that it would not hold
+				if ((object)next == null && (cur._go._scene || cur._go._placeholder) && !part.EndsWith("(Clone)") && !PlayerLoop.IsPrefabName(part) && !cur._go._destroyed)
 				{
 					var g = new GameObject(part) { _placeholder = true };
 					g.transform._parent = cur;
