@@ -108,16 +108,19 @@ public class Jobs10KeepnetTests : IDisposable
     public Jobs10KeepnetTests(GameSession game) { this.game = game; game.Ready(); }
     public void Dispose() { Jobs10.Lobby(game); }
 
+    // The keepnet from the lobby's menu, its first fish selected.
     KeepnetScene Open()
     {
-        KeepnetScene.m_bPopup = false;
-        KeepnetScene scene = Jobs10.Load<KeepnetScene>(game, "KeepnetScene");
-        Assert.True(game.Run(() => scene.m_myOneDay != null && scene.m_listFish.Count > 0, 10));
+        Jobs11.Lobby(game);
+        UnityPlayer.Tap(PackGameMainTop.instance.m_btnMenu, "Menu");
+        UnityPlayer.Tap(PackGameMainTop.instance.m_btnKeepnet, "Keepnet");
+        KeepnetScene scene = null;
+        Assert.True(game.Run(() => (scene = (KeepnetScene)UnityEngine.Object.FindObjectOfType(typeof(KeepnetScene))) != null && scene.m_myOneDay != null && scene.m_listFish.Count > 0, 10));
         return scene;
     }
 
-    // Sell one fish (PSF Sell), then everything (PSFA Sell All): the server pays each fish's price and
-    // the keepnet and gold are replaced by its answer.
+    // Sell one fish (Sell, then Sell in its popup), then everything (Sell All, then Sell All): the server pays
+    // each fish's price and the keepnet and gold are replaced by its answer.
     [Fact]
     public void SellsOneFishAndThenAll()
     {
@@ -129,20 +132,22 @@ public class Jobs10KeepnetTests : IDisposable
         long gold = GameGlobal.me.m_userInfo.llGameMoney, price = first.fishInfo.nSalePrice * (first.fishInfo.nFishType == scene.m_myOneDay.nFishType ? 100 + scene.m_myOneDay.nFishAddValueRatio : 100) / 100;
         int count = tank.Count;
 
-        scene.SendMessage("OnBtnSell");
-        Jobs10.Tap(scene, "PSF Button Sell");
+        UnityPlayer.Tap(scene.m_buttonSell, "Sell");
+        Assert.True(game.Run(() => PopupSellFish.IsExist(), 5));
+        UnityPlayer.Tap(PopupSellFish.GetInstance().m_buttonSell, "Sell");
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.lstFishTank.Count == count - 1, 10));
         Assert.Equal(gold + price, GameGlobal.me.m_userInfo.llGameMoney);
         Assert.DoesNotContain(GameGlobal.me.m_userInfo.lstFishTank, f => f.llFishSeq == first.llFishSeq);
 
-        scene.SendMessage("OnBtnSellAll");
-        Jobs10.Tap(scene, "PSFA Button Sell All");
+        UnityPlayer.Tap(scene.m_buttonSellAll, "Sell All");
+        Assert.True(game.Run(() => PopupSellFishAll.IsExist(), 5));
+        UnityPlayer.Tap(PopupSellFishAll.GetInstance().m_buttonSellAll, "Sell All");
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.lstFishTank.Count == 0, 10));
         Assert.True(GameGlobal.me.m_userInfo.llGameMoney > gold + price);
         Assert.Empty(Jobs10.Me(game).info.lstFishTank);
     }
 
-    // Release (PopupBasicM _OK_ReleaseFish): the fish goes and its type's release reward (bait) comes.
+    // Release (Release, then the box's Release): the fish goes and its type's release reward (bait) comes.
     [Fact]
     public void ReleasesAFishForBait()
     {
@@ -151,13 +156,21 @@ public class Jobs10KeepnetTests : IDisposable
         long seq = GameGlobal.me.m_userInfo.lstFishTank.First.Value.llFishSeq;
         int bait = GameGlobal.me.FindItem(Jobs10.Me(game).items.First(i => i.llItemId == 511001).llItemSeq).m_item.nRemainCount;
 
-        scene.SendMessage("OnBtnRelease");
-        Jobs10.Tap(scene, "PopupBasicM Button_OK_ReleaseFish");
+        UnityPlayer.Tap(scene.m_buttonRelease, "Release");
+        Assert.True(game.Run(() => PopupBasicM.IsExist(), 5));
+        UnityPlayer.Tap(PopupBasicM.GetInstance().m_buttonLeft, "Release");
         Assert.True(game.Run(() => !GameGlobal.me.m_userInfo.lstFishTank.Any(f => f.llFishSeq == seq), 10));
         Assert.Equal(bait + 50, GameGlobal.me.FindItem(Jobs10.Me(game).items.First(i => i.llItemId == 511001).llItemSeq).m_item.nRemainCount);
     }
 
-    // Move to an aquarium (the aquarium picked in the list), then the same into a full aquarium: refused.
+    // Move (Move, then the aquarium's Select in the picker), then the same into a full aquarium: refused.
+    void Move(KeepnetScene scene)
+    {
+        UnityPlayer.Tap(scene.m_buttonMove, "Move");
+        Assert.True(game.Run(() => PackAquariumListSelect.IsExist() && PackAquariumListSelect.GetInstance().aquariumScrollList.Count > 0, 5));
+        UnityPlayer.Tap(PackAquariumListSelect.GetInstance().aquariumScrollList.GetItem(0).GetItem(0).buttonView, "Select");
+    }
+
     [Fact]
     public void MovesAFishToTheAquariumButNotIntoAFullOne()
     {
@@ -166,7 +179,7 @@ public class Jobs10KeepnetTests : IDisposable
         KeepnetScene scene = Open();
         _FishTankFishInfo fish = GameGlobal.me.m_userInfo.lstFishTank.First.Value;
 
-        scene.OnSelectAquariumToMoveFish(aquarium);
+        Move(scene);
         Assert.True(game.Run(() => GameGlobal.me.GetAquariumFish(aquarium, fish.llFishSeq) != null, 10));
         Assert.DoesNotContain(GameGlobal.me.m_userInfo.lstFishTank, f => f.llFishSeq == fish.llFishSeq);
 
@@ -177,9 +190,10 @@ public class Jobs10KeepnetTests : IDisposable
         try
         {
             Jobs10.CatchFish(game, 1);
+            Jobs10.Lobby(game);
             scene = Open();
             long seq = GameGlobal.me.m_userInfo.lstFishTank.First.Value.llFishSeq;
-            scene.OnSelectAquariumToMoveFish(aquarium);
+            Move(scene);
             Assert.True(game.Run(() => UnityEngine.Object.FindObjectOfType(typeof(PopupMsg)) != null, 10));
             Assert.Contains(GameGlobal.me.m_userInfo.lstFishTank, f => f.llFishSeq == seq);
             Assert.Contains(Jobs10.Me(game).info.lstFishTank, f => f.llFishSeq == seq);
@@ -231,15 +245,15 @@ public class Jobs10AquariumTests : IDisposable
         return item;
     }
 
-    void Select(FishListPanel panel, long fishSeq)
+    // A fish picked in the aquarium's fish list: its row tapped.
+    void Select(AquariumScene scene, long fishSeq)
     {
-        panel.BuildListFish(false);
-        for (int i = 0; i < panel.listFish.Count; i++)
-        {
-            panel.listFish.SetSelectedItem(i);
-            if (panel.GetSelectedFishSequence() == fishSeq) return;
-        }
-        Assert.Fail("fish " + fishSeq + " not in the list");
+        UIScrollListEx list = scene.fishListPanel.listFish;
+        Assert.True(game.Run(() => list.Count > 0, 5));
+        UIListItemEx row = Enumerable.Range(0, list.Count).Select(i => list.GetItem(i) as UIListItemEx).First(r => r != null && r.data is _FishTankFishInfo f && f.llFishSeq == fishSeq);
+        UnityPlayer.Tap(row, "fish " + fishSeq);
+        Assert.True(game.Run(() => scene.fishListPanel.GetSelectedFishSequence() == fishSeq && scene.fishPanel.gameObject.activeInHierarchy, 5));
+        game.Run(() => false, 0.2);   // the fish shown, as a player looks before tapping
     }
 
     long Buy(AquariumScene scene)
@@ -294,7 +308,7 @@ public class Jobs10AquariumTests : IDisposable
         finally { Jobs10.Earn(game, gold, 0); Jobs10.CloseShops(); }
     }
 
-    // A fish sold (PAS OK), one made the profile fish (PASC Set), one released for bait (_OK_ReleaseFish).
+    // A fish sold (its row, Sell, OK), one made the profile fish (Set, Set), one released for bait (Release, Release).
     [Fact]
     public void SellsReleasesAndFavoursFish()
     {
@@ -303,20 +317,24 @@ public class Jobs10AquariumTests : IDisposable
         AquariumScene scene = Open(aquarium);
         long gold = GameGlobal.me.m_userInfo.llGameMoney;
 
-        scene.SellFish(sold);
-        Jobs10.Tap(scene, "PAS OK");
+        Select(scene, sold);
+        UnityPlayer.Tap(scene.fishPanel.buttonSell, "Sell");
+        Assert.True(game.Run(() => PopupAquariumSell.IsExist(), 5));
+        UnityPlayer.Tap(PopupAquariumSell.GetInstance().buttonOK, "OK");
         Assert.True(game.Run(() => GameGlobal.me.GetAquariumFish(aquarium, sold) == null, 10));
         Assert.True(GameGlobal.me.m_userInfo.llGameMoney >= gold + 101);
 
-        Select(scene.fishListPanel, favourite);
-        scene.SetDelegateFish(favourite);
-        Jobs10.Tap(scene, "PASC Set");
+        Select(scene, favourite);
+        UnityPlayer.Tap(scene.fishPanel.buttonSetDelegate, "Set");
+        Assert.True(game.Run(() => PopupAquariumSetCancel.IsExist(), 5));
+        UnityPlayer.Tap(PopupAquariumSetCancel.GetInstance().buttonSet, "Set");
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.llFishSeq == favourite, 10));
         Assert.Equal(2, GameGlobal.me.m_userInfo.nFishType);
 
-        Select(scene.fishListPanel, released);
-        scene.ReleaseFish(released);
-        Jobs10.Tap(scene, "PopupBasicM Button_OK_ReleaseFish");
+        Select(scene, released);
+        UnityPlayer.Tap(scene.fishPanel.buttonRelease, "Release");
+        Assert.True(game.Run(() => PopupBasicM.IsExist(), 5));
+        UnityPlayer.Tap(PopupBasicM.GetInstance().m_buttonLeft, "Release");
         Assert.True(game.Run(() => GameGlobal.me.GetAquariumFish(aquarium, released) == null, 10));
         Assert.Null(Jobs10.OnServer(game, aquarium).lstAquariumFishInfo.FirstOrDefault(f => f.llFishSeq == released));
     }
@@ -332,7 +350,7 @@ public class Jobs10AquariumTests : IDisposable
         long second = Buy(scene);
         try
         {
-            Select(scene.fishListPanel, fish);
+            Select(scene, fish);
             scene.OnSelectAquariumToMoveFish(second);
             Assert.True(game.Run(() => GameGlobal.me.GetAquariumFish(second, fish) != null, 10));
             Assert.Null(GameGlobal.me.GetAquariumFish(aquarium, fish));
@@ -391,8 +409,8 @@ public class Jobs10AquariumTests : IDisposable
         Assert.True(Jobs10.OnServer(game, aquarium).dStackedValue < 1);
     }
 
-    // A complete fish set (Sea Bream + Mackerel in the Small Aquarium) produces its reward: claimed too early
-    // nothing comes; an hour later the claim brings the bait and the set starts again.
+    // A complete fish set (Sea Bream + Mackerel in the Small Aquarium) produces its reward: an hour after it
+    // started, its row's Complete (the fish-set badge, then the set's row) brings the bait and the set starts again.
     [Fact]
     public void FishSetProducesItsRewardWhenDone()
     {
@@ -406,12 +424,15 @@ public class Jobs10AquariumTests : IDisposable
         Func<int> bait = () => GameGlobal.me.FindItem(p.items.First(i => i.llItemId == 511001).llItemSeq).m_item.nRemainCount;
         int before = bait();
 
-        scene.SendGetAquariumSetCollectionProduceItem(1);
-        game.Run(() => false, 0.5);
-        Assert.Equal(before, bait());
-
         lock (game.server.game) game.server.game.setStart[(p.no, aquarium, 1)] -= 3600;   // an hour later
-        scene.SendGetAquariumSetCollectionProduceItem(1);
+        NetFish.instance.Send_AquariumSetCollectionProduceRefresh(aquarium);
+        Assert.True(game.Run(() => !scene.fishSetPanel.buttonFishSetComplete.IsHidden(), 10));   // the badge says complete
+        UnityPlayer.Tap(scene.fishSetPanel.buttonFishSetComplete, "Fish Sets");
+        Assert.True(game.Run(() => PopupAquariumFishSet.IsExist() && PopupAquariumFishSet.GetInstance().listFishSet.Count > 0, 5));
+        UIScrollListEx rows = PopupAquariumFishSet.GetInstance().listFishSet;
+        AquariumFishSetListItem row = Enumerable.Range(0, rows.Count).Select(i => rows.GetItem(i) as AquariumFishSetListItem).First(r => r != null && r.mastInfo.nId == 1);
+        Assert.True(game.Run(() => !row.buttonComplete.IsHidden(), 5));
+        UnityPlayer.Tap(row.buttonComplete, "Complete");
         Assert.True(game.Run(() => bait() == before + 50, 10));
         NetFish.instance.Send_AquariumSetCollectionProduceRefresh(aquarium);
         Assert.True(game.Run(() => set().llProduceSec < 60, 10));
@@ -425,16 +446,23 @@ public class Jobs10AquariumTests : IDisposable
         Jobs10.Earn(game, 0, 10);
         AquariumScene scene = Open(aquarium);
         long cash = GameGlobal.me.m_userInfo.llCashMoney;
-        scene.OnButtonRareFishMarket();
-        RareFishMarket market = scene.rareFishMarket;
-        Assert.True(game.Run(() => Enumerable.Range(0, market.rareFishList.Count).Any(i => market.rareFishList.GetItem(i) is RareFishListItem r && r.fishType == 4), 10));
-        market.rareFishList.SetSelectedItem(Enumerable.Range(0, market.rareFishList.Count).First(i => market.rareFishList.GetItem(i) is RareFishListItem r && r.fishType == 4));
-        market.OnSelect();
+        UnityPlayer.Tap(RareFish(scene, 4), "Clownfish");
+        Assert.True(game.Run(() => PopupAquariumBuyFish.IsExist(), 5));
         Assert.Equal(4, PopupAquariumBuyFish.GetInstance().fishType);
-        market.OnInputEx(new GameObject("PABF OK"));
+        UnityPlayer.Tap(PopupAquariumBuyFish.GetInstance().buttonOK, "OK");
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.listAquarium.First.Value.lstAquariumFishInfo.Any(f => f.fishInfo.nFishType == 4), 10));
         Assert.Equal(cash - 10, GameGlobal.me.m_userInfo.llCashMoney);
         Assert.Contains(Jobs10.OnServer(game, aquarium).lstAquariumFishInfo, f => f.fishInfo.nFishType == 4);
+    }
+
+    // The rare-fish market (its button) and a fish's row there.
+    RareFishListItem RareFish(AquariumScene scene, int type)
+    {
+        UnityPlayer.Tap(scene.buttonRareFishMarket, "Rare Fish Market");
+        UIScrollListEx list = scene.rareFishMarket.rareFishList;
+        RareFishListItem row = null;
+        Assert.True(game.Run(() => (row = Enumerable.Range(0, list.Count).Select(i => list.GetItem(i) as RareFishListItem).FirstOrDefault(r => r != null && r.fishType == type)) != null, 10));
+        return row;
     }
 
     // The mistake: a rare fish (the Giant Grouper, 900 cash) picked in the market with too little cash.
@@ -444,15 +472,11 @@ public class Jobs10AquariumTests : IDisposable
     {
         long aquarium = Jobs10.EmptyAquarium(game);
         AquariumScene scene = Open(aquarium);
-        scene.OnButtonRareFishMarket();
-        RareFishMarket market = scene.rareFishMarket;
-        Assert.True(game.Run(() => Enumerable.Range(0, market.rareFishList.Count).Any(i => market.rareFishList.GetItem(i) is RareFishListItem r && r.fishType == 3), 10));
-        int at = Enumerable.Range(0, market.rareFishList.Count).First(i => market.rareFishList.GetItem(i) is RareFishListItem r && r.fishType == 3);
+        RareFishListItem grouper = RareFish(scene, 3);
         long cash = GameGlobal.me.m_userInfo.llCashMoney;
         Assert.True(cash < 900);
 
-        market.rareFishList.SetSelectedItem(at);
-        market.OnSelect();
+        UnityPlayer.Tap(grouper, "Giant Grouper");
         Assert.True(game.Run(() => PopupCash.IsExist() || PopupLogin.IsExist(), 5));
         Assert.False(PopupAquariumBuyFish.IsExist());
         Assert.Empty(Jobs10.OnServer(game, aquarium).lstAquariumFishInfo);

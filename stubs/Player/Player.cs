@@ -20,13 +20,32 @@ public static class UnityPlayer
         { "LoadFisheryScene", new[] { "LoadingFisheryScene" } },
         { "GamePlayScene", new[] { "GamePlayScene", "GameManager/GameManager", "GUIManager/GUIManager", "FisheryManager/FisheryManager", "FightingSystemManager/FightingSystemManager", "FightingSystemManager/FightingSystemManager.m_optCheckResult=true", "FishManager/FishManager", "EnvironmentManager/EnvironmentManager", "EffectManager/EffectManager", "CFadeInOut/CFadeInOut" } },
         { "MakeItemScene", new[] { "CMakeItemScene" } },
-        { "AquariumScene", new[] { "AquariumScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true" } },
+        // the aquarium: the fish panel (the one the fish list shows) and its buttons, the fish list's rows (a row picks its fish on release), the rare-fish
+        // market (its button and rows) and the fish-set badge
+        { "AquariumScene", new[] { "AquariumScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true",
+            "AquariumScene.fishPanel=FishPanel", "AquariumScene.fishPanel.buttonSell.scriptWithMethodToInvoke=FishPanel", "AquariumScene.fishPanel.buttonSell.methodToInvoke=OnButtonSell",
+            "AquariumScene.fishPanel.buttonRelease.scriptWithMethodToInvoke=FishPanel", "AquariumScene.fishPanel.buttonRelease.methodToInvoke=OnButtonRelease",
+            "AquariumScene.fishPanel.buttonMove.scriptWithMethodToInvoke=FishPanel", "AquariumScene.fishPanel.buttonMove.methodToInvoke=OnButtonMove",
+            "AquariumScene.fishPanel.buttonSetDelegate.scriptWithMethodToInvoke=FishPanel", "AquariumScene.fishPanel.buttonSetDelegate.methodToInvoke=OnButtonSetDelegate",
+            "AquariumScene.fishListPanel.listFish.viewableArea=300,500", "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.scriptWithMethodToInvoke=FishListPanel",
+            "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.methodToInvoke=OnSelectFish", "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.whenToInvoke=RELEASE",
+            "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.width=280", "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.height=80",
+            "AquariumScene.buttonRareFishMarket.scriptWithMethodToInvoke=AquariumScene", "AquariumScene.buttonRareFishMarket.methodToInvoke=OnButtonRareFishMarket",
+            "AquariumScene.rareFishMarket.rareFishList.viewableArea=600,300", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.scriptWithMethodToInvoke=RareFishMarket",
+            "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.methodToInvoke=OnSelect", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.whenToInvoke=RELEASE",
+            "AquariumScene.fishSetPanel.buttonFishSet.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSet.methodToInvoke=OnButtonSet",
+            "AquariumScene.fishSetPanel.buttonFishSetComplete.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSetComplete.methodToInvoke=OnButtonSet" } },
         { "DownloadScene", new[] { "DownloadScene", "CheckDownload" } },
         // the lucky draw: the machines' list (each machine's button opens its view) and the machine's start buttons
         { "GachaScene", new[] { "GachaScene", "GachaScene.gachaList.gachaItems[0].type=FISHHOOK", "GachaScene.gachaList.gachaItems[0].button.scriptWithMethodToInvoke=GachaList",
             "GachaScene.gachaList.gachaItems[0].button.methodToInvoke=OnButtonFISHHOOK", "GachaScene.gachaPlay.buttonStartMoney.scriptWithMethodToInvoke=GachaPlay",
             "GachaScene.gachaPlay.buttonStartMoney.methodToInvoke=OnButtonStart", "GachaScene.gachaPlay.buttonStartConsecution.scriptWithMethodToInvoke=GachaPlay",
             "GachaScene.gachaPlay.buttonStartConsecution.methodToInvoke=OnButtonStartConsecution" } },
+        // the keepnet's buttons, as the scene wires them to its script
+        { "KeepnetScene", new[] { "KeepnetScene", "KeepnetScene.m_buttonSell.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonSell.methodToInvoke=OnBtnSell",
+            "KeepnetScene.m_buttonSellAll.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonSellAll.methodToInvoke=OnBtnSellAll",
+            "KeepnetScene.m_buttonMove.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonMove.methodToInvoke=OnButtonMove",
+            "KeepnetScene.m_buttonRelease.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonRelease.methodToInvoke=OnBtnRelease" } },
         { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr" } },
     };
 
@@ -53,6 +72,21 @@ public static class UnityPlayer
         { "Prefab/Pack/Pack Money", new[] { "PackMoney", "PackMoney.m_buttonGameMoney.name=PM Gold", "PackMoney.m_buttonCashMoney.name=PM Cash" } },
         { "Prefab/Pack/Pack GameMainMenu", new[] { "PackGameMainMenu", "PackGameMainMenu.m_buttonAquarium.name=PGMM Aquarium", "PackGameMainMenu.m_buttonGacha.name=PGMM Gacha",
             "PackGameMainMenu.m_buttonFriend.name=PGMM Friend", "PackGameMainMenu.m_buttonStart.name=PGMM Start" } },
+        // the keepnet's pop-ups, and the aquarium picker whose aquariums' View (Select) takes the fish
+        { "Prefab/Popup/Popup Sell Fish", new[] { "PopupSellFish", "PopupSellFish.m_buttonSell.name=PSF Button Sell", "PopupSellFish.m_buttonCancel.name=PSF Button Cancel" } },
+        { "Prefab/Popup/Popup Sell Fish All", new[] { "PopupSellFishAll", "PopupSellFishAll.m_buttonSellAll.name=PSFA Button Sell All", "PopupSellFishAll.m_buttonCancel.name=PSFA Button Cancel" } },
+        { "Prefab/Popup/Popup Aquarium SlotExtend", new[] { "PopupAquariumSlotExtend", "PopupAquariumSlotExtend.buttonOK.name=PASE OK", "PopupAquariumSlotExtend.buttonClose.name=PASE Close" } },
+        { "Prefab/Pack/Pack AquariumListSelect", new[] { "PackAquariumListSelect",
+            "PackAquariumListSelect.aquariumListItemContainerPrefab.AquariumListItemContainer.aquariumItems[0].buttonView.scriptWithMethodToInvoke=AquariumItem",
+            "PackAquariumListSelect.aquariumListItemContainerPrefab.AquariumListItemContainer.aquariumItems[0].buttonView.methodToInvoke=OnButtonView" } },
+        // the aquarium's pop-ups: a fish sold, made the profile fish, bought in the market; the fish sets, whose rows' Complete claims a set's reward
+        { "Prefab/Popup/Popup Aquarium Sell", new[] { "PopupAquariumSell", "PopupAquariumSell.buttonOK.name=PAS OK", "PopupAquariumSell.buttonCancel.name=PAS Cancel" } },
+        { "Prefab/Popup/Popup Aquarium SetCancel", new[] { "PopupAquariumSetCancel", "PopupAquariumSetCancel.buttonSet.name=PASC Set", "PopupAquariumSetCancel.buttonCancel.name=PASC Cancel" } },
+        { "Prefab/Popup/Popup Aquarium BuyFish", new[] { "PopupAquariumBuyFish", "PopupAquariumBuyFish.buttonOK.name=PABF OK", "PopupAquariumBuyFish.buttonCancel.name=PABF Cancel" } },
+        { "Prefab/Popup/Popup Aquarium FishSet", new[] { "PopupAquariumFishSet", "PopupAquariumFishSet.listFishSet.viewableArea=600,400",
+            "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonComplete.scriptWithMethodToInvoke=AquariumFishSetListItem",
+            "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonComplete.methodToInvoke=OnButtonComplete",
+            "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.width=560", "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.height=120" } },
         // the cash and gold shops' and the stone shop's lists, and the area they show
         { "Prefab/Popup/Popup Cash", new[] { "PopupCash", "PopupCash.m_list.viewableArea=600,400" } },
         { "Prefab/Popup/Popup Gold", new[] { "PopupGold", "PopupGold.m_list.viewableArea=600,400" } },
