@@ -359,7 +359,7 @@ public class Jobs10AquariumTests : IDisposable
         finally { Sell(scene, second); }
     }
 
-    // One more slot (PASE OK, paid in gold), a new name (PopupAquariumMore), the representative aquarium.
+    // One more slot (the fish list's Expand, then OK, paid in gold), a new name (PopupAquariumMore), the representative aquarium.
     [Fact]
     public void AddsASlotRenamesAndMakesItRepresentative()
     {
@@ -371,8 +371,12 @@ public class Jobs10AquariumTests : IDisposable
         Jobs10.Earn(game, ai.llAddSlotPrcGameMoney, 0);
         long gold = GameGlobal.me.m_userInfo.llGameMoney, price = ai.llAddSlotPrcGameMoney;
 
-        scene.AskToExtendSlot(aquarium);
-        Jobs10.Tap(scene, "PASE OK");
+        UIScrollListEx list = scene.fishListPanel.listFish;
+        Assert.True(game.Run(() => list.Count > 0, 5));
+        UIListItemEx expand = Enumerable.Range(0, list.Count).Select(i => list.GetItem(i) as UIListItemEx).First(r => r != null && r.spriteText != null && r.spriteText.Text.StartsWith("Expand by"));
+        UnityPlayer.Tap(expand.transform.Find("Button SlotExtend").GetComponent<UIButtonScaleEx>(), "Expand");
+        Assert.True(game.Run(() => PopupAquariumSlotExtend.IsExist(), 5));
+        UnityPlayer.Tap(PopupAquariumSlotExtend.GetInstance().buttonOK, "OK");
         Assert.True(game.Run(() => ai.nAquariumSize == size + 1, 10));
         Assert.Equal(gold - price, GameGlobal.me.m_userInfo.llGameMoney);
 
