@@ -69,10 +69,18 @@ static class Jobs11
         return find();
     }
 
-    // A store purchase as the player makes it: the item's gold row, Buy, then OK.
+    // A store purchase as the player makes it: the item's gold row in its tab (Rod, Consume or Acc/Pet), Buy, then OK.
     public static void Buy(GameSession game, long id)
     {
         PackStore store = Store(game);
+        Func<System.Collections.Generic.List<_FISHING_ITEM_MAST>[], bool> sells = lists => lists.Any(l => l.Any(m => m.llItemId == id));
+        UIStateToggleBtnEx tab = sells(new[] { ItemData.m_listPet, ItemData.m_listAccessory }) ? store.m_buttonAccPet
+            : sells(new[] { ItemData.m_listLine, ItemData.m_listBait, ItemData.m_listPasteBait, ItemData.m_listEnhance, ItemData.m_listAnes, ItemData.m_listStrength, ItemData.m_listEnergy }) ? store.m_buttonLineBaitPastebait : null;
+        if (tab != null)
+        {
+            UnityPlayer.Tap(tab, tab == store.m_buttonAccPet ? "Acc/Pet" : "Consume");
+            Assert.True(game.Run(() => !PopupLoading.IsExist() && store.m_list.Count > 0, 10));
+        }
         UnityPlayer.Tap(Row(store.m_list, r => r.data is _FISHING_ITEM_MAST m && m.llItemId == id && !r.GetComponent<ListItem_ItemHorizon>().m_cash), ItemData.Get(id).strItemName);
         UnityPlayer.Tap(PopupItemStore.GetInstance().m_buttonBuy, "Buy");
         UnityPlayer.Tap(PopupItemOKCancel.GetInstance().m_buttonOK, "OK");
@@ -86,7 +94,7 @@ static class Jobs11
         return GameGlobal.me.m_itemListFish.Concat(GameGlobal.me.m_itemListParts).Where(i => i.GetID() == id).OrderBy(i => i.GetSeq()).Last();
     }
 
-    // My Bag opened from the lobby's menu, and an item's row tapped (in its tab: Fish, or Parts) to open its popup.
+    // My Bag opened from the lobby's menu, and an item's row tapped (in its tab: Fish, General or Parts) to open its popup.
     public static PackMyBag MyBag(GameSession game, GameItem item)
     {
         Lobby(game);
@@ -98,9 +106,10 @@ static class Jobs11
         }
         Assert.True(game.Run(() => PackMyBag.IsExist() && PackMyBag.instance.m_list.Count > 0 && !PopupLoading.IsExist(), 10));
         PackMyBag bag = PackMyBag.instance;
-        if (item != null && GameGlobal.me.m_itemListParts.Contains(item))
+        UIStateToggleBtnEx tab = item == null ? null : GameGlobal.me.m_itemListParts.Contains(item) ? bag.m_buttonParts : GameGlobal.me.m_itemListGeneral.Contains(item) ? bag.m_buttonGeneral : null;
+        if (tab != null)
         {
-            UnityPlayer.Tap(bag.m_buttonParts, "Parts");
+            UnityPlayer.Tap(tab, tab == bag.m_buttonParts ? "Parts" : "General");
             Assert.True(game.Run(() => !PopupLoading.IsExist() && bag.m_list.Count > 0, 10));
         }
         if (item != null) UnityPlayer.Tap(Row(bag.m_list, r => r.data == item), item.m_itemMaster.strItemName);
