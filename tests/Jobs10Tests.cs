@@ -339,22 +339,27 @@ public class Jobs10AquariumTests : IDisposable
         Assert.Null(Jobs10.OnServer(game, aquarium).lstAquariumFishInfo.FirstOrDefault(f => f.llFishSeq == released));
     }
 
-    // A fish moved to a second aquarium (the aquarium picked in the list).
+    // A fish moved from a second aquarium to the first (its row, Move, then the first aquarium's Select in the list).
     [Fact]
     public void MovesAFishBetweenAquariums()
     {
         long aquarium = Jobs10.EmptyAquarium(game);
-        long fish = Jobs10.AquariumFish(game, aquarium, 2);
         Jobs10.Earn(game, 4000, 0);
         AquariumScene scene = Open(aquarium);
         long second = Buy(scene);
+        long fish = Jobs10.AquariumFish(game, second, 2);
         try
         {
+            scene = Open(second);
             Select(scene, fish);
-            scene.OnSelectAquariumToMoveFish(second);
-            Assert.True(game.Run(() => GameGlobal.me.GetAquariumFish(second, fish) != null, 10));
-            Assert.Null(GameGlobal.me.GetAquariumFish(aquarium, fish));
-            Assert.NotNull(Jobs10.OnServer(game, second).lstAquariumFishInfo.FirstOrDefault(f => f.llFishSeq == fish));
+            UnityPlayer.Tap(scene.fishPanel.buttonMove, "Move");
+            Assert.True(game.Run(() => scene.aquariumList.IsShow && scene.aquariumList.aquariumScrollList.Count > 0, 5));
+            AquariumItem first = scene.aquariumList.aquariumScrollList.GetItem(0).GetItem(0);
+            Assert.Equal(aquarium, first.aquariumIdOrSeq);
+            UnityPlayer.Tap(first.buttonView, "Select");
+            Assert.True(game.Run(() => GameGlobal.me.GetAquariumFish(aquarium, fish) != null, 10));
+            Assert.Null(GameGlobal.me.GetAquariumFish(second, fish));
+            Assert.NotNull(Jobs10.OnServer(game, aquarium).lstAquariumFishInfo.FirstOrDefault(f => f.llFishSeq == fish));
         }
         finally { Sell(scene, second); }
     }

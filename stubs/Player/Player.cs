@@ -22,7 +22,7 @@ public static class UnityPlayer
         { "GamePlayScene", new[] { "GamePlayScene", "GameManager/GameManager", "GUIManager/GUIManager", "FisheryManager/FisheryManager", "FightingSystemManager/FightingSystemManager", "FightingSystemManager/FightingSystemManager.m_optCheckResult=true", "FishManager/FishManager", "EnvironmentManager/EnvironmentManager", "EffectManager/EffectManager", "CFadeInOut/CFadeInOut" } },
         { "MakeItemScene", new[] { "CMakeItemScene" } },
         // the aquarium: its SNS button (a screenshot to share), the fish panel (the one the fish list shows) and its buttons, the fish list's rows (a row picks its fish on release), the rare-fish
-        // market (its button and rows) and the fish-set badge
+        // market (its button and rows), the fish-set badge and the aquarium list's View (Select when moving a fish)
         { "AquariumScene", new[] { "AquariumScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true",
             "AquariumScene/Button SNS/UIButtonScaleEx", "AquariumScene/Button SNS/UIButtonScaleEx.scriptWithMethodToInvoke=AquariumScene", "AquariumScene/Button SNS/UIButtonScaleEx.methodToInvoke=OnButtonSNS",
             "AquariumScene.fishPanel=FishPanel", "AquariumScene.fishPanel.buttonSell.scriptWithMethodToInvoke=FishPanel", "AquariumScene.fishPanel.buttonSell.methodToInvoke=OnButtonSell",
@@ -36,7 +36,9 @@ public static class UnityPlayer
             "AquariumScene.rareFishMarket.rareFishList.viewableArea=600,300", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.scriptWithMethodToInvoke=RareFishMarket",
             "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.methodToInvoke=OnSelect", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.whenToInvoke=RELEASE",
             "AquariumScene.fishSetPanel.buttonFishSet.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSet.methodToInvoke=OnButtonSet",
-            "AquariumScene.fishSetPanel.buttonFishSetComplete.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSetComplete.methodToInvoke=OnButtonSet" } },
+            "AquariumScene.fishSetPanel.buttonFishSetComplete.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSetComplete.methodToInvoke=OnButtonSet",
+            "AquariumScene.aquariumList.aquariumListItemContainerPrefab.AquariumListItemContainer.aquariumItems[0].buttonView.scriptWithMethodToInvoke=AquariumItem",
+            "AquariumScene.aquariumList.aquariumListItemContainerPrefab.AquariumListItemContainer.aquariumItems[0].buttonView.methodToInvoke=OnButtonView" } },
         { "DownloadScene", new[] { "DownloadScene", "CheckDownload" } },
         // the test scenes: their tanks' FishManager, the model whose animations it plays, the renderer it orders
         { "AquaScene", new[] { "AquaScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true" } },
