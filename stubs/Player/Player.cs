@@ -40,6 +40,36 @@ public static class UnityPlayer
             "AquariumScene.aquariumList.aquariumListItemContainerPrefab.AquariumListItemContainer.aquariumItems[0].buttonView.scriptWithMethodToInvoke=AquariumItem",
             "AquariumScene.aquariumList.aquariumListItemContainerPrefab.AquariumListItemContainer.aquariumItems[0].buttonView.methodToInvoke=OnButtonView" } },
         { "DownloadScene", new[] { "DownloadScene", "CheckDownload" } },
+        // the mailbox: its buttons' methods, the top anchor where the scene holds it and the list's view
+        { "MailBoxScene", new[] { "MailBoxScene", "MailBoxScene.m_btnCheckAll.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnCheckAll.methodToInvoke=OnBtnCheckAll",
+            "MailBoxScene.m_btnDelete.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnDelete.methodToInvoke=OnBtnDelete",
+            "MailBoxScene.m_btnCombo.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnCombo.methodToInvoke=OnBtnCombo",
+            "MailBoxScene.m_btnCombo1.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnCombo1.methodToInvoke=OnBtnCombo1",
+            "MailBoxScene.m_btnCombo2.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnCombo2.methodToInvoke=OnBtnCombo2",
+            "MailBoxScene.m_btnCombo3.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnCombo3.methodToInvoke=OnBtnCombo3",
+            "MailBoxScene.m_btnChangeListMode.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnChangeListMode.methodToInvoke=OnBtnChangeListMode",
+            "MailBoxScene.m_btnSend.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnSend.methodToInvoke=OnButtonSend",
+            "MailBoxScene.m_topCenterObj.transform.localPosition=0,320,0", "MailBoxScene.m_mailList.viewableArea=600,400" } },
+        // the encyclopedia: a collection's row, "View Collection" and each fish's "more" in the fish list's rows
+        { "FishCollectionScene", new[] { "FishCollectionScene", "FishCollectionScene.m_main.m_groupListItemPrefab.ListItem_ItemCollectionGroup.m_btn.scriptWithMethodToInvoke=ListItem_ItemCollectionGroup",
+            "FishCollectionScene.m_main.m_groupListItemPrefab.ListItem_ItemCollectionGroup.m_btn.methodToInvoke=OnBtnTouched", "FishCollectionScene.m_main.m_groupList.viewableArea=300,600",
+            "FishCollectionScene.m_fishList.m_fishList.viewableArea=600,400", "FishCollectionScene.m_main.m_btnShowCollection.scriptWithMethodToInvoke=FishCollectionScene",
+            "FishCollectionScene.m_main.m_btnShowCollection.methodToInvoke=OnBtnShowFishList",
+            "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[0].m_btnMore.scriptWithMethodToInvoke=CollectionFishListRow",
+            "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[0].m_btnMore.methodToInvoke=OnBtnMore",
+            "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[1].m_btnMore.scriptWithMethodToInvoke=CollectionFishListRow",
+            "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[1].m_btnMore.methodToInvoke=OnBtnMore",
+            "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[2].m_btnMore.scriptWithMethodToInvoke=CollectionFishListRow",
+            "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[2].m_btnMore.methodToInvoke=OnBtnMore" } },
+        // the achievements: the title switch on each row, the two worlds; the hall of fame: its "more" and visit buttons
+        { "AchievementScene", new[] { "AchievementScene", "AchievementScene.achievementListItemPrefab.AchievementListItem.buttonOnOff.scriptWithMethodToInvoke=AchievementListItem",
+            "AchievementScene.achievementListItemPrefab.AchievementListItem.buttonOnOff.methodToInvoke=OnButtonOnOff",
+            "AchievementScene.buttonWorld1.scriptWithMethodToInvoke=AchievementScene", "AchievementScene.buttonWorld1.methodToInvoke=OnButtonWorld1",
+            "AchievementScene.buttonWorld2.scriptWithMethodToInvoke=AchievementScene", "AchievementScene.buttonWorld2.methodToInvoke=OnButtonWorld2" } },
+        { "HallOfFameScene", new[] { "HallOfFameScene", "HallOfFameScene.main.rare.buttonMore.scriptWithMethodToInvoke=HallOfFameScene", "HallOfFameScene.main.rare.buttonMore.methodToInvoke=OnButtonMoreRare",
+            "HallOfFameScene.main.fish.buttonMore.scriptWithMethodToInvoke=HallOfFameScene", "HallOfFameScene.main.fish.buttonMore.methodToInvoke=OnButtonMoreFish",
+            "HallOfFameScene.main.rare.buttonVisitFriend.scriptWithMethodToInvoke=RankInfoMain", "HallOfFameScene.main.rare.buttonVisitFriend.methodToInvoke=OnButtonVisitFriend",
+            "HallOfFameScene.main.fish.buttonVisitFriend.scriptWithMethodToInvoke=RankInfoMain", "HallOfFameScene.main.fish.buttonVisitFriend.methodToInvoke=OnButtonVisitFriend" } },
         // the test scenes: their tanks' FishManager, the model whose animations it plays, the renderer it orders
         { "AquaScene", new[] { "AquaScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true" } },
         { "AquaTestScene", new[] { "AquaTestScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true", "TouchGestureForAqua/TouchGestureForAqua" } },
@@ -78,10 +108,11 @@ public static class UnityPlayer
         // the lobby's top pack: the names its buttons hold (the lobby routes on them)
         { "Prefab/Pack/Pack GameMainTop", new[] { "PackGameMainTop", "PackGameMainTop.m_btnMail.name=PGMT Button Mail", "PackGameMainTop.m_btnMenu.name=PGMT Button Menu", "PackGameMainTop.m_btnClose.name=PGMT Button Close", "PackGameMainTop.m_btnQuest.name=PGMT Button Quest", "PackGameMainTop.m_btnKeepnet.name=PGMT Button Keepnet",
             "PackGameMainTop.m_btnMybag.name=PGMT Button Mybag", "PackGameMainTop.m_btnStore.name=PGMT Button Store", "PackGameMainTop.m_btnCollection.name=PGMT Button Collection", "PackGameMainTop.m_btnRanking.name=PGMT Button Ranking", "PackGameMainTop.m_btnCafe.name=PGMT Button Cafe", "PackGameMainTop.m_btnOption.name=PGMT Button Option", "PackGameMainTop.m_btnAchieve.name=PGMT Button Achieve" } },
-        // the options' switches and their methods, Logout (routed on its name) and X; the sharing popup's X and Facebook
+        // the options' switches and their methods, Logout (routed on its name) and X, the names of its other buttons (the lobby routes on them); the sharing popup's X and Facebook
         { "Prefab/Popup/Popup Option", new[] { "PopupOption", "PopupOption.m_btnBgm.scriptWithMethodToInvoke=PopupOption", "PopupOption.m_btnBgm.methodToInvoke=OnBtnBgm",
             "PopupOption.m_btnEff.scriptWithMethodToInvoke=PopupOption", "PopupOption.m_btnEff.methodToInvoke=OnBtnEff", "PopupOption.m_btnVib.scriptWithMethodToInvoke=PopupOption", "PopupOption.m_btnVib.methodToInvoke=OnBtnVib",
-            "POP Button Logout/UIButtonScaleEx", "POP Button Logout/UIButtonScaleEx.scriptToInvokeEx=PopupOption", "POP Button X/UIButton", "POP Button X/UIButton.scriptWithMethodToInvoke=PopupOption", "POP Button X/UIButton.methodToInvoke=OnBtnX" } },
+            "POP Button Logout/UIButtonScaleEx", "POP Button Logout/UIButtonScaleEx.scriptToInvokeEx=PopupOption", "POP Button X/UIButton", "POP Button X/UIButton.scriptWithMethodToInvoke=PopupOption", "POP Button X/UIButton.methodToInvoke=OnBtnX",
+            "PopupOption.m_btnCharacterChange.name=POP Button ChangeChar", "PopupOption.m_btnTutorial.name=POP Button Tutorial", "PopupOption.m_btnCustomerCenter.name=POP Button CustomerCenter", "PopupOption.m_btnLogin.name=POP Button Login" } },
         { "Prefab/Popup/Popup Facebook", new[] { "PopupFacebook", "Button X/UIButton", "Button X/UIButton.scriptWithMethodToInvoke=PopupFacebook", "Button X/UIButton.methodToInvoke=OnBtnX",
             "Button Facebook/UIButton", "Button Facebook/UIButton.scriptWithMethodToInvoke=PopupFacebook", "Button Facebook/UIButton.methodToInvoke=OnBtnFacebook" } },
         // the premium fisheries popup: its list row prefab (an inspector field) is a list item
@@ -94,8 +125,6 @@ public static class UnityPlayer
             "ListItem_ItemCash.m_Items[1].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[1].m_btnBuy.methodToInvoke=OnBtnBuy",
             "ListItem_ItemCash.m_Items[2].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[2].m_btnBuy.methodToInvoke=OnBtnBuy" } },
         { "Prefab/Pack/Pack Money", new[] { "PackMoney", "PackMoney.m_buttonGameMoney.name=PM Gold", "PackMoney.m_buttonCashMoney.name=PM Cash" } },
-        { "Prefab/Pack/Pack GameMainMenu", new[] { "PackGameMainMenu", "PackGameMainMenu.m_buttonAquarium.name=PGMM Aquarium", "PackGameMainMenu.m_buttonGacha.name=PGMM Gacha",
-            "PackGameMainMenu.m_buttonFriend.name=PGMM Friend", "PackGameMainMenu.m_buttonStart.name=PGMM Start" } },
         // the keepnet's pop-ups, and the aquarium picker whose aquariums' View (Select) takes the fish
         { "Prefab/Popup/Popup Sell Fish", new[] { "PopupSellFish", "PopupSellFish.m_buttonSell.name=PSF Button Sell", "PopupSellFish.m_buttonCancel.name=PSF Button Cancel" } },
         { "Prefab/Popup/Popup Sell Fish All", new[] { "PopupSellFishAll", "PopupSellFishAll.m_buttonSellAll.name=PSFA Button Sell All", "PopupSellFishAll.m_buttonCancel.name=PSFA Button Cancel" } },
@@ -116,9 +145,6 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Gold", new[] { "PopupGold", "PopupGold.m_list.viewableArea=600,400" } },
         { "Prefab/Popup/Popup Stone Shop", new[] { "PopupStoneShop", "PopupStoneShop.m_list.viewableArea=600,400" } },
         { "Prefab/Popup/Popup Charge Result", new[] { "PopupChargeResult", "PopupChargeResult.m_btnClose.name=PCR Close", "PopupChargeResult.m_btnOk.name=PCR OK", "PopupChargeResult.m_btnPurchase.name=PCR Purchase" } },
-        // the small and middle message boxes (a caller appends what its answer is to their names)
-        { "Prefab/Popup/Popup Basic S", new[] { "PopupBasicS", "PopupBasicS.m_buttonOK.name=PopupBasicS OK", "PopupBasicS.m_buttonClose.name=PopupBasicS Close", "PopupBasicS.m_buttonLeft.name=PopupBasicS Left", "PopupBasicS.m_buttonRight.name=PopupBasicS Right" } },
-        { "Prefab/Popup/Popup Basic M", new[] { "PopupBasicM", "PopupBasicM.m_buttonOK.name=PopupBasicM OK", "PopupBasicM.m_buttonClose.name=PopupBasicM Close", "PopupBasicM.m_buttonLeft.name=PopupBasicM Left", "PopupBasicM.m_buttonRight.name=PopupBasicM Right" } },
         // enhancing: the popup, its dialogs, the stone shop's rows, the break dialog and the acquired item's dialog
         { "Prefab/Popup/Popup Enhancing", new[] { "PopupEnhancing", "PopupEnhancing.m_btnEnhancing.name=PEC Enhancing", "PopupEnhancing.m_btnCancel.name=PEC Cancel", "PopupEnhancing.m_btnClose.name=PEC Close Cancel" } },
         { "Prefab/Popup/Popup Enhancing Dialog", new[] { "PopupEnhancingDialog", "PopupEnhancingDialog.m_btnOk.name=PED OK", "PopupEnhancingDialog.m_btnCancel.name=PED Cancel", "PopupEnhancingDialog.m_btnEnhancing.name=PED Enhancing",
@@ -127,9 +153,6 @@ public static class UnityPlayer
             "PopupBreakItemDialog.m_btnCancel.scriptWithMethodToInvoke=PopupBreakItemDialog", "PopupBreakItemDialog.m_btnCancel.methodToInvoke=OnBtnClose" } },
         { "Prefab/Popup/Popup Acquire Item Dialog", new[] { "PopupAcquireItemDialog", "PopupAcquireItemDialog.m_btnOk.name=PAID OK" } },
         // the store's list and its rows (the list's row prefab: the store's inspector field, My Bag's load)
-        // the other scenes' top menu, by the names the scenes route on
-        { "Prefab/Pack/Pack TopMenu", new[] { "PackTopMenu", "PackTopMenu.m_buttonStore.name=PTM Store", "PackTopMenu.m_buttonStoreS.name=PTM Store S", "PackTopMenu.m_buttonMyBag.name=PTM MyBag",
-            "PackTopMenu.m_buttonMyBagS.name=PTM MyBag S", "PackTopMenu.m_buttonKeepnet.name=PTM Keepnet", "PackTopMenu.m_buttonAqua.name=PTM Aqua", "PackTopMenu.m_buttonClose.name=PTM Close" } },
         // the store's tabs and list, its rows 600 wide and 100 high (a pool of views as the list shows them)
         { "Prefab/Pack/Pack Store", new[] { "PackStore", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon", "PackStore.m_list.name=PS List", "PackStore.m_buttonRod.name=PS Rod",
             "PackStore.m_buttonFloat.name=PS Float", "PackStore.m_buttonLineBaitPastebait.name=PS Consume", "PackStore.m_buttonClothHair.name=PS ClothHair", "PackStore.m_buttonAccPet.name=PS AccPet",
@@ -153,10 +176,43 @@ public static class UnityPlayer
             "ListItem_ItemHorizon.m_buttonSlotFish.name=PMB Expansion Fish", "ListItem_ItemHorizon.m_buttonSlotFishConsume.name=PMB Expansion FishConsume",
             "ListItem_ItemHorizon.m_buttonSlotGeneral.name=PMB Expansion General", "ListItem_ItemHorizon.m_buttonSlotParts.name=PMB Expansion Parts" } },
         { "Prefab/ListItem/ListItem StoneShop", new[] { "UIListItemContainerEx", "ListItem_StoneShop", "ListItem_StoneShop.m_btnBuy.scriptWithMethodToInvoke=ListItem_StoneShop", "ListItem_StoneShop.m_btnBuy.methodToInvoke=OnBtnBuy" } },
-        // the friends pack's list rows (PackBuddy loads them by path)
-        { "Prefab/CCO Buddy/ListItem Buddy", new[] { "UIListItemEx", "ListItemBuddy" } },
+        // the lobby's other packs: the names their buttons hold (the scene routes on them) and the level badge
+        { "Prefab/Pack/Pack GameMainMenu", new[] { "PackGameMainMenu", "PackGameMainMenu.m_buttonAquarium.name=PGMM Button Aquarium", "PackGameMainMenu.m_buttonGacha.name=PGMM Button Gacha",
+            "PackGameMainMenu.m_buttonFriend.name=PGMM Button Friend", "PackGameMainMenu.m_buttonStart.name=PGMM Button Start" } },
+        { "Prefab/Pack/Pack Level", new[] { "PackLevel", "PackLevel.m_colliderAvatar.name=PackLevel Collider", "PackLevel.m_buttonUp.name=PackLevel Button Up",
+            "PackLevel.m_buttonDown.name=PackLevel Button Down", "PackLevel.m_buttonLeft.name=PackLevel Button Left", "PackLevel.m_buttonRight.name=PackLevel Button Right" } },
+        { "Prefab/Pack/Pack TopMenu", new[] { "PackTopMenu", "PackTopMenu.m_buttonClose.name=PTM Button Close", "PackTopMenu.m_buttonPause.name=PTM Button Pause",
+            "PackTopMenu.m_buttonOption.name=PTM Button Option", "PackTopMenu.m_buttonKeepnet.name=PTM Button Keepnet", "PackTopMenu.m_buttonMyBag.name=PTM Button MyBag",
+            "PackTopMenu.m_buttonMyBagS.name=PTM Button MyBag S", "PackTopMenu.m_buttonQuest.name=PTM Button Quest", "PackTopMenu.m_buttonStore.name=PTM Button Store",
+            "PackTopMenu.m_buttonStoreS.name=PTM Button Store S", "PackTopMenu.m_buttonAqua.name=PTM Button Aqua" } },
+        { "Prefab/Popup/Popup Profile", new[] { "PopupProfile", "PopupProfile.m_buttonOK.name=PP Button OK" } },
+        { "Prefab/Popup/Popup NoticeFishing", new[] { "PopupNoticeFishing", "PopupNoticeFishing.m_buttonCelebrate.name=PNF Button Celebrate" } },
+        // the quest popup: its tabs and lists call the popup's methods; a quest's popup: its receive and close buttons
+        { "Prefab/Popup/Popup Quest", new[] { "PopupQuest", "PopupQuest.m_btnTab1.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_btnTab1.methodToInvoke=OnBtnTab1",
+            "PopupQuest.m_btnTab2.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_btnTab2.methodToInvoke=OnBtnTab2", "PopupQuest.m_btnTab3.scriptWithMethodToInvoke=PopupQuest",
+            "PopupQuest.m_btnTab3.methodToInvoke=OnBtnTab3", "PopupQuest.m_listCtrlDay.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlDay.methodToInvoke=OnSelectListDay",
+            "PopupQuest.m_listCtrlMain.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlMain.methodToInvoke=OnSelectListMain",
+            "PopupQuest.m_listCtrlMainQuest.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlMainQuest.methodToInvoke=OnSelectMainQuestList" } },
+        { "Prefab/Popup/Popup Quest Content", new[] { "PopupQuestContent", "PopupQuestContent.m_btnX.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnX.methodToInvoke=OnBtnClose",
+            "PopupQuestContent.m_btnOK.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnOK.methodToInvoke=OnBtnOK",
+            "PopupQuestContent.m_btnReceive.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnReceive.methodToInvoke=OnBtnReceive" } },
+        { "Prefab/Popup/Popup Basic S", new[] { "PopupBasicS", "PopupBasicS.m_buttonOK.name=PopupBasicS OK", "PopupBasicS.m_buttonClose.name=PopupBasicS Close",
+            "PopupBasicS.m_buttonLeft.name=PopupBasicS Left", "PopupBasicS.m_buttonRight.name=PopupBasicS Right" } },
+        { "Prefab/Popup/Popup Basic M", new[] { "PopupBasicM", "PopupBasicM.m_buttonOK.name=PopupBasicM OK", "PopupBasicM.m_buttonClose.name=PopupBasicM Close",
+            "PopupBasicM.m_buttonLeft.name=PopupBasicM Left", "PopupBasicM.m_buttonRight.name=PopupBasicM Right" } },
+        // the friends pack, its popup and its list rows (PackBuddy loads them by path; a row 600 wide and 100 high, the lists' views 400 high)
+        { "Prefab/CCO Buddy/Pack Buddy", new[] { "PackBuddy", "PackBuddy.m_buttonBuddy.name=PB Button Top Buddy", "PackBuddy.m_buttonAdd.name=PB Button Top Add",
+            "PackBuddy.m_buttonRanking.name=PB Button Top Rank", "PackBuddy.m_buttonX.name=PB Button Top X", "PackBuddy.m_gift_Button.name=PB Button Gift",
+            "PackBuddy.m_add_ButtonSearch.name=PB Button Search", "PackBuddy.m_add_ButtonRecommend.name=PB Button Recommend", "PackBuddy.m_add_ButtonSurfNick.name=PB Button Surf Nick",
+            "PackBuddy.m_add_ButtonSurfNumber.name=PB Button Surf Number", "PackBuddy.m_buddy_ButtonRemove.name=PB Button Edit",
+            "PackBuddy.m_buddy_List.viewableArea=600,400", "PackBuddy.m_add_ListRec.viewableArea=600,400", "PackBuddy.m_add_ListSch.viewableArea=600,400" } },
+        { "Prefab/CCO Buddy/Popup Buddy", new[] { "PopupBuddy", "PopupBuddy.m_buttonOK.name=PopupBuddy OK", "PopupBuddy.m_buttonClose.name=PopupBuddy Close",
+            "PopupBuddy.m_buttonLeft.name=PopupBuddy Left", "PopupBuddy.m_buttonRight.name=PopupBuddy Right" } },
+        { "Prefab/CCO Buddy/ListItem Buddy", new[] { "UIListItemEx", "ListItemBuddy", "UIListItemEx.width=600", "UIListItemEx.height=100",
+            "ListItemBuddy.m_buttonVisit.name=PBLI Button Visit", "ListItemBuddy.m_buttonGift.name=PBLI Button Gift", "ListItemBuddy.m_buttonRemove.name=PBLI Button Remove" } },
+        { "Prefab/CCO Buddy/Pack BuddyHome/Pack BuddyHome", new[] { "PackBuddyHome", "PackBuddyHome.m_buttonAqua.name=PBH Button Aqua", "PackBuddyHome.m_buttonGift.name=PBH Button Gift" } },
         { "Prefab/CCO Buddy/ListItem Rank", new[] { "UIListItemEx", "ListItemRank" } },
-        { "Prefab/CCO Buddy/ListItem Add", new[] { "UIListItemEx", "ListItemAdd" } },
+        { "Prefab/CCO Buddy/ListItem Add", new[] { "UIListItemEx", "ListItemAdd", "UIListItemEx.width=600", "UIListItemEx.height=100", "ListItemAdd.m_buttonAdd.name=PBLI Button Add" } },
         { "Prefab/CCO Buddy/ListItem Buddy, Gift", new[] { "ListItemBuddyGift" } },
         { "Prefab/CCO Buddy/ListItem Buddy, News", new[] { "UIListItemEx", "ListItemBuddyNews" } },
         // the progress bars of enhancing, breaking and mixing, and the time they fill in
@@ -164,7 +220,8 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Break Item Progress", new[] { "PopupProgress", "PopupProgress.m_totalTime=1" } },
         { "Prefab/Popup/Popup Mix Item Progress", new[] { "PopupProgress", "PopupProgress.m_totalTime=1" } },
         // the attendance popup's day slots, each with its count, check, comment and colour/gray icons (found by name)
-        { "Prefab/Popup/Popup Attendance", new[] { "PopupAttendance", "Image Item/Count/SpriteText", "Image Item/Check/PackedSprite", "Image Item/Comment/PackedSprite", "Image Item/Gray/SimpleSprite", "Image Item/Color/SimpleSprite" } },
+        { "Prefab/Popup/Popup Attendance", new[] { "PopupAttendance", "Image Item/Count/SpriteText", "Image Item/Check/PackedSprite", "Image Item/Comment/PackedSprite", "Image Item/Gray/SimpleSprite", "Image Item/Color/SimpleSprite",
+            "PopupAttendance.m_buttonGetNow.name=PA Button Get Now", "PopupAttendance.m_buttonGetLater.name=PA Button Get Later" } },
         // the equipment slots, each with its named marks that PackSlot looks up by name
         { "Prefab/Pack/Pack Slot", new[] { "PackSlot", "Slots/Count/SpriteText", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Require/PackedSprite",
             "PackSlot.m_slots[0].UIButtonEx.name=Slot 0", "PackSlot.m_slots[1].UIButtonEx.name=Slot 1", "PackSlot.m_slots[2].UIButtonEx.name=Slot 2",
