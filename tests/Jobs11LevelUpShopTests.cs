@@ -44,10 +44,9 @@ public class Jobs11LevelUpShopTests
 
         long gold = GameGlobal.me.MoneyGetGame(), cash = GameGlobal.me.MoneyGetCash();
         int owned = p.items.Where(i => i.llItemId == im.llItemId).Sum(i => i.nRemainCount);
-        list.SetSelectedItem(0);
-        Jobs11.Tap(PackStoreLevelUp.instance, "PSLU List");
-        Jobs11.Tap(PackStoreLevelUp.instance, "PIS Buy");
-        Jobs11.Tap(PackStoreLevelUp.instance, "PIOC OK");
+        UnityPlayer.Tap((UIListItemEx)list.GetItem(0), im.strItemName);
+        UnityPlayer.Tap(PopupItemStore.GetInstance().m_buttonBuy, "Buy");
+        UnityPlayer.Tap(PopupItemOKCancel.GetInstance().m_buttonOK, "OK");
         Assert.True(game.Run(() => GameGlobal.me.MoneyGetGame() != gold || GameGlobal.me.MoneyGetCash() != cash, 10));
         Assert.Equal(payCash ? gold : gold - price, GameGlobal.me.MoneyGetGame());
         Assert.Equal(payCash ? cash - price : cash, GameGlobal.me.MoneyGetCash());
@@ -55,7 +54,7 @@ public class Jobs11LevelUpShopTests
 
         // OK on the equip offer that follows closes the shop (GameGlobal.PSLU_Hide, no close request): the
         // purchase ended the offer, and the regular store sells the item at its full price again
-        Jobs11.Tap(PackStoreLevelUp.instance, "PIOW OK");
+        UnityPlayer.Tap(PopupItemOKWear.GetInstance().m_buttonOK, "OK");
         Assert.True(game.Run(() => !PackStoreLevelUp.IsExist(), 10));
         lock (game.server.game) Assert.Null(game.server.game.Discount(p, im.llItemId));
         Jobs11.Earn(game, 200, 10);

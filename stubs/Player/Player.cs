@@ -21,8 +21,24 @@ public static class UnityPlayer
         { "LoadFisheryScene", new[] { "LoadingFisheryScene", "LoadingBg/LoadingBg" } },
         { "GamePlayScene", new[] { "GamePlayScene", "GameManager/GameManager", "GUIManager/GUIManager", "FisheryManager/FisheryManager", "FightingSystemManager/FightingSystemManager", "FightingSystemManager/FightingSystemManager.m_optCheckResult=true", "FishManager/FishManager", "EnvironmentManager/EnvironmentManager", "EffectManager/EffectManager", "CFadeInOut/CFadeInOut" } },
         { "MakeItemScene", new[] { "CMakeItemScene" } },
-        // the aquarium and its SNS button (a screenshot to share)
-        { "AquariumScene", new[] { "AquariumScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true", "AquariumScene/Button SNS/UIButtonScaleEx", "AquariumScene/Button SNS/UIButtonScaleEx.scriptWithMethodToInvoke=AquariumScene", "AquariumScene/Button SNS/UIButtonScaleEx.methodToInvoke=OnButtonSNS" } },
+        // the aquarium: its SNS button (a screenshot to share), the fish panel (the one the fish list shows) and its buttons, the fish list's rows (a row picks its fish on release), the rare-fish
+        // market (its button and rows), the fish-set badge and the aquarium list's View (Select when moving a fish)
+        { "AquariumScene", new[] { "AquariumScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true",
+            "AquariumScene/Button SNS/UIButtonScaleEx", "AquariumScene/Button SNS/UIButtonScaleEx.scriptWithMethodToInvoke=AquariumScene", "AquariumScene/Button SNS/UIButtonScaleEx.methodToInvoke=OnButtonSNS",
+            "AquariumScene.fishPanel=FishPanel", "AquariumScene.fishPanel.buttonSell.scriptWithMethodToInvoke=FishPanel", "AquariumScene.fishPanel.buttonSell.methodToInvoke=OnButtonSell",
+            "AquariumScene.fishPanel.buttonRelease.scriptWithMethodToInvoke=FishPanel", "AquariumScene.fishPanel.buttonRelease.methodToInvoke=OnButtonRelease",
+            "AquariumScene.fishPanel.buttonMove.scriptWithMethodToInvoke=FishPanel", "AquariumScene.fishPanel.buttonMove.methodToInvoke=OnButtonMove",
+            "AquariumScene.fishPanel.buttonSetDelegate.scriptWithMethodToInvoke=FishPanel", "AquariumScene.fishPanel.buttonSetDelegate.methodToInvoke=OnButtonSetDelegate",
+            "AquariumScene.fishListPanel.listFish.viewableArea=300,500", "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.scriptWithMethodToInvoke=FishListPanel",
+            "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.methodToInvoke=OnSelectFish", "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.whenToInvoke=RELEASE",
+            "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.width=280", "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.height=80",
+            "AquariumScene.buttonRareFishMarket.scriptWithMethodToInvoke=AquariumScene", "AquariumScene.buttonRareFishMarket.methodToInvoke=OnButtonRareFishMarket",
+            "AquariumScene.rareFishMarket.rareFishList.viewableArea=600,300", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.scriptWithMethodToInvoke=RareFishMarket",
+            "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.methodToInvoke=OnSelect", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.whenToInvoke=RELEASE",
+            "AquariumScene.fishSetPanel.buttonFishSet.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSet.methodToInvoke=OnButtonSet",
+            "AquariumScene.fishSetPanel.buttonFishSetComplete.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSetComplete.methodToInvoke=OnButtonSet",
+            "AquariumScene.aquariumList.aquariumListItemContainerPrefab.AquariumListItemContainer.aquariumItems[0].buttonView.scriptWithMethodToInvoke=AquariumItem",
+            "AquariumScene.aquariumList.aquariumListItemContainerPrefab.AquariumListItemContainer.aquariumItems[0].buttonView.methodToInvoke=OnButtonView" } },
         { "DownloadScene", new[] { "DownloadScene", "CheckDownload" } },
         // the mailbox: its buttons' methods, the top anchor where the scene holds it and the list's view
         { "MailBoxScene", new[] { "MailBoxScene", "MailBoxScene.m_btnCheckAll.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnCheckAll.methodToInvoke=OnBtnCheckAll",
@@ -59,6 +75,16 @@ public static class UnityPlayer
         { "AquaTestScene", new[] { "AquaTestScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true", "TouchGestureForAqua/TouchGestureForAqua" } },
         { "FishAnimationTest", new[] { "FishAnimationTest", "FishAI", "FishAnimationTest.m_AnimaitonCount=3" } },
         { "RenderOrderTest", new[] { "RenderOrderTest", "MeshRenderer", "MeshRenderer.material.name=RenderOrderTest" } },
+        // the lucky draw: the machines' list (each machine's button opens its view) and the machine's start buttons
+        { "GachaScene", new[] { "GachaScene", "GachaScene.gachaList.gachaItems[0].type=FISHHOOK", "GachaScene.gachaList.gachaItems[0].button.scriptWithMethodToInvoke=GachaList",
+            "GachaScene.gachaList.gachaItems[0].button.methodToInvoke=OnButtonFISHHOOK", "GachaScene.gachaPlay.buttonStartMoney.scriptWithMethodToInvoke=GachaPlay",
+            "GachaScene.gachaPlay.buttonStartMoney.methodToInvoke=OnButtonStart", "GachaScene.gachaPlay.buttonStartConsecution.scriptWithMethodToInvoke=GachaPlay",
+            "GachaScene.gachaPlay.buttonStartConsecution.methodToInvoke=OnButtonStartConsecution" } },
+        // the keepnet's buttons, as the scene wires them to its script
+        { "KeepnetScene", new[] { "KeepnetScene", "KeepnetScene.m_buttonSell.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonSell.methodToInvoke=OnBtnSell",
+            "KeepnetScene.m_buttonSellAll.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonSellAll.methodToInvoke=OnBtnSellAll",
+            "KeepnetScene.m_buttonMove.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonMove.methodToInvoke=OnButtonMove",
+            "KeepnetScene.m_buttonRelease.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonRelease.methodToInvoke=OnBtnRelease" } },
         { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr", "UnderTheSea/Button Close/UIButton", "UnderTheSea/Button Close/UIButton.scriptWithMethodToInvoke=UnderTheSea", "UnderTheSea/Button Close/UIButton.methodToInvoke=OnBtnClose" } },
     };
 
@@ -91,13 +117,65 @@ public static class UnityPlayer
             "Button Facebook/UIButton", "Button Facebook/UIButton.scriptWithMethodToInvoke=PopupFacebook", "Button Facebook/UIButton.methodToInvoke=OnBtnFacebook" } },
         // the premium fisheries popup: its list row prefab (an inspector field) is a list item
         { "Prefab/Popup/Popup Special", new[] { "CSpecialPopup", "List Item/UIListItem" } },
-        { "Prefab/ListItem/ListItem Gold", new[] { "ListItem_ItemGold" } },
-        { "Prefab/ListItem/ListItem Cash", new[] { "ListItem_ItemCash" } },
+        // the gold and cash shops' list items, three goods each, whose Buy calls its goods' row
+        { "Prefab/ListItem/ListItem Gold", new[] { "ListItem_ItemGold", "ListItem_ItemGold.m_Items[0].m_btnBuy.scriptWithMethodToInvoke=PopupGoldItemRow", "ListItem_ItemGold.m_Items[0].m_btnBuy.methodToInvoke=OnBtnBuy",
+            "ListItem_ItemGold.m_Items[1].m_btnBuy.scriptWithMethodToInvoke=PopupGoldItemRow", "ListItem_ItemGold.m_Items[1].m_btnBuy.methodToInvoke=OnBtnBuy",
+            "ListItem_ItemGold.m_Items[2].m_btnBuy.scriptWithMethodToInvoke=PopupGoldItemRow", "ListItem_ItemGold.m_Items[2].m_btnBuy.methodToInvoke=OnBtnBuy" } },
+        { "Prefab/ListItem/ListItem Cash", new[] { "ListItem_ItemCash", "ListItem_ItemCash.m_Items[0].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[0].m_btnBuy.methodToInvoke=OnBtnBuy",
+            "ListItem_ItemCash.m_Items[1].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[1].m_btnBuy.methodToInvoke=OnBtnBuy",
+            "ListItem_ItemCash.m_Items[2].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[2].m_btnBuy.methodToInvoke=OnBtnBuy" } },
+        { "Prefab/Pack/Pack Money", new[] { "PackMoney", "PackMoney.m_buttonGameMoney.name=PM Gold", "PackMoney.m_buttonCashMoney.name=PM Cash" } },
+        // the keepnet's pop-ups, and the aquarium picker whose aquariums' View (Select) takes the fish
+        { "Prefab/Popup/Popup Sell Fish", new[] { "PopupSellFish", "PopupSellFish.m_buttonSell.name=PSF Button Sell", "PopupSellFish.m_buttonCancel.name=PSF Button Cancel" } },
+        { "Prefab/Popup/Popup Sell Fish All", new[] { "PopupSellFishAll", "PopupSellFishAll.m_buttonSellAll.name=PSFA Button Sell All", "PopupSellFishAll.m_buttonCancel.name=PSFA Button Cancel" } },
+        { "Prefab/Popup/Popup Aquarium SlotExtend", new[] { "PopupAquariumSlotExtend", "PopupAquariumSlotExtend.buttonOK.name=PASE OK", "PopupAquariumSlotExtend.buttonClose.name=PASE Close" } },
+        { "Prefab/Pack/Pack AquariumListSelect", new[] { "PackAquariumListSelect",
+            "PackAquariumListSelect.aquariumListItemContainerPrefab.AquariumListItemContainer.aquariumItems[0].buttonView.scriptWithMethodToInvoke=AquariumItem",
+            "PackAquariumListSelect.aquariumListItemContainerPrefab.AquariumListItemContainer.aquariumItems[0].buttonView.methodToInvoke=OnButtonView" } },
+        // the aquarium's pop-ups: a fish sold, made the profile fish, bought in the market; the fish sets, whose rows' Complete claims a set's reward
+        { "Prefab/Popup/Popup Aquarium Sell", new[] { "PopupAquariumSell", "PopupAquariumSell.buttonOK.name=PAS OK", "PopupAquariumSell.buttonCancel.name=PAS Cancel" } },
+        { "Prefab/Popup/Popup Aquarium SetCancel", new[] { "PopupAquariumSetCancel", "PopupAquariumSetCancel.buttonSet.name=PASC Set", "PopupAquariumSetCancel.buttonCancel.name=PASC Cancel" } },
+        { "Prefab/Popup/Popup Aquarium BuyFish", new[] { "PopupAquariumBuyFish", "PopupAquariumBuyFish.buttonOK.name=PABF OK", "PopupAquariumBuyFish.buttonCancel.name=PABF Cancel" } },
+        { "Prefab/Popup/Popup Aquarium FishSet", new[] { "PopupAquariumFishSet", "PopupAquariumFishSet.listFishSet.viewableArea=600,400",
+            "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonComplete.scriptWithMethodToInvoke=AquariumFishSetListItem",
+            "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonComplete.methodToInvoke=OnButtonComplete",
+            "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.width=560", "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.height=120" } },
+        // the cash and gold shops' and the stone shop's lists, and the area they show
+        { "Prefab/Popup/Popup Cash", new[] { "PopupCash", "PopupCash.m_list.viewableArea=600,400" } },
+        { "Prefab/Popup/Popup Gold", new[] { "PopupGold", "PopupGold.m_list.viewableArea=600,400" } },
+        { "Prefab/Popup/Popup Stone Shop", new[] { "PopupStoneShop", "PopupStoneShop.m_list.viewableArea=600,400" } },
+        { "Prefab/Popup/Popup Charge Result", new[] { "PopupChargeResult", "PopupChargeResult.m_btnClose.name=PCR Close", "PopupChargeResult.m_btnOk.name=PCR OK", "PopupChargeResult.m_btnPurchase.name=PCR Purchase" } },
+        // enhancing: the popup, its dialogs, the stone shop's rows, the break dialog and the acquired item's dialog
+        { "Prefab/Popup/Popup Enhancing", new[] { "PopupEnhancing", "PopupEnhancing.m_btnEnhancing.name=PEC Enhancing", "PopupEnhancing.m_btnCancel.name=PEC Cancel", "PopupEnhancing.m_btnClose.name=PEC Close Cancel" } },
+        { "Prefab/Popup/Popup Enhancing Dialog", new[] { "PopupEnhancingDialog", "PopupEnhancingDialog.m_btnOk.name=PED OK", "PopupEnhancingDialog.m_btnCancel.name=PED Cancel", "PopupEnhancingDialog.m_btnEnhancing.name=PED Enhancing",
+            "PopupEnhancingDialog.m_btnBuyStone.name=PED BuyStone", "PopupEnhancingDialog.m_btnFailOk.name=PED Fail OK", "PopupEnhancingDialog.m_btnRecovering.name=PED Recovering" } },
+        { "Prefab/Popup/Popup Break Item Dialog", new[] { "PopupBreakItemDialog", "PopupBreakItemDialog.m_btnBreak.scriptWithMethodToInvoke=PopupBreakItemDialog", "PopupBreakItemDialog.m_btnBreak.methodToInvoke=OnBtnBreak",
+            "PopupBreakItemDialog.m_btnCancel.scriptWithMethodToInvoke=PopupBreakItemDialog", "PopupBreakItemDialog.m_btnCancel.methodToInvoke=OnBtnClose" } },
+        { "Prefab/Popup/Popup Acquire Item Dialog", new[] { "PopupAcquireItemDialog", "PopupAcquireItemDialog.m_btnOk.name=PAID OK" } },
         // the store's list and its rows (the list's row prefab: the store's inspector field, My Bag's load)
-        { "Prefab/Pack/Pack Store", new[] { "PackStore", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon" } },
-        { "Prefab/Pack/Pack StoreLevelUp", new[] { "PackStoreLevelUp", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon" } },
-        { "Prefab/ListItem/ListItem Item Horizon", new[] { "UIListItemEx", "ListItem_ItemHorizon" } },
-        { "Prefab/ListItem/ListItem StoneShop", new[] { "UIListItemContainerEx", "ListItem_StoneShop" } },
+        // the store's tabs and list, its rows 600 wide and 100 high (a pool of views as the list shows them)
+        { "Prefab/Pack/Pack Store", new[] { "PackStore", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon", "PackStore.m_list.name=PS List", "PackStore.m_buttonRod.name=PS Rod",
+            "PackStore.m_buttonFloat.name=PS Float", "PackStore.m_buttonLineBaitPastebait.name=PS Consume", "PackStore.m_buttonClothHair.name=PS ClothHair", "PackStore.m_buttonAccPet.name=PS AccPet",
+            "PackStore.m_list.m_prefabItem.UIListItemEx.width=600", "PackStore.m_list.m_prefabItem.UIListItemEx.height=100" } },
+        // the item popups of the store and My Bag
+        { "Prefab/Popup/Popup Item Store", new[] { "PopupItemStore", "PopupItemStore.m_buttonBuy.name=PIS Buy", "PopupItemStore.m_buttonCancel.name=PIS Cancel", "PopupItemStore.m_buttonPreview.name=PIS Preview" } },
+        { "Prefab/Popup/Popup Item OKCancel", new[] { "PopupItemOKCancel", "PopupItemOKCancel.m_buttonOK.name=PIOC OK", "PopupItemOKCancel.m_buttonCancel.name=PIOC Cancel", "PopupItemOKCancel.m_buttonCancelTop.name=PIOC Top Cancel",
+            "PopupItemOKCancel.m_buttonExtGold.name=PIOC Ext Gold", "PopupItemOKCancel.m_buttonExtCash.name=PIOC Ext Cash" } },
+        { "Prefab/Popup/Popup Item OKWear", new[] { "PopupItemOKWear", "PopupItemOKWear.m_buttonOK.name=PIOW OK", "PopupItemOKWear.m_buttonWear.name=PIOW Wear", "PopupItemOKWear.m_buttonCancel.name=PIOW Cancel" } },
+        { "Prefab/Popup/Popup Item OK", new[] { "PopupItemOK", "PopupItemOK.m_buttonOK.name=PIO OK", "PopupItemOK.m_buttonCancel.name=PIO Cancel" } },
+        { "Prefab/Popup/Popup Item Sell", new[] { "PopupItemSell", "PopupItemSell.m_buttonSell.name=PITS Sell", "PopupItemSell.m_buttonCancel.name=PITS Cancel", "PopupItemSell.m_buttonX.name=PITS X Cancel" } },
+        { "Prefab/Popup/Popup Item MyBag", new[] { "PopupItemMyBag", "PopupItemMyBag.m_buttonCancel.name=PIMB Cancel", "PopupItemMyBag.m_buttonCancelBottom.name=PIMB Bottom Cancel", "PopupItemMyBag.m_buttonRepair.name=PIMB Repair",
+            "PopupItemMyBag.m_buttonWear.name=PIMB Wear", "PopupItemMyBag.m_buttonSell.name=PIMB Sell", "PopupItemMyBag.m_buttonTakeOff.name=PIMB TakeOff", "PopupItemMyBag.m_buttonGift.name=PIMB Gift",
+            "PopupItemMyBag.m_buttonMix.name=PIMB Mix", "PopupItemMyBag.m_buttonEnhancing.name=PIMB Enhancing", "PopupItemMyBag.m_buttonBreak.name=PIMB Break", "PopupItemMyBag.m_buttonGacha.name=PIMB Gacha" } },
+        // My Bag's tabs and list (its rows: ListItem Item Horizon)
+        { "Prefab/Pack/Pack MyBag", new[] { "PackMyBag", "PackMyBag.m_list.name=PMB List", "PackMyBag.m_buttonFishConsume.name=PMB FishConsume", "PackMyBag.m_buttonFish.name=PMB Fish",
+            "PackMyBag.m_buttonGeneral.name=PMB General", "PackMyBag.m_buttonParts.name=PMB Parts", "PackMyBag.m_buttonTicket.name=PMB Ticket", "PackMyBag.m_buttonClose.name=PMB Close" } },
+        { "Prefab/Pack/Pack StoreLevelUp", new[] { "PackStoreLevelUp", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon", "PackStoreLevelUp.m_list.name=PSLU List",
+            "PackStoreLevelUp.m_buttonClose.name=PSLU Close", "PackStoreLevelUp.m_list.m_prefabItem.UIListItemEx.width=600", "PackStoreLevelUp.m_list.m_prefabItem.UIListItemEx.height=100" } },
+        { "Prefab/ListItem/ListItem Item Horizon", new[] { "UIListItemEx", "ListItem_ItemHorizon", "UIListItemEx.width=600", "UIListItemEx.height=100",
+            "ListItem_ItemHorizon.m_buttonSlotFish.name=PMB Expansion Fish", "ListItem_ItemHorizon.m_buttonSlotFishConsume.name=PMB Expansion FishConsume",
+            "ListItem_ItemHorizon.m_buttonSlotGeneral.name=PMB Expansion General", "ListItem_ItemHorizon.m_buttonSlotParts.name=PMB Expansion Parts" } },
+        { "Prefab/ListItem/ListItem StoneShop", new[] { "UIListItemContainerEx", "ListItem_StoneShop", "ListItem_StoneShop.m_btnBuy.scriptWithMethodToInvoke=ListItem_StoneShop", "ListItem_StoneShop.m_btnBuy.methodToInvoke=OnBtnBuy" } },
         // the lobby's other packs: the names their buttons hold (the scene routes on them) and the level badge
         { "Prefab/Pack/Pack GameMainMenu", new[] { "PackGameMainMenu", "PackGameMainMenu.m_buttonAquarium.name=PGMM Button Aquarium", "PackGameMainMenu.m_buttonGacha.name=PGMM Button Gacha",
             "PackGameMainMenu.m_buttonFriend.name=PGMM Button Friend", "PackGameMainMenu.m_buttonStart.name=PGMM Button Start" } },
@@ -145,7 +223,9 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Attendance", new[] { "PopupAttendance", "Image Item/Count/SpriteText", "Image Item/Check/PackedSprite", "Image Item/Comment/PackedSprite", "Image Item/Gray/SimpleSprite", "Image Item/Color/SimpleSprite",
             "PopupAttendance.m_buttonGetNow.name=PA Button Get Now", "PopupAttendance.m_buttonGetLater.name=PA Button Get Later" } },
         // the equipment slots, each with its named marks that PackSlot looks up by name
-        { "Prefab/Pack/Pack Slot", new[] { "PackSlot", "Slots/Count/SpriteText", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Require/PackedSprite" } },
+        { "Prefab/Pack/Pack Slot", new[] { "PackSlot", "Slots/Count/SpriteText", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Require/PackedSprite",
+            "PackSlot.m_slots[0].UIButtonEx.name=Slot 0", "PackSlot.m_slots[1].UIButtonEx.name=Slot 1", "PackSlot.m_slots[2].UIButtonEx.name=Slot 2",
+            "PackSlot.m_slots[3].UIButtonEx.name=Slot 3", "PackSlot.m_slots[4].UIButtonEx.name=Slot 4", "PackSlot.m_slots[5].UIButtonEx.name=Slot 5" } },
         { "Prefab/Pack/Pack Slot Fighting", new[] { "PackSlotFighting", "Slots/Count/SpriteText", "Slots/Kind/PackedSprite", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Warning/PackedSprite" } },
     };
 
