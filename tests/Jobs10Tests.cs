@@ -201,16 +201,20 @@ public class Jobs10KeepnetTests : IDisposable
         finally { lock (game.server.game) server.nAquariumSize = size; }
     }
 
-    // More slots (the expand row, PASE OK, paid in gold).
+    // More slots (the expand row, then OK, paid in gold).
     [Fact]
     public void BuysMoreSlotsWithGold()
     {
         Jobs10.Earn(game, 3000, 0);
+        Jobs10.CatchFish(game, 1);
         KeepnetScene scene = Open();
+        Assert.False(PopupAquariumSlotExtend.IsExist());
         int size = GameGlobal.me.m_userInfo.nFishTankSize;
         long gold = GameGlobal.me.m_userInfo.llGameMoney;
-        scene.SendMessage("BuySlot");
-        Jobs10.Tap(scene, "PASE OK");
+        UIListItemEx expand = Enumerable.Range(0, scene.m_listFish.Count).Select(i => scene.m_listFish.GetItem(i) as UIListItemEx).First(r => r?.data is _FishTankFishInfo f && f.llFishSeq == -1);
+        UnityPlayer.Tap(expand, "Expand");
+        Assert.True(game.Run(() => PopupAquariumSlotExtend.IsExist(), 5));
+        UnityPlayer.Tap(PopupAquariumSlotExtend.GetInstance().buttonOK, "OK");
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.nFishTankSize == size + 5, 10));
         Assert.Equal(gold - 3000, GameGlobal.me.m_userInfo.llGameMoney);
     }

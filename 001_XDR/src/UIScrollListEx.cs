@@ -9,8 +9,8 @@ using System.Collections.Generic;
 /// runs from 0 (first item at the start) to 1 (last item at the end); dragging past either end
 /// is damped and springs back after release, and a released drag glides on, slowed by
 /// scrollDecelCoef each frame. Items outside the viewable area are hidden, items on its edge are
-/// clipped together with their child sprites and texts. Selecting an item reports the list's
-/// own GameObject to scriptToInvokeEx.
+/// clipped together with their child sprites and texts. Selecting an item invokes the list's
+/// method and reports the list's own GameObject to scriptToInvokeEx.
 /// </summary>
 public class UIScrollListEx : UIScrollList
 {
@@ -279,10 +279,14 @@ public class UIScrollListEx : UIScrollList
 	}
 	
 	/// <summary>
-	/// The handler receives the list's object, not the item.
+	/// The list's method is invoked as UIScrollList's; the handler receives the list's object, not the item.
 	/// </summary>
 	public void DidClick(IUIListObjectEx item)
 	{
+		if (null != scriptWithMethodToInvoke && !string.IsNullOrEmpty(methodToInvoke))
+		{
+			scriptWithMethodToInvoke.Invoke(methodToInvoke, 0);
+		}
 		if (null != scriptToInvokeEx)
 		{
 			scriptToInvokeEx.OnInputEx(gameObject);

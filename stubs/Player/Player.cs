@@ -84,7 +84,8 @@ public static class UnityPlayer
         { "KeepnetScene", new[] { "KeepnetScene", "KeepnetScene.m_buttonSell.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonSell.methodToInvoke=OnBtnSell",
             "KeepnetScene.m_buttonSellAll.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonSellAll.methodToInvoke=OnBtnSellAll",
             "KeepnetScene.m_buttonMove.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonMove.methodToInvoke=OnButtonMove",
-            "KeepnetScene.m_buttonRelease.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonRelease.methodToInvoke=OnBtnRelease" } },
+            "KeepnetScene.m_buttonRelease.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonRelease.methodToInvoke=OnBtnRelease",
+            "KeepnetScene.m_listFish.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_listFish.methodToInvoke=OnListFish" } },
         { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr", "UnderTheSea/Button Close/UIButton", "UnderTheSea/Button Close/UIButton.scriptWithMethodToInvoke=UnderTheSea", "UnderTheSea/Button Close/UIButton.methodToInvoke=OnBtnClose" } },
     };
 
