@@ -90,8 +90,6 @@ static class Jobs10
         game.Run(() => false, 0.5);   // its start-up done
     }
 
-    public static void Tap(MonoBehaviourEx screen, string button) { screen.OnInputEx(new GameObject(button)); }
-
     // closes the shop popups a refused purchase opened
     public static void CloseShops()
     {
@@ -236,17 +234,24 @@ public class Jobs10AquariumTests : IDisposable
             Jobs10.Lobby(game);
         }
         AquariumScene scene = Jobs10.Load<AquariumScene>(game, "AquariumScene");
-        Assert.True(game.Run(() => scene.CurrentUser != null, 10));
-        scene.LoadBackground(aquarium);
-        Assert.True(game.Run(() => scene.CurrentAquarium != null && scene.CurrentAquarium.nDelay > 0, 10), Jobs10.Tail(game));
+        Assert.True(game.Run(() => scene.CurrentUser != null && scene.aquariumList.IsShow, 10), Jobs10.Tail(game));   // it opens on the list
+        Assert.True(UnityPlayer.Tap(Slot(scene, scene.aquariumList.aquariumScrollList, aquarium).buttonView, "View"));
+        Assert.True(game.Run(() => scene.currentAquariumSeq == aquarium && scene.CurrentAquarium.nDelay > 0, 10), Jobs10.Tail(game));
         return scene;
     }
 
-    AquariumItem Item(long idOrSeq)
+    // An aquarium's slot (by its seq, or an aquarium item's id in the Buy list) on a page of the aquarium list (its button).
+    AquariumItem Slot(AquariumScene scene, AquariumScrollList list, long idOrSeq)
     {
-        AquariumItem item = new GameObject("AquariumItem").AddComponent<AquariumItem>();
-        item.aquariumIdOrSeq = idOrSeq;
-        return item;
+        AquariumList aquariums = scene.aquariumList;
+        if (!aquariums.IsShow) Assert.True(UnityPlayer.Tap(scene.buttonAquariumList, "Aquarium List"));
+        else if (aquariums.CurrentMode != AquariumList.Mode.View) Assert.True(UnityPlayer.Tap(aquariums.buttonClose, "Close"));   // back from Buy or Sell
+        // the list's Buy or Sell once it shows them
+        if (list == aquariums.aquariumScrollListBuy) Assert.True(game.Run(() => !aquariums.buttonBuy.IsHidden() && UnityPlayer.Tap(aquariums.buttonBuy, "Buy"), 5));
+        if (list == aquariums.aquariumScrollListSell) Assert.True(game.Run(() => !aquariums.buttonSell.IsHidden() && UnityPlayer.Tap(aquariums.buttonSell, "Sell"), 5));
+        AquariumItem slot = null;
+        Assert.True(game.Run(() => (slot = Enumerable.Range(0, list.Count).SelectMany(i => list.GetItem(i).aquariumItems).FirstOrDefault(a => a.aquariumIdOrSeq == idOrSeq && a.gameObject.activeInHierarchy)) != null, 5));
+        return slot;
     }
 
     // A fish picked in the aquarium's fish list: its row tapped.
@@ -260,36 +265,44 @@ public class Jobs10AquariumTests : IDisposable
         game.Run(() => false, 0.2);   // the fish shown, as a player looks before tapping
     }
 
+    // A Small Aquarium's Buy in the list's Buy page (the Coral one wants level 2), then Buy in its popup.
+    void TapBuy(AquariumScene scene)
+    {
+        Assert.True(UnityPlayer.Tap(Slot(scene, scene.aquariumList.aquariumScrollListBuy, 1711001).buttonBuy, "Small Aquarium"));
+        Assert.True(game.Run(() => PopupAquariumTrade.IsExist(), 5));
+        UnityPlayer.Tap(PopupAquariumTrade.GetInstance().buttonBuy, "Buy");
+    }
+
     long Buy(AquariumScene scene)
     {
         int count = GameGlobal.me.m_userInfo.listAquarium.Count;
-        Item(1711002).OnButtonBuy();
-        Jobs10.Tap(scene, "PAT Buy");
+        TapBuy(scene);
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.listAquarium.Count == count + 1, 10));
         return GameGlobal.me.m_userInfo.listAquarium.Last.Value.llItemSeq;
     }
 
     void Sell(AquariumScene scene, long aquarium)
     {
-        Item(aquarium).OnButtonSell();
-        Jobs10.Tap(scene, "PAT Sell");
+        Assert.True(UnityPlayer.Tap(Slot(scene, scene.aquariumList.aquariumScrollListSell, aquarium).buttonSell, "Sell"));
+        Assert.True(game.Run(() => PopupAquariumTrade.IsExist(), 5));
+        UnityPlayer.Tap(PopupAquariumTrade.GetInstance().buttonSell, "Sell");
         Assert.True(game.Run(() => GameGlobal.me.GetAquariumInfoBySeq(aquarium) == null, 10));
     }
 
-    // Buy a Coral Aquarium with gold (PAT Buy: BuyAquarium, then the AquariumInfo push), then sell it (PAT Sell) for its refund.
+    // Buy a Small Aquarium with gold (the list, Buy, its Buy, then Buy), then sell it (the list, Sell, its Sell, then Sell) for its refund.
     [Fact]
     public void BuysAnAquariumAndSellsIt()
     {
-        Jobs10.Earn(game, 4000, 0);
+        Jobs10.Earn(game, 5000, 0);
         AquariumScene scene = Open(Jobs10.FirstAquarium());
         long gold = GameGlobal.me.m_userInfo.llGameMoney;
         long seq = Buy(scene);
-        Assert.Equal(1711002, GameGlobal.me.m_userInfo.listAquarium.Last.Value.llAquariumItemId);
-        Assert.Equal(4, GameGlobal.me.m_userInfo.listAquarium.Last.Value.nAquariumSize);
-        Assert.Equal(gold - 4000, GameGlobal.me.m_userInfo.llGameMoney);
+        Assert.Equal(1711001, GameGlobal.me.m_userInfo.listAquarium.Last.Value.llAquariumItemId);
+        Assert.Equal(5, GameGlobal.me.m_userInfo.listAquarium.Last.Value.nAquariumSize);
+        Assert.Equal(gold - 5000, GameGlobal.me.m_userInfo.llGameMoney);
 
         Sell(scene, seq);
-        Assert.Equal(gold - 2000, GameGlobal.me.m_userInfo.llGameMoney);
+        Assert.Equal(gold - 2500, GameGlobal.me.m_userInfo.llGameMoney);
         Assert.Null(Jobs10.Me(game).info.listAquarium.FirstOrDefault(a => a.llItemSeq == seq));
     }
 
@@ -303,8 +316,7 @@ public class Jobs10AquariumTests : IDisposable
         try
         {
             int count = GameGlobal.me.m_userInfo.listAquarium.Count;
-            Item(1711002).OnButtonBuy();
-            Jobs10.Tap(scene, "PAT Buy");
+            TapBuy(scene);
             Assert.True(game.Run(() => PopupGold.IsExist() || PopupLogin.IsExist(), 5));
             game.Run(() => false, 0.5);
             Assert.Equal(count, Jobs10.Me(game).info.listAquarium.Count);
@@ -348,7 +360,7 @@ public class Jobs10AquariumTests : IDisposable
     public void MovesAFishBetweenAquariums()
     {
         long aquarium = Jobs10.EmptyAquarium(game);
-        Jobs10.Earn(game, 4000, 0);
+        Jobs10.Earn(game, 5000, 0);
         AquariumScene scene = Open(aquarium);
         long second = Buy(scene);
         long fish = Jobs10.AquariumFish(game, second, 2);
@@ -389,15 +401,16 @@ public class Jobs10AquariumTests : IDisposable
         Assert.True(game.Run(() => ai.nAquariumSize == size + 1, 10));
         Assert.Equal(gold - price, GameGlobal.me.m_userInfo.llGameMoney);
 
-        Item(aquarium).OnButtonMore();
+        lock (game.server.game) Jobs10.Me(game).info.llProfileAquariumItemSeq = GameGlobal.me.m_userInfo.llProfileAquariumItemSeq = 0;
+        UnityPlayer.Tap(Slot(scene, scene.aquariumList.aquariumScrollList, aquarium).buttonMore, "More");
+        Assert.True(game.Run(() => PopupAquariumMore.IsExist(), 5));
         PopupAquariumMore more = PopupAquariumMore.GetInstance();
-        more.textFieldName.Text = "Reef Tank";
+        UnityPlayer.Tap(more.buttonChange, "Change");
+        more.textFieldName.Text = "Reef Tank";   // typed: the text field's commit has no keyboard here
         more.OnCommitName();
         Assert.True(game.Run(() => GameGlobal.me.GetAquariumNickName(aquarium) == "Reef Tank", 10));
 
-        lock (game.server.game) Jobs10.Me(game).info.llProfileAquariumItemSeq = GameGlobal.me.m_userInfo.llProfileAquariumItemSeq = 0;
-        more.SetDelegateState(false);
-        more.OnButtonSetDelegate();
+        UnityPlayer.Tap(more.buttonSetDelegate, "Favorite");
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.llProfileAquariumItemSeq == aquarium, 10));
         PopupAquariumMore.DelInstance();
     }

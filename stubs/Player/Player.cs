@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 public static class UnityPlayer
@@ -22,7 +23,7 @@ public static class UnityPlayer
         { "GamePlayScene", new[] { "GamePlayScene", "GameManager/GameManager", "GUIManager/GUIManager", "FisheryManager/FisheryManager", "FightingSystemManager/FightingSystemManager", "FightingSystemManager/FightingSystemManager.m_optCheckResult=true", "FishManager/FishManager", "EnvironmentManager/EnvironmentManager", "EffectManager/EffectManager", "CFadeInOut/CFadeInOut" } },
         { "MakeItemScene", new[] { "CMakeItemScene" } },
         // the aquarium: its SNS button (a screenshot to share), the fish panel (the one the fish list shows) and its buttons, the fish list's rows (a row picks its fish on release), the rare-fish
-        // market (its button and rows), the fish-set badge and the aquarium list's View (Select when moving a fish)
+        // market (its button and rows), the fish-set badge, the aquarium list (its button, Buy, Sell and Close) and its pages' slots
         { "AquariumScene", new[] { "AquariumScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true",
             "AquariumScene/Button SNS/UIButtonScaleEx", "AquariumScene/Button SNS/UIButtonScaleEx.scriptWithMethodToInvoke=AquariumScene", "AquariumScene/Button SNS/UIButtonScaleEx.methodToInvoke=OnButtonSNS",
             "AquariumScene.fishPanel=FishPanel", "AquariumScene.fishPanel.buttonSell.scriptWithMethodToInvoke=FishPanel", "AquariumScene.fishPanel.buttonSell.methodToInvoke=OnButtonSell",
@@ -37,8 +38,11 @@ public static class UnityPlayer
             "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.methodToInvoke=OnSelect", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.whenToInvoke=RELEASE",
             "AquariumScene.fishSetPanel.buttonFishSet.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSet.methodToInvoke=OnButtonSet",
             "AquariumScene.fishSetPanel.buttonFishSetComplete.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSetComplete.methodToInvoke=OnButtonSet",
-            "AquariumScene.aquariumList.aquariumListItemContainerPrefab.AquariumListItemContainer.aquariumItems[0].buttonView.scriptWithMethodToInvoke=AquariumItem",
-            "AquariumScene.aquariumList.aquariumListItemContainerPrefab.AquariumListItemContainer.aquariumItems[0].buttonView.methodToInvoke=OnButtonView" } },
+            "AquariumScene.buttonAquariumList.scriptWithMethodToInvoke=AquariumScene", "AquariumScene.buttonAquariumList.methodToInvoke=OnButtonListAquarium",
+            "AquariumScene.aquariumList.buttonBuy.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonBuy.methodToInvoke=OnButtonBuy",
+            "AquariumScene.aquariumList.buttonSell.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonSell.methodToInvoke=OnButtonSell",
+            "AquariumScene.aquariumList.buttonClose.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonClose.methodToInvoke=OnButtonClose" }
+            .Concat(AquariumPage("AquariumScene.aquariumList.aquariumListItemContainerPrefab.AquariumListItemContainer")).ToArray() },
         { "DownloadScene", new[] { "DownloadScene", "CheckDownload" } },
         // the mailbox: its buttons' methods, the top anchor where the scene holds it and the list's view
         { "MailBoxScene", new[] { "MailBoxScene", "MailBoxScene.m_btnCheckAll.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnCheckAll.methodToInvoke=OnBtnCheckAll",
@@ -89,6 +93,16 @@ public static class UnityPlayer
         { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr", "UnderTheSea/Button Close/UIButton", "UnderTheSea/Button Close/UIButton.scriptWithMethodToInvoke=UnderTheSea", "UnderTheSea/Button Close/UIButton.methodToInvoke=OnBtnClose" } },
     };
 
+    // an aquarium list's page (its container prefab): five slots, each slot's View, Buy, Sell and More invoking its own AquariumItem
+    static string[] AquariumPage(string container)
+    {
+        var entries = new List<string>();
+        for (int i = 0; i < 5; i++)
+            foreach (string b in new[] { "View", "Buy", "Sell", "More" })
+                entries.AddRange(new[] { container + ".aquariumItems[" + i + "].button" + b + ".scriptWithMethodToInvoke=AquariumItem", container + ".aquariumItems[" + i + "].button" + b + ".methodToInvoke=OnButton" + b });
+        return entries.ToArray();
+    }
+
     // Prefabs whose scripts no caller asks for by GetComponent, or whose content the scripts look for:
     // "Child/Grandchild/Script" puts the script on every object of that path under the prefab (a
     // placeholder of an inspector field is named by its label: m_slots[i] are "Slots"), and
@@ -130,10 +144,12 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Sell Fish", new[] { "PopupSellFish", "PopupSellFish.m_buttonSell.name=PSF Button Sell", "PopupSellFish.m_buttonCancel.name=PSF Button Cancel" } },
         { "Prefab/Popup/Popup Sell Fish All", new[] { "PopupSellFishAll", "PopupSellFishAll.m_buttonSellAll.name=PSFA Button Sell All", "PopupSellFishAll.m_buttonCancel.name=PSFA Button Cancel" } },
         { "Prefab/Popup/Popup Aquarium SlotExtend", new[] { "PopupAquariumSlotExtend", "PopupAquariumSlotExtend.buttonOK.name=PASE OK", "PopupAquariumSlotExtend.buttonClose.name=PASE Close" } },
-        { "Prefab/Pack/Pack AquariumListSelect", new[] { "PackAquariumListSelect",
-            "PackAquariumListSelect.aquariumListItemContainerPrefab.AquariumListItemContainer.aquariumItems[0].buttonView.scriptWithMethodToInvoke=AquariumItem",
-            "PackAquariumListSelect.aquariumListItemContainerPrefab.AquariumListItemContainer.aquariumItems[0].buttonView.methodToInvoke=OnButtonView" } },
+        { "Prefab/Pack/Pack AquariumListSelect", new[] { "PackAquariumListSelect" }.Concat(AquariumPage("PackAquariumListSelect.aquariumListItemContainerPrefab.AquariumListItemContainer")).ToArray() },
         // the aquarium's pop-ups: a fish sold, made the profile fish, bought in the market; the fish sets, whose rows' Complete claims a set's reward
+        { "Prefab/Popup/Popup Aquarium Trade", new[] { "PopupAquariumTrade", "PopupAquariumTrade.buttonBuy.name=PAT Buy", "PopupAquariumTrade.buttonSell.name=PAT Sell" } },
+        { "Prefab/Popup/Popup Aquarium More", new[] { "PopupAquariumMore", "PopupAquariumMore.buttonChange.scriptWithMethodToInvoke=PopupAquariumMore", "PopupAquariumMore.buttonChange.methodToInvoke=OnButtonChange",
+            "PopupAquariumMore.buttonSlotExtend.scriptWithMethodToInvoke=PopupAquariumMore", "PopupAquariumMore.buttonSlotExtend.methodToInvoke=OnButtonSlotExtend",
+            "PopupAquariumMore.buttonSetDelegate.scriptWithMethodToInvoke=PopupAquariumMore", "PopupAquariumMore.buttonSetDelegate.methodToInvoke=OnButtonSetDelegate" } },
         { "Prefab/Popup/Popup Aquarium Sell", new[] { "PopupAquariumSell", "PopupAquariumSell.buttonOK.name=PAS OK", "PopupAquariumSell.buttonCancel.name=PAS Cancel" } },
         { "Prefab/Popup/Popup Aquarium SetCancel", new[] { "PopupAquariumSetCancel", "PopupAquariumSetCancel.buttonSet.name=PASC Set", "PopupAquariumSetCancel.buttonCancel.name=PASC Cancel" } },
         { "Prefab/Popup/Popup Aquarium BuyFish", new[] { "PopupAquariumBuyFish", "PopupAquariumBuyFish.buttonOK.name=PABF OK", "PopupAquariumBuyFish.buttonCancel.name=PABF Cancel" } },
