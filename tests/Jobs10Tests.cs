@@ -70,6 +70,24 @@ static class Jobs10
         return seq;
     }
 
+    // A keepnet's fish moved into the first aquarium by taps (the lobby's menu, Keepnet, the fish's row, Move, the aquarium's
+    // Select); the game then asks for that aquarium's production and fish sets.
+    public static void MoveToAquarium(GameSession game, _FishTankFishInfo fish)
+    {
+        Jobs11.Lobby(game);
+        UnityPlayer.Tap(PackGameMainTop.instance.m_btnMenu, "Menu");
+        UnityPlayer.Tap(PackGameMainTop.instance.m_btnKeepnet, "Keepnet");
+        KeepnetScene scene = null;
+        UIListItemEx row = null;
+        Assert.True(game.Run(() => (scene = (KeepnetScene)UnityEngine.Object.FindObjectOfType(typeof(KeepnetScene))) != null
+            && (row = Enumerable.Range(0, scene.m_listFish.Count).Select(i => scene.m_listFish.GetItem(i) as UIListItemEx).FirstOrDefault(r => r?.data is _FishTankFishInfo f && f.llFishSeq == fish.llFishSeq)) != null, 10));
+        UnityPlayer.Tap(row, "fish " + fish.llFishSeq);
+        UnityPlayer.Tap(scene.m_buttonMove, "Move");
+        Assert.True(game.Run(() => PackAquariumListSelect.IsExist() && PackAquariumListSelect.GetInstance().aquariumScrollList.Count > 0, 5));
+        UnityPlayer.Tap(PackAquariumListSelect.GetInstance().aquariumScrollList.GetItem(0).GetItem(0).buttonView, "Select");
+        Assert.True(game.Run(() => GameGlobal.me.GetAquariumFish(FirstAquarium(), fish.llFishSeq) != null, 10));
+    }
+
     public static _FISHING_AquariumInfo OnServer(GameSession game, long aquarium) { return Me(game).info.listAquarium.First(a => a.llItemSeq == aquarium); }
 
     public static long FirstAquarium() { return GameGlobal.me.m_userInfo.listAquarium.First.Value.llItemSeq; }
@@ -546,12 +564,11 @@ public class Jobs10PetTests : IDisposable
     [Fact]
     public void PinkyCollectsTheCoinsOfFullAquariums()
     {
-        Pinky pinky = Wear<Pinky>(2711001);
         long aquarium = Jobs10.EmptyAquarium(game);
-        Jobs10.AquariumFish(game, aquarium, 3, 4);
         _FISHING_AquariumInfo server = Jobs10.OnServer(game, aquarium);
         lock (game.server.game) { server.dStackedValue = server.llProduceMax - 0.001; game.server.game.aquaTime[(Jobs10.Me(game).no, aquarium)] = DateTime.Now; }   // a moment from full
-        NetFish.instance.Send_AquariumProduceInfo(aquarium);
+        Jobs10.MoveToAquarium(game, Jobs10.CatchFish(game, 3, 4));
+        Pinky pinky = Wear<Pinky>(2711001);
         // GoldFull comes from the timer set for the moment it fills (or from the 20-second check)
         Assert.True(game.Run(() => pinky.m_state == PetState.eMaxGold, 25));
 
@@ -569,12 +586,11 @@ public class Jobs10PetTests : IDisposable
     [Fact]
     public void SetPetPicksUpFinishedSets()
     {
-        PetAquaSetPickup pet = Wear<PetAquaSetPickup>(2711002);
         long aquarium = Jobs10.EmptyAquarium(game);
         Jobs10.AquariumFish(game, aquarium, 1);
-        Jobs10.AquariumFish(game, aquarium, 2);
+        Jobs10.MoveToAquarium(game, Jobs10.CatchFish(game, 2));   // the set complete: the game asks for its production
+        PetAquaSetPickup pet = Wear<PetAquaSetPickup>(2711002);
         GameServer.Member p = Jobs10.Me(game);
-        NetFish.instance.Send_AquariumSetCollectionProduceRefresh(aquarium);
         Assert.True(game.Run(() => AquariumSetData.GetProduceInfo().Any(i => i.llAquariumSeq == aquarium && i.bSetCollection), 10));
         lock (game.server.game) game.server.game.setStart[(p.no, aquarium, 1)] -= 3600;   // an hour later
         NetFish.instance.Send_AquariumSetCollectionProduceRefresh(aquarium);
