@@ -251,8 +251,10 @@ public class Jobs10AquariumTests : IDisposable
             Jobs9.Downloader(game);
             Jobs10.Lobby(game);
         }
-        AquariumScene scene = Jobs10.Load<AquariumScene>(game, "AquariumScene");
-        Assert.True(game.Run(() => scene.CurrentUser != null && scene.aquariumList.IsShow, 10), Jobs10.Tail(game));   // it opens on the list
+        AquariumScene before = AquariumScene.Instance, scene = null;
+        Jobs11.Lobby(game);
+        UnityPlayer.Tap(PackGameMainMenu.instance.m_buttonAquarium, "Aquarium");
+        Assert.True(game.Run(() => (scene = AquariumScene.Instance) != null && scene != before && scene.CurrentUser != null && scene.aquariumList.IsShow, 10), Jobs10.Tail(game));   // it opens on the list
         Assert.True(UnityPlayer.Tap(Slot(scene, scene.aquariumList.aquariumScrollList, aquarium).buttonView, "View"));
         Assert.True(game.Run(() => scene.currentAquariumSeq == aquarium && scene.CurrentAquarium.nDelay > 0, 10), Jobs10.Tail(game));
         return scene;
@@ -433,7 +435,7 @@ public class Jobs10AquariumTests : IDisposable
         PopupAquariumMore.DelInstance();
     }
 
-    // Coins produced over time (the aquarium's production as it opens), collected from the production panel.
+    // Coins produced over time (the aquarium's production as it opens), collected from the production panel's Collect.
     [Fact]
     public void ProducesCoinsAndCollectsThem()
     {
@@ -447,7 +449,9 @@ public class Jobs10AquariumTests : IDisposable
         game.Run(() => false, 0.2);
         lock (game.server.game) game.server.game.aquaTime[(Jobs10.Me(game).no, aquarium)] -= TimeSpan.FromHours(10);   // ten hours later
         long gold = GameGlobal.me.m_userInfo.llGameMoney;
-        scene.SendGetAquariumStackPoint();
+        scene = Open(aquarium);   // the aquarium left and opened again
+        Assert.True(game.Run(() => scene.CurrentAquarium.dStackedValue >= 10 * perHour, 10));
+        Assert.True(game.Run(() => UnityPlayer.Tap(scene.productionPanel.buttonCollect, "Collect"), 5));
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.llGameMoney >= gold + 10 * perHour, 10));
         Assert.True(GameGlobal.me.m_userInfo.llGameMoney <= gold + 10 * perHour + 1);
         Assert.True(Jobs10.OnServer(game, aquarium).dStackedValue < 1);
@@ -469,7 +473,7 @@ public class Jobs10AquariumTests : IDisposable
         int before = bait();
 
         lock (game.server.game) game.server.game.setStart[(p.no, aquarium, 1)] -= 3600;   // an hour later
-        NetFish.instance.Send_AquariumSetCollectionProduceRefresh(aquarium);
+        scene = Open(aquarium);   // the aquarium left and opened again
         Assert.True(game.Run(() => !scene.fishSetPanel.buttonFishSetComplete.IsHidden(), 10));   // the badge says complete
         UnityPlayer.Tap(scene.fishSetPanel.buttonFishSetComplete, "Fish Sets");
         Assert.True(game.Run(() => PopupAquariumFishSet.IsExist() && PopupAquariumFishSet.GetInstance().listFishSet.Count > 0, 5));
@@ -478,8 +482,7 @@ public class Jobs10AquariumTests : IDisposable
         Assert.True(game.Run(() => !row.buttonComplete.IsHidden(), 5));
         UnityPlayer.Tap(row.buttonComplete, "Complete");
         Assert.True(game.Run(() => bait() == before + 50, 10));
-        NetFish.instance.Send_AquariumSetCollectionProduceRefresh(aquarium);
-        Assert.True(game.Run(() => set().llProduceSec < 60, 10));
+        Assert.True(game.Run(() => set().llProduceSec < 60, 10));   // the claim's refresh: the set starts again
     }
 
     // Buy a Clownfish in the rare-fish market (picked in the list, then PABF OK), paid in cash, into the aquarium on screen.

@@ -23,7 +23,7 @@ public static class UnityPlayer
         { "GamePlayScene", new[] { "GamePlayScene", "GameManager/GameManager", "GUIManager/GUIManager", "FisheryManager/FisheryManager", "FightingSystemManager/FightingSystemManager", "FightingSystemManager/FightingSystemManager.m_optCheckResult=true", "FishManager/FishManager", "EnvironmentManager/EnvironmentManager", "EffectManager/EffectManager", "CFadeInOut/CFadeInOut" } },
         { "MakeItemScene", new[] { "CMakeItemScene" } },
         // the aquarium: its SNS button (a screenshot to share), the fish panel (the one the fish list shows) and its buttons, the fish list's rows (a row picks its fish on release), the rare-fish
-        // market (its button and rows), the fish-set badge, the aquarium list (its button, Buy, Sell and Close) and its pages' slots
+        // market (its button and rows), the fish-set badge, the production's Collect, the aquarium list (its button, Buy, Sell and Close) and its pages' slots
         { "AquariumScene", new[] { "AquariumScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true",
             "AquariumScene/Button SNS/UIButtonScaleEx", "AquariumScene/Button SNS/UIButtonScaleEx.scriptWithMethodToInvoke=AquariumScene", "AquariumScene/Button SNS/UIButtonScaleEx.methodToInvoke=OnButtonSNS",
             "AquariumScene.fishPanel=FishPanel", "AquariumScene.fishPanel.buttonSell.scriptWithMethodToInvoke=FishPanel", "AquariumScene.fishPanel.buttonSell.methodToInvoke=OnButtonSell",
@@ -38,6 +38,7 @@ public static class UnityPlayer
             "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.methodToInvoke=OnSelect", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.whenToInvoke=RELEASE",
             "AquariumScene.fishSetPanel.buttonFishSet.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSet.methodToInvoke=OnButtonSet",
             "AquariumScene.fishSetPanel.buttonFishSetComplete.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSetComplete.methodToInvoke=OnButtonSet",
+            "AquariumScene.productionPanel.buttonCollect.scriptWithMethodToInvoke=ProductionPanel", "AquariumScene.productionPanel.buttonCollect.methodToInvoke=OnButtonCollect",
             "AquariumScene.buttonAquariumList.scriptWithMethodToInvoke=AquariumScene", "AquariumScene.buttonAquariumList.methodToInvoke=OnButtonListAquarium",
             "AquariumScene.aquariumList.buttonBuy.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonBuy.methodToInvoke=OnButtonBuy",
             "AquariumScene.aquariumList.buttonSell.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonSell.methodToInvoke=OnButtonSell",
