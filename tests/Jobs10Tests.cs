@@ -400,7 +400,7 @@ public class Jobs10AquariumTests : IDisposable
         finally { Sell(scene, second); }
     }
 
-    // One more slot (the fish list's Expand, then OK, paid in gold), a new name (PopupAquariumMore), the representative aquarium.
+    // One more slot (the fish list's Expand, then OK, paid in gold), a new name and the favourite aquarium (its slot's More in the list: Change, the name, Favorite).
     [Fact]
     public void AddsASlotRenamesAndMakesItRepresentative()
     {
