@@ -764,7 +764,7 @@ public class CWorldMapScene : MonoBehaviourEx
         return string.Empty;
     }
 
-    public void GoFishery(_FISHING_FisheryPointMastInfo pointMast)
+    public bool GoFishery(_FISHING_FisheryPointMastInfo pointMast)
     {
         m_netCollider.transform.localPosition = new Vector3(0.0f, 0.0f, m_nNetDepth);
 
@@ -773,7 +773,7 @@ public class CWorldMapScene : MonoBehaviourEx
         {
             m_netCollider.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
             ShowPopup(msg);
-            return;
+            return false;
         }
 
         // Normal fishing clears the competition type and id so the fishery scene does not carry
@@ -788,6 +788,7 @@ public class CWorldMapScene : MonoBehaviourEx
         // Once an entry request is sent, push handlers stop refreshing the map and competition
         // panel.
         m_bGoFishery = true;
+        return true;
     }
 
     /// <summary>

@@ -308,6 +308,7 @@ public class GameManager : MonoBehaviour
 		player.Release();
 		
 		player = null;
+		fishingLine.SetActive(false);
 		fishingLine = null;
 		fishingFloat = null;
 		mainCamera = null;

@@ -860,13 +860,12 @@ public class PointPopup : MonoBehaviour
     // 낚시터 입장
     public void GoFish(_FISHING_FisheryPointMastInfo pointMast)
     {
-        // Entering a fishery takes time, so repeat taps are ignored until this component is
-        // recreated.
+        // Entering a fishery takes time, so repeat taps are ignored once the map has asked for an
+        // entry; a spot the map refuses leaves the others open.
         if (m_bClickedGoFish == false)
         {
             SoundManager.GetInstance().Play("fish_button", false, false, false);
-            m_worldMapScene.GoFishery(pointMast);
-            m_bClickedGoFish = true;
+            m_bClickedGoFish = m_worldMapScene.GoFishery(pointMast);
         }
     }
 

@@ -55,6 +55,9 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Attendance", new[] { "PopupAttendance", "Image Item/Count/SpriteText", "Image Item/Check/PackedSprite", "Image Item/Comment/PackedSprite", "Image Item/Gray/SimpleSprite", "Image Item/Color/SimpleSprite" } },
         // the equipment slots, each with its named marks that PackSlot looks up by name
         { "Prefab/Pack/Pack Slot", new[] { "PackSlot", "Slots/Count/SpriteText", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Require/PackedSprite" } },
+        // the characters' rod (the placeholder that stands for the equipped rod's model) with its named parts
+        { "Prefab/Character/Boy_Prefab", new[] { "Player", "Rod Model/fish_position/", "Rod Model/line_position/" } },
+        { "Prefab/Character/Girl_Prefab", new[] { "Player", "Rod Model/fish_position/", "Rod Model/line_position/" } },
         { "Prefab/Pack/Pack Slot Fighting", new[] { "PackSlotFighting", "Slots/Count/SpriteText", "Slots/Kind/PackedSprite", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Warning/PackedSprite" } },
     };
 
