@@ -11,9 +11,10 @@ public class Jobs9Fishing : System.IDisposable
     public Jobs9Fishing(GameSession game) { this.game = game; game.Ready(); random = Jobs9.Field<System.Random>(game.server.game, "_random"); }
     public void Dispose() { Jobs9.ServerRandom(game, random); Time.timeScale = 1; }
 
-    // World map -> spot 103 -> its download -> GamePlayScene; the cast (GUIManager.CastingStart) gets the
-    // server's fish, the hook is tapped on the bite, the grab tapped over a note wins the fight, and the
-    // landing puts the catch in the fish tank and the fishing log with its experience.
+    // World map -> spot 103 -> its download -> GamePlayScene; the cast button tapped (its gauge, then the
+    // cast) gets the server's fish, the hook is tapped on the bite, the grab tapped over a note wins the fight,
+    // and the landing puts the catch in the fish tank and the fishing log with its experience; the landing's
+    // fishing button goes back for a second fish in the same visit.
     [Fact]
     public void CastFightsAndLandsAFish()
     {
@@ -30,6 +31,12 @@ public class Jobs9Fishing : System.IDisposable
         Assert.Contains(GUIManager.GetInstance().cashedLandingMsg.nFishId, RegionData.GetFisheryPoint(103).vecFishId);
         Assert.Equal(log + 1, me.lstFishingLogInfo.Count);
         Assert.True(me.nLevel > level || me.nEP > ep);
+
+        // the landing's fishing button: a second fish in the same visit
+        Jobs9.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");
+        Jobs9.CastAndHook(game);
+        Jobs9.Fight(game);
+        Assert.True(game.Run(() => me.lstFishTank.Count == tank + 2, 15));
         Jobs9.Leave(game);
     }
 
@@ -46,7 +53,7 @@ public class Jobs9Fishing : System.IDisposable
         long cash = GameGlobal.me.MoneyGetCash();
         int retries = gm.m_nRemainRetryCount, tank = GameGlobal.me.m_userInfo.lstFishTank.Count;
         Assert.True(retries > 0 && cost > 0);
-        TapRetryPopup("PRF Button Retry");
+        Jobs9.Tap(game, PopupRetryFight.GetInstance().m_buttonRetry, "PRF Button Retry");
         Assert.True(game.Run(() => Jobs9.State == eFightingState.Fighting, 20));
         Assert.Equal(cash - cost, GameGlobal.me.MoneyGetCash());
         Assert.Equal(retries - 1, (int)gm.m_nRemainRetryCount);
@@ -68,7 +75,7 @@ public class Jobs9Fishing : System.IDisposable
         {
             Cash(cost - 1);
             int asked = Asked("ReHookingFishToS");
-            TapRetryPopup("PRF Button Retry");
+            Jobs9.Tap(game, PopupRetryFight.GetInstance().m_buttonRetry, "PRF Button Retry");
             Assert.True(game.Run(() => PopupCash.IsExist() || PopupLogin.IsExist(), 5));
             game.Run(() => false, 1);
             Assert.True(PopupRetryFight.IsExist());
@@ -79,7 +86,7 @@ public class Jobs9Fishing : System.IDisposable
         if (PopupCash.IsExist()) PopupCash.DelInstance();
         if (PopupLogin.IsExist()) PopupLogin.DelInstance();
 
-        TapRetryPopup("PRF Button Close");
+        Jobs9.Tap(game, PopupRetryFight.GetInstance().m_buttonClose, "PRF Button Close");
         Assert.True(game.Run(() => GUIManager.GetInstance().GetState() == eGUIState.eReady, 15));
         Assert.Equal(Jobs9.Weather(103), GameState.m_nWeather);
         Assert.Equal((eWeather)Jobs9.Weather(103), Jobs9.Field<eWeather>(EnvironmentManager.GetInstance(), "currWeather"));
@@ -88,7 +95,7 @@ public class Jobs9Fishing : System.IDisposable
 
     // The catch just landed is released (the landing pack's release button, which the landing's bCanReleaseRecent
     // enables; then the confirm popup's OK): it leaves the fish tank and its release reward (its type's bait)
-    // comes, the money unchanged.
+    // comes, the money unchanged; the reward popup's OK goes back to the ready, where the next cast lands a fish.
     [Fact]
     public void ReleasesTheLastCatchForItsReward()
     {
@@ -103,14 +110,21 @@ public class Jobs9Fishing : System.IDisposable
         long bait = FishData.GetTypeMaster(last.fishInfo.nFishType).vecBait[0], gold = me.llGameMoney, cash = me.llCashMoney;
         int baits = Count(bait);
 
-        Assert.True(game.Run(() => PackLanding.instance != null, 15));
-        PackLanding.instance.OnButtonReleaseFish();
-        PopupBasicM.GetInstance().OnInputEx(new GameObject("PopupBasicM Button_OK_ReleaseFish"));
+        Assert.True(game.Run(() => PackLanding.instance != null && PackLanding.instance.m_buttonReleaseFish.gameObject.activeInHierarchy, 15));
+        Jobs9.Tap(game, PackLanding.instance.m_buttonReleaseFish, "Release");
+        Jobs9.Tap(game, PopupBasicM.GetInstance().m_buttonLeft, "Release (OK)");
         Assert.True(game.Run(() => me.lstFishTank.Count == tank, 10));
         Assert.DoesNotContain(me.lstFishTank, f => f.llFishSeq == last.llFishSeq);
         Assert.Equal(baits + FishData.GetTypeMaster(last.fishInfo.nFishType).nReleaseType * ItemData.Get(bait).nBuyCount, Count(bait));
         Assert.Equal(gold, me.llGameMoney);
         Assert.Equal(cash, me.llCashMoney);
+        // the reward's popup: its OK goes on to the next cast
+        PopupLanding reward = null;
+        Assert.True(game.Run(() => (reward = (PopupLanding)Object.FindObjectOfType(typeof(PopupLanding))) != null, 10));
+        Jobs9.Tap(game, reward.m_buttonOK, "PopupLanding Button OK");
+        Assert.True(game.Run(() => GUIManager.GetInstance().GetState() == eGUIState.eReady, 15));
+        Jobs9.CastAndHook(game);
+        Jobs9.Fight(game);
         Jobs9.Leave(game);
     }
 
@@ -125,7 +139,7 @@ public class Jobs9Fishing : System.IDisposable
         try
         {
             bait.m_item.nRemainCount = 0;
-            GUIManager.GetInstance().SendMessage("OnButtonCasting");
+            Jobs9.Tap(game, GUIManager.GetInstance().m_playUI.m_buttonCasting, "Cast");
             Assert.True(game.Run(() => PopupBasicS.IsExist(), 5));
             Assert.Equal(GameString.strCantCasting_Title, PopupBasicS.GetInstance().m_textTitle.Text);
             game.Run(() => false, 1);
@@ -164,9 +178,6 @@ public class Jobs9Fishing : System.IDisposable
         Assert.True(game.Run(() => PopupRetryFight.IsExist(), 30));
         Time.timeScale = 1;
     }
-
-    // a tap on the retry popup's button (the popup passes it on to GUIManager.OnInputEx)
-    static void TapRetryPopup(string button) { PopupRetryFight.GetInstance().OnInputEx(new GameObject(button)); }
 
     sealed class BigFish : System.Random { public override double NextDouble() { return 0.9; } }
 

@@ -28,14 +28,23 @@ static class Jobs9
         return CWorldMapScene.GetInstance();
     }
 
-    // Leaves the fishery the test entered and goes back to the lobby.
+    // Leaves the fishery the test entered by its pause menu (PTM Button Pause, then PPB Main) for the lobby.
     public static void Leave(GameSession game)
     {
         // a fishery's download still running would change the scene later on
         game.Run(() => Application.loadedLevelName != "LoadFisheryScene" || DownloadManager.dwScript == null, 15);
-        NetFish.instance.Send_EXIT_FisheryInfo();
-        Application.LoadLevel("GameMainScene");
+        if (PackLanding.instance != null) Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");   // from a landing, back to the ready first
+        Tap(game, PackTopMenu.instance.m_buttonPause, "PTM Button Pause");
+        Tap(game, PopupPause.GetInstance().m_buttonMain, "PPB Main");
         Assert.True(game.Run(() => Application.loadedLevelName == "GameMainScene" && NetFish.instance.IsGameMainLoaded(), 30));
+    }
+
+    // the player's tap on a control once it is shown, and the frames until its handler ran
+    public static void Tap(GameSession game, AutoSpriteControlBase control, string label)
+    {
+        game.Run(() => control.gameObject.activeInHierarchy, 10);
+        Assert.True(UnityPlayer.Tap(control, label), label + " is not shown");
+        game.Run(() => false, 0.1);
     }
 
     // The downloader that fetches a fishery's pack, made at DownloadScene as after the logo.
@@ -67,22 +76,25 @@ static class Jobs9
 
     public static eFightingState State { get { return FightingSystemManager.GetInstance().GetFightingState(); } }
 
-    // the cast (GUIManager.CastingStart) and the hook tapped on the bite: the fight begins
+    // the cast button tapped twice (its gauge starts, then stops), and the hook tapped on the bite: the fight begins
     public static void CastAndHook(GameSession game)
     {
-        GUIManager.GetInstance().CastingStart(true);
+        PlayUI ui = GUIManager.GetInstance().m_playUI;
+        Tap(game, ui.m_buttonCasting, "Cast");
+        Tap(game, ui.m_buttonCasting, "Cast");
         bool hooked = false;
         Assert.True(game.Run(() => {
-            if (State == eFightingState.Biting && !hooked) { hooked = true; GUIManager.GetInstance().SendMessage("OnButtonHooking"); }
+            if (State == eFightingState.Biting && !hooked) hooked = UnityPlayer.Tap(ui.m_buttonHooking, "Hook");
             return State == eFightingState.Fighting; }, 30));
     }
 
-    // the grab tapped over a note wins the fight
+    // the grab tapped over a note wins the fight, and the landing shows its buttons
     public static void Fight(GameSession game)
     {
         Assert.True(game.Run(() => {
-            if (State == eFightingState.Fighting && OverANote()) GUIManager.GetInstance().SendMessage("OnButtonHit");
+            if (State == eFightingState.Fighting && OverANote()) UnityPlayer.Tap(GUIManager.GetInstance().m_playUI.m_buttonHit, "Grab");
             return State == eFightingState.Result; }, 60));
+        Assert.True(game.Run(() => PackLanding.instance != null && PackLanding.instance.m_buttonFishing.gameObject.activeInHierarchy, 20));
     }
 
     // the moving grab stands over an active note's box, well inside its good zone: when a player taps

@@ -18,7 +18,11 @@ public static class UnityPlayer
         { "NewWorldMapScene", new[] { "WorldMap/CWorldMapScene" } },
         { "newWorldMapScene", new[] { "WorldMap/CWorldMapScene" } },
         { "LoadFisheryScene", new[] { "LoadingFisheryScene" } },
-        { "GamePlayScene", new[] { "GamePlayScene", "GameManager/GameManager", "GUIManager/GUIManager", "FisheryManager/FisheryManager", "FightingSystemManager/FightingSystemManager", "FightingSystemManager/FightingSystemManager.m_optCheckResult=true", "FishManager/FishManager", "EnvironmentManager/EnvironmentManager", "EffectManager/EffectManager", "CFadeInOut/CFadeInOut" } },
+        { "GamePlayScene", new[] { "GamePlayScene", "GameManager/GameManager", "GUIManager/GUIManager", "FisheryManager/FisheryManager", "FightingSystemManager/FightingSystemManager", "FightingSystemManager/FightingSystemManager.m_optCheckResult=true",
+            // the HUD's cast, hook and grab buttons
+            "GUIManager/GUIManager.m_playUI.m_buttonCasting.scriptWithMethodToInvoke=GUIManager", "GUIManager/GUIManager.m_playUI.m_buttonCasting.methodToInvoke=OnButtonCasting",
+            "GUIManager/GUIManager.m_playUI.m_buttonHooking.scriptWithMethodToInvoke=GUIManager", "GUIManager/GUIManager.m_playUI.m_buttonHooking.methodToInvoke=OnButtonHooking",
+            "GUIManager/GUIManager.m_playUI.m_buttonHit.scriptWithMethodToInvoke=GUIManager", "GUIManager/GUIManager.m_playUI.m_buttonHit.methodToInvoke=OnButtonHit", "FishManager/FishManager", "EnvironmentManager/EnvironmentManager", "EffectManager/EffectManager", "CFadeInOut/CFadeInOut" } },
         { "MakeItemScene", new[] { "CMakeItemScene" } },
         { "AquariumScene", new[] { "AquariumScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true" } },
         { "DownloadScene", new[] { "DownloadScene", "CheckDownload" } },
@@ -59,6 +63,16 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Attendance", new[] { "PopupAttendance", "Image Item/Count/SpriteText", "Image Item/Check/PackedSprite", "Image Item/Comment/PackedSprite", "Image Item/Gray/SimpleSprite", "Image Item/Color/SimpleSprite" } },
         // the equipment slots, each with its named marks that PackSlot looks up by name
         { "Prefab/Pack/Pack Slot", new[] { "PackSlot", "Slots/Count/SpriteText", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Require/PackedSprite" } },
+        // the fishery's controls: the top menu's pause and the pause popup's exits, the landing's stars and its buttons, the two-button popup's buttons
+        { "Prefab/Pack/Pack TopMenu", new[] { "PackTopMenu", "PackTopMenu.m_buttonPause.name=PTM Button Pause" } },
+        { "Prefab/Popup/Popup Pause", new[] { "PopupPause", "PopupPause.m_buttonWorld.name=PPB World", "PopupPause.m_buttonMain.name=PPB Main" } },
+        { "Prefab/Pack/Pack Landing", new[] { "PackLanding", "PackLanding.m_stars.Length=5",
+            "PackLanding.m_buttonFishing.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_buttonFishing.methodToInvoke=OnButtonFishing",
+            "PackLanding.m_buttonReleaseFish.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_buttonReleaseFish.methodToInvoke=OnButtonReleaseFish" } },
+        { "Prefab/Popup/Popup Landing", new[] { "PopupLanding", "PopupLanding.m_buttonOK.name=PopupLanding Button OK" } },
+        { "Prefab/Popup/Popup Retry Fight", new[] { "PopupRetryFight", "PopupRetryFight.m_buttonRetry.name=PRF Button Retry", "PopupRetryFight.m_buttonClose.name=PRF Button Close" } },
+        { "Prefab/Popup/Popup Basic M", new[] { "PopupBasicM", "PopupBasicM.m_buttonOK.name=PopupBasicM Button OK", "PopupBasicM.m_buttonClose.name=PopupBasicM Button Close",
+            "PopupBasicM.m_buttonLeft.name=PopupBasicM Button Left", "PopupBasicM.m_buttonRight.name=PopupBasicM Button Right" } },
         // the characters' rod (the placeholder that stands for the equipped rod's model) with its named parts
         { "Prefab/Character/Boy_Prefab", new[] { "Player", "Rod Model/fish_position/", "Rod Model/line_position/" } },
         { "Prefab/Character/Girl_Prefab", new[] { "Player", "Rod Model/fish_position/", "Rod Model/line_position/" } },
