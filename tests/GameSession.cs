@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 // The program as a player starts it: the server stand-in on free ports of 127.0.0.1, the start at
-// GameMainScene with the Caramel Controller pointed at it, run until the lobby is shown.
+// DownloadScene (as the logo leaves the game) with the Caramel Controller pointed at it, run until the lobby is shown.
 public sealed class GameSession : IDisposable
 {
     public readonly GameServer.Server server = new GameServer.Server();
@@ -22,7 +22,7 @@ public sealed class GameSession : IDisposable
         foreach (var key in new List<string>(settings.Keys))
             if (key != "zone") settings[key] = "127.0.0.1:" + (key == "Server" ? server.Port : server.HttpPort);
         this.settings = settings;
-        UnityPlayer.Start("GameMainScene", settings);
+        UnityPlayer.Start("DownloadScene", settings);
         started = ToLobby();
         Run(() => false, 2);   // the lobby's start-up popups
         startLog = Printed;
@@ -36,7 +36,7 @@ public sealed class GameSession : IDisposable
     {
         if (!PlayerLoop.hasQuit && Application.loadedLevelName == "GameMainScene" && NetFish.instance != null && NetFish.instance.IsGameMainLoaded()) return;
         PlayerLoop.Reset();
-        UnityPlayer.Start("GameMainScene", settings);
+        UnityPlayer.Start("DownloadScene", settings);
         Assert.True(ToLobby(), "the program did not start again");
     }
 

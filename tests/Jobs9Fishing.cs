@@ -157,9 +157,8 @@ public class Jobs9Fishing : System.IDisposable
     {
         Jobs9.Downloader(game);
         CWorldMapScene map = Jobs9.WorldMap(game);
-        map.SendMessage("OnBtnRegion1");
-        PointData beach = map.m_pointPopup.GetComponentsInChildren<PointData>().First(s => Jobs9.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId == 103);
-        beach.SendMessage("OnBtnGoFish");
+        PointData beach = Jobs9.Spot(game, map, map.m_Region1, 103);
+        Assert.True(UnityPlayer.Tap(beach.m_btnJoin.GetComponent<UIButton>(), "Join"));
         // the weather held from the world map goes stale while the fishery loads, as when the hour turns:
         // the fishery's weather comes with the push on entry (ChangeWeatherPushToC)
         Assert.True(game.Run(() => Application.loadedLevelName == "LoadFisheryScene", 15));

@@ -17,13 +17,13 @@ static class Jobs9
         Assert.True(game.Run(UnityPlayer.AtLobby, 30));
     }
 
-    // The world map as the lobby's world button opens it, once its fisheries and key quests are in.
+    // The world map as the lobby's start button opens it, once its fisheries and key quests are in.
     public static CWorldMapScene WorldMap(GameSession game)
     {
         Lobby(game);
         WorldMapData.m_lstWorldMapFisheryInfo = new LinkedList<CYLERIX_FISHING_FisheryInfo>();
         QuestData.m_lstMainQuestProgressInfo = new List<_FISHING_QuestProgressInfoGroupbyFisheryPoint>();
-        Application.LoadLevel("NewWorldMapScene");
+        Tap(game, PackGameMainMenu.instance.m_buttonStart, "PGMM Button Start");
         Assert.True(game.Run(() => WorldMapData.m_lstWorldMapFisheryInfo.Count > 0 && QuestData.m_lstMainQuestProgressInfo.Count > 0, 30));
         return CWorldMapScene.GetInstance();
     }
@@ -62,6 +62,20 @@ static class Jobs9
         return GUIManager.GetInstance();
     }
 
+    // an island's button on the world map, then the card of one of its spots
+    public static PointData Spot(GameSession game, CWorldMapScene map, GameObject island, int fisheryId)
+    {
+        Tap(game, island.GetComponent<UIButton>(), "Island");
+        return Cards(map).First(s => Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId == fisheryId);
+    }
+
+    // the spot cards shown (the card prefab the popup copies them from is not one)
+    public static PointData[] Cards(CWorldMapScene map)
+    {
+        GameObject prefab = map.m_pointPopup.GetComponent<PointPopup>().m_point;
+        return map.m_pointPopup.GetComponentsInChildren<PointData>().Where(s => s.gameObject != prefab).ToArray();
+    }
+
     public static T Field<T>(object o, string name)
     {
         return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
@@ -71,6 +85,9 @@ static class Jobs9
     {
         return WorldMapData.m_lstWorldMapFisheryInfo.First(f => f.nFisheryId == fisheryId).nWeather;
     }
+
+    // the world map shown (the lobby's start loads it as "newWorldMapScene", a fishery's exits as "NewWorldMapScene")
+    public static bool OnMap { get { return Application.loadedLevelName.ToLowerInvariant() == "newworldmapscene"; } }
 
     public static string SmallMsg() { return PopupCommonSmallMsg.GetInstance().m_strMsg.Text; }
 
@@ -121,7 +138,7 @@ public class Jobs9Tests
     public Jobs9Tests(GameSession game) { this.game = game; game.Ready(); }
 
     // J4: the world map's fisheries, the contest and the premium fisheries from the server; the first
-    // island's spots with their boss rank holders; a spot entered with its weather.
+    // island's spots with their boss rank holders; a spot entered with its weather, and left for the world map.
     [Fact]
     public void WorldMapShowsTheFisheriesAndEntersASpot()
     {
@@ -130,35 +147,48 @@ public class Jobs9Tests
         Assert.Contains(CompetitionData.m_competitionMapInfo.competitionMastInfo, k => k.nFisheryId == 3101);
         Assert.Contains(WorldMapData.m_specialMap, s => s.nFisheryId == 2101);
 
-        map.SendMessage("OnBtnRegion1");
-        PointData[] spots = map.m_pointPopup.GetComponentsInChildren<PointData>();
+        Jobs9.Tap(game, map.m_Region1.GetComponent<UIButton>(), "Island 1");
+        PointData[] spots = Jobs9.Cards(map);
         Assert.Equal(new[] { 102, 103 }, spots.Select(s => Jobs9.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId).OrderBy(i => i));
         PointData beach = spots.First(s => Jobs9.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId == 103);
         bool leader = GameGlobal.me.m_userInfo.lstFishingLogInfo.Any(f => f.nFisheryId == 103 && f.nFishType == RegionData.GetFisheryPoint(103).nBossFishType);
         Assert.True(game.Run(() => beach.m_stUserName.Text != null, 10));
         Assert.Equal(leader ? (long)GameGlobal.me.m_user._number : 0, Jobs9.Field<long>(beach, "m_llRankUser"));
 
-        beach.SendMessage("OnBtnGoFish");
-        Assert.True(game.Run(() => Application.loadedLevelName != "NewWorldMapScene", 15));
+        Jobs9.Tap(game, beach.m_btnJoin.GetComponent<UIButton>(), "Join");
+        Assert.True(game.Run(() => !Jobs9.OnMap, 15));
         Assert.Equal(103, GameState.m_selectedFisheryPoint);
         Assert.Equal("Fishery_103", GameState.selectedFisheryPrefabName);
         Assert.Equal(Jobs9.Weather(103), GameState.m_nWeather);
-        Jobs9.Leave(game);
+
+        // the fishery left by its pause menu's world button: the world map again
+        Jobs9.InFishery(game);
+        WorldMapData.m_lstWorldMapFisheryInfo = new LinkedList<CYLERIX_FISHING_FisheryInfo>();
+        Jobs9.Tap(game, PackTopMenu.instance.m_buttonPause, "PTM Button Pause");
+        Jobs9.Tap(game, PopupPause.GetInstance().m_buttonWorld, "PPB World");
+        Assert.True(game.Run(() => Jobs9.OnMap && WorldMapData.m_lstWorldMapFisheryInfo.Count > 0, 30));
+        Jobs9.Lobby(game);
     }
 
-    // J4: a spot above the player's level is refused with its message, and no entry is asked for.
+    // J4: a spot above the player's level is refused with its message, and no entry is asked for; the
+    // island's other spot can still be entered.
     [Fact]
     public void WorldMapRefusesASpotAboveThePlayersLevel()
     {
         CWorldMapScene map = Jobs9.WorldMap(game);
-        map.SendMessage("OnBtnRegion1");
-        PointData reef = map.m_pointPopup.GetComponentsInChildren<PointData>().First(s => Jobs9.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId == 102);
+        PointData reef = Jobs9.Spot(game, map, map.m_Region1, 102);
         Assert.True(GameGlobal.me.m_userInfo.nLevel < 5);
-        reef.SendMessage("OnBtnGoFish");
+        Jobs9.Tap(game, reef.m_btnJoinImpossible.GetComponent<UIButton>(), "Join (refused)");
         game.Run(() => false, 1);
-        Assert.Equal("NewWorldMapScene", Application.loadedLevelName);
+        Assert.True(Jobs9.OnMap);
         Assert.Equal("You haven't reached the required entry level.", Jobs9.SmallMsg());
-        Jobs9.Lobby(game);
+        Jobs9.Tap(game, PopupCommonSmallMsg.GetInstance().m_btnOK.GetComponent<UIButton>(), "OK");
+        PointData beach = Jobs9.Cards(map).First(s => Jobs9.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId == 103);
+        Jobs9.Tap(game, beach.m_btnJoin.GetComponent<UIButton>(), "Join");
+        Assert.True(game.Run(() => !Jobs9.OnMap, 15));
+        Assert.Equal(103, GameState.m_selectedFisheryPoint);
+        Jobs9.InFishery(game);
+        Jobs9.Leave(game);
     }
 
     // J5: the key quests of the Lost Land come with the world map; the key button offers the first one
@@ -198,7 +228,7 @@ public class Jobs9Tests
 
         map.SendMessage("GoCompetitionFishery");
         Assert.True(game.Run(() => PopupBasicS.IsExist(), 10));
-        Assert.Equal("NewWorldMapScene", Application.loadedLevelName);
+        Assert.True(Jobs9.OnMap);
 
         long gold = GameGlobal.me.m_userInfo.llGameMoney, jackpot = Jobs9.Field<long>(game.server.game, "_jackpot");
         map.CompeitionTicketBuy(0, contest.nFisheryId, contest.nCompetitionID);
@@ -209,7 +239,7 @@ public class Jobs9Tests
         Assert.Equal(CompetitionData.COMPETITION, CompetitionData.m_competitionMapInfo.nTicketButtonState);
 
         map.SendMessage("GoCompetitionFishery");
-        Assert.True(game.Run(() => Application.loadedLevelName != "NewWorldMapScene", 15));
+        Assert.True(game.Run(() => !Jobs9.OnMap, 15));
         Assert.Equal(contest.nFisheryId, GameState.m_selectedFisheryPoint);
         Assert.Equal(contest.nCompetitionType, GameState.m_nCompetitionType);
         Jobs9.Leave(game);
@@ -229,7 +259,7 @@ public class Jobs9Tests
 
         map.GoFishery(RegionData.GetFisheryPoint(2101));
         Assert.True(game.Run(() => PopupBasicS.IsExist(), 10));
-        Assert.Equal("NewWorldMapScene", Application.loadedLevelName);
+        Assert.True(Jobs9.OnMap);
 
         long cash = GameGlobal.me.m_userInfo.llCashMoney;
         FISHING_SpecialMapTicketInfo hour = lagoon.mapTicket[0];
@@ -239,7 +269,7 @@ public class Jobs9Tests
         Assert.Equal(hour.llSec, WorldMapData.m_specialMap.First(s => s.nFisheryId == 2101).llSec);
 
         map.GoFishery(RegionData.GetFisheryPoint(2101));
-        Assert.True(game.Run(() => Application.loadedLevelName != "NewWorldMapScene", 15));
+        Assert.True(game.Run(() => !Jobs9.OnMap, 15));
         Assert.Equal(2101, GameState.m_selectedFisheryPoint);
         Jobs9.Leave(game);
 

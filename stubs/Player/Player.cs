@@ -11,12 +11,30 @@ public static class UnityPlayer
 {
     public const string FirstScene = "LogoRatingScene";
 
+    // The world map: its islands' buttons, the key's, the contest's and the premium balloon's, and a spot card's join (and its join refused for a level too low).
+    static readonly string[] WorldMap = {
+        "WorldMap/CWorldMapScene",
+        "WorldMap/CWorldMapScene.m_Region1.UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_Region1.UIButton.methodToInvoke=OnBtnRegion1",
+        "WorldMap/CWorldMapScene.m_Region2.UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_Region2.UIButton.methodToInvoke=OnBtnRegion2",
+        "WorldMap/CWorldMapScene.m_Region3.UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_Region3.UIButton.methodToInvoke=OnBtnRegion3",
+        "WorldMap/CWorldMapScene.m_Region4.UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_Region4.UIButton.methodToInvoke=OnBtnRegion4",
+        "WorldMap/CWorldMapScene.m_btnKeyLock.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_btnKeyLock.methodToInvoke=OnBtnNewIslandKey",
+        "WorldMap/CWorldMapScene.m_btnKeyOpen.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_btnKeyOpen.methodToInvoke=OnBtnNewIslandKey",
+        "WorldMap/CWorldMapScene.m_btnKeyLockGray.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_btnKeyLockGray.methodToInvoke=OnBtnNewIslandKeyLockGray",
+        "WorldMap/CWorldMapScene.m_CompetitionProgress.UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_CompetitionProgress.UIButton.methodToInvoke=OnBtnCompetition",
+        "WorldMap/CWorldMapScene.m_SpecialBalloon.UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_SpecialBalloon.UIButton.methodToInvoke=OnBtnSpecial",
+        "WorldMap/CWorldMapScene.m_pointPopup.PointPopup.m_point.PointData.m_btnJoin.UIButton.scriptWithMethodToInvoke=PointData",
+        "WorldMap/CWorldMapScene.m_pointPopup.PointPopup.m_point.PointData.m_btnJoin.UIButton.methodToInvoke=OnBtnGoFish",
+        "WorldMap/CWorldMapScene.m_pointPopup.PointPopup.m_point.PointData.m_btnJoinImpossible.UIButton.scriptWithMethodToInvoke=PointData",
+        "WorldMap/CWorldMapScene.m_pointPopup.PointPopup.m_point.PointData.m_btnJoinImpossible.UIButton.methodToInvoke=OnBtnGoFish",
+    };
+
     // Scenes whose script has another name than the scene, or that hold more scripts ("Object/Script": the
     // script on a root object of that name, as the scene names it; "Object/Script.field=value": a value the
     // scene gives that script's inspector field).
     static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]> {
-        { "NewWorldMapScene", new[] { "WorldMap/CWorldMapScene" } },
-        { "newWorldMapScene", new[] { "WorldMap/CWorldMapScene" } },
+        { "NewWorldMapScene", WorldMap },
+        { "newWorldMapScene", WorldMap },
         { "LoadFisheryScene", new[] { "LoadingFisheryScene" } },
         { "GamePlayScene", new[] { "GamePlayScene", "GameManager/GameManager", "GUIManager/GUIManager", "FisheryManager/FisheryManager", "FightingSystemManager/FightingSystemManager", "FightingSystemManager/FightingSystemManager.m_optCheckResult=true",
             // the HUD's cast, hook and grab buttons
@@ -63,6 +81,8 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Attendance", new[] { "PopupAttendance", "Image Item/Count/SpriteText", "Image Item/Check/PackedSprite", "Image Item/Comment/PackedSprite", "Image Item/Gray/SimpleSprite", "Image Item/Color/SimpleSprite" } },
         // the equipment slots, each with its named marks that PackSlot looks up by name
         { "Prefab/Pack/Pack Slot", new[] { "PackSlot", "Slots/Count/SpriteText", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Require/PackedSprite" } },
+        // the lobby's menu: its start button opens the world map
+        { "Prefab/Pack/Pack GameMainMenu", new[] { "PackGameMainMenu", "PackGameMainMenu.m_buttonStart.name=PGMM Button Start" } },
         // the fishery's controls: the top menu's pause and the pause popup's exits, the landing's stars and its buttons, the two-button popup's buttons
         { "Prefab/Pack/Pack TopMenu", new[] { "PackTopMenu", "PackTopMenu.m_buttonPause.name=PTM Button Pause" } },
         { "Prefab/Popup/Popup Pause", new[] { "PopupPause", "PopupPause.m_buttonWorld.name=PPB World", "PopupPause.m_buttonMain.name=PPB Main" } },
@@ -73,6 +93,15 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Retry Fight", new[] { "PopupRetryFight", "PopupRetryFight.m_buttonRetry.name=PRF Button Retry", "PopupRetryFight.m_buttonClose.name=PRF Button Close" } },
         { "Prefab/Popup/Popup Basic M", new[] { "PopupBasicM", "PopupBasicM.m_buttonOK.name=PopupBasicM Button OK", "PopupBasicM.m_buttonClose.name=PopupBasicM Button Close",
             "PopupBasicM.m_buttonLeft.name=PopupBasicM Button Left", "PopupBasicM.m_buttonRight.name=PopupBasicM Button Right" } },
+        // the contest popup: its list's info panel is the popup's info panel
+        // its rows' join and its info's buy; the ticket popup's game money button
+        { "Prefab/Popup/Popup Competition", new[] { "PopupCompetition", "Competition List/CCompetitionList", "PopupCompetition.m_CompetitionInfo=CCompetitionInfo",
+            "PopupCompetition.m_CompetitionList.CCompetitionList.m_listItem.CompetitionListItem.m_btnJoin.scriptWithMethodToInvoke=CompetitionListItem", "PopupCompetition.m_CompetitionList.CCompetitionList.m_listItem.CompetitionListItem.m_btnJoin.methodToInvoke=OnBtnJoin",
+            "PopupCompetition.m_CompetitionList.CCompetitionList.m_competitionInfo.m_btnBuy.scriptWithMethodToInvoke=CCompetitionInfo", "PopupCompetition.m_CompetitionList.CCompetitionList.m_competitionInfo.m_btnBuy.methodToInvoke=OnBtnBuy" } },
+        { "Prefab/Popup/Popup Buy Ticket", new[] { "CTicketBuyPopup", "CTicketBuyPopup.m_btnFish.scriptWithMethodToInvoke=CTicketBuyPopup", "CTicketBuyPopup.m_btnFish.methodToInvoke=OnBtnFish",
+            "CTicketBuyPopup.m_btnCash.scriptWithMethodToInvoke=CTicketBuyPopup", "CTicketBuyPopup.m_btnCash.methodToInvoke=OnBtnCash" } },
+        // the small message's OK (also a premium ticket's confirm)
+        { "Prefab/Popup/Popup Common Small Msg", new[] { "PopupCommonSmallMsg", "PopupCommonSmallMsg.m_btnOK.UIButton.scriptWithMethodToInvoke=PopupCommonSmallMsg", "PopupCommonSmallMsg.m_btnOK.UIButton.methodToInvoke=OnBtnOK" } },
         // the characters' rod (the placeholder that stands for the equipped rod's model) with its named parts
         { "Prefab/Character/Boy_Prefab", new[] { "Player", "Rod Model/fish_position/", "Rod Model/line_position/" } },
         { "Prefab/Character/Girl_Prefab", new[] { "Player", "Rod Model/fish_position/", "Rod Model/line_position/" } },
