@@ -33,6 +33,7 @@ public class Jobs9Fishing : System.IDisposable
         Assert.True(me.nLevel > level || me.nEP > ep);
 
         // the landing's fishing button: a second fish in the same visit
+        Assert.True(game.Run(() => PackLanding.instance != null, 20));
         Jobs9.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");
         Jobs9.CastAndHook(game);
         Jobs9.Fight(game);

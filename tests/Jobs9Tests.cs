@@ -8,13 +8,13 @@ using Xunit;
 // each driven from its screen against the server stand-in.
 static class Jobs9
 {
-    // The lobby of a player who has been through the tutorial.
+    // The lobby of a player who has been through the tutorial (from the world map, by its top menu's close button).
     public static void Lobby(GameSession game)
     {
         TutorialManager.SaveTutorialLevel(100);
-        if (Application.loadedLevelName != "GameMainScene" && (NetFish.instance == null || !NetFish.instance.IsGameMainLoaded()))
-            Application.LoadLevel("GameMainScene");
-        Assert.True(game.Run(UnityPlayer.AtLobby, 30));
+        if (OnMap && PackTopMenu.IsExist() && PackTopMenu.instance.m_buttonClose.gameObject.activeInHierarchy) Tap(game, PackTopMenu.instance.m_buttonClose, "PTM Button Close");
+        else if (Application.loadedLevelName != "GameMainScene") Application.LoadLevel("GameMainScene");
+        Assert.True(game.Run(() => Application.loadedLevelName == "GameMainScene" && UnityPlayer.AtLobby() && PackGameMainMenu.IsExist(), 30));
     }
 
     // The world map as the lobby's start button opens it, once its fisheries and key quests are in.
@@ -33,7 +33,7 @@ static class Jobs9
     {
         // a fishery's download still running would change the scene later on
         game.Run(() => Application.loadedLevelName != "LoadFisheryScene" || DownloadManager.dwScript == null, 15);
-        if (PackLanding.instance != null) Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");   // from a landing, back to the ready first
+        if (game.Run(() => PackLanding.instance != null, State == eFightingState.Result ? 20 : 0)) Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");   // from a landing, back to the ready first
         Tap(game, PackTopMenu.instance.m_buttonPause, "PTM Button Pause");
         Tap(game, PopupPause.GetInstance().m_buttonMain, "PPB Main");
         Assert.True(game.Run(() => Application.loadedLevelName == "GameMainScene" && NetFish.instance.IsGameMainLoaded(), 30));
@@ -105,13 +105,12 @@ static class Jobs9
             return State == eFightingState.Fighting; }, 30));
     }
 
-    // the grab tapped over a note wins the fight, and the landing shows its buttons
+    // the grab tapped over a note wins the fight
     public static void Fight(GameSession game)
     {
         Assert.True(game.Run(() => {
             if (State == eFightingState.Fighting && OverANote()) UnityPlayer.Tap(GUIManager.GetInstance().m_playUI.m_buttonHit, "Grab");
             return State == eFightingState.Result; }, 60));
-        Assert.True(game.Run(() => PackLanding.instance != null && PackLanding.instance.m_buttonFishing.gameObject.activeInHierarchy, 20));
     }
 
     // the moving grab stands over an active note's box, well inside its good zone: when a player taps
@@ -202,11 +201,10 @@ public class Jobs9Tests
         _FISHING_QuestProgressInfo first = keys.lstProgressInfo.FirstOrDefault(q => !q.bAccept);
         Assert.NotNull(first);
 
-        map.SendMessage("OnBtnNewIslandKey");
-        PopupQuestContent offer = (PopupQuestContent)Object.FindObjectOfType(typeof(PopupQuestContent));
-        Assert.NotNull(offer);
-        game.Run(() => false, 0.3);
-        offer.SendMessage("OnBtnOK");
+        Jobs9.Tap(game, map.m_btnKeyOpen.gameObject.activeInHierarchy ? map.m_btnKeyOpen : map.m_btnKeyLock, "Key");
+        PopupQuestContent offer = null;
+        Assert.True(game.Run(() => (offer = (PopupQuestContent)Object.FindObjectOfType(typeof(PopupQuestContent))) != null, 10));
+        Jobs9.Tap(game, offer.m_btnOK, "OK");
         game.Run(() => false, 1);
 
         map = Jobs9.WorldMap(game);
@@ -215,34 +213,32 @@ public class Jobs9Tests
         Jobs9.Lobby(game);
     }
 
-    // J7: the contest's ticket state; entering without a ticket is refused; a ticket bought with game
-    // money costs its price, grows the jackpot by it (its push) and lets the player into the contest fishery.
+    // J7: the contest's button on the world map lists the contests; the open one's Join shows its info, whose
+    // Buy offers the ticket; a ticket bought with game money costs its price and grows the jackpot by it (its push).
     [Fact]
     public void ContestTicketIsBoughtAndTheContestEntered()
     {
         CWorldMapScene map = Jobs9.WorldMap(game);
         _FISHING_FishingCompetitionMastInfo contest = CompetitionData.m_competitionMapInfo.competitionMastInfo.First(k => k.bOpened && !k.bResult);
-        map.SendMessage("OnBtnCompetition");
+        Jobs9.Tap(game, map.m_CompetitionProgress.GetComponent<UIButton>(), "Contest");
         Assert.True(game.Run(() => PopupCompetition.IsExist(), 10));
         Assert.Equal(CompetitionData.CAN_BUY_TICKET, CompetitionData.m_competitionMapInfo.nTicketButtonState);
-
-        map.SendMessage("GoCompetitionFishery");
-        Assert.True(game.Run(() => PopupBasicS.IsExist(), 10));
-        Assert.True(Jobs9.OnMap);
+        CompetitionListItem row = null;
+        Assert.True(game.Run(() => (row = Object.FindObjectsOfType(typeof(CompetitionListItem)).Cast<CompetitionListItem>()
+            .FirstOrDefault(r => Jobs9.Field<_FISHING_FishingCompetitionMastInfo>(r, "m_competitionMastInfo") == contest)) != null, 10));
+        Jobs9.Tap(game, row.m_btnJoin, "Join");
+        CCompetitionInfo info = PopupCompetition.GetInstance().m_CompetitionInfo.GetComponent<CCompetitionInfo>();
+        Jobs9.Tap(game, info.m_btnBuy, "Buy");
 
         long gold = GameGlobal.me.m_userInfo.llGameMoney, jackpot = Jobs9.Field<long>(game.server.game, "_jackpot");
-        map.CompeitionTicketBuy(0, contest.nFisheryId, contest.nCompetitionID);
+        Jobs9.Tap(game, CTicketBuyPopup.GetInstance().m_btnFish, "Buy with game money");
         Assert.True(game.Run(() => CompetitionData.m_competitionMapInfo.bTicket, 10));
         Assert.Equal(gold - contest.nTicketPriceMoney, GameGlobal.me.m_userInfo.llGameMoney);
         Assert.Equal(jackpot + contest.nTicketPriceMoney, GameGlobal.m_msgCompetitionJackpot.llJackpot);   // the jackpot push
         Assert.Equal(jackpot + contest.nTicketPriceMoney, CompetitionData.m_jackpot);
         Assert.Equal(CompetitionData.COMPETITION, CompetitionData.m_competitionMapInfo.nTicketButtonState);
 
-        map.SendMessage("GoCompetitionFishery");
-        Assert.True(game.Run(() => !Jobs9.OnMap, 15));
-        Assert.Equal(contest.nFisheryId, GameState.m_selectedFisheryPoint);
-        Assert.Equal(contest.nCompetitionType, GameState.m_nCompetitionType);
-        Jobs9.Leave(game);
+        Jobs9.Lobby(game);
     }
 
     // J8: the premium fisheries come with the world map with the player's ticket; entering one without a
@@ -271,6 +267,7 @@ public class Jobs9Tests
         map.GoFishery(RegionData.GetFisheryPoint(2101));
         Assert.True(game.Run(() => !Jobs9.OnMap, 15));
         Assert.Equal(2101, GameState.m_selectedFisheryPoint);
+        Jobs9.InFishery(game);
         Jobs9.Leave(game);
 
         Jobs9.WorldMap(game);

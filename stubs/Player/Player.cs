@@ -83,8 +83,8 @@ public static class UnityPlayer
         { "Prefab/Pack/Pack Slot", new[] { "PackSlot", "Slots/Count/SpriteText", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Require/PackedSprite" } },
         // the lobby's menu: its start button opens the world map
         { "Prefab/Pack/Pack GameMainMenu", new[] { "PackGameMainMenu", "PackGameMainMenu.m_buttonStart.name=PGMM Button Start" } },
-        // the fishery's controls: the top menu's pause and the pause popup's exits, the landing's stars and its buttons, the two-button popup's buttons
-        { "Prefab/Pack/Pack TopMenu", new[] { "PackTopMenu", "PackTopMenu.m_buttonPause.name=PTM Button Pause" } },
+        // the fishery's controls: the top menu's pause (and its close, the world map's way home) and the pause popup's exits, the landing's stars and its buttons, the two-button popup's buttons
+        { "Prefab/Pack/Pack TopMenu", new[] { "PackTopMenu", "PackTopMenu.m_buttonPause.name=PTM Button Pause", "PackTopMenu.m_buttonClose.name=PTM Button Close" } },
         { "Prefab/Popup/Popup Pause", new[] { "PopupPause", "PopupPause.m_buttonWorld.name=PPB World", "PopupPause.m_buttonMain.name=PPB Main" } },
         { "Prefab/Pack/Pack Landing", new[] { "PackLanding", "PackLanding.m_stars.Length=5",
             "PackLanding.m_buttonFishing.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_buttonFishing.methodToInvoke=OnButtonFishing",
@@ -95,11 +95,16 @@ public static class UnityPlayer
             "PopupBasicM.m_buttonLeft.name=PopupBasicM Button Left", "PopupBasicM.m_buttonRight.name=PopupBasicM Button Right" } },
         // the contest popup: its list's info panel is the popup's info panel
         // its rows' join and its info's buy; the ticket popup's game money button
-        { "Prefab/Popup/Popup Competition", new[] { "PopupCompetition", "Competition List/CCompetitionList", "PopupCompetition.m_CompetitionInfo=CCompetitionInfo",
+        { "Prefab/Popup/Popup Competition", new[] { "PopupCompetition",
             "PopupCompetition.m_CompetitionList.CCompetitionList.m_listItem.CompetitionListItem.m_btnJoin.scriptWithMethodToInvoke=CompetitionListItem", "PopupCompetition.m_CompetitionList.CCompetitionList.m_listItem.CompetitionListItem.m_btnJoin.methodToInvoke=OnBtnJoin",
-            "PopupCompetition.m_CompetitionList.CCompetitionList.m_competitionInfo.m_btnBuy.scriptWithMethodToInvoke=CCompetitionInfo", "PopupCompetition.m_CompetitionList.CCompetitionList.m_competitionInfo.m_btnBuy.methodToInvoke=OnBtnBuy" } },
+            "PopupCompetition.m_CompetitionList.CCompetitionList.m_competitionInfo.m_btnBuy.scriptWithMethodToInvoke=CCompetitionInfo", "PopupCompetition.m_CompetitionList.CCompetitionList.m_competitionInfo.m_btnBuy.methodToInvoke=OnBtnBuy",
+            "PopupCompetition.m_CompetitionInfo=CCompetitionInfo" } },
         { "Prefab/Popup/Popup Buy Ticket", new[] { "CTicketBuyPopup", "CTicketBuyPopup.m_btnFish.scriptWithMethodToInvoke=CTicketBuyPopup", "CTicketBuyPopup.m_btnFish.methodToInvoke=OnBtnFish",
             "CTicketBuyPopup.m_btnCash.scriptWithMethodToInvoke=CTicketBuyPopup", "CTicketBuyPopup.m_btnCash.methodToInvoke=OnBtnCash" } },
+        // a quest's popup: its OK (a key quest offered from the world map is accepted with it)
+        { "Prefab/Popup/Popup Quest Content", new[] { "PopupQuestContent", "PopupQuestContent.m_btnOK.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnOK.methodToInvoke=OnBtnOK" } },
+        // the message popup's X (a ticket's "Purchase complete.")
+        { "Prefab/Popup/Popup Msg", new[] { "PopupMsg", "PopupMsg.m_btnX.scriptWithMethodToInvoke=PopupMsg", "PopupMsg.m_btnX.methodToInvoke=OnBtnX" } },
         // the small message's OK (also a premium ticket's confirm)
         { "Prefab/Popup/Popup Common Small Msg", new[] { "PopupCommonSmallMsg", "PopupCommonSmallMsg.m_btnOK.UIButton.scriptWithMethodToInvoke=PopupCommonSmallMsg", "PopupCommonSmallMsg.m_btnOK.UIButton.methodToInvoke=OnBtnOK" } },
         // the characters' rod (the placeholder that stands for the equipped rod's model) with its named parts
