@@ -43,22 +43,47 @@ static class Jobs11
         game.Run(() => false, 0.3);   // the lobby's last start-up frames, as a player looks before tapping
     }
 
-    public static void Tap(MonoBehaviourEx screen, string button) { screen.OnInputEx(new GameObject(button)); }
-
     public static int Count(long id) { return GameGlobal.me.GetItemRemainCount(id); }
 
-    // A store purchase as the player makes it: the item popup (as a store row's tap opens it), Buy, then OK.
+    // The store from the lobby's top menu, once its list is built.
+    public static PackStore Store(GameSession game)
+    {
+        Lobby(game);
+        if (!PackStore.IsExist() && !PackGameMainTop.IsExist()) UnityPlayer.Tap(PackTopMenu.instance.m_buttonStoreS, "Store");   // from My Bag
+        else if (!PackStore.IsExist())
+        {
+            UnityPlayer.Tap(PackGameMainTop.instance.m_btnMenu, "Menu");
+            UnityPlayer.Tap(PackGameMainTop.instance.m_btnStore, "Store");
+        }
+        Assert.True(game.Run(() => PackStore.IsExist() && PackStore.instance.m_list.Count > 0 && !PopupLoading.IsExist(), 10));
+        return PackStore.instance;
+    }
+
+    // The row a list shows for an entry: the player drags the list until it is in sight (the list binds its
+    // views to the entries in sight).
+    public static UIListItemEx Row(UIBigScrollListEx list, Func<UIListItemEx, bool> shows)
+    {
+        Func<UIListItemEx> find = () => Enumerable.Range(0, list.Count).Select(i => list.GetItem(i) as UIListItemEx).FirstOrDefault(r => r != null && r.gameObject.active && shows(r));
+        for (int k = 0; find() == null && k < list.GetDataCount(); k++) list.ScrollListTo(k / (float)list.GetDataCount());
+        Assert.NotNull(find());
+        return find();
+    }
+
+    // A store purchase as the player makes it: the item's gold row in its tab (Rod, Consume or Acc/Pet), Buy, then OK.
     public static void Buy(GameSession game, long id)
     {
-        GameMainScene main = Lobby(game);
-        if (!PackStore.IsExist())
+        PackStore store = Store(game);
+        Func<System.Collections.Generic.List<_FISHING_ITEM_MAST>[], bool> sells = lists => lists.Any(l => l.Any(m => m.llItemId == id));
+        UIStateToggleBtnEx tab = sells(new[] { ItemData.m_listPet, ItemData.m_listAccessory }) ? store.m_buttonAccPet
+            : sells(new[] { ItemData.m_listLine, ItemData.m_listBait, ItemData.m_listPasteBait, ItemData.m_listEnhance, ItemData.m_listAnes, ItemData.m_listStrength, ItemData.m_listEnergy }) ? store.m_buttonLineBaitPastebait : null;
+        if (tab != null)
         {
-            Tap(main, "PTM Store");
-            Assert.True(game.Run(() => PackStore.IsExist(), 10));
+            UnityPlayer.Tap(tab, tab == store.m_buttonAccPet ? "Acc/Pet" : "Consume");
+            Assert.True(game.Run(() => !PopupLoading.IsExist() && store.m_list.Count > 0, 10));
         }
-        PopupItemStore.GetInstance().ShowModal(PackStore.instance.transform, PackStore.instance, null, null, ItemData.Get(id), false, null);
-        Tap(PackStore.instance, "PIS Buy");
-        Tap(PackStore.instance, "PIOC OK");
+        UnityPlayer.Tap(Row(store.m_list, r => r.data is _FISHING_ITEM_MAST m && m.llItemId == id && !r.GetComponent<ListItem_ItemHorizon>().m_cash), ItemData.Get(id).strItemName);
+        UnityPlayer.Tap(PopupItemStore.GetInstance().m_buttonBuy, "Buy");
+        UnityPlayer.Tap(PopupItemOKCancel.GetInstance().m_buttonOK, "OK");
     }
 
     public static GameItem BuyNew(GameSession game, long id)
@@ -69,18 +94,26 @@ static class Jobs11
         return GameGlobal.me.m_itemListFish.Concat(GameGlobal.me.m_itemListParts).Where(i => i.GetID() == id).OrderBy(i => i.GetSeq()).Last();
     }
 
-    // My Bag opened from the lobby, and an item's popup as a tap on its row opens it.
+    // My Bag opened from the lobby's menu, and an item's row tapped (in its tab: Fish, General or Parts) to open its popup.
     public static PackMyBag MyBag(GameSession game, GameItem item)
     {
-        GameMainScene main = Lobby(game);
-        if (!PackMyBag.IsExist())
+        Lobby(game);
+        if (!PackMyBag.IsExist() && !PackGameMainTop.IsExist()) UnityPlayer.Tap(PackTopMenu.instance.m_buttonMyBagS, "My Bag");   // from the store
+        else if (!PackMyBag.IsExist())
         {
-            Tap(main, "PTM MyBag");
-            Assert.True(game.Run(() => PackMyBag.IsExist(), 10));
+            UnityPlayer.Tap(PackGameMainTop.instance.m_btnMenu, "Menu");
+            UnityPlayer.Tap(PackGameMainTop.instance.m_btnMybag, "My Bag");
         }
-        Assert.True(game.Run(() => !PopupLoading.IsExist(), 10));
-        if (item != null) PackMyBag.instance.ShowPopupItemMyBag(item);
-        return PackMyBag.instance;
+        Assert.True(game.Run(() => PackMyBag.IsExist() && PackMyBag.instance.m_list.Count > 0 && !PopupLoading.IsExist(), 10));
+        PackMyBag bag = PackMyBag.instance;
+        UIStateToggleBtnEx tab = item == null ? null : GameGlobal.me.m_itemListParts.Contains(item) ? bag.m_buttonParts : GameGlobal.me.m_itemListGeneral.Contains(item) ? bag.m_buttonGeneral : null;
+        if (tab != null)
+        {
+            UnityPlayer.Tap(tab, tab == bag.m_buttonParts ? "Parts" : "General");
+            Assert.True(game.Run(() => !PopupLoading.IsExist() && bag.m_list.Count > 0, 10));
+        }
+        if (item != null) UnityPlayer.Tap(Row(bag.m_list, r => r.data == item), item.m_itemMaster.strItemName);
+        return bag;
     }
 }
 
@@ -91,16 +124,18 @@ public class Jobs11StoreTests : IDisposable
     public Jobs11StoreTests(GameSession game) { this.game = game; game.Ready(); }
     public void Dispose() { Jobs11.Back(game); }
 
-    // J14: a rod bought with gold: the server charges the master's price, the rod is in the bag and the
-    // equip offer (PopupItemOKWear) follows.
+    // J14: the Rod tab's second row, the Carbon Rod (sold for cash only): the server charges the master's
+    // price, the rod is in the bag and the equip offer (PopupItemOKWear) follows.
     [Fact]
-    public void BuysARodWithGold()
+    public void BuysTheSecondRodOfTheTab()
     {
-        Jobs11.Earn(game, 1000, 0);
-        long gold = GameGlobal.me.MoneyGetGame();
-        GameItem rod = Jobs11.BuyNew(game, Jobs11.BambooRod);
-        Assert.Equal(gold - ItemData.Get(Jobs11.BambooRod).llSaleGameMoney, GameGlobal.me.MoneyGetGame());
-        Assert.Equal(gold - ItemData.Get(Jobs11.BambooRod).llSaleGameMoney, Jobs11.Me(game).info.llGameMoney);
+        long price = ItemData.Get(Jobs11.CarbonRod).llSaleCashMoney;
+        Jobs11.Earn(game, 0, price);
+        long cash = GameGlobal.me.MoneyGetCash();
+        Assert.Equal(Jobs11.CarbonRod, ((_FISHING_ITEM_MAST)Jobs11.Store(game).m_list.GetItem(1).Data).llItemId);
+        GameItem rod = Jobs11.BuyNew(game, Jobs11.CarbonRod);
+        Assert.Equal(cash - price, GameGlobal.me.MoneyGetCash());
+        Assert.Equal(cash - price, Jobs11.Me(game).info.llCashMoney);
         Assert.Contains(Jobs11.Me(game).items, i => i.llItemSeq == rod.GetSeq());
         Assert.True(PopupItemOKWear.IsExist());
     }
@@ -110,7 +145,10 @@ public class Jobs11StoreTests : IDisposable
     public void GoldShortOpensTheGoldExchange()
     {
         int before = Jobs11.Me(game).items.Count;
-        Jobs11.Buy(game, Jobs11.GoldenRod);
+        long gold = GameGlobal.me.MoneyGetGame();
+        Jobs11.Earn(game, -gold, 0);
+        try { Jobs11.Buy(game, Jobs11.BambooRod); }
+        finally { Jobs11.Earn(game, gold, 0); }
         Assert.True(PopupGold.IsExist());
         Assert.True(game.Run(() => PopupGold.m_items != null, 10));
         Assert.Equal(before, Jobs11.Me(game).items.Count);
@@ -125,7 +163,7 @@ public class Jobs11MyBagTests : IDisposable
     public Jobs11MyBagTests(GameSession game) { this.game = game; game.Ready(); }
     public void Dispose() { Jobs11.Back(game); }
 
-    // J15: take the worn rod off and wear it again (PIMB TakeOff / Wear): the slot and the summed attack follow.
+    // J15: take the worn rod off and wear it again (its slot, TakeOff; its row, Wear): the slot and the summed attack follow.
     [Fact]
     public void TakesOffAndWearsTheRod()
     {
@@ -134,7 +172,9 @@ public class Jobs11MyBagTests : IDisposable
         long seq = rod.GetSeq();
         if (GameGlobal.me.GetSlot(ITEM_SLOT.ROD) == null) Wear(seq);
         int attack = GameGlobal.me.m_specGongGyeokRyeok;
-        Jobs11.Tap(Jobs11.MyBag(game, GameGlobal.me.GetSlot(ITEM_SLOT.ROD)), "PIMB TakeOff");
+        Jobs11.MyBag(game, null);
+        UnityPlayer.Tap(PackSlot.instance.m_slots[0].GetComponent<UIButtonEx>(), "the rod's slot");
+        UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonTakeOff, "Take Off");
         Assert.True(game.Run(() => GameGlobal.me.GetSlot(ITEM_SLOT.ROD) == null, 10));
         Assert.True(GameGlobal.me.m_specGongGyeokRyeok < attack);
         Assert.Equal(0, Jobs11.Me(game).items.First(i => i.llItemSeq == seq).nEqipSlot);
@@ -144,17 +184,17 @@ public class Jobs11MyBagTests : IDisposable
         Assert.Equal(attack, (int)GameGlobal.me.m_specGongGyeokRyeok);
     }
 
-    // Wearing binds the rod to the player (GwiSok): the game asks first (PIMB Wear, then PIOC OK).
+    // Wearing binds the rod to the player (GwiSok): the game asks first (Wear, then OK).
     void Wear(long seq)
     {
-        PackMyBag bag = Jobs11.MyBag(game, GameGlobal.me.FindItem(seq));
-        Jobs11.Tap(bag, "PIMB Wear");
+        Jobs11.MyBag(game, GameGlobal.me.FindItem(seq));
+        UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonWear, "Wear");
         Assert.Equal(PopupItemOKCancel.Type.GwiSok, PopupItemOKCancel.GetInstance().m_type);
-        Jobs11.Tap(bag, "PIOC OK");
+        UnityPlayer.Tap(PopupItemOKCancel.GetInstance().m_buttonOK, "OK");
         Assert.True(game.Run(() => GameGlobal.me.GetSlot(ITEM_SLOT.ROD) != null, 10));
     }
 
-    // J15: sell a bought rod (PIMB Sell, PITS Sell): it leaves the bag and its refund comes in gold.
+    // J15: sell a bought rod (its row, Sell, then Sell in the sale popup): it leaves the bag and its refund comes in gold.
     [Fact]
     public void SellsARod()
     {
@@ -162,15 +202,15 @@ public class Jobs11MyBagTests : IDisposable
         GameItem rod = Jobs11.BuyNew(game, Jobs11.BambooRod);
         long gold = GameGlobal.me.MoneyGetGame(), refund = (long)rod.m_item.dRefundPrice;
         Assert.True(refund > 0);
-        PackMyBag bag = Jobs11.MyBag(game, rod);
-        Jobs11.Tap(bag, "PIMB Sell");
-        Jobs11.Tap(bag, "PITS Sell");
+        Jobs11.MyBag(game, rod);
+        UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonSell, "Sell");
+        UnityPlayer.Tap(PopupItemSell.GetInstance().m_buttonSell, "Sell");
         Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()) == null, 10));
         Assert.Equal(gold + refund, GameGlobal.me.MoneyGetGame());
         Assert.DoesNotContain(Jobs11.Me(game).items, i => i.llItemSeq == rod.GetSeq());
     }
 
-    // J15: repair a worn-down rod (PIMB Repair, PIOC OK): HP back to the master's, the fix price paid.
+    // J15: repair a worn-down rod (Repair, then OK): HP back to the master's, the fix price paid.
     [Fact]
     public void RepairsARod()
     {
@@ -179,14 +219,14 @@ public class Jobs11MyBagTests : IDisposable
         lock (game.server.game) Jobs11.Me(game).items.First(i => i.llItemSeq == rod.GetSeq()).nHp = 10;
         rod.m_item.nHp = 10;
         long gold = GameGlobal.me.MoneyGetGame(), price = rod.m_item.llFixGameMoneyPrice;
-        PackMyBag bag = Jobs11.MyBag(game, rod);
-        Jobs11.Tap(bag, "PIMB Repair");
-        Jobs11.Tap(bag, "PIOC OK");
+        Jobs11.MyBag(game, rod);
+        UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonRepair, "Repair");
+        UnityPlayer.Tap(PopupItemOKCancel.GetInstance().m_buttonOK, "OK");
         Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()).m_item.nHp == rod.m_itemMaster.nHp, 10));
         Assert.Equal(gold - price, GameGlobal.me.MoneyGetGame());
     }
 
-    // J15: enlarge the general bag with gold (PMB Expansion General, PIOC Ext Gold).
+    // J15: enlarge the general bag with gold (the General tab's expansion row, then Gold).
     [Fact]
     public void EnlargesTheGeneralBag()
     {
@@ -194,10 +234,12 @@ public class Jobs11MyBagTests : IDisposable
         int size = GameGlobal.me.m_userInfo.nGeneralBagSize;
         long gold = GameGlobal.me.MoneyGetGame();
         PackMyBag bag = Jobs11.MyBag(game, null);
-        Jobs11.Tap(bag, "PMB Expansion General");
+        UnityPlayer.Tap(bag.m_buttonGeneral, "General");
+        Assert.True(game.Run(() => !PopupLoading.IsExist() && bag.m_list.GetDataCount() > size, 10));
+        UnityPlayer.Tap(Jobs11.Row(bag.m_list, r => r.GetComponent<ListItem_ItemHorizon>().p_type == ListItem_ItemHorizon.Type.Expansion).GetComponent<ListItem_ItemHorizon>().m_buttonSlotGeneral, "Expand Slots");
         Assert.True(game.Run(() => PopupItemOKCancel.GetInstance().m_type == PopupItemOKCancel.Type.Slot, 10));
         long charge = PopupItemOKCancel.GetInstance().m_slotGold;
-        Jobs11.Tap(bag, "PIOC Ext Gold");
+        UnityPlayer.Tap(PopupItemOKCancel.GetInstance().m_buttonExtGold, "Gold");
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.nGeneralBagSize > size, 10));
         Assert.Equal(gold - charge, GameGlobal.me.MoneyGetGame());
         Assert.Equal(GameGlobal.me.m_userInfo.nGeneralBagSize, Jobs11.Me(game).info.nGeneralBagSize);
@@ -211,28 +253,34 @@ public class Jobs11EnhancingTests : IDisposable
     public Jobs11EnhancingTests(GameSession game) { this.game = game; game.Ready(); }
     public void Dispose() { PopupEnhancing.DelInstance(); Jobs11.Back(game); }
 
-    // The enhancing popup for a rod, with stones bought in its stone shop (PED BuyStone, then OnBtnBuy).
-    PopupEnhancing Open(GameItem rod, int stones)
+    // The enhancing popup for a rod (its row, Enhance).
+    PopupEnhancing Open(GameItem rod)
     {
-        PackMyBag bag = Jobs11.MyBag(game, rod);
-        Jobs11.Tap(bag, "PIMB Enhancing");
-        PopupEnhancing popup = PopupEnhancing.GetInstance();
-        for (int k = 0; k < stones; k++)
-        {
-            int have = Jobs11.Count(Jobs11.Stone);
-            Jobs11.Tap(popup, "PED BuyStone");
-            PopupStoneShop.GetInstance().OnBtnBuy(ItemData.Get(Jobs11.Stone));
-            Assert.True(game.Run(() => Jobs11.Count(Jobs11.Stone) == have + 1, 10));
-            PopupStoneShop.GetInstance().OnInputEx(new GameObject("PopupBasicS OK"));
-        }
-        return popup;
+        Jobs11.MyBag(game, rod);
+        UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonEnhancing, "Enhance");
+        return PopupEnhancing.GetInstance();
     }
 
-    void Enhance(PopupEnhancing popup)
+    // Enhance; while short of stones the dialog offers the stone shop, whose first row buys one (Buy, OK,
+    // then Enhance again); then the dialog's Enhance.
+    int Enhance(PopupEnhancing popup)
     {
-        Jobs11.Tap(popup, "PEC Enhancing");
-        Jobs11.Tap(popup, "PED Enhancing");
+        int bought = 0;
+        UnityPlayer.Tap(popup.m_btnEnhancing, "Enhance");
+        while (!PopupEnhancingDialog.GetInstance().m_btnBuyStone.IsHidden())
+        {
+            int have = Jobs11.Count(Jobs11.Stone);
+            UnityPlayer.Tap(PopupEnhancingDialog.GetInstance().m_btnBuyStone, "Buy Stones");
+            Assert.True(game.Run(() => PopupStoneShop.GetInstance().m_list.Count > 0, 5));
+            UnityPlayer.Tap(((Component)PopupStoneShop.GetInstance().m_list.GetItem(0)).GetComponent<ListItem_StoneShop>().m_btnBuy, "Buy");
+            Assert.True(game.Run(() => Jobs11.Count(Jobs11.Stone) == have + 1, 10));
+            bought++;
+            UnityPlayer.Tap(PopupBasicS.GetInstance().m_buttonOK, "OK");
+            UnityPlayer.Tap(popup.m_btnEnhancing, "Enhance");
+        }
+        UnityPlayer.Tap(PopupEnhancingDialog.GetInstance().m_btnEnhancing, "Enhance");
         Assert.True(game.Run(() => popup.m_enhancingResultMsg == null && !PopupProgress.IsExist(), 15));
+        return bought;
     }
 
     // J16: grade 0 to 1 (rate 100%): one stone used, the grade and the rod's attack go up.
@@ -241,11 +289,9 @@ public class Jobs11EnhancingTests : IDisposable
     {
         Jobs11.Earn(game, 1000 + 200, 0);
         GameItem rod = Jobs11.BuyNew(game, Jobs11.BambooRod);
-        PopupEnhancing popup = Open(rod, 1);
-        int stones = Jobs11.Count(Jobs11.Stone);
-        Enhance(popup);
+        int stones = Jobs11.Count(Jobs11.Stone), bought = Enhance(Open(rod));
         Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()).m_item.nUpgradeLv == 1, 5));
-        Assert.Equal(stones - 1, Jobs11.Count(Jobs11.Stone));
+        Assert.Equal(stones + bought - 1, Jobs11.Count(Jobs11.Stone));
         Assert.True(ItemEnhancingData.GetEnhancingDefaultDamage(GameGlobal.me.FindItem(rod.GetSeq())) > rod.m_itemMaster.nDefaultDamage);
     }
 
@@ -256,10 +302,10 @@ public class Jobs11EnhancingTests : IDisposable
     {
         Jobs11.Earn(game, 1000 + 600, 10);
         GameItem rod = Jobs11.BuyNew(game, Jobs11.BambooRod);
-        PopupEnhancing popup = Open(rod, 3);
+        PopupEnhancing popup = Open(rod);
         Enhance(popup);
         Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()).m_item.nUpgradeLv == 1, 5));
-        PopupAcquireItemDialog.DelInstance();
+        UnityPlayer.Tap(PopupAcquireItemDialog.GetInstance().m_btnOk, "OK");
         Enhance(popup);
         GameItem failed = GameGlobal.me.FindItem(rod.GetSeq());
         Assert.Equal(0, failed.m_item.nUpgradeLv);
@@ -267,7 +313,7 @@ public class Jobs11EnhancingTests : IDisposable
         Assert.Equal("[#FF3737]Enhancement failed!", PopupEnhancingDialog.GetInstance().m_textName.Text);
 
         long cash = GameGlobal.me.MoneyGetCash(), price = failed.m_item.nEnhancingRevertPrice;
-        Jobs11.Tap(popup, "PED Recovering");
+        UnityPlayer.Tap(PopupEnhancingDialog.GetInstance().m_btnRecovering, "Recover");
         Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()).m_item.nUpgradeLv == 1, 10));
         Assert.Equal(cash - price, GameGlobal.me.MoneyGetCash());
         Assert.Equal(0, GameGlobal.me.FindItem(rod.GetSeq()).m_item.nEnhancingRevertPrice);
@@ -291,16 +337,18 @@ public class Jobs11PartsTests : IDisposable
             Jobs11.Earn(game, 1000, 0);
             GameItem rod = Jobs11.BuyNew(game, Jobs11.BambooRod);
             int parts = Jobs11.Count(Jobs11.Grip) + Jobs11.Count(Jobs11.Tip);
-            Jobs11.Tap(Jobs11.MyBag(game, rod), "PIMB Break");
-            PopupBreakItemDialog.GetInstance().OnBtnBreak();
+            Jobs11.MyBag(game, rod);
+            UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonBreak, "Break");
+            UnityPlayer.Tap(PopupBreakItemDialog.GetInstance().m_btnBreak, "Break");
             Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()) == null && Jobs11.Count(Jobs11.Grip) + Jobs11.Count(Jobs11.Tip) == parts + 1, 15));
-            PopupBreakItemDialog.GetInstance().OnInputEx(new GameObject("PAID OK"));
+            UnityPlayer.Tap(PopupAcquireItemDialog.GetInstance().m_btnOk, "OK");
         }
         Assert.True(Jobs11.Count(Jobs11.Grip) > 0 && Jobs11.Count(Jobs11.Tip) > 0);
 
         int grips = Jobs11.Count(Jobs11.Grip), carbon = GameGlobal.me.m_itemListFish.Count(i => i.GetID() == Jobs11.CarbonRod);
         GameItem grip = GameGlobal.me.m_itemListParts.First(i => i.GetID() == Jobs11.Grip);
-        Jobs11.Tap(Jobs11.MyBag(game, grip), "PIMB Mix");
+        Jobs11.MyBag(game, grip);
+        UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonMix, "Mix");
         Assert.True(game.Run(() => GameGlobal.me.m_itemListFish.Count(i => i.GetID() == Jobs11.CarbonRod) == carbon + 1, 15));
         Assert.Equal(grips - 1, Jobs11.Count(Jobs11.Grip));
         Assert.Equal(GameGlobal.me.m_itemListFish.Count(i => i.GetID() == Jobs11.CarbonRod), Jobs11.Me(game).items.Count(i => i.llItemId == Jobs11.CarbonRod));
@@ -314,29 +362,28 @@ public class Jobs11GachaTests : IDisposable
     public Jobs11GachaTests(GameSession game) { this.game = game; game.Ready(); }
     public void Dispose() { PopupGachaResult.DelInstance(); Jobs11.Back(game); }
 
-    GachaScene Open(Gacha.GachaTypes type)
+    // The lucky draw from the lobby's menu, and its hook machine picked in the machines' list.
+    GachaScene Open()
     {
         Jobs11.Lobby(game);
-        Application.LoadLevel("GachaScene");
+        UnityPlayer.Tap(PackGameMainMenu.instance.m_buttonGacha, "Lucky Draw");
         GachaScene scene = null;
-        Assert.True(game.Run(() => GameObject.Find("GachaScene") != null && (scene = GameObject.Find("GachaScene").GetComponent<GachaScene>()) != null && Gacha.dicGachaTypesItemId.Count > 0, 10));
-        // the machine view knows its scene, as the scene file links them
-        scene.gachaPlay.gachaScene = scene;
-        scene.ChangeViewPlay(type);
-        Assert.True(game.Run(() => !PopupLoading.IsExist(), 10));
+        Assert.True(game.Run(() => (scene = GachaScene.Instance) != null && Gacha.dicGachaTypesItemId.Count > 0 && !PopupLoading.IsExist(), 10));
+        UnityPlayer.Tap(scene.gachaList.gachaItems[0].button, "Hooks");
+        Assert.True(game.Run(() => scene.gachaType == Gacha.GachaTypes.FISHHOOK && !PopupLoading.IsExist(), 10));
         return scene;
     }
 
-    // J18: one draw for gold (start, the ball in the hole): the price is paid and the prize is in the bag.
+    // J18: one draw for gold (Start, then the ball falls in a hole): the price is paid and the prize is in the bag.
     [Fact]
     public void DrawsOnceForGold()
     {
         Jobs11.Earn(game, 500, 0);
-        GachaScene scene = Open(Gacha.GachaTypes.FISHHOOK);
+        GachaScene scene = Open();
         long gold = GameGlobal.me.MoneyGetGame();
         int items = Jobs11.Me(game).items.Sum(i => i.nRemainCount);
-        scene.gachaPlay.OnButtonStart();
-        Assert.True(scene.gachaPlay.isPlaying);
+        UnityPlayer.Tap(scene.gachaPlay.buttonStartMoney, "Start");
+        Assert.True(game.Run(() => scene.gachaPlay.isPlaying, 5));
         scene.gachaPlay.OnHoleIn();
         Assert.True(game.Run(() => !scene.gachaPlay.isPlaying, 10));
         Assert.Equal(gold - 500, GameGlobal.me.MoneyGetGame());
@@ -352,10 +399,11 @@ public class Jobs11GachaTests : IDisposable
     public void DrawsTenAndSellsThePrizes()
     {
         Jobs11.Earn(game, 4500, 0);
-        GachaScene scene = Open(Gacha.GachaTypes.FISHHOOK);
+        GachaScene scene = Open();
         long gold = GameGlobal.me.MoneyGetGame();
-        scene.gachaPlay.OnButtonStartConsecution();
-        scene.gachaPlay.OnInputEx(new GameObject("PopupBasicS _OK_PlayGachaConsecution"));
+        UnityPlayer.Tap(scene.gachaPlay.buttonStartConsecution, "Draw Multiple");
+        Assert.True(game.Run(() => PopupBasicS.IsExist(), 5));
+        UnityPlayer.Tap(PopupBasicS.GetInstance().m_buttonLeft, "Draw Multiple");
         scene.gachaPlay.OnHoleIn();
         Assert.True(game.Run(() => PopupGachaResult.IsExist() && !scene.gachaPlay.isPlaying, 10));
         Assert.Equal(gold - 4500, GameGlobal.me.MoneyGetGame());
@@ -384,14 +432,26 @@ public class Jobs11MoneyTests : IDisposable
     public Jobs11MoneyTests(GameSession game) { this.game = game; game.Ready(); }
     public void Dispose() { CaramelActivity.PurchasesPay = false; Jobs11.Back(game); }
 
-    PopupCash OpenCash()
+    // The money counter, as the keepnet shows it (the lobby's menu, Keepnet).
+    static PackMoney Counter(GameSession game)
     {
         Jobs11.Lobby(game);
-        SceneUtility.ShowPopupCash();
+        UnityPlayer.Tap(PackGameMainTop.instance.m_btnMenu, "Menu");
+        UnityPlayer.Tap(PackGameMainTop.instance.m_btnKeepnet, "Keepnet");
+        Assert.True(game.Run(() => PackMoney.IsExist() && Application.loadedLevelName == "KeepnetScene", 10));
+        return PackMoney.instance;
+    }
+
+    // The cash shop from the counter's cash.
+    PopupCash OpenCash()
+    {
+        UnityPlayer.Tap(Counter(game).m_buttonCashMoney, "Cash");
         PopupCash popup = null;
-        Assert.True(game.Run(() => PopupCash.IsExist() && PopupCash.m_items != null && (popup = PopupCash.GetInstance()) != null, 10));
+        Assert.True(game.Run(() => PopupCash.IsExist() && PopupCash.m_items != null && (popup = PopupCash.GetInstance()).m_list.Count > 0, 10));
         return popup;
     }
+
+    void BuyFirst(PopupCash popup) {  UnityPlayer.Tap(((Component)popup.m_list.GetItem(0)).GetComponent<ListItem_ItemCash>().m_Items[0].m_btnBuy, "Buy"); }
 
     // J19: the billing stand-in leaves the purchase unpaid: the game shows its failure, the cash is unchanged.
     [Fact]
@@ -399,7 +459,7 @@ public class Jobs11MoneyTests : IDisposable
     {
         PopupCash popup = OpenCash();
         long cash = GameGlobal.me.MoneyGetCash();
-        popup.OnBtnBuyCash(PopupCash.m_items[0]);
+        BuyFirst(popup);
         Assert.True(game.Run(() => PopupBasicS.IsExist(), 10));
         Assert.Equal("Purchase Cash", PopupBasicS.GetInstance().m_textTitle.Text);
         Assert.Equal(cash, GameGlobal.me.MoneyGetCash());
@@ -415,25 +475,25 @@ public class Jobs11MoneyTests : IDisposable
         long cash = GameGlobal.me.MoneyGetCash();
         Item goods = PopupCash.m_items[0];
         CaramelActivity.PurchasesPay = true;
-        popup.OnBtnBuyCash(goods);
+        BuyFirst(popup);
         Assert.True(game.Run(() => GameGlobal.me.MoneyGetCash() == cash + goods._totalCount, 10));
         Assert.Equal(cash + goods._totalCount, Jobs11.Me(game).info.llCashMoney);
         PopupCash.DelInstance();
     }
 
-    // J20: exchange cash for gold (a gold row's button, then PCR Purchase): cash for its price, gold for its value.
+    // J20: exchange cash for gold (the counter's gold, the first goods' Buy, then Purchase): cash for its price, gold for its value.
     [Fact]
     public void ExchangesCashForGold()
     {
         Jobs11.Earn(game, 0, 10);
-        Jobs11.Lobby(game);
-        SceneUtility.ShowPopupGold();
-        Assert.True(game.Run(() => PopupGold.IsExist() && PopupGold.m_items != null, 10));
+        UnityPlayer.Tap(Counter(game).m_buttonGameMoney, "Gold");
+        Assert.True(game.Run(() => PopupGold.IsExist() && PopupGold.m_items != null && PopupGold.GetInstance().m_list.Count > 0, 10));
         _FISHING_ITEM_MAST item = ItemData.Get(PopupGold.m_items[0]);
         long gold = GameGlobal.me.MoneyGetGame(), cash = GameGlobal.me.MoneyGetCash();
-        PopupGold popup = PopupGold.GetInstance();
-        popup.OnBtnBuyGold(item);
-        Jobs11.Tap(popup, "PCR Purchase");
+        UnityPlayer.Tap(((Component)PopupGold.GetInstance().m_list.GetItem(0)).GetComponent<ListItem_ItemGold>().m_Items[0].m_btnBuy, "Buy");
+        Assert.True(game.Run(() => PopupChargeResult.IsExist(), 5));
+        game.Run(() => false, 0.2);   // its first frames, as a player looks before tapping
+        UnityPlayer.Tap(PopupChargeResult.GetInstance().m_btnPurchase, "Purchase");
         Assert.True(game.Run(() => GameGlobal.me.MoneyGetGame() == gold + item.nSpecialValue, 10));
         Assert.Equal(cash - item.llSaleCashMoney, GameGlobal.me.MoneyGetCash());
         Assert.Equal(GameGlobal.me.MoneyGetCash(), Jobs11.Me(game).info.llCashMoney);

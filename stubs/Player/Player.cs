@@ -31,46 +31,210 @@ public static class UnityPlayer
 
     // Scenes whose script has another name than the scene, or that hold more scripts ("Object/Script": the
     // script on a root object of that name, as the scene names it; "Object/Script.field=value": a value the
-    // scene gives that script's inspector field).
+    // scene gives that script's inspector field; "Object/Child/Script.field=value": on the script of that child).
     static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]> {
         { "NewWorldMapScene", WorldMap },
         { "newWorldMapScene", WorldMap },
-        { "LoadFisheryScene", new[] { "LoadingFisheryScene" } },
+        // the fishery loading scene: its loading screen (a fish's name and model, the next tip)
+        { "LoadFisheryScene", new[] { "LoadingFisheryScene", "LoadingBg/LoadingBg" } },
         { "GamePlayScene", new[] { "GamePlayScene", "GameManager/GameManager", "GUIManager/GUIManager", "FisheryManager/FisheryManager", "FightingSystemManager/FightingSystemManager", "FightingSystemManager/FightingSystemManager.m_optCheckResult=true",
             // the HUD's cast, hook and grab buttons
             "GUIManager/GUIManager.m_playUI.m_buttonCasting.scriptWithMethodToInvoke=GUIManager", "GUIManager/GUIManager.m_playUI.m_buttonCasting.methodToInvoke=OnButtonCasting",
             "GUIManager/GUIManager.m_playUI.m_buttonHooking.scriptWithMethodToInvoke=GUIManager", "GUIManager/GUIManager.m_playUI.m_buttonHooking.methodToInvoke=OnButtonHooking",
             "GUIManager/GUIManager.m_playUI.m_buttonHit.scriptWithMethodToInvoke=GUIManager", "GUIManager/GUIManager.m_playUI.m_buttonHit.methodToInvoke=OnButtonHit", "FishManager/FishManager", "EnvironmentManager/EnvironmentManager", "EffectManager/EffectManager", "CFadeInOut/CFadeInOut" } },
         { "MakeItemScene", new[] { "CMakeItemScene" } },
-        { "AquariumScene", new[] { "AquariumScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true" } },
+        // the aquarium: its SNS button (a screenshot to share), the fish panel (the one the fish list shows) and its buttons, the fish list's rows (a row picks its fish on release), the rare-fish
+        // market (its button and rows), the fish-set badge and the aquarium list's View (Select when moving a fish)
+        { "AquariumScene", new[] { "AquariumScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true",
+            "AquariumScene/Button SNS/UIButtonScaleEx", "AquariumScene/Button SNS/UIButtonScaleEx.scriptWithMethodToInvoke=AquariumScene", "AquariumScene/Button SNS/UIButtonScaleEx.methodToInvoke=OnButtonSNS",
+            "AquariumScene.fishPanel=FishPanel", "AquariumScene.fishPanel.buttonSell.scriptWithMethodToInvoke=FishPanel", "AquariumScene.fishPanel.buttonSell.methodToInvoke=OnButtonSell",
+            "AquariumScene.fishPanel.buttonRelease.scriptWithMethodToInvoke=FishPanel", "AquariumScene.fishPanel.buttonRelease.methodToInvoke=OnButtonRelease",
+            "AquariumScene.fishPanel.buttonMove.scriptWithMethodToInvoke=FishPanel", "AquariumScene.fishPanel.buttonMove.methodToInvoke=OnButtonMove",
+            "AquariumScene.fishPanel.buttonSetDelegate.scriptWithMethodToInvoke=FishPanel", "AquariumScene.fishPanel.buttonSetDelegate.methodToInvoke=OnButtonSetDelegate",
+            "AquariumScene.fishListPanel.listFish.viewableArea=300,500", "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.scriptWithMethodToInvoke=FishListPanel",
+            "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.methodToInvoke=OnSelectFish", "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.whenToInvoke=RELEASE",
+            "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.width=280", "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.height=80",
+            "AquariumScene.buttonRareFishMarket.scriptWithMethodToInvoke=AquariumScene", "AquariumScene.buttonRareFishMarket.methodToInvoke=OnButtonRareFishMarket",
+            "AquariumScene.rareFishMarket.rareFishList.viewableArea=600,300", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.scriptWithMethodToInvoke=RareFishMarket",
+            "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.methodToInvoke=OnSelect", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.whenToInvoke=RELEASE",
+            "AquariumScene.fishSetPanel.buttonFishSet.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSet.methodToInvoke=OnButtonSet",
+            "AquariumScene.fishSetPanel.buttonFishSetComplete.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSetComplete.methodToInvoke=OnButtonSet",
+            "AquariumScene.aquariumList.aquariumListItemContainerPrefab.AquariumListItemContainer.aquariumItems[0].buttonView.scriptWithMethodToInvoke=AquariumItem",
+            "AquariumScene.aquariumList.aquariumListItemContainerPrefab.AquariumListItemContainer.aquariumItems[0].buttonView.methodToInvoke=OnButtonView" } },
         { "DownloadScene", new[] { "DownloadScene", "CheckDownload" } },
-        { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr" } },
+        // the mailbox: its buttons' methods, the top anchor where the scene holds it and the list's view
+        { "MailBoxScene", new[] { "MailBoxScene", "MailBoxScene.m_btnCheckAll.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnCheckAll.methodToInvoke=OnBtnCheckAll",
+            "MailBoxScene.m_btnDelete.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnDelete.methodToInvoke=OnBtnDelete",
+            "MailBoxScene.m_btnCombo.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnCombo.methodToInvoke=OnBtnCombo",
+            "MailBoxScene.m_btnCombo1.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnCombo1.methodToInvoke=OnBtnCombo1",
+            "MailBoxScene.m_btnCombo2.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnCombo2.methodToInvoke=OnBtnCombo2",
+            "MailBoxScene.m_btnCombo3.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnCombo3.methodToInvoke=OnBtnCombo3",
+            "MailBoxScene.m_btnChangeListMode.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnChangeListMode.methodToInvoke=OnBtnChangeListMode",
+            "MailBoxScene.m_btnSend.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnSend.methodToInvoke=OnButtonSend",
+            "MailBoxScene.m_topCenterObj.transform.localPosition=0,320,0", "MailBoxScene.m_mailList.viewableArea=600,400" } },
+        // the encyclopedia: a collection's row, "View Collection" and each fish's "more" in the fish list's rows
+        { "FishCollectionScene", new[] { "FishCollectionScene", "FishCollectionScene.m_main.m_groupListItemPrefab.ListItem_ItemCollectionGroup.m_btn.scriptWithMethodToInvoke=ListItem_ItemCollectionGroup",
+            "FishCollectionScene.m_main.m_groupListItemPrefab.ListItem_ItemCollectionGroup.m_btn.methodToInvoke=OnBtnTouched", "FishCollectionScene.m_main.m_groupList.viewableArea=300,600",
+            "FishCollectionScene.m_fishList.m_fishList.viewableArea=600,400", "FishCollectionScene.m_main.m_btnShowCollection.scriptWithMethodToInvoke=FishCollectionScene",
+            "FishCollectionScene.m_main.m_btnShowCollection.methodToInvoke=OnBtnShowFishList",
+            "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[0].m_btnMore.scriptWithMethodToInvoke=CollectionFishListRow",
+            "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[0].m_btnMore.methodToInvoke=OnBtnMore",
+            "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[1].m_btnMore.scriptWithMethodToInvoke=CollectionFishListRow",
+            "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[1].m_btnMore.methodToInvoke=OnBtnMore",
+            "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[2].m_btnMore.scriptWithMethodToInvoke=CollectionFishListRow",
+            "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[2].m_btnMore.methodToInvoke=OnBtnMore" } },
+        // the achievements: the title switch on each row, the two worlds; the hall of fame: its "more" and visit buttons
+        { "AchievementScene", new[] { "AchievementScene", "AchievementScene.achievementListItemPrefab.AchievementListItem.buttonOnOff.scriptWithMethodToInvoke=AchievementListItem",
+            "AchievementScene.achievementListItemPrefab.AchievementListItem.buttonOnOff.methodToInvoke=OnButtonOnOff",
+            "AchievementScene.buttonWorld1.scriptWithMethodToInvoke=AchievementScene", "AchievementScene.buttonWorld1.methodToInvoke=OnButtonWorld1",
+            "AchievementScene.buttonWorld2.scriptWithMethodToInvoke=AchievementScene", "AchievementScene.buttonWorld2.methodToInvoke=OnButtonWorld2" } },
+        { "HallOfFameScene", new[] { "HallOfFameScene", "HallOfFameScene.main.rare.buttonMore.scriptWithMethodToInvoke=HallOfFameScene", "HallOfFameScene.main.rare.buttonMore.methodToInvoke=OnButtonMoreRare",
+            "HallOfFameScene.main.fish.buttonMore.scriptWithMethodToInvoke=HallOfFameScene", "HallOfFameScene.main.fish.buttonMore.methodToInvoke=OnButtonMoreFish",
+            "HallOfFameScene.main.rare.buttonVisitFriend.scriptWithMethodToInvoke=RankInfoMain", "HallOfFameScene.main.rare.buttonVisitFriend.methodToInvoke=OnButtonVisitFriend",
+            "HallOfFameScene.main.fish.buttonVisitFriend.scriptWithMethodToInvoke=RankInfoMain", "HallOfFameScene.main.fish.buttonVisitFriend.methodToInvoke=OnButtonVisitFriend" } },
+        // the test scenes: their tanks' FishManager, the model whose animations it plays, the renderer it orders
+        { "AquaScene", new[] { "AquaScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true" } },
+        { "AquaTestScene", new[] { "AquaTestScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true", "TouchGestureForAqua/TouchGestureForAqua" } },
+        { "FishAnimationTest", new[] { "FishAnimationTest", "FishAI", "FishAnimationTest.m_AnimaitonCount=3" } },
+        { "RenderOrderTest", new[] { "RenderOrderTest", "MeshRenderer", "MeshRenderer.material.name=RenderOrderTest" } },
+        // the lucky draw: the machines' list (each machine's button opens its view) and the machine's start buttons
+        { "GachaScene", new[] { "GachaScene", "GachaScene.gachaList.gachaItems[0].type=FISHHOOK", "GachaScene.gachaList.gachaItems[0].button.scriptWithMethodToInvoke=GachaList",
+            "GachaScene.gachaList.gachaItems[0].button.methodToInvoke=OnButtonFISHHOOK", "GachaScene.gachaPlay.buttonStartMoney.scriptWithMethodToInvoke=GachaPlay",
+            "GachaScene.gachaPlay.buttonStartMoney.methodToInvoke=OnButtonStart", "GachaScene.gachaPlay.buttonStartConsecution.scriptWithMethodToInvoke=GachaPlay",
+            "GachaScene.gachaPlay.buttonStartConsecution.methodToInvoke=OnButtonStartConsecution" } },
+        // the keepnet's buttons, as the scene wires them to its script
+        { "KeepnetScene", new[] { "KeepnetScene", "KeepnetScene.m_buttonSell.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonSell.methodToInvoke=OnBtnSell",
+            "KeepnetScene.m_buttonSellAll.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonSellAll.methodToInvoke=OnBtnSellAll",
+            "KeepnetScene.m_buttonMove.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonMove.methodToInvoke=OnButtonMove",
+            "KeepnetScene.m_buttonRelease.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonRelease.methodToInvoke=OnBtnRelease" } },
+        { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr", "UnderTheSea/Button Close/UIButton", "UnderTheSea/Button Close/UIButton.scriptWithMethodToInvoke=UnderTheSea", "UnderTheSea/Button Close/UIButton.methodToInvoke=OnBtnClose" } },
     };
 
     // Prefabs whose scripts no caller asks for by GetComponent, or whose content the scripts look for:
     // "Child/Grandchild/Script" puts the script on every object of that path under the prefab (a
     // placeholder of an inspector field is named by its label: m_slots[i] are "Slots"), and
     // "Script.field=value" is a value the prefab gives that script's inspector field ("Script.field.member=value":
-    // a member of what that field holds, as a button's name or the method it invokes on a script named by the value).
+    // a member of what that field holds, as a button's name or the method it invokes on a script named by the value;
+    // "Child/Script.field=value": a value for the script of that child, a button that no field holds).
     static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]> {
         { "Prefab/Update/Caramel Controller", new[] { "CaramelController", "NetFish" } },
         { "Prefab/Update/download", new[] { "DownloadScript" } },
         // the character selection and its decision popup: the names their buttons hold
         { "Prefab/Pack/Pack CharacterSelect", new[] { "PackCharacterSelect", "PackCharacterSelect.m_buttonBoy.name=PCS Boy", "PackCharacterSelect.m_buttonGirl.name=PCS Girl" } },
         { "Prefab/Popup/Popup Character Decision", new[] { "PopupCharacterDecision", "PopupCharacterDecision.m_ok.name=PCD OK", "PopupCharacterDecision.m_cancel.name=PCD Cancel" } },
+        // the review event's popup: its buttons' names (the lobby routes them) and the methods they invoke on it
+        { "Prefab/Popup/Popup Comment Event", new[] { "PopupCommentEvent",
+            "PopupCommentEvent.m_btnWrite.name=PCE write", "PopupCommentEvent.m_btnWrite.scriptWithMethodToInvoke=PopupCommentEvent", "PopupCommentEvent.m_btnWrite.methodToInvoke=OnBtnWrite",
+            "PopupCommentEvent.m_btnNext.name=PCE next", "PopupCommentEvent.m_btnNext.scriptWithMethodToInvoke=PopupCommentEvent", "PopupCommentEvent.m_btnNext.methodToInvoke=OnBtnNext",
+            "PopupCommentEvent.m_btnNoWrite.name=PCE no write", "PopupCommentEvent.m_btnNoWrite.scriptWithMethodToInvoke=PopupCommentEvent", "PopupCommentEvent.m_btnNoWrite.methodToInvoke=OnBtnNoWrite" } },
+        // the lobby's top pack: the names its buttons hold (the lobby routes on them)
+        { "Prefab/Pack/Pack GameMainTop", new[] { "PackGameMainTop", "PackGameMainTop.m_btnMail.name=PGMT Button Mail", "PackGameMainTop.m_btnMenu.name=PGMT Button Menu", "PackGameMainTop.m_btnClose.name=PGMT Button Close", "PackGameMainTop.m_btnQuest.name=PGMT Button Quest", "PackGameMainTop.m_btnKeepnet.name=PGMT Button Keepnet",
+            "PackGameMainTop.m_btnMybag.name=PGMT Button Mybag", "PackGameMainTop.m_btnStore.name=PGMT Button Store", "PackGameMainTop.m_btnCollection.name=PGMT Button Collection", "PackGameMainTop.m_btnRanking.name=PGMT Button Ranking", "PackGameMainTop.m_btnCafe.name=PGMT Button Cafe", "PackGameMainTop.m_btnOption.name=PGMT Button Option", "PackGameMainTop.m_btnAchieve.name=PGMT Button Achieve" } },
+        // the options' switches and their methods, Logout (routed on its name) and X, the names of its other buttons (the lobby routes on them); the sharing popup's X and Facebook
+        { "Prefab/Popup/Popup Option", new[] { "PopupOption", "PopupOption.m_btnBgm.scriptWithMethodToInvoke=PopupOption", "PopupOption.m_btnBgm.methodToInvoke=OnBtnBgm",
+            "PopupOption.m_btnEff.scriptWithMethodToInvoke=PopupOption", "PopupOption.m_btnEff.methodToInvoke=OnBtnEff", "PopupOption.m_btnVib.scriptWithMethodToInvoke=PopupOption", "PopupOption.m_btnVib.methodToInvoke=OnBtnVib",
+            "POP Button Logout/UIButtonScaleEx", "POP Button Logout/UIButtonScaleEx.scriptToInvokeEx=PopupOption", "POP Button X/UIButton", "POP Button X/UIButton.scriptWithMethodToInvoke=PopupOption", "POP Button X/UIButton.methodToInvoke=OnBtnX",
+            "PopupOption.m_btnCharacterChange.name=POP Button ChangeChar", "PopupOption.m_btnTutorial.name=POP Button Tutorial", "PopupOption.m_btnCustomerCenter.name=POP Button CustomerCenter", "PopupOption.m_btnLogin.name=POP Button Login" } },
+        { "Prefab/Popup/Popup Facebook", new[] { "PopupFacebook", "Button X/UIButton", "Button X/UIButton.scriptWithMethodToInvoke=PopupFacebook", "Button X/UIButton.methodToInvoke=OnBtnX",
+            "Button Facebook/UIButton", "Button Facebook/UIButton.scriptWithMethodToInvoke=PopupFacebook", "Button Facebook/UIButton.methodToInvoke=OnBtnFacebook" } },
         // the premium fisheries popup: its list row prefab (an inspector field) is a list item
         { "Prefab/Popup/Popup Special", new[] { "CSpecialPopup", "List Item/UIListItem" } },
-        { "Prefab/ListItem/ListItem Gold", new[] { "ListItem_ItemGold" } },
-        { "Prefab/ListItem/ListItem Cash", new[] { "ListItem_ItemCash" } },
+        // the gold and cash shops' list items, three goods each, whose Buy calls its goods' row
+        { "Prefab/ListItem/ListItem Gold", new[] { "ListItem_ItemGold", "ListItem_ItemGold.m_Items[0].m_btnBuy.scriptWithMethodToInvoke=PopupGoldItemRow", "ListItem_ItemGold.m_Items[0].m_btnBuy.methodToInvoke=OnBtnBuy",
+            "ListItem_ItemGold.m_Items[1].m_btnBuy.scriptWithMethodToInvoke=PopupGoldItemRow", "ListItem_ItemGold.m_Items[1].m_btnBuy.methodToInvoke=OnBtnBuy",
+            "ListItem_ItemGold.m_Items[2].m_btnBuy.scriptWithMethodToInvoke=PopupGoldItemRow", "ListItem_ItemGold.m_Items[2].m_btnBuy.methodToInvoke=OnBtnBuy" } },
+        { "Prefab/ListItem/ListItem Cash", new[] { "ListItem_ItemCash", "ListItem_ItemCash.m_Items[0].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[0].m_btnBuy.methodToInvoke=OnBtnBuy",
+            "ListItem_ItemCash.m_Items[1].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[1].m_btnBuy.methodToInvoke=OnBtnBuy",
+            "ListItem_ItemCash.m_Items[2].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[2].m_btnBuy.methodToInvoke=OnBtnBuy" } },
+        { "Prefab/Pack/Pack Money", new[] { "PackMoney", "PackMoney.m_buttonGameMoney.name=PM Gold", "PackMoney.m_buttonCashMoney.name=PM Cash" } },
+        // the keepnet's pop-ups, and the aquarium picker whose aquariums' View (Select) takes the fish
+        { "Prefab/Popup/Popup Sell Fish", new[] { "PopupSellFish", "PopupSellFish.m_buttonSell.name=PSF Button Sell", "PopupSellFish.m_buttonCancel.name=PSF Button Cancel" } },
+        { "Prefab/Popup/Popup Sell Fish All", new[] { "PopupSellFishAll", "PopupSellFishAll.m_buttonSellAll.name=PSFA Button Sell All", "PopupSellFishAll.m_buttonCancel.name=PSFA Button Cancel" } },
+        { "Prefab/Popup/Popup Aquarium SlotExtend", new[] { "PopupAquariumSlotExtend", "PopupAquariumSlotExtend.buttonOK.name=PASE OK", "PopupAquariumSlotExtend.buttonClose.name=PASE Close" } },
+        { "Prefab/Pack/Pack AquariumListSelect", new[] { "PackAquariumListSelect",
+            "PackAquariumListSelect.aquariumListItemContainerPrefab.AquariumListItemContainer.aquariumItems[0].buttonView.scriptWithMethodToInvoke=AquariumItem",
+            "PackAquariumListSelect.aquariumListItemContainerPrefab.AquariumListItemContainer.aquariumItems[0].buttonView.methodToInvoke=OnButtonView" } },
+        // the aquarium's pop-ups: a fish sold, made the profile fish, bought in the market; the fish sets, whose rows' Complete claims a set's reward
+        { "Prefab/Popup/Popup Aquarium Sell", new[] { "PopupAquariumSell", "PopupAquariumSell.buttonOK.name=PAS OK", "PopupAquariumSell.buttonCancel.name=PAS Cancel" } },
+        { "Prefab/Popup/Popup Aquarium SetCancel", new[] { "PopupAquariumSetCancel", "PopupAquariumSetCancel.buttonSet.name=PASC Set", "PopupAquariumSetCancel.buttonCancel.name=PASC Cancel" } },
+        { "Prefab/Popup/Popup Aquarium BuyFish", new[] { "PopupAquariumBuyFish", "PopupAquariumBuyFish.buttonOK.name=PABF OK", "PopupAquariumBuyFish.buttonCancel.name=PABF Cancel" } },
+        { "Prefab/Popup/Popup Aquarium FishSet", new[] { "PopupAquariumFishSet", "PopupAquariumFishSet.listFishSet.viewableArea=600,400",
+            "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonComplete.scriptWithMethodToInvoke=AquariumFishSetListItem",
+            "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonComplete.methodToInvoke=OnButtonComplete",
+            "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.width=560", "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.height=120" } },
+        // the cash and gold shops' and the stone shop's lists, and the area they show
+        { "Prefab/Popup/Popup Cash", new[] { "PopupCash", "PopupCash.m_list.viewableArea=600,400" } },
+        { "Prefab/Popup/Popup Gold", new[] { "PopupGold", "PopupGold.m_list.viewableArea=600,400" } },
+        { "Prefab/Popup/Popup Stone Shop", new[] { "PopupStoneShop", "PopupStoneShop.m_list.viewableArea=600,400" } },
+        { "Prefab/Popup/Popup Charge Result", new[] { "PopupChargeResult", "PopupChargeResult.m_btnClose.name=PCR Close", "PopupChargeResult.m_btnOk.name=PCR OK", "PopupChargeResult.m_btnPurchase.name=PCR Purchase" } },
+        // enhancing: the popup, its dialogs, the stone shop's rows, the break dialog and the acquired item's dialog
+        { "Prefab/Popup/Popup Enhancing", new[] { "PopupEnhancing", "PopupEnhancing.m_btnEnhancing.name=PEC Enhancing", "PopupEnhancing.m_btnCancel.name=PEC Cancel", "PopupEnhancing.m_btnClose.name=PEC Close Cancel" } },
+        { "Prefab/Popup/Popup Enhancing Dialog", new[] { "PopupEnhancingDialog", "PopupEnhancingDialog.m_btnOk.name=PED OK", "PopupEnhancingDialog.m_btnCancel.name=PED Cancel", "PopupEnhancingDialog.m_btnEnhancing.name=PED Enhancing",
+            "PopupEnhancingDialog.m_btnBuyStone.name=PED BuyStone", "PopupEnhancingDialog.m_btnFailOk.name=PED Fail OK", "PopupEnhancingDialog.m_btnRecovering.name=PED Recovering" } },
+        { "Prefab/Popup/Popup Break Item Dialog", new[] { "PopupBreakItemDialog", "PopupBreakItemDialog.m_btnBreak.scriptWithMethodToInvoke=PopupBreakItemDialog", "PopupBreakItemDialog.m_btnBreak.methodToInvoke=OnBtnBreak",
+            "PopupBreakItemDialog.m_btnCancel.scriptWithMethodToInvoke=PopupBreakItemDialog", "PopupBreakItemDialog.m_btnCancel.methodToInvoke=OnBtnClose" } },
+        { "Prefab/Popup/Popup Acquire Item Dialog", new[] { "PopupAcquireItemDialog", "PopupAcquireItemDialog.m_btnOk.name=PAID OK" } },
         // the store's list and its rows (the list's row prefab: the store's inspector field, My Bag's load)
-        { "Prefab/Pack/Pack Store", new[] { "PackStore", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon" } },
-        { "Prefab/Pack/Pack StoreLevelUp", new[] { "PackStoreLevelUp", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon" } },
-        { "Prefab/ListItem/ListItem Item Horizon", new[] { "UIListItemEx", "ListItem_ItemHorizon" } },
-        { "Prefab/ListItem/ListItem StoneShop", new[] { "UIListItemContainerEx", "ListItem_StoneShop" } },
-        // the friends pack's list rows (PackBuddy loads them by path)
-        { "Prefab/CCO Buddy/ListItem Buddy", new[] { "UIListItemEx", "ListItemBuddy" } },
+        // the store's tabs and list, its rows 600 wide and 100 high (a pool of views as the list shows them)
+        { "Prefab/Pack/Pack Store", new[] { "PackStore", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon", "PackStore.m_list.name=PS List", "PackStore.m_buttonRod.name=PS Rod",
+            "PackStore.m_buttonFloat.name=PS Float", "PackStore.m_buttonLineBaitPastebait.name=PS Consume", "PackStore.m_buttonClothHair.name=PS ClothHair", "PackStore.m_buttonAccPet.name=PS AccPet",
+            "PackStore.m_list.m_prefabItem.UIListItemEx.width=600", "PackStore.m_list.m_prefabItem.UIListItemEx.height=100" } },
+        // the item popups of the store and My Bag
+        { "Prefab/Popup/Popup Item Store", new[] { "PopupItemStore", "PopupItemStore.m_buttonBuy.name=PIS Buy", "PopupItemStore.m_buttonCancel.name=PIS Cancel", "PopupItemStore.m_buttonPreview.name=PIS Preview" } },
+        { "Prefab/Popup/Popup Item OKCancel", new[] { "PopupItemOKCancel", "PopupItemOKCancel.m_buttonOK.name=PIOC OK", "PopupItemOKCancel.m_buttonCancel.name=PIOC Cancel", "PopupItemOKCancel.m_buttonCancelTop.name=PIOC Top Cancel",
+            "PopupItemOKCancel.m_buttonExtGold.name=PIOC Ext Gold", "PopupItemOKCancel.m_buttonExtCash.name=PIOC Ext Cash" } },
+        { "Prefab/Popup/Popup Item OKWear", new[] { "PopupItemOKWear", "PopupItemOKWear.m_buttonOK.name=PIOW OK", "PopupItemOKWear.m_buttonWear.name=PIOW Wear", "PopupItemOKWear.m_buttonCancel.name=PIOW Cancel" } },
+        { "Prefab/Popup/Popup Item OK", new[] { "PopupItemOK", "PopupItemOK.m_buttonOK.name=PIO OK", "PopupItemOK.m_buttonCancel.name=PIO Cancel" } },
+        { "Prefab/Popup/Popup Item Sell", new[] { "PopupItemSell", "PopupItemSell.m_buttonSell.name=PITS Sell", "PopupItemSell.m_buttonCancel.name=PITS Cancel", "PopupItemSell.m_buttonX.name=PITS X Cancel" } },
+        { "Prefab/Popup/Popup Item MyBag", new[] { "PopupItemMyBag", "PopupItemMyBag.m_buttonCancel.name=PIMB Cancel", "PopupItemMyBag.m_buttonCancelBottom.name=PIMB Bottom Cancel", "PopupItemMyBag.m_buttonRepair.name=PIMB Repair",
+            "PopupItemMyBag.m_buttonWear.name=PIMB Wear", "PopupItemMyBag.m_buttonSell.name=PIMB Sell", "PopupItemMyBag.m_buttonTakeOff.name=PIMB TakeOff", "PopupItemMyBag.m_buttonGift.name=PIMB Gift",
+            "PopupItemMyBag.m_buttonMix.name=PIMB Mix", "PopupItemMyBag.m_buttonEnhancing.name=PIMB Enhancing", "PopupItemMyBag.m_buttonBreak.name=PIMB Break", "PopupItemMyBag.m_buttonGacha.name=PIMB Gacha" } },
+        // My Bag's tabs and list (its rows: ListItem Item Horizon)
+        { "Prefab/Pack/Pack MyBag", new[] { "PackMyBag", "PackMyBag.m_list.name=PMB List", "PackMyBag.m_buttonFishConsume.name=PMB FishConsume", "PackMyBag.m_buttonFish.name=PMB Fish",
+            "PackMyBag.m_buttonGeneral.name=PMB General", "PackMyBag.m_buttonParts.name=PMB Parts", "PackMyBag.m_buttonTicket.name=PMB Ticket", "PackMyBag.m_buttonClose.name=PMB Close" } },
+        { "Prefab/Pack/Pack StoreLevelUp", new[] { "PackStoreLevelUp", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon", "PackStoreLevelUp.m_list.name=PSLU List",
+            "PackStoreLevelUp.m_buttonClose.name=PSLU Close", "PackStoreLevelUp.m_list.m_prefabItem.UIListItemEx.width=600", "PackStoreLevelUp.m_list.m_prefabItem.UIListItemEx.height=100" } },
+        { "Prefab/ListItem/ListItem Item Horizon", new[] { "UIListItemEx", "ListItem_ItemHorizon", "UIListItemEx.width=600", "UIListItemEx.height=100",
+            "ListItem_ItemHorizon.m_buttonSlotFish.name=PMB Expansion Fish", "ListItem_ItemHorizon.m_buttonSlotFishConsume.name=PMB Expansion FishConsume",
+            "ListItem_ItemHorizon.m_buttonSlotGeneral.name=PMB Expansion General", "ListItem_ItemHorizon.m_buttonSlotParts.name=PMB Expansion Parts" } },
+        { "Prefab/ListItem/ListItem StoneShop", new[] { "UIListItemContainerEx", "ListItem_StoneShop", "ListItem_StoneShop.m_btnBuy.scriptWithMethodToInvoke=ListItem_StoneShop", "ListItem_StoneShop.m_btnBuy.methodToInvoke=OnBtnBuy" } },
+        // the lobby's other packs: the names their buttons hold (the scene routes on them) and the level badge
+        { "Prefab/Pack/Pack GameMainMenu", new[] { "PackGameMainMenu", "PackGameMainMenu.m_buttonAquarium.name=PGMM Button Aquarium", "PackGameMainMenu.m_buttonGacha.name=PGMM Button Gacha",
+            "PackGameMainMenu.m_buttonFriend.name=PGMM Button Friend", "PackGameMainMenu.m_buttonStart.name=PGMM Button Start" } },
+        { "Prefab/Pack/Pack Level", new[] { "PackLevel", "PackLevel.m_colliderAvatar.name=PackLevel Collider", "PackLevel.m_buttonUp.name=PackLevel Button Up",
+            "PackLevel.m_buttonDown.name=PackLevel Button Down", "PackLevel.m_buttonLeft.name=PackLevel Button Left", "PackLevel.m_buttonRight.name=PackLevel Button Right" } },
+        { "Prefab/Pack/Pack TopMenu", new[] { "PackTopMenu", "PackTopMenu.m_buttonClose.name=PTM Button Close", "PackTopMenu.m_buttonPause.name=PTM Button Pause",
+            "PackTopMenu.m_buttonOption.name=PTM Button Option", "PackTopMenu.m_buttonKeepnet.name=PTM Button Keepnet", "PackTopMenu.m_buttonMyBag.name=PTM Button MyBag",
+            "PackTopMenu.m_buttonMyBagS.name=PTM Button MyBag S", "PackTopMenu.m_buttonQuest.name=PTM Button Quest", "PackTopMenu.m_buttonStore.name=PTM Button Store",
+            "PackTopMenu.m_buttonStoreS.name=PTM Button Store S", "PackTopMenu.m_buttonAqua.name=PTM Button Aqua" } },
+        { "Prefab/Popup/Popup Profile", new[] { "PopupProfile", "PopupProfile.m_buttonOK.name=PP Button OK" } },
+        { "Prefab/Popup/Popup NoticeFishing", new[] { "PopupNoticeFishing", "PopupNoticeFishing.m_buttonCelebrate.name=PNF Button Celebrate" } },
+        // the quest popup: its tabs and lists call the popup's methods; a quest's popup: its receive and close buttons
+        { "Prefab/Popup/Popup Quest", new[] { "PopupQuest", "PopupQuest.m_btnTab1.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_btnTab1.methodToInvoke=OnBtnTab1",
+            "PopupQuest.m_btnTab2.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_btnTab2.methodToInvoke=OnBtnTab2", "PopupQuest.m_btnTab3.scriptWithMethodToInvoke=PopupQuest",
+            "PopupQuest.m_btnTab3.methodToInvoke=OnBtnTab3", "PopupQuest.m_listCtrlDay.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlDay.methodToInvoke=OnSelectListDay",
+            "PopupQuest.m_listCtrlMain.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlMain.methodToInvoke=OnSelectListMain",
+            "PopupQuest.m_listCtrlMainQuest.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlMainQuest.methodToInvoke=OnSelectMainQuestList" } },
+        { "Prefab/Popup/Popup Quest Content", new[] { "PopupQuestContent", "PopupQuestContent.m_btnX.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnX.methodToInvoke=OnBtnClose",
+            "PopupQuestContent.m_btnOK.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnOK.methodToInvoke=OnBtnOK",
+            "PopupQuestContent.m_btnReceive.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnReceive.methodToInvoke=OnBtnReceive" } },
+        { "Prefab/Popup/Popup Basic S", new[] { "PopupBasicS", "PopupBasicS.m_buttonOK.name=PopupBasicS OK", "PopupBasicS.m_buttonClose.name=PopupBasicS Close",
+            "PopupBasicS.m_buttonLeft.name=PopupBasicS Left", "PopupBasicS.m_buttonRight.name=PopupBasicS Right" } },
+        { "Prefab/Popup/Popup Basic M", new[] { "PopupBasicM", "PopupBasicM.m_buttonOK.name=PopupBasicM OK", "PopupBasicM.m_buttonClose.name=PopupBasicM Close",
+            "PopupBasicM.m_buttonLeft.name=PopupBasicM Left", "PopupBasicM.m_buttonRight.name=PopupBasicM Right" } },
+        // the friends pack, its popup and its list rows (PackBuddy loads them by path; a row 600 wide and 100 high, the lists' views 400 high)
+        { "Prefab/CCO Buddy/Pack Buddy", new[] { "PackBuddy", "PackBuddy.m_buttonBuddy.name=PB Button Top Buddy", "PackBuddy.m_buttonAdd.name=PB Button Top Add",
+            "PackBuddy.m_buttonRanking.name=PB Button Top Rank", "PackBuddy.m_buttonX.name=PB Button Top X", "PackBuddy.m_gift_Button.name=PB Button Gift",
+            "PackBuddy.m_add_ButtonSearch.name=PB Button Search", "PackBuddy.m_add_ButtonRecommend.name=PB Button Recommend", "PackBuddy.m_add_ButtonSurfNick.name=PB Button Surf Nick",
+            "PackBuddy.m_add_ButtonSurfNumber.name=PB Button Surf Number", "PackBuddy.m_buddy_ButtonRemove.name=PB Button Edit",
+            "PackBuddy.m_buddy_List.viewableArea=600,400", "PackBuddy.m_add_ListRec.viewableArea=600,400", "PackBuddy.m_add_ListSch.viewableArea=600,400" } },
+        { "Prefab/CCO Buddy/Popup Buddy", new[] { "PopupBuddy", "PopupBuddy.m_buttonOK.name=PopupBuddy OK", "PopupBuddy.m_buttonClose.name=PopupBuddy Close",
+            "PopupBuddy.m_buttonLeft.name=PopupBuddy Left", "PopupBuddy.m_buttonRight.name=PopupBuddy Right" } },
+        { "Prefab/CCO Buddy/ListItem Buddy", new[] { "UIListItemEx", "ListItemBuddy", "UIListItemEx.width=600", "UIListItemEx.height=100",
+            "ListItemBuddy.m_buttonVisit.name=PBLI Button Visit", "ListItemBuddy.m_buttonGift.name=PBLI Button Gift", "ListItemBuddy.m_buttonRemove.name=PBLI Button Remove" } },
+        { "Prefab/CCO Buddy/Pack BuddyHome/Pack BuddyHome", new[] { "PackBuddyHome", "PackBuddyHome.m_buttonAqua.name=PBH Button Aqua", "PackBuddyHome.m_buttonGift.name=PBH Button Gift" } },
         { "Prefab/CCO Buddy/ListItem Rank", new[] { "UIListItemEx", "ListItemRank" } },
-        { "Prefab/CCO Buddy/ListItem Add", new[] { "UIListItemEx", "ListItemAdd" } },
+        { "Prefab/CCO Buddy/ListItem Add", new[] { "UIListItemEx", "ListItemAdd", "UIListItemEx.width=600", "UIListItemEx.height=100", "ListItemAdd.m_buttonAdd.name=PBLI Button Add" } },
         { "Prefab/CCO Buddy/ListItem Buddy, Gift", new[] { "ListItemBuddyGift" } },
         { "Prefab/CCO Buddy/ListItem Buddy, News", new[] { "UIListItemEx", "ListItemBuddyNews" } },
         // the progress bars of enhancing, breaking and mixing, and the time they fill in
@@ -78,21 +242,19 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Break Item Progress", new[] { "PopupProgress", "PopupProgress.m_totalTime=1" } },
         { "Prefab/Popup/Popup Mix Item Progress", new[] { "PopupProgress", "PopupProgress.m_totalTime=1" } },
         // the attendance popup's day slots, each with its count, check, comment and colour/gray icons (found by name)
-        { "Prefab/Popup/Popup Attendance", new[] { "PopupAttendance", "Image Item/Count/SpriteText", "Image Item/Check/PackedSprite", "Image Item/Comment/PackedSprite", "Image Item/Gray/SimpleSprite", "Image Item/Color/SimpleSprite" } },
+        { "Prefab/Popup/Popup Attendance", new[] { "PopupAttendance", "Image Item/Count/SpriteText", "Image Item/Check/PackedSprite", "Image Item/Comment/PackedSprite", "Image Item/Gray/SimpleSprite", "Image Item/Color/SimpleSprite",
+            "PopupAttendance.m_buttonGetNow.name=PA Button Get Now", "PopupAttendance.m_buttonGetLater.name=PA Button Get Later" } },
         // the equipment slots, each with its named marks that PackSlot looks up by name
-        { "Prefab/Pack/Pack Slot", new[] { "PackSlot", "Slots/Count/SpriteText", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Require/PackedSprite" } },
-        // the lobby's menu: its start button opens the world map
-        { "Prefab/Pack/Pack GameMainMenu", new[] { "PackGameMainMenu", "PackGameMainMenu.m_buttonStart.name=PGMM Button Start" } },
-        // the fishery's controls: the top menu's pause (and its close, the world map's way home) and the pause popup's exits, the landing's stars and its buttons, the two-button popup's buttons
-        { "Prefab/Pack/Pack TopMenu", new[] { "PackTopMenu", "PackTopMenu.m_buttonPause.name=PTM Button Pause", "PackTopMenu.m_buttonClose.name=PTM Button Close" } },
+        { "Prefab/Pack/Pack Slot", new[] { "PackSlot", "Slots/Count/SpriteText", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Require/PackedSprite",
+            "PackSlot.m_slots[0].UIButtonEx.name=Slot 0", "PackSlot.m_slots[1].UIButtonEx.name=Slot 1", "PackSlot.m_slots[2].UIButtonEx.name=Slot 2",
+            "PackSlot.m_slots[3].UIButtonEx.name=Slot 3", "PackSlot.m_slots[4].UIButtonEx.name=Slot 4", "PackSlot.m_slots[5].UIButtonEx.name=Slot 5" } },
+        // the fishery's controls: the pause popup's exits, the landing's stars and its buttons, the reward's OK, the retry popup's buttons
         { "Prefab/Popup/Popup Pause", new[] { "PopupPause", "PopupPause.m_buttonWorld.name=PPB World", "PopupPause.m_buttonMain.name=PPB Main" } },
         { "Prefab/Pack/Pack Landing", new[] { "PackLanding", "PackLanding.m_stars.Length=5",
             "PackLanding.m_buttonFishing.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_buttonFishing.methodToInvoke=OnButtonFishing",
             "PackLanding.m_buttonReleaseFish.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_buttonReleaseFish.methodToInvoke=OnButtonReleaseFish" } },
         { "Prefab/Popup/Popup Landing", new[] { "PopupLanding", "PopupLanding.m_buttonOK.name=PopupLanding Button OK" } },
         { "Prefab/Popup/Popup Retry Fight", new[] { "PopupRetryFight", "PopupRetryFight.m_buttonRetry.name=PRF Button Retry", "PopupRetryFight.m_buttonClose.name=PRF Button Close" } },
-        { "Prefab/Popup/Popup Basic M", new[] { "PopupBasicM", "PopupBasicM.m_buttonOK.name=PopupBasicM Button OK", "PopupBasicM.m_buttonClose.name=PopupBasicM Button Close",
-            "PopupBasicM.m_buttonLeft.name=PopupBasicM Button Left", "PopupBasicM.m_buttonRight.name=PopupBasicM Button Right" } },
         // the contest popup: its list's info panel is the popup's info panel
         // its rows' join and its info's buy; the ticket popup's game money button
         { "Prefab/Popup/Popup Competition", new[] { "PopupCompetition",
@@ -101,8 +263,6 @@ public static class UnityPlayer
             "PopupCompetition.m_CompetitionInfo=CCompetitionInfo" } },
         { "Prefab/Popup/Popup Buy Ticket", new[] { "CTicketBuyPopup", "CTicketBuyPopup.m_btnFish.scriptWithMethodToInvoke=CTicketBuyPopup", "CTicketBuyPopup.m_btnFish.methodToInvoke=OnBtnFish",
             "CTicketBuyPopup.m_btnCash.scriptWithMethodToInvoke=CTicketBuyPopup", "CTicketBuyPopup.m_btnCash.methodToInvoke=OnBtnCash" } },
-        // a quest's popup: its OK (a key quest offered from the world map is accepted with it)
-        { "Prefab/Popup/Popup Quest Content", new[] { "PopupQuestContent", "PopupQuestContent.m_btnOK.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnOK.methodToInvoke=OnBtnOK" } },
         // the message popup's X (a ticket's "Purchase complete.")
         { "Prefab/Popup/Popup Msg", new[] { "PopupMsg", "PopupMsg.m_btnX.scriptWithMethodToInvoke=PopupMsg", "PopupMsg.m_btnX.methodToInvoke=OnBtnX" } },
         // the small message's OK (also a premium ticket's confirm)
@@ -139,6 +299,7 @@ public static class UnityPlayer
             controller.addresses[a] = value.Substring(0, value.LastIndexOf(':'));
             controller.ports[a] = Port(value);
         }
+        foreach (var s in settings) if (s.Key.IndexOf('.') > 0) WWW.hosts[s.Key] = s.Value;
         Application.LoadLevel(FirstScene);
         PlayerLoop.Frame();
         if (scene != FirstScene) {

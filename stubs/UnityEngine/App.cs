@@ -164,7 +164,13 @@ namespace UnityEngine
 				GameObject g = PlayerLoop.Build(name, scripts, true);
 				o = t == typeof(GameObject) ? g : g.GetComponent(t);
 			}
-			else o = Blank(t, name);
+			else
+			{
+				o = Blank(t, name);
+				// a data file the player's build holds (Resources/<path>.<ext> beside the program) is the text asset's content
+				string dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path));
+				if (o is TextAsset text && Directory.Exists(dir) && Directory.GetFiles(dir, name + ".*") is string[] files && files.Length > 0) text._bytes = File.ReadAllBytes(files[0]);
+			}
 			if ((object)o != null) _cache[key] = o;
 			return o;
 		}
@@ -372,6 +378,8 @@ namespace UnityEngine
 		Texture2D _texture;
 		AssetBundle _bundle;
 		public string url { get; }
+		// stand-in only: hosts that the game's code names and the player resolves to this machine (its settings)
+		public static readonly Dictionary<string, string> hosts = new Dictionary<string, string>();
 
 		public WWW(string url) : this(url, null, null) { }
 		public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
@@ -394,7 +402,8 @@ namespace UnityEngine
 					else _error = "Couldn't open file " + path;
 					return;
 				}
-				var req = new HttpRequestMessage(postData != null ? HttpMethod.Post : HttpMethod.Get, url);
+				Uri u = new Uri(url);
+				var req = new HttpRequestMessage(postData != null ? HttpMethod.Post : HttpMethod.Get, hosts.TryGetValue(u.Host, out string at) ? "http://" + at + u.PathAndQuery : url);
 				string contentType = null;
 				if (headers != null)
 					foreach (DictionaryEntry h in headers)
