@@ -63,8 +63,7 @@ public class Jobs13TestScenes
     {
         Assert.True(Jobs13.FromTheLogo(game));
         CWorldMapScene map = Jobs9.WorldMap(game);
-        map.SendMessage("OnBtnRegion1");
-        map.m_pointPopup.GetComponentsInChildren<PointData>().First(s => Jobs9.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId == 103).SendMessage("OnBtnGoFish");
+        Assert.True(UnityPlayer.Tap(Jobs9.Spot(game, map, map.m_Region1, 103).m_btnJoin.GetComponent<UIButton>(), "Join"));
         LoadingBg screen = null;
         Assert.True(game.Run(() => (screen = Jobs13.Find<LoadingBg>()) != null, 15));
         Jobs9.InFishery(game);

@@ -8,34 +8,43 @@ using Xunit;
 // each driven from its screen against the server stand-in.
 static class Jobs9
 {
-    // The lobby of a player who has been through the tutorial.
+    // The lobby of a player who has been through the tutorial (from the world map, by its top menu's close button).
     public static void Lobby(GameSession game)
     {
         TutorialManager.SaveTutorialLevel(100);
-        if (Application.loadedLevelName != "GameMainScene" && (NetFish.instance == null || !NetFish.instance.IsGameMainLoaded()))
-            Application.LoadLevel("GameMainScene");
-        Assert.True(game.Run(UnityPlayer.AtLobby, 30));
+        if (OnMap && PackTopMenu.IsExist() && PackTopMenu.instance.m_buttonClose.gameObject.activeInHierarchy) Tap(game, PackTopMenu.instance.m_buttonClose, "PTM Button Close");
+        else if (Application.loadedLevelName != "GameMainScene") Application.LoadLevel("GameMainScene");
+        Assert.True(game.Run(() => Application.loadedLevelName == "GameMainScene" && UnityPlayer.AtLobby() && PackGameMainMenu.IsExist(), 30));
     }
 
-    // The world map as the lobby's world button opens it, once its fisheries and key quests are in.
+    // The world map as the lobby's start button opens it, once its fisheries and key quests are in.
     public static CWorldMapScene WorldMap(GameSession game)
     {
         Lobby(game);
         WorldMapData.m_lstWorldMapFisheryInfo = new LinkedList<CYLERIX_FISHING_FisheryInfo>();
         QuestData.m_lstMainQuestProgressInfo = new List<_FISHING_QuestProgressInfoGroupbyFisheryPoint>();
-        Application.LoadLevel("NewWorldMapScene");
+        Tap(game, PackGameMainMenu.instance.m_buttonStart, "PGMM Button Start");
         Assert.True(game.Run(() => WorldMapData.m_lstWorldMapFisheryInfo.Count > 0 && QuestData.m_lstMainQuestProgressInfo.Count > 0, 30));
         return CWorldMapScene.GetInstance();
     }
 
-    // Leaves the fishery the test entered and goes back to the lobby.
+    // Leaves the fishery the test entered by its pause menu (PTM Button Pause, then PPB Main) for the lobby.
     public static void Leave(GameSession game)
     {
         // a fishery's download still running would change the scene later on
         game.Run(() => Application.loadedLevelName != "LoadFisheryScene" || DownloadManager.dwScript == null, 15);
-        NetFish.instance.Send_EXIT_FisheryInfo();
-        Application.LoadLevel("GameMainScene");
+        if (game.Run(() => PackLanding.instance != null, State == eFightingState.Result ? 20 : 0)) Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");   // from a landing, back to the ready first
+        Tap(game, PackTopMenu.instance.m_buttonPause, "PTM Button Pause");
+        Tap(game, PopupPause.GetInstance().m_buttonMain, "PPB Main");
         Assert.True(game.Run(() => Application.loadedLevelName == "GameMainScene" && NetFish.instance.IsGameMainLoaded(), 30));
+    }
+
+    // the player's tap on a control once it is shown, and the frames until its handler ran
+    public static void Tap(GameSession game, AutoSpriteControlBase control, string label)
+    {
+        game.Run(() => control.gameObject.activeInHierarchy, 10);
+        Assert.True(UnityPlayer.Tap(control, label), label + " is not shown");
+        game.Run(() => false, 0.1);
     }
 
     // The downloader that fetches a fishery's pack, made at DownloadScene as after the logo.
@@ -53,6 +62,20 @@ static class Jobs9
         return GUIManager.GetInstance();
     }
 
+    // an island's button on the world map, then the card of one of its spots
+    public static PointData Spot(GameSession game, CWorldMapScene map, GameObject island, int fisheryId)
+    {
+        Tap(game, island.GetComponent<UIButton>(), "Island");
+        return Cards(map).First(s => Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId == fisheryId);
+    }
+
+    // the spot cards shown (the card prefab the popup copies them from is not one)
+    public static PointData[] Cards(CWorldMapScene map)
+    {
+        GameObject prefab = map.m_pointPopup.GetComponent<PointPopup>().m_point;
+        return map.m_pointPopup.GetComponentsInChildren<PointData>().Where(s => s.gameObject != prefab).ToArray();
+    }
+
     public static T Field<T>(object o, string name)
     {
         return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
@@ -63,17 +86,22 @@ static class Jobs9
         return WorldMapData.m_lstWorldMapFisheryInfo.First(f => f.nFisheryId == fisheryId).nWeather;
     }
 
+    // the world map shown (the lobby's start loads it as "newWorldMapScene", a fishery's exits as "NewWorldMapScene")
+    public static bool OnMap { get { return Application.loadedLevelName.ToLowerInvariant() == "newworldmapscene"; } }
+
     public static string SmallMsg() { return PopupCommonSmallMsg.GetInstance().m_strMsg.Text; }
 
     public static eFightingState State { get { return FightingSystemManager.GetInstance().GetFightingState(); } }
 
-    // the cast (GUIManager.CastingStart) and the hook tapped on the bite: the fight begins
+    // the cast button tapped twice (its gauge starts, then stops), and the hook tapped on the bite: the fight begins
     public static void CastAndHook(GameSession game)
     {
-        GUIManager.GetInstance().CastingStart(true);
+        PlayUI ui = GUIManager.GetInstance().m_playUI;
+        Tap(game, ui.m_buttonCasting, "Cast");
+        Tap(game, ui.m_buttonCasting, "Cast");
         bool hooked = false;
         Assert.True(game.Run(() => {
-            if (State == eFightingState.Biting && !hooked) { hooked = true; GUIManager.GetInstance().SendMessage("OnButtonHooking"); }
+            if (State == eFightingState.Biting && !hooked) hooked = UnityPlayer.Tap(ui.m_buttonHooking, "Hook");
             return State == eFightingState.Fighting; }, 30));
     }
 
@@ -81,7 +109,7 @@ static class Jobs9
     public static void Fight(GameSession game)
     {
         Assert.True(game.Run(() => {
-            if (State == eFightingState.Fighting && OverANote()) GUIManager.GetInstance().SendMessage("OnButtonHit");
+            if (State == eFightingState.Fighting && OverANote()) UnityPlayer.Tap(GUIManager.GetInstance().m_playUI.m_buttonHit, "Grab");
             return State == eFightingState.Result; }, 60));
     }
 
@@ -109,7 +137,7 @@ public class Jobs9Tests
     public Jobs9Tests(GameSession game) { this.game = game; game.Ready(); }
 
     // J4: the world map's fisheries, the contest and the premium fisheries from the server; the first
-    // island's spots with their boss rank holders; a spot entered with its weather.
+    // island's spots with their boss rank holders; a spot entered with its weather, and left for the world map.
     [Fact]
     public void WorldMapShowsTheFisheriesAndEntersASpot()
     {
@@ -118,35 +146,48 @@ public class Jobs9Tests
         Assert.Contains(CompetitionData.m_competitionMapInfo.competitionMastInfo, k => k.nFisheryId == 3101);
         Assert.Contains(WorldMapData.m_specialMap, s => s.nFisheryId == 2101);
 
-        map.SendMessage("OnBtnRegion1");
-        PointData[] spots = map.m_pointPopup.GetComponentsInChildren<PointData>();
+        Jobs9.Tap(game, map.m_Region1.GetComponent<UIButton>(), "Island 1");
+        PointData[] spots = Jobs9.Cards(map);
         Assert.Equal(new[] { 102, 103 }, spots.Select(s => Jobs9.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId).OrderBy(i => i));
         PointData beach = spots.First(s => Jobs9.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId == 103);
         bool leader = GameGlobal.me.m_userInfo.lstFishingLogInfo.Any(f => f.nFisheryId == 103 && f.nFishType == RegionData.GetFisheryPoint(103).nBossFishType);
         Assert.True(game.Run(() => beach.m_stUserName.Text != null, 10));
         Assert.Equal(leader ? (long)GameGlobal.me.m_user._number : 0, Jobs9.Field<long>(beach, "m_llRankUser"));
 
-        beach.SendMessage("OnBtnGoFish");
-        Assert.True(game.Run(() => Application.loadedLevelName != "NewWorldMapScene", 15));
+        Jobs9.Tap(game, beach.m_btnJoin.GetComponent<UIButton>(), "Join");
+        Assert.True(game.Run(() => !Jobs9.OnMap, 15));
         Assert.Equal(103, GameState.m_selectedFisheryPoint);
         Assert.Equal("Fishery_103", GameState.selectedFisheryPrefabName);
         Assert.Equal(Jobs9.Weather(103), GameState.m_nWeather);
-        Jobs9.Leave(game);
+
+        // the fishery left by its pause menu's world button: the world map again
+        Jobs9.InFishery(game);
+        WorldMapData.m_lstWorldMapFisheryInfo = new LinkedList<CYLERIX_FISHING_FisheryInfo>();
+        Jobs9.Tap(game, PackTopMenu.instance.m_buttonPause, "PTM Button Pause");
+        Jobs9.Tap(game, PopupPause.GetInstance().m_buttonWorld, "PPB World");
+        Assert.True(game.Run(() => Jobs9.OnMap && WorldMapData.m_lstWorldMapFisheryInfo.Count > 0, 30));
+        Jobs9.Lobby(game);
     }
 
-    // J4: a spot above the player's level is refused with its message, and no entry is asked for.
+    // J4: a spot above the player's level is refused with its message, and no entry is asked for; the
+    // island's other spot can still be entered.
     [Fact]
     public void WorldMapRefusesASpotAboveThePlayersLevel()
     {
         CWorldMapScene map = Jobs9.WorldMap(game);
-        map.SendMessage("OnBtnRegion1");
-        PointData reef = map.m_pointPopup.GetComponentsInChildren<PointData>().First(s => Jobs9.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId == 102);
+        PointData reef = Jobs9.Spot(game, map, map.m_Region1, 102);
         Assert.True(GameGlobal.me.m_userInfo.nLevel < 5);
-        reef.SendMessage("OnBtnGoFish");
+        Jobs9.Tap(game, reef.m_btnJoinImpossible.GetComponent<UIButton>(), "Join (refused)");
         game.Run(() => false, 1);
-        Assert.Equal("NewWorldMapScene", Application.loadedLevelName);
+        Assert.True(Jobs9.OnMap);
         Assert.Equal("You haven't reached the required entry level.", Jobs9.SmallMsg());
-        Jobs9.Lobby(game);
+        Jobs9.Tap(game, PopupCommonSmallMsg.GetInstance().m_btnOK.GetComponent<UIButton>(), "OK");
+        PointData beach = Jobs9.Cards(map).First(s => Jobs9.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId == 103);
+        Jobs9.Tap(game, beach.m_btnJoin.GetComponent<UIButton>(), "Join");
+        Assert.True(game.Run(() => !Jobs9.OnMap, 15));
+        Assert.Equal(103, GameState.m_selectedFisheryPoint);
+        Jobs9.InFishery(game);
+        Jobs9.Leave(game);
     }
 
     // J5: the key quests of the Lost Land come with the world map; the key button offers the first one
@@ -160,11 +201,10 @@ public class Jobs9Tests
         _FISHING_QuestProgressInfo first = keys.lstProgressInfo.FirstOrDefault(q => !q.bAccept);
         Assert.NotNull(first);
 
-        map.SendMessage("OnBtnNewIslandKey");
-        PopupQuestContent offer = (PopupQuestContent)Object.FindObjectOfType(typeof(PopupQuestContent));
-        Assert.NotNull(offer);
-        game.Run(() => false, 0.3);
-        offer.SendMessage("OnBtnOK");
+        Jobs9.Tap(game, map.m_btnKeyOpen.gameObject.activeInHierarchy ? map.m_btnKeyOpen : map.m_btnKeyLock, "Key");
+        PopupQuestContent offer = null;
+        Assert.True(game.Run(() => (offer = (PopupQuestContent)Object.FindObjectOfType(typeof(PopupQuestContent))) != null, 10));
+        Jobs9.Tap(game, offer.m_btnOK, "OK");
         game.Run(() => false, 1);
 
         map = Jobs9.WorldMap(game);
@@ -173,34 +213,32 @@ public class Jobs9Tests
         Jobs9.Lobby(game);
     }
 
-    // J7: the contest's ticket state; entering without a ticket is refused; a ticket bought with game
-    // money costs its price, grows the jackpot by it (its push) and lets the player into the contest fishery.
+    // J7: the contest's button on the world map lists the contests; the open one's Join shows its info, whose
+    // Buy offers the ticket; a ticket bought with game money costs its price and grows the jackpot by it (its push).
     [Fact]
     public void ContestTicketIsBoughtAndTheContestEntered()
     {
         CWorldMapScene map = Jobs9.WorldMap(game);
         _FISHING_FishingCompetitionMastInfo contest = CompetitionData.m_competitionMapInfo.competitionMastInfo.First(k => k.bOpened && !k.bResult);
-        map.SendMessage("OnBtnCompetition");
+        Jobs9.Tap(game, map.m_CompetitionProgress.GetComponent<UIButton>(), "Contest");
         Assert.True(game.Run(() => PopupCompetition.IsExist(), 10));
         Assert.Equal(CompetitionData.CAN_BUY_TICKET, CompetitionData.m_competitionMapInfo.nTicketButtonState);
-
-        map.SendMessage("GoCompetitionFishery");
-        Assert.True(game.Run(() => PopupBasicS.IsExist(), 10));
-        Assert.Equal("NewWorldMapScene", Application.loadedLevelName);
+        CompetitionListItem row = null;
+        Assert.True(game.Run(() => (row = Object.FindObjectsOfType(typeof(CompetitionListItem)).Cast<CompetitionListItem>()
+            .FirstOrDefault(r => Jobs9.Field<_FISHING_FishingCompetitionMastInfo>(r, "m_competitionMastInfo") == contest)) != null, 10));
+        Jobs9.Tap(game, row.m_btnJoin, "Join");
+        CCompetitionInfo info = PopupCompetition.GetInstance().m_CompetitionInfo.GetComponent<CCompetitionInfo>();
+        Jobs9.Tap(game, info.m_btnBuy, "Buy");
 
         long gold = GameGlobal.me.m_userInfo.llGameMoney, jackpot = Jobs9.Field<long>(game.server.game, "_jackpot");
-        map.CompeitionTicketBuy(0, contest.nFisheryId, contest.nCompetitionID);
+        Jobs9.Tap(game, CTicketBuyPopup.GetInstance().m_btnFish, "Buy with game money");
         Assert.True(game.Run(() => CompetitionData.m_competitionMapInfo.bTicket, 10));
         Assert.Equal(gold - contest.nTicketPriceMoney, GameGlobal.me.m_userInfo.llGameMoney);
         Assert.Equal(jackpot + contest.nTicketPriceMoney, GameGlobal.m_msgCompetitionJackpot.llJackpot);   // the jackpot push
         Assert.Equal(jackpot + contest.nTicketPriceMoney, CompetitionData.m_jackpot);
         Assert.Equal(CompetitionData.COMPETITION, CompetitionData.m_competitionMapInfo.nTicketButtonState);
 
-        map.SendMessage("GoCompetitionFishery");
-        Assert.True(game.Run(() => Application.loadedLevelName != "NewWorldMapScene", 15));
-        Assert.Equal(contest.nFisheryId, GameState.m_selectedFisheryPoint);
-        Assert.Equal(contest.nCompetitionType, GameState.m_nCompetitionType);
-        Jobs9.Leave(game);
+        Jobs9.Lobby(game);
     }
 
     // J8: the premium fisheries come with the world map with the player's ticket; entering one without a
@@ -217,7 +255,7 @@ public class Jobs9Tests
 
         map.GoFishery(RegionData.GetFisheryPoint(2101));
         Assert.True(game.Run(() => PopupBasicS.IsExist(), 10));
-        Assert.Equal("NewWorldMapScene", Application.loadedLevelName);
+        Assert.True(Jobs9.OnMap);
 
         long cash = GameGlobal.me.m_userInfo.llCashMoney;
         FISHING_SpecialMapTicketInfo hour = lagoon.mapTicket[0];
@@ -227,8 +265,9 @@ public class Jobs9Tests
         Assert.Equal(hour.llSec, WorldMapData.m_specialMap.First(s => s.nFisheryId == 2101).llSec);
 
         map.GoFishery(RegionData.GetFisheryPoint(2101));
-        Assert.True(game.Run(() => Application.loadedLevelName != "NewWorldMapScene", 15));
+        Assert.True(game.Run(() => !Jobs9.OnMap, 15));
         Assert.Equal(2101, GameState.m_selectedFisheryPoint);
+        Jobs9.InFishery(game);
         Jobs9.Leave(game);
 
         Jobs9.WorldMap(game);

@@ -12,15 +12,37 @@ public static class UnityPlayer
 {
     public const string FirstScene = "LogoRatingScene";
 
+    // The world map: its islands' buttons, the key's, the contest's and the premium balloon's, and a spot card's join (and its join refused for a level too low).
+    static readonly string[] WorldMap = {
+        "WorldMap/CWorldMapScene",
+        "WorldMap/CWorldMapScene.m_Region1.UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_Region1.UIButton.methodToInvoke=OnBtnRegion1",
+        "WorldMap/CWorldMapScene.m_Region2.UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_Region2.UIButton.methodToInvoke=OnBtnRegion2",
+        "WorldMap/CWorldMapScene.m_Region3.UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_Region3.UIButton.methodToInvoke=OnBtnRegion3",
+        "WorldMap/CWorldMapScene.m_Region4.UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_Region4.UIButton.methodToInvoke=OnBtnRegion4",
+        "WorldMap/CWorldMapScene.m_btnKeyLock.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_btnKeyLock.methodToInvoke=OnBtnNewIslandKey",
+        "WorldMap/CWorldMapScene.m_btnKeyOpen.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_btnKeyOpen.methodToInvoke=OnBtnNewIslandKey",
+        "WorldMap/CWorldMapScene.m_btnKeyLockGray.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_btnKeyLockGray.methodToInvoke=OnBtnNewIslandKeyLockGray",
+        "WorldMap/CWorldMapScene.m_CompetitionProgress.UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_CompetitionProgress.UIButton.methodToInvoke=OnBtnCompetition",
+        "WorldMap/CWorldMapScene.m_SpecialBalloon.UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_SpecialBalloon.UIButton.methodToInvoke=OnBtnSpecial",
+        "WorldMap/CWorldMapScene.m_pointPopup.PointPopup.m_point.PointData.m_btnJoin.UIButton.scriptWithMethodToInvoke=PointData",
+        "WorldMap/CWorldMapScene.m_pointPopup.PointPopup.m_point.PointData.m_btnJoin.UIButton.methodToInvoke=OnBtnGoFish",
+        "WorldMap/CWorldMapScene.m_pointPopup.PointPopup.m_point.PointData.m_btnJoinImpossible.UIButton.scriptWithMethodToInvoke=PointData",
+        "WorldMap/CWorldMapScene.m_pointPopup.PointPopup.m_point.PointData.m_btnJoinImpossible.UIButton.methodToInvoke=OnBtnGoFish",
+    };
+
     // Scenes whose script has another name than the scene, or that hold more scripts ("Object/Script": the
     // script on a root object of that name, as the scene names it; "Object/Script.field=value": a value the
     // scene gives that script's inspector field; "Object/Child/Script.field=value": on the script of that child).
     static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]> {
-        { "NewWorldMapScene", new[] { "WorldMap/CWorldMapScene" } },
-        { "newWorldMapScene", new[] { "WorldMap/CWorldMapScene" } },
+        { "NewWorldMapScene", WorldMap },
+        { "newWorldMapScene", WorldMap },
         // the fishery loading scene: its loading screen (a fish's name and model, the next tip)
         { "LoadFisheryScene", new[] { "LoadingFisheryScene", "LoadingBg/LoadingBg" } },
-        { "GamePlayScene", new[] { "GamePlayScene", "GameManager/GameManager", "GUIManager/GUIManager", "FisheryManager/FisheryManager", "FightingSystemManager/FightingSystemManager", "FightingSystemManager/FightingSystemManager.m_optCheckResult=true", "FishManager/FishManager", "EnvironmentManager/EnvironmentManager", "EffectManager/EffectManager", "CFadeInOut/CFadeInOut" } },
+        { "GamePlayScene", new[] { "GamePlayScene", "GameManager/GameManager", "GUIManager/GUIManager", "FisheryManager/FisheryManager", "FightingSystemManager/FightingSystemManager", "FightingSystemManager/FightingSystemManager.m_optCheckResult=true",
+            // the HUD's cast, hook and grab buttons
+            "GUIManager/GUIManager.m_playUI.m_buttonCasting.scriptWithMethodToInvoke=GUIManager", "GUIManager/GUIManager.m_playUI.m_buttonCasting.methodToInvoke=OnButtonCasting",
+            "GUIManager/GUIManager.m_playUI.m_buttonHooking.scriptWithMethodToInvoke=GUIManager", "GUIManager/GUIManager.m_playUI.m_buttonHooking.methodToInvoke=OnButtonHooking",
+            "GUIManager/GUIManager.m_playUI.m_buttonHit.scriptWithMethodToInvoke=GUIManager", "GUIManager/GUIManager.m_playUI.m_buttonHit.methodToInvoke=OnButtonHit", "FishManager/FishManager", "EnvironmentManager/EnvironmentManager", "EffectManager/EffectManager", "CFadeInOut/CFadeInOut" } },
         { "MakeItemScene", new[] { "CMakeItemScene" } },
         // the aquarium: its SNS button (a screenshot to share), the fish panel (the one the fish list shows) and its buttons, the fish list's rows (a row picks its fish on release), the rare-fish
         // market (its button and rows), the fish-set badge, the production's Collect, the aquarium list (its button, Buy, Sell and Close) and its pages' slots
@@ -244,6 +266,28 @@ public static class UnityPlayer
         { "Prefab/Pack/Pack Slot", new[] { "PackSlot", "Slots/Count/SpriteText", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Require/PackedSprite",
             "PackSlot.m_slots[0].UIButtonEx.name=Slot 0", "PackSlot.m_slots[1].UIButtonEx.name=Slot 1", "PackSlot.m_slots[2].UIButtonEx.name=Slot 2",
             "PackSlot.m_slots[3].UIButtonEx.name=Slot 3", "PackSlot.m_slots[4].UIButtonEx.name=Slot 4", "PackSlot.m_slots[5].UIButtonEx.name=Slot 5" } },
+        // the fishery's controls: the pause popup's exits, the landing's stars and its buttons, the reward's OK, the retry popup's buttons
+        { "Prefab/Popup/Popup Pause", new[] { "PopupPause", "PopupPause.m_buttonWorld.name=PPB World", "PopupPause.m_buttonMain.name=PPB Main" } },
+        { "Prefab/Pack/Pack Landing", new[] { "PackLanding", "PackLanding.m_stars.Length=5",
+            "PackLanding.m_buttonFishing.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_buttonFishing.methodToInvoke=OnButtonFishing",
+            "PackLanding.m_buttonReleaseFish.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_buttonReleaseFish.methodToInvoke=OnButtonReleaseFish" } },
+        { "Prefab/Popup/Popup Landing", new[] { "PopupLanding", "PopupLanding.m_buttonOK.name=PopupLanding Button OK" } },
+        { "Prefab/Popup/Popup Retry Fight", new[] { "PopupRetryFight", "PopupRetryFight.m_buttonRetry.name=PRF Button Retry", "PopupRetryFight.m_buttonClose.name=PRF Button Close" } },
+        // the contest popup: its list's info panel is the popup's info panel
+        // its rows' join and its info's buy; the ticket popup's game money button
+        { "Prefab/Popup/Popup Competition", new[] { "PopupCompetition",
+            "PopupCompetition.m_CompetitionList.CCompetitionList.m_listItem.CompetitionListItem.m_btnJoin.scriptWithMethodToInvoke=CompetitionListItem", "PopupCompetition.m_CompetitionList.CCompetitionList.m_listItem.CompetitionListItem.m_btnJoin.methodToInvoke=OnBtnJoin",
+            "PopupCompetition.m_CompetitionList.CCompetitionList.m_competitionInfo.m_btnBuy.scriptWithMethodToInvoke=CCompetitionInfo", "PopupCompetition.m_CompetitionList.CCompetitionList.m_competitionInfo.m_btnBuy.methodToInvoke=OnBtnBuy",
+            "PopupCompetition.m_CompetitionInfo=CCompetitionInfo" } },
+        { "Prefab/Popup/Popup Buy Ticket", new[] { "CTicketBuyPopup", "CTicketBuyPopup.m_btnFish.scriptWithMethodToInvoke=CTicketBuyPopup", "CTicketBuyPopup.m_btnFish.methodToInvoke=OnBtnFish",
+            "CTicketBuyPopup.m_btnCash.scriptWithMethodToInvoke=CTicketBuyPopup", "CTicketBuyPopup.m_btnCash.methodToInvoke=OnBtnCash" } },
+        // the message popup's X (a ticket's "Purchase complete.")
+        { "Prefab/Popup/Popup Msg", new[] { "PopupMsg", "PopupMsg.m_btnX.scriptWithMethodToInvoke=PopupMsg", "PopupMsg.m_btnX.methodToInvoke=OnBtnX" } },
+        // the small message's OK (also a premium ticket's confirm)
+        { "Prefab/Popup/Popup Common Small Msg", new[] { "PopupCommonSmallMsg", "PopupCommonSmallMsg.m_btnOK.UIButton.scriptWithMethodToInvoke=PopupCommonSmallMsg", "PopupCommonSmallMsg.m_btnOK.UIButton.methodToInvoke=OnBtnOK" } },
+        // the characters' rod (the placeholder that stands for the equipped rod's model) with its named parts
+        { "Prefab/Character/Boy_Prefab", new[] { "Player", "Rod Model/fish_position/", "Rod Model/line_position/" } },
+        { "Prefab/Character/Girl_Prefab", new[] { "Player", "Rod Model/fish_position/", "Rod Model/line_position/" } },
         { "Prefab/Pack/Pack Slot Fighting", new[] { "PackSlotFighting", "Slots/Count/SpriteText", "Slots/Kind/PackedSprite", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Warning/PackedSprite" } },
     };
 
