@@ -119,7 +119,7 @@ public static class UnityPlayer
     // an aquarium list's page (its container prefab): five slots, each slot's View, Buy, Sell and More invoking its own AquariumItem
     static string[] AquariumPage(string container)
     {
-        var entries = new List<string>();
+        var entries = new List<string> { container + ".aquariumItems.Length=5" };
         for (int i = 0; i < 5; i++)
             foreach (string b in new[] { "View", "Buy", "Sell", "More" })
                 entries.AddRange(new[] { container + ".aquariumItems[" + i + "].button" + b + ".scriptWithMethodToInvoke=AquariumItem", container + ".aquariumItems[" + i + "].button" + b + ".methodToInvoke=OnButton" + b });
