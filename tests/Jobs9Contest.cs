@@ -20,7 +20,7 @@ public class Jobs9Contest
     Dictionary<int, int> FishLeft { get { return Jobs9.Field<Dictionary<int, int>>(Server, "_contestFishLeft"); } }
 
     // The contest fishery entered from the world map with the server holding the player's ticket
-    // (bought as ContestTicketIsBoughtAndTheContestEntered does); done takes back the ticket given here
+    // (bought as ContestTicketIsBoughtAndTheContestEntered does), by the contest info's button; done takes back the ticket given here
     // and puts back the contest's fish left and the player's scores.
     _FISHING_FishingCompetitionMastInfo EnterContest(out Action done)
     {
@@ -41,7 +41,7 @@ public class Jobs9Contest
         _FISHING_FishingCompetitionMastInfo contest = CompetitionData.m_competitionMapInfo.competitionMastInfo.First(k => k.nCompetitionID == id);
         CompetitionData.m_nCompetitionID = 0;
         CompetitionData.m_nFishCount = -1;
-        map.SendMessage("GoCompetitionFishery");
+        Jobs9.Tap(game, Jobs9.ContestInfo(game, map, contest).m_btnBuy, "Enter");
         return contest;
     }
 

@@ -47,6 +47,18 @@ static class Jobs9
         game.Run(() => false, 0.1);
     }
 
+    // the contest's info as the world map's contest button and its row's Join show it
+    public static CCompetitionInfo ContestInfo(GameSession game, CWorldMapScene map, _FISHING_FishingCompetitionMastInfo contest)
+    {
+        Tap(game, map.m_CompetitionProgress.GetComponent<UIButton>(), "Contest");
+        Assert.True(game.Run(() => PopupCompetition.IsExist(), 10));
+        CompetitionListItem row = null;
+        Assert.True(game.Run(() => (row = Object.FindObjectsOfType(typeof(CompetitionListItem)).Cast<CompetitionListItem>()
+            .FirstOrDefault(r => Field<_FISHING_FishingCompetitionMastInfo>(r, "m_competitionMastInfo").nCompetitionID == contest.nCompetitionID)) != null, 10));
+        Tap(game, row.m_btnJoin, "Join");
+        return PopupCompetition.GetInstance().m_CompetitionInfo.GetComponent<CCompetitionInfo>();
+    }
+
     // The downloader that fetches a fishery's pack, made at DownloadScene as after the logo.
     public static void Downloader(GameSession game)
     {
@@ -214,20 +226,15 @@ public class Jobs9Tests
     }
 
     // J7: the contest's button on the world map lists the contests; the open one's Join shows its info, whose
-    // Buy offers the ticket; a ticket bought with game money costs its price and grows the jackpot by it (its push).
+    // Buy offers the ticket; a ticket bought with game money costs its price and grows the jackpot by it (its push),
+    // and the info's button then enters the contest fishery.
     [Fact]
     public void ContestTicketIsBoughtAndTheContestEntered()
     {
         CWorldMapScene map = Jobs9.WorldMap(game);
         _FISHING_FishingCompetitionMastInfo contest = CompetitionData.m_competitionMapInfo.competitionMastInfo.First(k => k.bOpened && !k.bResult);
-        Jobs9.Tap(game, map.m_CompetitionProgress.GetComponent<UIButton>(), "Contest");
-        Assert.True(game.Run(() => PopupCompetition.IsExist(), 10));
+        CCompetitionInfo info = Jobs9.ContestInfo(game, map, contest);
         Assert.Equal(CompetitionData.CAN_BUY_TICKET, CompetitionData.m_competitionMapInfo.nTicketButtonState);
-        CompetitionListItem row = null;
-        Assert.True(game.Run(() => (row = Object.FindObjectsOfType(typeof(CompetitionListItem)).Cast<CompetitionListItem>()
-            .FirstOrDefault(r => Jobs9.Field<_FISHING_FishingCompetitionMastInfo>(r, "m_competitionMastInfo") == contest)) != null, 10));
-        Jobs9.Tap(game, row.m_btnJoin, "Join");
-        CCompetitionInfo info = PopupCompetition.GetInstance().m_CompetitionInfo.GetComponent<CCompetitionInfo>();
         Jobs9.Tap(game, info.m_btnBuy, "Buy");
 
         long gold = GameGlobal.me.m_userInfo.llGameMoney, jackpot = Jobs9.Field<long>(game.server.game, "_jackpot");
@@ -238,7 +245,10 @@ public class Jobs9Tests
         Assert.Equal(jackpot + contest.nTicketPriceMoney, CompetitionData.m_jackpot);
         Assert.Equal(CompetitionData.COMPETITION, CompetitionData.m_competitionMapInfo.nTicketButtonState);
 
-        Jobs9.Lobby(game);
+        Jobs9.Tap(game, info.m_btnBuy, "Enter");
+        Assert.True(game.Run(() => !Jobs9.OnMap, 15));
+        Jobs9.InFishery(game);
+        Jobs9.Leave(game);
     }
 
     // J8: the premium fisheries come with the world map with the player's ticket; entering one without a
