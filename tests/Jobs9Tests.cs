@@ -251,9 +251,9 @@ public class Jobs9Tests
         Jobs9.Leave(game);
     }
 
-    // J8: the premium fisheries come with the world map with the player's ticket; entering one without a
-    // ticket is refused; a ticket bought (the confirm popup's OK reaches SpecialTicketBuy) costs its price,
-    // lets the player in, and its time runs from that first entry, as the next world map shows.
+    // J8: the premium fisheries come with the world map with the player's ticket; the premium balloon's popup,
+    // its row, its ticket button, a ticket row's cash button and the confirm's OK buy a ticket: it costs its price,
+    // the popup's Go lets the player in, and its time runs from that first entry, as the next world map shows.
     [Fact]
     public void PremiumTicketIsBoughtAndTheFisheryEntered()
     {
@@ -263,18 +263,26 @@ public class Jobs9Tests
         Assert.False(lagoon.bTicket);
         Assert.Equal(Jobs9.Weather(2101), lagoon.nWeather);
 
-        map.GoFishery(RegionData.GetFisheryPoint(2101));
-        Assert.True(game.Run(() => PopupBasicS.IsExist(), 10));
-        Assert.True(Jobs9.OnMap);
+        Jobs9.Tap(game, map.m_SpecialBalloon.GetComponent<UIButton>(), "Premium");
+        CSpecialPopup popup = null;
+        UIListItem row = null;
+        Assert.True(game.Run(() => (popup = (CSpecialPopup)Object.FindObjectOfType(typeof(CSpecialPopup))) != null
+            && (row = popup.GetComponentsInChildren<UIListItem>().FirstOrDefault(r => r.data is CYLERIX_FISHING_SpecialMapInfo m && m.nFisheryId == 2101)) != null, 10));
+        Assert.True(UnityPlayer.Tap(row, "Lagoon"));
+        game.Run(() => false, 0.1);
+        Jobs9.Tap(game, popup.m_btnTicket, "Ticket");
+        PremiumTicketItemData tickets = null;
+        Assert.True(game.Run(() => (tickets = popup.GetComponentsInChildren<PremiumTicketItemData>().FirstOrDefault(t => Jobs9.Field<FISHING_SpecialMapTicketInfo>(t, "m_firstTicketInfo") != null)) != null, 10));
 
         long cash = GameGlobal.me.m_userInfo.llCashMoney;
         FISHING_SpecialMapTicketInfo hour = lagoon.mapTicket[0];
-        map.SpecialTicketBuy(0, 2101);
+        Jobs9.Tap(game, tickets.transform.FindChild("Button Cash1").GetComponent<UIButton>(), "Cash");
+        Jobs9.Tap(game, PopupCommonSmallMsg.GetInstance().m_btnOK.GetComponent<UIButton>(), "OK");
         Assert.True(game.Run(() => WorldMapData.m_specialMap.First(s => s.nFisheryId == 2101).bTicket, 10));
         Assert.Equal(cash - hour.nFishPrice, GameGlobal.me.m_userInfo.llCashMoney);
         Assert.Equal(hour.llSec, WorldMapData.m_specialMap.First(s => s.nFisheryId == 2101).llSec);
 
-        map.GoFishery(RegionData.GetFisheryPoint(2101));
+        Jobs9.Tap(game, popup.m_btnEnter, "Go");
         Assert.True(game.Run(() => !Jobs9.OnMap, 15));
         Assert.Equal(2101, GameState.m_selectedFisheryPoint);
         Jobs9.InFishery(game);

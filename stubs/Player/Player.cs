@@ -137,8 +137,15 @@ public static class UnityPlayer
             "PopupOption.m_btnCharacterChange.name=POP Button ChangeChar", "PopupOption.m_btnTutorial.name=POP Button Tutorial", "PopupOption.m_btnCustomerCenter.name=POP Button CustomerCenter", "PopupOption.m_btnLogin.name=POP Button Login" } },
         { "Prefab/Popup/Popup Facebook", new[] { "PopupFacebook", "Button X/UIButton", "Button X/UIButton.scriptWithMethodToInvoke=PopupFacebook", "Button X/UIButton.methodToInvoke=OnBtnX",
             "Button Facebook/UIButton", "Button Facebook/UIButton.scriptWithMethodToInvoke=PopupFacebook", "Button Facebook/UIButton.methodToInvoke=OnBtnFacebook" } },
-        // the premium fisheries popup: its list row prefab (an inspector field) is a list item
-        { "Prefab/Popup/Popup Special", new[] { "CSpecialPopup", "List Item/UIListItem" } },
+        // the premium fisheries popup: its list row prefab (an inspector field) is a list item; its list's selection,
+        // Go and ticket buttons; its ticket view (the purchase panel), its rows and a row's cash button (held by no field)
+        { "Prefab/Popup/Popup Special", new[] { "CSpecialPopup", "List Item/UIListItem",
+            "CSpecialPopup.m_listCtrl.scriptWithMethodToInvoke=CSpecialPopup", "CSpecialPopup.m_listCtrl.methodToInvoke=OnSelectListItem",
+            "CSpecialPopup.m_btnEnter.scriptWithMethodToInvoke=CSpecialPopup", "CSpecialPopup.m_btnEnter.methodToInvoke=OnBtnGoFishery",
+            "CSpecialPopup.m_btnTicket.scriptWithMethodToInvoke=CSpecialPopup", "CSpecialPopup.m_btnTicket.methodToInvoke=OnBtnTicketGo",
+            "Ticket Buy Popup/CSpecialBuyTicket", "Ticket Buy Popup/CSpecialBuyTicket.m_specialPopup=CSpecialPopup",
+            "Ticket Buy Popup/List Item/UIListItemContainer", "Ticket Buy Popup/List Item/PremiumTicketItemData", "Ticket Buy Popup/CSpecialBuyTicket.m_listItem=PremiumTicketItemData", "Ticket Buy Popup/List Item/Button Cash1/UIButton",
+            "Ticket Buy Popup/List Item/Button Cash1/UIButton.scriptWithMethodToInvoke=PremiumTicketItemData", "Ticket Buy Popup/List Item/Button Cash1/UIButton.methodToInvoke=OnBtnCash1" } },
         // the gold and cash shops' list items, three goods each, whose Buy calls its goods' row
         { "Prefab/ListItem/ListItem Gold", new[] { "ListItem_ItemGold", "ListItem_ItemGold.m_Items[0].m_btnBuy.scriptWithMethodToInvoke=PopupGoldItemRow", "ListItem_ItemGold.m_Items[0].m_btnBuy.methodToInvoke=OnBtnBuy",
             "ListItem_ItemGold.m_Items[1].m_btnBuy.scriptWithMethodToInvoke=PopupGoldItemRow", "ListItem_ItemGold.m_Items[1].m_btnBuy.methodToInvoke=OnBtnBuy",
