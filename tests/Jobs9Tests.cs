@@ -47,6 +47,18 @@ static class Jobs9
         game.Run(() => false, 0.1);
     }
 
+    // the contest's info as the world map's contest button and its row's Join show it
+    public static CCompetitionInfo ContestInfo(GameSession game, CWorldMapScene map, _FISHING_FishingCompetitionMastInfo contest)
+    {
+        Tap(game, map.m_CompetitionProgress.GetComponent<UIButton>(), "Contest");
+        Assert.True(game.Run(() => PopupCompetition.IsExist(), 10));
+        CompetitionListItem row = null;
+        Assert.True(game.Run(() => (row = Object.FindObjectsOfType(typeof(CompetitionListItem)).Cast<CompetitionListItem>()
+            .FirstOrDefault(r => Field<_FISHING_FishingCompetitionMastInfo>(r, "m_competitionMastInfo").nCompetitionID == contest.nCompetitionID)) != null, 10));
+        Tap(game, row.m_btnJoin, "Join");
+        return PopupCompetition.GetInstance().m_CompetitionInfo.GetComponent<CCompetitionInfo>();
+    }
+
     // The downloader that fetches a fishery's pack, made at DownloadScene as after the logo.
     public static void Downloader(GameSession game)
     {
@@ -214,20 +226,15 @@ public class Jobs9Tests
     }
 
     // J7: the contest's button on the world map lists the contests; the open one's Join shows its info, whose
-    // Buy offers the ticket; a ticket bought with game money costs its price and grows the jackpot by it (its push).
+    // Buy offers the ticket; a ticket bought with game money costs its price and grows the jackpot by it (its push),
+    // and the info's button then enters the contest fishery.
     [Fact]
     public void ContestTicketIsBoughtAndTheContestEntered()
     {
         CWorldMapScene map = Jobs9.WorldMap(game);
         _FISHING_FishingCompetitionMastInfo contest = CompetitionData.m_competitionMapInfo.competitionMastInfo.First(k => k.bOpened && !k.bResult);
-        Jobs9.Tap(game, map.m_CompetitionProgress.GetComponent<UIButton>(), "Contest");
-        Assert.True(game.Run(() => PopupCompetition.IsExist(), 10));
+        CCompetitionInfo info = Jobs9.ContestInfo(game, map, contest);
         Assert.Equal(CompetitionData.CAN_BUY_TICKET, CompetitionData.m_competitionMapInfo.nTicketButtonState);
-        CompetitionListItem row = null;
-        Assert.True(game.Run(() => (row = Object.FindObjectsOfType(typeof(CompetitionListItem)).Cast<CompetitionListItem>()
-            .FirstOrDefault(r => Jobs9.Field<_FISHING_FishingCompetitionMastInfo>(r, "m_competitionMastInfo") == contest)) != null, 10));
-        Jobs9.Tap(game, row.m_btnJoin, "Join");
-        CCompetitionInfo info = PopupCompetition.GetInstance().m_CompetitionInfo.GetComponent<CCompetitionInfo>();
         Jobs9.Tap(game, info.m_btnBuy, "Buy");
 
         long gold = GameGlobal.me.m_userInfo.llGameMoney, jackpot = Jobs9.Field<long>(game.server.game, "_jackpot");
@@ -238,12 +245,15 @@ public class Jobs9Tests
         Assert.Equal(jackpot + contest.nTicketPriceMoney, CompetitionData.m_jackpot);
         Assert.Equal(CompetitionData.COMPETITION, CompetitionData.m_competitionMapInfo.nTicketButtonState);
 
-        Jobs9.Lobby(game);
+        Jobs9.Tap(game, info.m_btnBuy, "Enter");
+        Assert.True(game.Run(() => !Jobs9.OnMap, 15));
+        Jobs9.InFishery(game);
+        Jobs9.Leave(game);
     }
 
-    // J8: the premium fisheries come with the world map with the player's ticket; entering one without a
-    // ticket is refused; a ticket bought (the confirm popup's OK reaches SpecialTicketBuy) costs its price,
-    // lets the player in, and its time runs from that first entry, as the next world map shows.
+    // J8: the premium fisheries come with the world map with the player's ticket; the premium balloon's popup,
+    // its row, its ticket button, a ticket row's cash button and the confirm's OK buy a ticket: it costs its price,
+    // the popup's Go lets the player in, and its time runs from that first entry, as the next world map shows.
     [Fact]
     public void PremiumTicketIsBoughtAndTheFisheryEntered()
     {
@@ -253,18 +263,26 @@ public class Jobs9Tests
         Assert.False(lagoon.bTicket);
         Assert.Equal(Jobs9.Weather(2101), lagoon.nWeather);
 
-        map.GoFishery(RegionData.GetFisheryPoint(2101));
-        Assert.True(game.Run(() => PopupBasicS.IsExist(), 10));
-        Assert.True(Jobs9.OnMap);
+        Jobs9.Tap(game, map.m_SpecialBalloon.GetComponent<UIButton>(), "Premium");
+        CSpecialPopup popup = null;
+        UIListItem row = null;
+        Assert.True(game.Run(() => (popup = (CSpecialPopup)Object.FindObjectOfType(typeof(CSpecialPopup))) != null
+            && (row = popup.GetComponentsInChildren<UIListItem>().FirstOrDefault(r => r.data is CYLERIX_FISHING_SpecialMapInfo m && m.nFisheryId == 2101)) != null, 10));
+        Assert.True(UnityPlayer.Tap(row, "Lagoon"));
+        game.Run(() => false, 0.1);
+        Jobs9.Tap(game, popup.m_btnTicket, "Ticket");
+        PremiumTicketItemData tickets = null;
+        Assert.True(game.Run(() => (tickets = popup.GetComponentsInChildren<PremiumTicketItemData>().FirstOrDefault(t => Jobs9.Field<FISHING_SpecialMapTicketInfo>(t, "m_firstTicketInfo") != null)) != null, 10));
 
         long cash = GameGlobal.me.m_userInfo.llCashMoney;
         FISHING_SpecialMapTicketInfo hour = lagoon.mapTicket[0];
-        map.SpecialTicketBuy(0, 2101);
+        Jobs9.Tap(game, tickets.transform.FindChild("Button Cash1").GetComponent<UIButton>(), "Cash");
+        Jobs9.Tap(game, PopupCommonSmallMsg.GetInstance().m_btnOK.GetComponent<UIButton>(), "OK");
         Assert.True(game.Run(() => WorldMapData.m_specialMap.First(s => s.nFisheryId == 2101).bTicket, 10));
         Assert.Equal(cash - hour.nFishPrice, GameGlobal.me.m_userInfo.llCashMoney);
         Assert.Equal(hour.llSec, WorldMapData.m_specialMap.First(s => s.nFisheryId == 2101).llSec);
 
-        map.GoFishery(RegionData.GetFisheryPoint(2101));
+        Jobs9.Tap(game, popup.m_btnEnter, "Go");
         Assert.True(game.Run(() => !Jobs9.OnMap, 15));
         Assert.Equal(2101, GameState.m_selectedFisheryPoint);
         Jobs9.InFishery(game);
