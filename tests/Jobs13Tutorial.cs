@@ -43,21 +43,29 @@ public class Jobs13Tutorial
     {
         Assert.True(Jobs13.Lobby(game));
         PopupOption options = Jobs13.Options(game);
-        options.OnInputEx(new GameObject("POP Button Tutorial"));
+        Assert.True(Tap(options.m_btnTutorial, "Tutorial"));
         Assert.True(PopupTutorial.IsExist());
         PopupTutorial help = PopupTutorial.GetInstance();
         game.Run(() => false, 0.1);
         Assert.True(help.m_btnPrevious.IsHidden());
-        for (int i = 0; i < 3; i++) help.SendMessage("OnBtnNext");
+        for (int i = 0; i < 3; i++) Assert.True(Tap(help.m_btnNext, "Next"));
         Assert.True(help.m_btnNext.IsHidden());
         Assert.False(help.m_btnCheck.IsHidden());
         Assert.False(help.m_checkGroup.active);
         PlayerPrefs.SetInt("TutorialCasting", 0);
-        help.SendMessage("OnBtnCheck");
+        Assert.True(Tap(help.m_btnCheck, "Check"));
         Assert.Equal(0, PlayerPrefs.GetInt("TutorialCasting"));
-        help.SendMessage("OnBtnX");
+        Assert.True(Tap(help.m_btnX, "X"));
         Assert.False(PopupTutorial.IsExist());
-        options.SendMessage("OnBtnX");
+        Assert.True(Tap(Jobs13.Button(options, "POP Button X"), "X"));
         Assert.True(Jobs13.Lobby(game));
+    }
+
+    // a tap, and the frames in which the button's handler runs
+    bool Tap(AutoSpriteControlBase control, string label)
+    {
+        bool tapped = UnityPlayer.Tap(control, label);
+        game.Run(() => false, 0.1);
+        return tapped;
     }
 }
