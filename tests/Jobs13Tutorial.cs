@@ -36,6 +36,40 @@ public class Jobs13Tutorial
         }
     }
 
+    // A new player (a new account on a device that never saw the tour) reaches the lobby; once the start-up
+    // popups (the visit gift, the attendance) are tapped away the guide starts the tour, and the lobby's Start
+    // it points at opens the world map, the tour's next step.
+    [Fact]
+    public void ANewPlayersTourIsTappedThroughToItsEnd()
+    {
+        ulong user = CaramelActivity.UserNumber;
+        try
+        {
+            CaramelActivity.UserNumber = 1000077;
+            PlayerPrefs.DeleteKey("TutorialLevel");
+            PlayerLoop.Reset();
+            game.Ready();
+            TutorialManager tour = TutorialManager.instance;
+            Assert.NotNull(tour);
+            // the start-up popups: the visit gift's OK
+            Assert.True(game.Run(() => PopupVisitIncentive.IsExist(), 10));
+            Jobs9.Tap(game, PopupVisitIncentive.GetInstance().m_buttonOK, "OK");
+            // and the attendance's reward
+            Assert.True(game.Run(() => PopupAttendance.IsExist(), 10));
+            Jobs9.Tap(game, PopupAttendance.GetInstance().m_buttonGetNow, "Get Now");
+            Assert.True(game.Run(() => tour.m_guidePopup.gameObject.active, 10));
+            Assert.Equal(1, TutorialManager.m_tutorialLevel);
+            Jobs9.Tap(game, PackGameMainMenu.instance.m_buttonStart, "PGMM Button Start");
+            Assert.True(game.Run(() => Jobs9.OnMap && CWorldMapScene.GetInstance() != null, 30));
+            Assert.Equal(2, TutorialManager.m_tutorialLevel);
+        }
+        finally
+        {
+            CaramelActivity.UserNumber = user;
+            PlayerLoop.Reset();
+        }
+    }
+
     // Options "Tutorial" shows the casting help pages; Next turns them to the last, where, opened from the
     // options, the "don't show again" tick is not offered and not saved; X closes the pages.
     [Fact]

@@ -218,6 +218,7 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Quest Content", new[] { "PopupQuestContent", "PopupQuestContent.m_btnX.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnX.methodToInvoke=OnBtnClose",
             "PopupQuestContent.m_btnOK.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnOK.methodToInvoke=OnBtnOK",
             "PopupQuestContent.m_btnReceive.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnReceive.methodToInvoke=OnBtnReceive" } },
+        { "Prefab/Popup/Popup VisitIncentive (Popup Basic)", new[] { "PopupVisitIncentive", "PopupVisitIncentive.m_buttonOK.name=PVI OK" } },
         // the help pages: their Previous, Next, tick and X buttons
         { "Prefab/Popup/Popup Tutorial", new[] { "PopupTutorial", "PopupTutorial.m_btnPrevious.scriptWithMethodToInvoke=PopupTutorial", "PopupTutorial.m_btnPrevious.methodToInvoke=OnBtnPrevious",
             "PopupTutorial.m_btnNext.scriptWithMethodToInvoke=PopupTutorial", "PopupTutorial.m_btnNext.methodToInvoke=OnBtnNext", "PopupTutorial.m_btnCheck.scriptWithMethodToInvoke=PopupTutorial",
