@@ -37,8 +37,8 @@ public class Jobs13Tutorial
     }
 
     // A new player (a new account on a device that never saw the tour) reaches the lobby; once the start-up
-    // popups (the visit gift, the attendance) are tapped away the guide starts the tour, and the lobby's Start
-    // it points at opens the world map, the tour's next step.
+    // popups (the visit gift, the attendance) are tapped away the guide starts the tour: the lobby's Start it
+    // points at opens the world map, the shore and the beach's join the fishery, where the casting lesson starts.
     [Fact]
     public void ANewPlayersTourIsTappedThroughToItsEnd()
     {
@@ -62,6 +62,15 @@ public class Jobs13Tutorial
             Jobs9.Tap(game, PackGameMainMenu.instance.m_buttonStart, "PGMM Button Start");
             Assert.True(game.Run(() => Jobs9.OnMap && CWorldMapScene.GetInstance() != null, 30));
             Assert.Equal(2, TutorialManager.m_tutorialLevel);
+            // the shore it points at, then the beach's join: the fishery, where the casting lesson starts
+            CWorldMapScene map = CWorldMapScene.GetInstance();
+            Assert.True(game.Run(() => WorldMapData.m_lstWorldMapFisheryInfo.Count > 0 && QuestData.m_lstMainQuestProgressInfo.Count > 0, 30));
+            PointData point = Jobs9.Spot(game, map, map.m_Region1, 103);
+            Assert.True(TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.SHORE_POINT));
+            Jobs9.Tap(game, point.m_btnJoin.GetComponent<UIButton>(), "Join");
+            Jobs9.InFishery(game);
+            Assert.Equal(3, TutorialManager.m_tutorialLevel);
+            Assert.True(game.Run(() => TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_START) && tour.m_guidePopup.m_btnOK.gameObject.active, 10));
         }
         finally
         {

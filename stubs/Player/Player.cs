@@ -218,6 +218,9 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Quest Content", new[] { "PopupQuestContent", "PopupQuestContent.m_btnX.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnX.methodToInvoke=OnBtnClose",
             "PopupQuestContent.m_btnOK.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnOK.methodToInvoke=OnBtnOK",
             "PopupQuestContent.m_btnReceive.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnReceive.methodToInvoke=OnBtnReceive" } },
+        // the tour's guide: her rise and her bubble's widening (per second), the Next button's blink and its tap
+        { "Prefab/etc/Tutorial Manager", new[] { "TutorialManager", "TutorialManager.m_guidePopup.m_animMoveUpSpeed=10", "TutorialManager.m_guidePopup.m_animShowBoardSpeed=10",
+            "TutorialManager.m_guidePopup.m_btnBlinkTime=0.5", "TutorialManager.m_guidePopup.m_btnOK.scriptWithMethodToInvoke=TutorialGuidePopup", "TutorialManager.m_guidePopup.m_btnOK.methodToInvoke=OnBtnOK" } },
         { "Prefab/Popup/Popup VisitIncentive (Popup Basic)", new[] { "PopupVisitIncentive", "PopupVisitIncentive.m_buttonOK.name=PVI OK" } },
         // the help pages: their Previous, Next, tick and X buttons
         { "Prefab/Popup/Popup Tutorial", new[] { "PopupTutorial", "PopupTutorial.m_btnPrevious.scriptWithMethodToInvoke=PopupTutorial", "PopupTutorial.m_btnPrevious.methodToInvoke=OnBtnPrevious",
