@@ -70,7 +70,20 @@ public class Jobs13Tutorial
             Jobs9.Tap(game, point.m_btnJoin.GetComponent<UIButton>(), "Join");
             Jobs9.InFishery(game);
             Assert.Equal(3, TutorialManager.m_tutorialLevel);
-            Assert.True(game.Run(() => TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_START) && tour.m_guidePopup.m_btnOK.gameObject.active, 10));
+            Assert.True(TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_START));
+            // the cast button twice, each after the guide's Next; then the hook on the bite
+            PlayUI ui = GUIManager.GetInstance().m_playUI;
+            Next(tour);
+            Assert.True(TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_CASTING_BTN1_WAIT));
+            Jobs9.Tap(game, ui.m_buttonCasting, "Cast");
+            Next(tour);
+            Assert.True(TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_CASTING_BTN2_WAIT));
+            Jobs9.Tap(game, ui.m_buttonCasting, "Cast");
+            Assert.True(game.Run(() => TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_NIBBLING), 30));
+            Next(tour);
+            Assert.True(TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_HOOKING_WAIT));
+            Jobs9.Tap(game, ui.m_buttonHooking, "Hook");
+            Assert.True(game.Run(() => TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_HOOKING_DONE), 10));
         }
         finally
         {
@@ -110,5 +123,14 @@ public class Jobs13Tutorial
         bool tapped = UnityPlayer.Tap(control, label);
         game.Run(() => false, 0.1);
         return tapped;
+    }
+
+    // the guide's Next once it blinks, and the frames until she has gone down and the tour's next step is on
+    void Next(TutorialManager tour)
+    {
+        TUTORIAL_TOUCH_POINT step = tour.m_touchPoint;
+        Assert.True(game.Run(() => tour.m_guidePopup.m_btnOK.gameObject.active, 10));
+        Assert.True(UnityPlayer.Tap(tour.m_guidePopup.m_btnOK, "Next"));
+        Assert.True(game.Run(() => !tour.m_guidePopup.gameObject.active && tour.m_touchPoint != step, 5));
     }
 }
