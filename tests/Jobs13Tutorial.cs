@@ -38,7 +38,8 @@ public class Jobs13Tutorial
 
     // A new player (a new account on a device that never saw the tour) reaches the lobby; once the start-up
     // popups (the visit gift, the attendance) are tapped away the guide starts the tour: the lobby's Start it
-    // points at opens the world map, the shore and the beach's join the fishery, where the casting lesson starts.
+    // points at opens the world map, the shore and the beach's join the fishery; there the cast button twice, the
+    // hook on the bite, each page's Next and the hits it points at, and a fight won end the tour (its end popup).
     [Fact]
     public void ANewPlayersTourIsTappedThroughToItsEnd()
     {
@@ -84,6 +85,16 @@ public class Jobs13Tutorial
             Assert.True(TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_HOOKING_WAIT));
             Jobs9.Tap(game, ui.m_buttonHooking, "Hook");
             Assert.True(game.Run(() => TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_HOOKING_DONE), 10));
+            // the fight's lesson: Next on each page and the hit where it points, then a fight of the player's own
+            Assert.True(game.Run(() => {
+                if (tour.m_guidePopup.m_btnOK.gameObject.active) UnityPlayer.Tap(tour.m_guidePopup.m_btnOK, "Next");
+                else if (TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.ATTACK_SUCCESS_WAIT) || TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.ATTACK_FAIL_WAIT))
+                    UnityPlayer.Tap(ui.m_buttonHit, "Hit");
+                return TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.PLAY_START); }, 120));
+            Jobs9.Fight(game);
+            Assert.True(game.Run(() => TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.PLAY_SUCCESS), 15));
+            Next(tour);
+            Assert.Equal(10, TutorialManager.m_tutorialLevel);
         }
         finally
         {
