@@ -44,6 +44,7 @@ public class Jobs13Tutorial
     public void ANewPlayersTourIsTappedThroughToItsEnd()
     {
         ulong user = CaramelActivity.UserNumber;
+        int level = TutorialManager.m_tutorialLevel, stored = PlayerPrefs.GetInt("TutorialLevel", -1);
         try
         {
             CaramelActivity.UserNumber = 1000077;
@@ -95,10 +96,14 @@ public class Jobs13Tutorial
             Assert.True(game.Run(() => TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.PLAY_SUCCESS), 15));
             Next(tour);
             Assert.Equal(10, TutorialManager.m_tutorialLevel);
+            Jobs9.Tap(game, PopupBasicS.GetInstance().m_buttonOK, "OK");
+            Assert.False(PopupBasicS.IsExist());
         }
         finally
         {
             CaramelActivity.UserNumber = user;
+            TutorialManager.m_tutorialLevel = level;
+            if (stored >= 0) PlayerPrefs.SetInt("TutorialLevel", stored); else PlayerPrefs.DeleteKey("TutorialLevel");
             PlayerLoop.Reset();
         }
     }
