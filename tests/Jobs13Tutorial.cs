@@ -36,6 +36,78 @@ public class Jobs13Tutorial
         }
     }
 
+    // A new player (a new account on a device that never saw the tour) reaches the lobby; once the start-up
+    // popups (the visit gift, the attendance) are tapped away the guide starts the tour: the lobby's Start it
+    // points at opens the world map, the shore and the beach's join the fishery; there the cast button twice, the
+    // hook on the bite, each page's Next and the hits it points at, and a fight won end the tour (its end popup).
+    [Fact]
+    public void ANewPlayersTourIsTappedThroughToItsEnd()
+    {
+        ulong user = CaramelActivity.UserNumber;
+        int level = TutorialManager.m_tutorialLevel, stored = PlayerPrefs.GetInt("TutorialLevel", -1);
+        try
+        {
+            CaramelActivity.UserNumber = 1000077;
+            PlayerPrefs.DeleteKey("TutorialLevel");
+            PlayerLoop.Reset();
+            game.Ready();
+            TutorialManager tour = TutorialManager.instance;
+            Assert.NotNull(tour);
+            // the start-up popups: the visit gift's OK
+            Assert.True(game.Run(() => PopupVisitIncentive.IsExist(), 10));
+            Jobs9.Tap(game, PopupVisitIncentive.GetInstance().m_buttonOK, "OK");
+            // and the attendance's reward
+            Assert.True(game.Run(() => PopupAttendance.IsExist(), 10));
+            Jobs9.Tap(game, PopupAttendance.GetInstance().m_buttonGetNow, "Get Now");
+            Assert.True(game.Run(() => tour.m_guidePopup.gameObject.active, 10));
+            Assert.Equal(1, TutorialManager.m_tutorialLevel);
+            Jobs9.Tap(game, PackGameMainMenu.instance.m_buttonStart, "PGMM Button Start");
+            Assert.True(game.Run(() => Jobs9.OnMap && CWorldMapScene.GetInstance() != null, 30));
+            Assert.Equal(2, TutorialManager.m_tutorialLevel);
+            // the shore it points at, then the beach's join: the fishery, where the casting lesson starts
+            CWorldMapScene map = CWorldMapScene.GetInstance();
+            Assert.True(game.Run(() => WorldMapData.m_lstWorldMapFisheryInfo.Count > 0 && QuestData.m_lstMainQuestProgressInfo.Count > 0, 30));
+            PointData point = Jobs9.Spot(game, map, map.m_Region1, 103);
+            Assert.True(TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.SHORE_POINT));
+            Jobs9.Tap(game, point.m_btnJoin.GetComponent<UIButton>(), "Join");
+            Jobs9.InFishery(game);
+            Assert.Equal(3, TutorialManager.m_tutorialLevel);
+            Assert.True(TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_START));
+            // the cast button twice, each after the guide's Next; then the hook on the bite
+            PlayUI ui = GUIManager.GetInstance().m_playUI;
+            Next(tour);
+            Assert.True(TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_CASTING_BTN1_WAIT));
+            Jobs9.Tap(game, ui.m_buttonCasting, "Cast");
+            Next(tour);
+            Assert.True(TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_CASTING_BTN2_WAIT));
+            Jobs9.Tap(game, ui.m_buttonCasting, "Cast");
+            Assert.True(game.Run(() => TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_NIBBLING), 30));
+            Next(tour);
+            Assert.True(TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_HOOKING_WAIT));
+            Jobs9.Tap(game, ui.m_buttonHooking, "Hook");
+            Assert.True(game.Run(() => TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_HOOKING_DONE), 10));
+            // the fight's lesson: Next on each page and the hit where it points, then a fight of the player's own
+            Assert.True(game.Run(() => {
+                if (tour.m_guidePopup.m_btnOK.gameObject.active) UnityPlayer.Tap(tour.m_guidePopup.m_btnOK, "Next");
+                else if (TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.ATTACK_SUCCESS_WAIT) || TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.ATTACK_FAIL_WAIT))
+                    UnityPlayer.Tap(ui.m_buttonHit, "Hit");
+                return TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.PLAY_START); }, 120));
+            Jobs9.Fight(game);
+            Assert.True(game.Run(() => TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.PLAY_SUCCESS), 15));
+            Next(tour);
+            Assert.Equal(10, TutorialManager.m_tutorialLevel);
+            Jobs9.Tap(game, PopupBasicS.GetInstance().m_buttonOK, "OK");
+            Assert.False(PopupBasicS.IsExist());
+        }
+        finally
+        {
+            CaramelActivity.UserNumber = user;
+            TutorialManager.m_tutorialLevel = level;
+            if (stored >= 0) PlayerPrefs.SetInt("TutorialLevel", stored); else PlayerPrefs.DeleteKey("TutorialLevel");
+            PlayerLoop.Reset();
+        }
+    }
+
     // Options "Tutorial" shows the casting help pages; Next turns them to the last, where, opened from the
     // options, the "don't show again" tick is not offered and not saved; X closes the pages.
     [Fact]
@@ -43,21 +115,38 @@ public class Jobs13Tutorial
     {
         Assert.True(Jobs13.Lobby(game));
         PopupOption options = Jobs13.Options(game);
-        options.OnInputEx(new GameObject("POP Button Tutorial"));
+        Assert.True(Tap(options.m_btnTutorial, "Tutorial"));
         Assert.True(PopupTutorial.IsExist());
         PopupTutorial help = PopupTutorial.GetInstance();
         game.Run(() => false, 0.1);
         Assert.True(help.m_btnPrevious.IsHidden());
-        for (int i = 0; i < 3; i++) help.SendMessage("OnBtnNext");
+        for (int i = 0; i < 3; i++) Assert.True(Tap(help.m_btnNext, "Next"));
         Assert.True(help.m_btnNext.IsHidden());
         Assert.False(help.m_btnCheck.IsHidden());
         Assert.False(help.m_checkGroup.active);
         PlayerPrefs.SetInt("TutorialCasting", 0);
-        help.SendMessage("OnBtnCheck");
+        Assert.True(Tap(help.m_btnCheck, "Check"));
         Assert.Equal(0, PlayerPrefs.GetInt("TutorialCasting"));
-        help.SendMessage("OnBtnX");
+        Assert.True(Tap(help.m_btnX, "X"));
         Assert.False(PopupTutorial.IsExist());
-        options.SendMessage("OnBtnX");
+        Assert.True(Tap(Jobs13.Button(options, "POP Button X"), "X"));
         Assert.True(Jobs13.Lobby(game));
+    }
+
+    // a tap, and the frames in which the button's handler runs
+    bool Tap(AutoSpriteControlBase control, string label)
+    {
+        bool tapped = UnityPlayer.Tap(control, label);
+        game.Run(() => false, 0.1);
+        return tapped;
+    }
+
+    // the guide's Next once it blinks, and the frames until she has gone down and the tour's next step is on
+    void Next(TutorialManager tour)
+    {
+        TUTORIAL_TOUCH_POINT step = tour.m_touchPoint;
+        Assert.True(game.Run(() => tour.m_guidePopup.m_btnOK.gameObject.active, 10));
+        Assert.True(UnityPlayer.Tap(tour.m_guidePopup.m_btnOK, "Next"));
+        Assert.True(game.Run(() => !tour.m_guidePopup.gameObject.active && tour.m_touchPoint != step, 5));
     }
 }
