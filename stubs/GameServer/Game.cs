@@ -242,7 +242,10 @@ public partial class Game
 	{
 		// bOnline (the SDK's friend filter) keeps the friends who play the game online (have an angler), whose homes can be visited
 		IEnumerable<Member> list = c.p.friends.Select(Find).Where(f => f != null && (!m.bOnline || f.charIdx >= 0));
-		c.push.Add(FriendList(c.p, list.Skip(m.nOffset).Take(m.nSize > 0 ? m.nSize : int.MaxValue)));
+		CYLERIX_COMM_FriendInfoListToC r = FriendList(c.p, list.Skip(m.nOffset).Take(m.nSize > 0 ? m.nSize : int.MaxValue));
+		c.push.Add(r);
+		// the game's friend extras follow a list that has friends (PackBuddy waits on them to close its loading popup)
+		if (r.vecFriendInfo.Count > 0) c.push.Add(new CYLERIX_FISHING_FriendInfoListForGlobalToC { lstFriendExtrInfo = new LinkedList<_FISHING_FriendExtraInfoForGlobal>(r.vecExtraInfo) });
 	}
 
 	void On(Ctx c, CYLERIX_COMM_FriendInfoListBySnoListToS m)

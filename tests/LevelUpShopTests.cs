@@ -3,12 +3,12 @@ using UnityEngine;
 using XDR;
 using Xunit;
 
-// Issue 11, J14: the level-up discount shop offered after a level up, a purchase at its price that ends the offer.
+// The level-up discount shop offered after a level up, a purchase at its price that ends the offer.
 [Collection("game")]
-public class Jobs11LevelUpShopTests
+public class LevelUpShopTests
 {
     readonly GameSession game;
-    public Jobs11LevelUpShopTests(GameSession game) { this.game = game; game.Ready(); }
+    public LevelUpShopTests(GameSession game) { this.game = game; game.Ready(); }
 
     // A level earned elsewhere (its EP reached), on the server and for the player; the next request's
     // answer brings the shop, its first row is bought at the discounted price through the item popup, and
@@ -16,8 +16,8 @@ public class Jobs11LevelUpShopTests
     [Fact]
     public void LevelUpShopSellsAtItsDiscountOnce()
     {
-        Jobs11.Lobby(game);
-        GameServer.Member p = Jobs11.Me(game);
+        StoreSteps.Lobby(game);
+        GameServer.Member p = StoreSteps.Me(game);
         lock (game.server.game)
         {
             p.info.nTotalEP += p.info.nNextLevelUpEP - p.info.nEP;
@@ -28,7 +28,7 @@ public class Jobs11LevelUpShopTests
             GameGlobal.me.m_userInfo.nEP = p.info.nEP;
             GameGlobal.me.m_userInfo.nNextLevelUpEP = p.info.nNextLevelUpEP;
         }
-        Jobs11.Earn(game, 200, 10);
+        StoreSteps.Earn(game, 200, 10);
         NetFish.instance.Send_ExchangeInfo();
         Assert.True(game.Run(() => PackStoreLevelUp.IsExist(), 10));
         // the shop's first row, tapped as a player taps it, once the shop has built its rows
@@ -57,13 +57,13 @@ public class Jobs11LevelUpShopTests
         UnityPlayer.Tap(PopupItemOKWear.GetInstance().m_buttonOK, "OK");
         Assert.True(game.Run(() => !PackStoreLevelUp.IsExist(), 10));
         lock (game.server.game) Assert.Null(game.server.game.Discount(p, im.llItemId));
-        Jobs11.Earn(game, 200, 10);
+        StoreSteps.Earn(game, 200, 10);
         gold = GameGlobal.me.MoneyGetGame();
         cash = GameGlobal.me.MoneyGetCash();
-        Jobs11.Buy(game, im.llItemId);
+        StoreSteps.Buy(game, im.llItemId);
         Assert.True(game.Run(() => GameGlobal.me.MoneyGetGame() != gold || GameGlobal.me.MoneyGetCash() != cash, 10));
         Assert.Equal(payCash ? cash - im.llSaleCashMoney : cash, GameGlobal.me.MoneyGetCash());
         Assert.Equal(payCash ? gold : gold - im.llSaleGameMoney, GameGlobal.me.MoneyGetGame());
-        Jobs11.Back(game);
+        StoreSteps.Back(game);
     }
 }

@@ -4,27 +4,27 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 9, J7 and J8 inside the fishery: the contest fishery's pushes and state check, and a premium
+// Contests and premium fisheries inside the fishery: the contest fishery's pushes and state check, and a premium
 // fishery's ticket running out while the player fishes.
 [Collection("game")]
-public class Jobs9Contest
+public class ContestFisheryTests
 {
     readonly GameSession game;
-    public Jobs9Contest(GameSession game) { this.game = game; game.Ready(); }
+    public ContestFisheryTests(GameSession game) { this.game = game; game.Ready(); }
 
     GameServer.Game Server { get { return game.server.game; } }
-    GameServer.Game.Tickets Tickets { get { lock (Server) return Server.TicketsOf(Jobs12.Me(game)); } }
+    GameServer.Game.Tickets Tickets { get { lock (Server) return Server.TicketsOf(LobbyScreens.Me(game)); } }
     static long Now() { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
 
     // the contests' fish left on the server (a type 1 contest ends when its count reaches 0)
-    Dictionary<int, int> FishLeft { get { return Jobs9.Field<Dictionary<int, int>>(Server, "_contestFishLeft"); } }
+    Dictionary<int, int> FishLeft { get { return WorldMapSteps.Field<Dictionary<int, int>>(Server, "_contestFishLeft"); } }
 
     // The contest fishery entered from the world map with the server holding the player's ticket
     // (bought as ContestTicketIsBoughtAndTheContestEntered does), by the contest info's button; done takes back the ticket given here
     // and puts back the contest's fish left and the player's scores.
     _FISHING_FishingCompetitionMastInfo EnterContest(out Action done)
     {
-        Jobs9.Downloader(game);
+        WorldMapSteps.Downloader(game);
         GameServer.Game.Tickets t = Tickets;
         int id, left;
         bool given;
@@ -37,15 +37,15 @@ public class Jobs9Contest
             scores = new Dictionary<int, int>(t.scores);
         }
         done = () => { lock (Server) { if (given) t.contests.Remove(id); FishLeft[id] = left; t.scores = scores; } };
-        CWorldMapScene map = Jobs9.WorldMap(game);
+        CWorldMapScene map = WorldMapSteps.WorldMap(game);
         _FISHING_FishingCompetitionMastInfo contest = CompetitionData.m_competitionMapInfo.competitionMastInfo.First(k => k.nCompetitionID == id);
         CompetitionData.m_nCompetitionID = 0;
         CompetitionData.m_nFishCount = -1;
-        Jobs9.Tap(game, Jobs9.ContestInfo(game, map, contest).m_btnBuy, "Enter");
+        WorldMapSteps.Tap(game, WorldMapSteps.ContestInfo(game, map, contest).m_btnBuy, "Enter");
         return contest;
     }
 
-    // J7: in the contest fishery, the server's push after the entry fills CompetitionData with the contest
+    // In the contest fishery, the server's push after the entry fills CompetitionData with the contest
     // and its fish left, and the ready state's check (GUIManager.SetState -> CheckContestState) finds it open.
     [Fact]
     public void ContestFisheryShowsTheContestFromItsPush()
@@ -54,19 +54,19 @@ public class Jobs9Contest
         _FISHING_FishingCompetitionMastInfo contest = EnterContest(out done);
         try
         {
-            GUIManager gui = Jobs9.InFishery(game);
+            GUIManager gui = WorldMapSteps.InFishery(game);
             Assert.True(game.Run(() => CompetitionData.m_nCompetitionID == contest.nCompetitionID, 10));
             Assert.Equal(contest.nCompetitionType, CompetitionData.m_nCompetitionType);
             Assert.Equal(contest.nFishSetCount, CompetitionData.m_nFishSetCount);
             Assert.Equal(contest.nFishCount, CompetitionData.m_nFishCount);
             Assert.Equal(CompetitionData.COMPETITION, CompetitionData.m_nTicketButtonState);
             Assert.False(gui.isCompetitionFinished);   // the check's answer came before the push
-            Jobs9.Leave(game);
+            WorldMapSteps.Leave(game);
         }
         finally { done(); }
     }
 
-    // J7: the contest ends on the server (its result time comes) while the player fishes: the server's push
+    // The contest ends on the server (its result time comes) while the player fishes: the server's push
     // brings the result, and the game shows the contest finished with its result popup.
     [Fact]
     public void ContestEndedWhileFishingIsShownFinished()
@@ -78,7 +78,7 @@ public class Jobs9Contest
         long resultDate = onServer.llCompetitionResultDate;
         try
         {
-            GUIManager gui = Jobs9.InFishery(game);
+            GUIManager gui = WorldMapSteps.InFishery(game);
             Assert.True(game.Run(() => CompetitionData.m_nCompetitionID == contest.nCompetitionID, 10));
             Assert.False(gui.isCompetitionFinished || CCompetitionResult.IsExist());
             lock (Server) onServer.llCompetitionResultDate = Now();
@@ -87,7 +87,7 @@ public class Jobs9Contest
             Assert.True(CompetitionData.m_bCompetitionResultState);
             _FISHING_CompetitionResult_RankInfo result = CompetitionData.m_CompetitionResult.Single(r => r.nCompetitionID == contest.nCompetitionID);
             Assert.Equal((long)GameGlobal.me.m_user._number, result.myInfo.llMemberNo);
-            Jobs9.Leave(game);
+            WorldMapSteps.Leave(game);
         }
         finally
         {
@@ -96,7 +96,7 @@ public class Jobs9Contest
         }
     }
 
-    // J7: a landing of the contest's target fish scores it for the player (type 1: the target fish landed),
+    // A landing of the contest's target fish scores it for the player (type 1: the target fish landed),
     // and the rank push after it gives the contest's ranking with the player's rank and score.
     [Fact]
     public void TargetFishLandedInTheContestIsRanked()
@@ -105,7 +105,7 @@ public class Jobs9Contest
         _FISHING_FishingCompetitionMastInfo contest = EnterContest(out done);
         try
         {
-            Jobs9.InFishery(game);
+            WorldMapSteps.InFishery(game);
             int score;
             lock (Server) score = Tickets.scores.GetValueOrDefault(contest.nCompetitionID);
             CompetitionData.m_nMyRank = 0;
@@ -116,12 +116,12 @@ public class Jobs9Contest
             _FISHING_CompetitionResult_UserInfo me = Assert.Single(CompetitionData.m_competitionResultUserInfo);
             Assert.Equal((long)GameGlobal.me.m_user._number, me.llMemberNo);
             Assert.Equal(contest.nFishCount - 1, CompetitionData.m_nFishCount);
-            Jobs9.Leave(game);
+            WorldMapSteps.Leave(game);
         }
         finally { done(); }
     }
 
-    // J7: the contest's last fish landed ends it on the server: its push (CompetitionInfoMainPushToC) brings
+    // The contest's last fish landed ends it on the server: its push (CompetitionInfoMainPushToC) brings
     // the result, and back at the ready (the landing's fishing button) the game shows it, the player first.
     [Fact]
     public void LastFishLandedEndsTheContestWithItsResult()
@@ -130,7 +130,7 @@ public class Jobs9Contest
         _FISHING_FishingCompetitionMastInfo contest = EnterContest(out done);
         try
         {
-            GUIManager gui = Jobs9.InFishery(game);
+            GUIManager gui = WorldMapSteps.InFishery(game);
             lock (Server) FishLeft[contest.nCompetitionID] = 1;
             LandTheTarget(contest);
             Assert.True(game.Run(() => gui.isCompetitionFinished, 15));
@@ -139,7 +139,7 @@ public class Jobs9Contest
             Assert.True(game.Run(() => PackLanding.instance != null, 15));
             PackLanding.instance.OnButtonFishing();
             Assert.True(game.Run(() => CCompetitionResult.IsExist() && CCompetitionResult.GetInstance().m_stMyRanking.Text == "#1", 10));
-            Jobs9.Leave(game);
+            WorldMapSteps.Leave(game);
         }
         finally { done(); }
     }
@@ -148,14 +148,14 @@ public class Jobs9Contest
     // here) cast for, hooked and landed.
     void LandTheTarget(_FISHING_FishingCompetitionMastInfo contest)
     {
-        System.Random had = Jobs9.ServerRandom(game, new LastFish());
+        System.Random had = WorldMapSteps.ServerRandom(game, new LastFish());
         try
         {
-            Jobs9.CastAndHook(game);
-            Assert.Equal(contest.nTargetFishType, FishData.GetMaster(Jobs12.Me(game).cast.nFishId).nFishType);
-            Jobs9.Fight(game);
+            WorldMapSteps.CastAndHook(game);
+            Assert.Equal(contest.nTargetFishType, FishData.GetMaster(LobbyScreens.Me(game).cast.nFishId).nFishType);
+            WorldMapSteps.Fight(game);
         }
-        finally { Jobs9.ServerRandom(game, had); }
+        finally { WorldMapSteps.ServerRandom(game, had); }
     }
 
     sealed class LastFish : System.Random
@@ -164,12 +164,12 @@ public class Jobs9Contest
         public override double NextDouble() { return 0; }
     }
 
-    // J8: entering the premium fishery with a ticket a few seconds from its end (the world map gives its
+    // Entering the premium fishery with a ticket a few seconds from its end (the world map gives its
     // time left), the game's expiry timer (GameManager.SpecialFisheryExpireCheck) shows the expired popup.
     [Fact]
     public void PremiumTicketRunsOutInTheFishery()
     {
-        Jobs9.Downloader(game);
+        WorldMapSteps.Downloader(game);
         GameServer.Game.Tickets t = Tickets;
         long[] had;
         lock (Server)
@@ -179,15 +179,15 @@ public class Jobs9Contest
         }
         try
         {
-            CWorldMapScene map = Jobs9.WorldMap(game);
+            CWorldMapScene map = WorldMapSteps.WorldMap(game);
             Assert.InRange(WorldMapData.m_specialMap.First(s => s.nFisheryId == 2101).llSec, 2, 4);
             map.GoFishery(RegionData.GetFisheryPoint(2101));
-            GUIManager gui = Jobs9.InFishery(game);
-            Assert.Equal(eGUIPopupState.eNone, Jobs9.Field<eGUIPopupState>(gui, "m_popupState"));
-            Assert.True(game.Run(() => Jobs9.Field<eGUIPopupState>(gui, "m_popupState") == eGUIPopupState.eSpecialFisheryTicketExpired, 10));
+            GUIManager gui = WorldMapSteps.InFishery(game);
+            Assert.Equal(eGUIPopupState.eNone, WorldMapSteps.Field<eGUIPopupState>(gui, "m_popupState"));
+            Assert.True(game.Run(() => WorldMapSteps.Field<eGUIPopupState>(gui, "m_popupState") == eGUIPopupState.eSpecialFisheryTicketExpired, 10));
             PopupBasicS popup = PopupBasicS.GetInstance();
             Assert.Equal(GameString.strSpecialHoTicketExpiredTitle, popup.m_textTitle.Text);
-            Jobs9.Leave(game);
+            WorldMapSteps.Leave(game);
         }
         finally
         {

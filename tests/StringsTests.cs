@@ -1,18 +1,18 @@
 using Xunit;
 
-// Issue 13: the strings (L3) of the update pack.
+// The strings of the update pack.
 [Collection("game")]
-public class Jobs13Strings
+public class StringsTests
 {
     readonly GameSession game;
-    public Jobs13Strings(GameSession game) { this.game = game; game.Ready(); }
+    public StringsTests(GameSession game) { this.game = game; game.Ready(); }
 
     // The start from the logo (which resets the strings), the update download, then the lobby's set-up loads
     // "strings" from the downloaded pack (StringBundle.LoadStrings); a missing key gives an empty string.
     [Fact]
     public void TheLobbyLoadsTheStringsOfTheUpdatePack()
     {
-        Assert.True(Jobs13.FromTheLogo(game));
+        Assert.True(LobbySteps.FromTheLogo(game));
         StringBundle strings = StringBundle.GetInstance();
         Assert.Equal("3", strings.GetString("Loading_Tip_Count"));
         Assert.Equal("Tap the float when it sinks to hook the fish.", strings.GetString("Loading_Tip01"));

@@ -1,12 +1,12 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 13: options (L1), sound (L2) and links (L8), from the lobby.
+// Options, sound and links, from the lobby.
 [Collection("game")]
-public class Jobs13Options
+public class OptionsTests
 {
     readonly GameSession game;
-    public Jobs13Options(GameSession game) { this.game = game; game.Ready(); }
+    public OptionsTests(GameSession game) { this.game = game; game.Ready(); }
 
     // A tap on PopupOption's switches (the lobby's Option) flips them and saves them in PlayerPrefs; the phone has
     // no vibration, so that switch takes no taps. Logout leaves the lobby, logs out and goes to the logo, whose
@@ -14,9 +14,9 @@ public class Jobs13Options
     [Fact]
     public void TheSwitchesAreSavedAndLogoutGoesToTheLogoWhichReadsThemBack()
     {
-        Assert.True(Jobs13.Download(game));
+        Assert.True(LobbySteps.Download(game));
         GameGlobal.optionBgSound = GameGlobal.optionEffectSound = true;
-        PopupOption popup = Jobs13.Options(game);
+        PopupOption popup = LobbySteps.Options(game);
         UnityPlayer.Tap(popup.m_btnBgm, "BGM");
         UnityPlayer.Tap(popup.m_btnEff, "SFX");
         UnityPlayer.Tap(popup.m_btnVib, "Vibrate");
@@ -26,23 +26,23 @@ public class Jobs13Options
         Assert.False(popup.m_btnVib.GetValue());
 
         GameGlobal.optionBgSound = GameGlobal.optionEffectSound = true;
-        UnityPlayer.Tap(Jobs13.Button(popup, "POP Button Logout"), "Logout");
+        UnityPlayer.Tap(LobbySteps.Button(popup, "POP Button Logout"), "Logout");
         Assert.True(game.Run(() => Application.loadedLevelName == "LogoRatingScene"));
         Assert.False(NetFish.instance.IsLogin());
-        Assert.Null(Jobs13.Find<PopupOption>());
+        Assert.Null(LobbySteps.Find<PopupOption>());
         Assert.False(GameGlobal.optionBgSound);
         Assert.False(GameGlobal.optionEffectSound);
 
-        Assert.True(Jobs13.Download(game));
+        Assert.True(LobbySteps.Download(game));
         Assert.True(NetFish.instance.IsLogin());
         Assert.Equal(0f, GameObject.Find("fish_main_bg").GetComponent<AudioSource>().volume);
-        popup = Jobs13.Options(game);
+        popup = LobbySteps.Options(game);
         Assert.False(popup.m_btnBgm.GetValue());
         UnityPlayer.Tap(popup.m_btnBgm, "BGM");
         UnityPlayer.Tap(popup.m_btnEff, "SFX");
         Assert.True(game.Run(() => GameObject.Find("fish_main_bg").GetComponent<AudioSource>().volume == 1f));
-        UnityPlayer.Tap(Jobs13.Button(popup, "POP Button X"), "X");
-        Assert.True(game.Run(() => Jobs13.Find<PopupOption>() == null));
+        UnityPlayer.Tap(LobbySteps.Button(popup, "POP Button X"), "X");
+        Assert.True(game.Run(() => LobbySteps.Find<PopupOption>() == null));
         Assert.Equal("True", PlayerPrefs.GetString("OptionBgSound"));
     }
 
@@ -51,7 +51,7 @@ public class Jobs13Options
     [Fact]
     public void EachScenePlaysItsMusicAndTheEffectsPlayAtTheirVolume()
     {
-        Assert.True(Jobs13.Download(game));
+        Assert.True(LobbySteps.Download(game));
         AudioSource music = GameObject.Find("fish_main_bg").GetComponent<AudioSource>();
         Assert.True(music.loop);
         Assert.Equal(GameGlobal.optionBgSound ? 1f : 0f, music.volume);
@@ -63,7 +63,7 @@ public class Jobs13Options
         Assert.True(game.Run(() => Application.loadedLevelName == "FishCollectionScene" && GameObject.Find("fish_aquarium") != null));
         Assert.Null(GameObject.Find("fish_main_bg"));
 
-        Assert.True(Jobs13.Lobby(game));
+        Assert.True(LobbySteps.Lobby(game));
         Assert.NotNull(GameObject.Find("fish_main_bg"));
         Assert.Null(GameObject.Find("fish_aquarium"));
     }
@@ -75,11 +75,11 @@ public class Jobs13Options
     [Fact]
     public void TheCafeButtonOpensTheCafeAddress()
     {
-        Assert.True(Jobs13.Lobby(game));
+        Assert.True(LobbySteps.Lobby(game));
         if (!_logging) { _logging = true; Application.RegisterLogCallback((m, s, t) => { lock (_log) _log.Add(m); }); }
         lock (_log) _log.Clear();
         UnityPlayer.Tap(PackGameMainTop.instance.m_btnCafe, "Cafe");
         lock (_log) Assert.Contains("Application.OpenURL: http://cafe.example/", _log);
-        Assert.True(Jobs13.Lobby(game));
+        Assert.True(LobbySteps.Lobby(game));
     }
 }

@@ -3,22 +3,22 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Issue 13: the update download, begun at DownloadScene as the logo scene leaves it.
+// The update download, begun at DownloadScene as the logo scene leaves it.
 [Collection("game")]
-public class Jobs13Download
+public class DownloadTests
 {
     readonly GameSession game;
-    public Jobs13Download(GameSession game) { this.game = game; game.Ready(); }
+    public DownloadTests(GameSession game) { this.game = game; game.Ready(); }
 
     // DownloadScene -> CheckDownload -> DownloadScript -> CaramelController.DownloadUpdate("default.mul"): the list
     // and its files from the update server, the file names shown, then GameMainScene and the lobby.
     [Fact]
     public void TheUpdateIsDownloadedAndTheGameGoesOnToTheLobby()
     {
-        Assert.True(Jobs13.Lobby(game));
+        Assert.True(LobbySteps.Lobby(game));
         Application.LoadLevel("DownloadScene");
         Assert.True(game.Run(() => Application.loadedLevelName == "DownloadScene"));
-        DownloadScene scene = Jobs13.Find<DownloadScene>();
+        DownloadScene scene = LobbySteps.Find<DownloadScene>();
         Assert.True(game.Run(() => Application.loadedLevelName == "GameMainScene", 30));
         Assert.True(DownloadManager.dwScript.downloadCompleted);
         // the last file's name as the scene showed it
@@ -27,7 +27,7 @@ public class Jobs13Download
         Assert.True(File.Exists(strings));
         // the queue may still finish a list another scene asked for
         Assert.True(game.Run(() => Caramel.instance.controller.downloadProgress == 1f, 15));
-        Assert.True(Jobs13.Lobby(game));
+        Assert.True(LobbySteps.Lobby(game));
     }
 
     // The update server down: the download fails, DownloadScene shows its alert and, on OK, starts again; once
@@ -35,10 +35,10 @@ public class Jobs13Download
     [Fact]
     public void ADownloadThatFailsShowsTheAlertAndRetries()
     {
-        Assert.True(Jobs13.Lobby(game));
+        Assert.True(LobbySteps.Lobby(game));
         CaramelController controller = Caramel.instance.controller;
         int port = controller.ports[CaramelController.Address.Update];
-        controller.ports[CaramelController.Address.Update] = Jobs13.ClosedPort();
+        controller.ports[CaramelController.Address.Update] = LobbySteps.ClosedPort();
         int alerts = 0;
         Caramel.Handler<int> counted = button => alerts++;
         Caramel.AddHandler<int>(ref Caramel.instance.OnAlert, counted);
@@ -57,6 +57,6 @@ public class Jobs13Download
         }
         Assert.True(game.Run(() => Application.loadedLevelName == "GameMainScene", 30));
         Assert.True(DownloadManager.dwScript.downloadCompleted);
-        Assert.True(Jobs13.Lobby(game));
+        Assert.True(LobbySteps.Lobby(game));
     }
 }

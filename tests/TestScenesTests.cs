@@ -2,27 +2,27 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 13: the test scenes (JOBS.md section 5), loaded by name.
+// The test scenes, loaded by name.
 [Collection("game")]
-public class Jobs13TestScenes
+public class TestScenesTests
 {
     readonly GameSession game;
-    public Jobs13TestScenes(GameSession game) { this.game = game; game.Ready(); }
+    public TestScenesTests(GameSession game) { this.game = game; game.Ready(); }
 
     // CaramelTest's SendPacket sends the held packet (here SelectCharInfo for the player's character) to the
     // server; the player's data comes back, and CaramelTest, seeing it, prepares its SetCharacterInfo packet.
     [Fact]
     public void CaramelTestSendsItsPacketAndSeesTheAnswer()
     {
-        Assert.True(Jobs13.Lobby(game));
-        Jobs13.Load(game, "CaramelTest");
-        CaramelTest test = Jobs13.Find<CaramelTest>();
+        Assert.True(LobbySteps.Lobby(game));
+        LobbySteps.Load(game, "CaramelTest");
+        CaramelTest test = LobbySteps.Find<CaramelTest>();
         game.Run(() => false, 0.1);
         Assert.Null(test.m_packetHolder.SetCharacterInfo);
         test.m_packetHolder.Message = new CYLERIX_LBBY_SelectCharInfoToS { nSelectCharIdx = (int)GameGlobal.me.m_userInfo.nCharacterGender };
         test.SendMessage("SendPacket");
         Assert.True(game.Run(() => test.m_packetHolder.SetCharacterInfo != null));
-        Assert.True(Jobs13.Lobby(game));
+        Assert.True(LobbySteps.Lobby(game));
     }
 
     // The update test chain: GameUpdateTestScene sets where the download goes, its button loads DownloadScene,
@@ -30,16 +30,16 @@ public class Jobs13TestScenes
     [Fact]
     public void TheUpdateTestChainEndsAtItsSuccessScene()
     {
-        Assert.True(Jobs13.Lobby(game));
+        Assert.True(LobbySteps.Lobby(game));
         string fail = DownloadManager.strFailNextSceneName;
-        Jobs13.Load(game, "GameUpdateTestScene");
+        LobbySteps.Load(game, "GameUpdateTestScene");
         game.Run(() => false, 0.1);
         Assert.Equal("GameUpdateSuccessTestScene", DownloadManager.strSucNextSceneName);
-        Jobs13.Load(game, "DownloadScene");
+        LobbySteps.Load(game, "DownloadScene");
         Assert.True(game.Run(() => Application.loadedLevelName == "GameUpdateSuccessTestScene", 30));
-        Assert.NotNull(Jobs13.Find<GameUpdateSuccessTestScene>());
+        Assert.NotNull(LobbySteps.Find<GameUpdateSuccessTestScene>());
         DownloadManager.strFailNextSceneName = fail;
-        Assert.True(Jobs13.Lobby(game));
+        Assert.True(LobbySteps.Lobby(game));
     }
 
     // The test scenes loaded by name hold what they read (README, "Test scenes"): they run without quitting,
@@ -49,11 +49,11 @@ public class Jobs13TestScenes
     {
         foreach (string scene in new[] { "AquaScene", "AquaTestScene", "FishAnimationTest", "RenderOrderTest", "csvTest" })
         {
-            Jobs13.Load(game, scene);
+            LobbySteps.Load(game, scene);
             game.Run(() => false, 0.5);
         }
         Assert.DoesNotContain("CSVParser", game.Printed);
-        Assert.True(Jobs13.Lobby(game));
+        Assert.True(LobbySteps.Lobby(game));
     }
 
     // From the logo (its download brings the strings) into a fishery: the fishery's loading scene shows a fish
@@ -61,15 +61,15 @@ public class Jobs13TestScenes
     [Fact]
     public void TheFisheryLoadingScreenShowsAFishAndTheNextTip()
     {
-        Assert.True(Jobs13.FromTheLogo(game));
-        CWorldMapScene map = Jobs9.WorldMap(game);
-        Assert.True(UnityPlayer.Tap(Jobs9.Spot(game, map, map.m_Region1, 103).m_btnJoin.GetComponent<UIButton>(), "Join"));
+        Assert.True(LobbySteps.FromTheLogo(game));
+        CWorldMapScene map = WorldMapSteps.WorldMap(game);
+        Assert.True(UnityPlayer.Tap(WorldMapSteps.Spot(game, map, map.m_Region1, 103).m_btnJoin.GetComponent<UIButton>(), "Join"));
         LoadingBg screen = null;
-        Assert.True(game.Run(() => (screen = Jobs13.Find<LoadingBg>()) != null, 15));
-        Jobs9.InFishery(game);
+        Assert.True(game.Run(() => (screen = LobbySteps.Find<LoadingBg>()) != null, 15));
+        WorldMapSteps.InFishery(game);
         Assert.Contains(screen.m_textName.Text, new[] { "Giant Grouper", "Clownfish" });
         Assert.Equal(StringBundle.GetInstance().GetString("Loading_Tip0" + PlayerPrefs.GetInt("TipIndex")), screen.m_textTip.Text);
         Assert.NotEqual("", screen.m_textTip.Text);
-        Jobs9.Leave(game);
+        WorldMapSteps.Leave(game);
     }
 }

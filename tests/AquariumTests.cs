@@ -4,9 +4,9 @@ using UnityEngine;
 using XDR;
 using Xunit;
 
-// Issue 10: the keepnet (J9), aquariums (J10), fish sets (J11), the pets' pickups (J12) and the
-// rare-fish market (J13), each driven from its screen against the server stand-in.
-static class Jobs10
+// The keepnet, aquariums, fish sets, the pets' pickups and the
+// rare-fish market, each driven from its screen against the server stand-in.
+static class AquariumSteps
 {
     public static GameServer.Member Me(GameSession game)
     {
@@ -44,18 +44,6 @@ static class Jobs10
         return fish.llFishSeq;
     }
 
-    // Money the player has earned elsewhere, on the server and for the player.
-    public static void Earn(GameSession game, long gold, long cash)
-    {
-        GameServer.Member p = Me(game);
-        lock (game.server.game)
-        {
-            p.info.llGameMoney += gold;
-            p.info.llCashMoney += cash;
-            GameGlobal.me.MoneySet(p.info.llGameMoney, p.info.llCashMoney);
-        }
-    }
-
     // An aquarium holding no fish, on the server and for the player.
     public static long EmptyAquarium(GameSession game)
     {
@@ -74,7 +62,7 @@ static class Jobs10
     // Select); the game then asks for that aquarium's production and fish sets.
     public static void MoveToAquarium(GameSession game, _FishTankFishInfo fish)
     {
-        Jobs11.Lobby(game);
+        StoreSteps.Lobby(game);
         UnityPlayer.Tap(PackGameMainTop.instance.m_btnMenu, "Menu");
         UnityPlayer.Tap(PackGameMainTop.instance.m_btnKeepnet, "Keepnet");
         KeepnetScene scene = null;
@@ -118,16 +106,16 @@ static class Jobs10
 }
 
 [Collection("game")]
-public class Jobs10KeepnetTests : IDisposable
+public class KeepnetTests : IDisposable
 {
     readonly GameSession game;
-    public Jobs10KeepnetTests(GameSession game) { this.game = game; game.Ready(); }
-    public void Dispose() { Jobs10.Lobby(game); }
+    public KeepnetTests(GameSession game) { this.game = game; game.Ready(); }
+    public void Dispose() { AquariumSteps.Lobby(game); }
 
     // The keepnet from the lobby's menu, its first fish selected.
     KeepnetScene Open()
     {
-        Jobs11.Lobby(game);
+        StoreSteps.Lobby(game);
         UnityPlayer.Tap(PackGameMainTop.instance.m_btnMenu, "Menu");
         UnityPlayer.Tap(PackGameMainTop.instance.m_btnKeepnet, "Keepnet");
         KeepnetScene scene = null;
@@ -140,8 +128,8 @@ public class Jobs10KeepnetTests : IDisposable
     [Fact]
     public void SellsOneFishAndThenAll()
     {
-        Jobs10.CatchFish(game, 1);
-        Jobs10.CatchFish(game, 2);
+        AquariumSteps.CatchFish(game, 1);
+        AquariumSteps.CatchFish(game, 2);
         KeepnetScene scene = Open();
         var tank = GameGlobal.me.m_userInfo.lstFishTank;
         _FishTankFishInfo first = tank.First.Value;
@@ -160,23 +148,23 @@ public class Jobs10KeepnetTests : IDisposable
         UnityPlayer.Tap(PopupSellFishAll.GetInstance().m_buttonSellAll, "Sell All");
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.lstFishTank.Count == 0, 10));
         Assert.True(GameGlobal.me.m_userInfo.llGameMoney > gold + price);
-        Assert.Empty(Jobs10.Me(game).info.lstFishTank);
+        Assert.Empty(AquariumSteps.Me(game).info.lstFishTank);
     }
 
     // Release (Release, then the box's Release): the fish goes and its type's release reward (bait) comes.
     [Fact]
     public void ReleasesAFishForBait()
     {
-        Jobs10.CatchFish(game, 1);
+        AquariumSteps.CatchFish(game, 1);
         KeepnetScene scene = Open();
         long seq = GameGlobal.me.m_userInfo.lstFishTank.First.Value.llFishSeq;
-        int bait = GameGlobal.me.FindItem(Jobs10.Me(game).items.First(i => i.llItemId == 511001).llItemSeq).m_item.nRemainCount;
+        int bait = GameGlobal.me.FindItem(AquariumSteps.Me(game).items.First(i => i.llItemId == 511001).llItemSeq).m_item.nRemainCount;
 
         UnityPlayer.Tap(scene.m_buttonRelease, "Release");
         Assert.True(game.Run(() => PopupBasicM.IsExist(), 5));
         UnityPlayer.Tap(PopupBasicM.GetInstance().m_buttonLeft, "Release");
         Assert.True(game.Run(() => !GameGlobal.me.m_userInfo.lstFishTank.Any(f => f.llFishSeq == seq), 10));
-        Assert.Equal(bait + 50, GameGlobal.me.FindItem(Jobs10.Me(game).items.First(i => i.llItemId == 511001).llItemSeq).m_item.nRemainCount);
+        Assert.Equal(bait + 50, GameGlobal.me.FindItem(AquariumSteps.Me(game).items.First(i => i.llItemId == 511001).llItemSeq).m_item.nRemainCount);
     }
 
     // Move (Move, then the aquarium's Select in the picker), then the same into a full aquarium: refused.
@@ -190,8 +178,8 @@ public class Jobs10KeepnetTests : IDisposable
     [Fact]
     public void MovesAFishToTheAquariumButNotIntoAFullOne()
     {
-        long aquarium = Jobs10.EmptyAquarium(game);
-        Jobs10.CatchFish(game, 2);
+        long aquarium = AquariumSteps.EmptyAquarium(game);
+        AquariumSteps.CatchFish(game, 2);
         KeepnetScene scene = Open();
         _FishTankFishInfo fish = GameGlobal.me.m_userInfo.lstFishTank.First.Value;
 
@@ -200,19 +188,19 @@ public class Jobs10KeepnetTests : IDisposable
         Assert.DoesNotContain(GameGlobal.me.m_userInfo.lstFishTank, f => f.llFishSeq == fish.llFishSeq);
 
         // the mistake: an aquarium with every slot taken
-        _FISHING_AquariumInfo server = Jobs10.Me(game).info.listAquarium.First(a => a.llItemSeq == aquarium);
+        _FISHING_AquariumInfo server = AquariumSteps.Me(game).info.listAquarium.First(a => a.llItemSeq == aquarium);
         int size = server.nAquariumSize;
         lock (game.server.game) server.nAquariumSize = server.lstAquariumFishInfo.Count;
         try
         {
-            Jobs10.CatchFish(game, 1);
-            Jobs10.Lobby(game);
+            AquariumSteps.CatchFish(game, 1);
+            AquariumSteps.Lobby(game);
             scene = Open();
             long seq = GameGlobal.me.m_userInfo.lstFishTank.First.Value.llFishSeq;
             Move(scene);
             Assert.True(game.Run(() => UnityEngine.Object.FindObjectOfType(typeof(PopupMsg)) != null, 10));
             Assert.Contains(GameGlobal.me.m_userInfo.lstFishTank, f => f.llFishSeq == seq);
-            Assert.Contains(Jobs10.Me(game).info.lstFishTank, f => f.llFishSeq == seq);
+            Assert.Contains(AquariumSteps.Me(game).info.lstFishTank, f => f.llFishSeq == seq);
         }
         finally { lock (game.server.game) server.nAquariumSize = size; }
     }
@@ -221,8 +209,8 @@ public class Jobs10KeepnetTests : IDisposable
     [Fact]
     public void BuysMoreSlotsWithGold()
     {
-        Jobs10.Earn(game, 3000, 0);
-        Jobs10.CatchFish(game, 1);
+        StoreSteps.Earn(game, 3000, 0);
+        AquariumSteps.CatchFish(game, 1);
         KeepnetScene scene = Open();
         Assert.False(PopupAquariumSlotExtend.IsExist());
         int size = GameGlobal.me.m_userInfo.nFishTankSize;
@@ -237,26 +225,26 @@ public class Jobs10KeepnetTests : IDisposable
 }
 
 [Collection("game")]
-public class Jobs10AquariumTests : IDisposable
+public class AquariumTests : IDisposable
 {
     readonly GameSession game;
-    public Jobs10AquariumTests(GameSession game) { this.game = game; game.Ready(); }
-    public void Dispose() { Jobs10.Lobby(game); }
+    public AquariumTests(GameSession game) { this.game = game; game.Ready(); }
+    public void Dispose() { AquariumSteps.Lobby(game); }
 
     AquariumScene Open(long aquarium)
     {
         // the aquarium's art comes with the update download, as after the logo scene
         if (DownloadManager.dwScript == null || !DownloadManager.dwScript.downloadCompleted)
         {
-            Jobs9.Downloader(game);
-            Jobs10.Lobby(game);
+            WorldMapSteps.Downloader(game);
+            AquariumSteps.Lobby(game);
         }
         AquariumScene before = AquariumScene.Instance, scene = null;
-        Jobs11.Lobby(game);
+        StoreSteps.Lobby(game);
         UnityPlayer.Tap(PackGameMainMenu.instance.m_buttonAquarium, "Aquarium");
-        Assert.True(game.Run(() => (scene = AquariumScene.Instance) != null && scene != before && scene.CurrentUser != null && scene.aquariumList.IsShow, 10), Jobs10.Tail(game));   // it opens on the list
+        Assert.True(game.Run(() => (scene = AquariumScene.Instance) != null && scene != before && scene.CurrentUser != null && scene.aquariumList.IsShow, 10), AquariumSteps.Tail(game));   // it opens on the list
         Assert.True(UnityPlayer.Tap(Slot(scene, scene.aquariumList.aquariumScrollList, aquarium).buttonView, "View"));
-        Assert.True(game.Run(() => scene.currentAquariumSeq == aquarium && scene.CurrentAquarium.nDelay > 0, 10), Jobs10.Tail(game));
+        Assert.True(game.Run(() => scene.currentAquariumSeq == aquarium && scene.CurrentAquarium.nDelay > 0, 10), AquariumSteps.Tail(game));
         return scene;
     }
 
@@ -313,8 +301,8 @@ public class Jobs10AquariumTests : IDisposable
     [Fact]
     public void BuysAnAquariumAndSellsIt()
     {
-        Jobs10.Earn(game, 5000, 0);
-        AquariumScene scene = Open(Jobs10.FirstAquarium());
+        StoreSteps.Earn(game, 5000, 0);
+        AquariumScene scene = Open(AquariumSteps.FirstAquarium());
         long gold = GameGlobal.me.m_userInfo.llGameMoney;
         long seq = Buy(scene);
         Assert.Equal(1711001, GameGlobal.me.m_userInfo.listAquarium.Last.Value.llAquariumItemId);
@@ -323,33 +311,33 @@ public class Jobs10AquariumTests : IDisposable
 
         Sell(scene, seq);
         Assert.Equal(gold - 2500, GameGlobal.me.m_userInfo.llGameMoney);
-        Assert.Null(Jobs10.Me(game).info.listAquarium.FirstOrDefault(a => a.llItemSeq == seq));
+        Assert.Null(AquariumSteps.Me(game).info.listAquarium.FirstOrDefault(a => a.llItemSeq == seq));
     }
 
     // The mistake: gold short of the price. The code opens the gold shop and sends nothing.
     [Fact]
     public void BuyingWithoutEnoughGoldOpensTheGoldShop()
     {
-        AquariumScene scene = Open(Jobs10.FirstAquarium());
+        AquariumScene scene = Open(AquariumSteps.FirstAquarium());
         long gold = GameGlobal.me.m_userInfo.llGameMoney;
-        Jobs10.Earn(game, -gold, 0);
+        StoreSteps.Earn(game, -gold, 0);
         try
         {
             int count = GameGlobal.me.m_userInfo.listAquarium.Count;
             TapBuy(scene);
             Assert.True(game.Run(() => PopupGold.IsExist() || PopupLogin.IsExist(), 5));
             game.Run(() => false, 0.5);
-            Assert.Equal(count, Jobs10.Me(game).info.listAquarium.Count);
+            Assert.Equal(count, AquariumSteps.Me(game).info.listAquarium.Count);
         }
-        finally { Jobs10.Earn(game, gold, 0); Jobs10.CloseShops(); }
+        finally { StoreSteps.Earn(game, gold, 0); AquariumSteps.CloseShops(); }
     }
 
     // A fish sold (its row, Sell, OK), one made the profile fish (Set, Set), one released for bait (Release, Release).
     [Fact]
     public void SellsReleasesAndFavoursFish()
     {
-        long aquarium = Jobs10.EmptyAquarium(game);
-        long sold = Jobs10.AquariumFish(game, aquarium, 1), favourite = Jobs10.AquariumFish(game, aquarium, 2), released = Jobs10.AquariumFish(game, aquarium, 1);
+        long aquarium = AquariumSteps.EmptyAquarium(game);
+        long sold = AquariumSteps.AquariumFish(game, aquarium, 1), favourite = AquariumSteps.AquariumFish(game, aquarium, 2), released = AquariumSteps.AquariumFish(game, aquarium, 1);
         AquariumScene scene = Open(aquarium);
         long gold = GameGlobal.me.m_userInfo.llGameMoney;
 
@@ -372,18 +360,18 @@ public class Jobs10AquariumTests : IDisposable
         Assert.True(game.Run(() => PopupBasicM.IsExist(), 5));
         UnityPlayer.Tap(PopupBasicM.GetInstance().m_buttonLeft, "Release");
         Assert.True(game.Run(() => GameGlobal.me.GetAquariumFish(aquarium, released) == null, 10));
-        Assert.Null(Jobs10.OnServer(game, aquarium).lstAquariumFishInfo.FirstOrDefault(f => f.llFishSeq == released));
+        Assert.Null(AquariumSteps.OnServer(game, aquarium).lstAquariumFishInfo.FirstOrDefault(f => f.llFishSeq == released));
     }
 
     // A fish moved from a second aquarium to the first (its row, Move, then the first aquarium's Select in the list).
     [Fact]
     public void MovesAFishBetweenAquariums()
     {
-        long aquarium = Jobs10.EmptyAquarium(game);
-        Jobs10.Earn(game, 5000, 0);
+        long aquarium = AquariumSteps.EmptyAquarium(game);
+        StoreSteps.Earn(game, 5000, 0);
         AquariumScene scene = Open(aquarium);
         long second = Buy(scene);
-        long fish = Jobs10.AquariumFish(game, second, 2);
+        long fish = AquariumSteps.AquariumFish(game, second, 2);
         try
         {
             scene = Open(second);
@@ -395,7 +383,7 @@ public class Jobs10AquariumTests : IDisposable
             UnityPlayer.Tap(first.buttonView, "Select");
             Assert.True(game.Run(() => GameGlobal.me.GetAquariumFish(aquarium, fish) != null, 10));
             Assert.Null(GameGlobal.me.GetAquariumFish(second, fish));
-            Assert.NotNull(Jobs10.OnServer(game, aquarium).lstAquariumFishInfo.FirstOrDefault(f => f.llFishSeq == fish));
+            Assert.NotNull(AquariumSteps.OnServer(game, aquarium).lstAquariumFishInfo.FirstOrDefault(f => f.llFishSeq == fish));
         }
         finally { Sell(scene, second); }
     }
@@ -404,12 +392,12 @@ public class Jobs10AquariumTests : IDisposable
     [Fact]
     public void AddsASlotRenamesAndMakesItRepresentative()
     {
-        long aquarium = Jobs10.FirstAquarium();
+        long aquarium = AquariumSteps.FirstAquarium();
         AquariumScene scene = Open(aquarium);
         _FISHING_AquariumInfo ai = GameGlobal.me.GetAquariumInfoBySeq(aquarium);
-        if (ai.nAquariumSize >= 10) lock (game.server.game) Jobs10.OnServer(game, aquarium).nAquariumSize = ai.nAquariumSize = 5;
+        if (ai.nAquariumSize >= 10) lock (game.server.game) AquariumSteps.OnServer(game, aquarium).nAquariumSize = ai.nAquariumSize = 5;
         int size = ai.nAquariumSize;
-        Jobs10.Earn(game, ai.llAddSlotPrcGameMoney, 0);
+        StoreSteps.Earn(game, ai.llAddSlotPrcGameMoney, 0);
         long gold = GameGlobal.me.m_userInfo.llGameMoney, price = ai.llAddSlotPrcGameMoney;
 
         UIScrollListEx list = scene.fishListPanel.listFish;
@@ -421,7 +409,7 @@ public class Jobs10AquariumTests : IDisposable
         Assert.True(game.Run(() => ai.nAquariumSize == size + 1, 10));
         Assert.Equal(gold - price, GameGlobal.me.m_userInfo.llGameMoney);
 
-        lock (game.server.game) Jobs10.Me(game).info.llProfileAquariumItemSeq = GameGlobal.me.m_userInfo.llProfileAquariumItemSeq = 0;
+        lock (game.server.game) AquariumSteps.Me(game).info.llProfileAquariumItemSeq = GameGlobal.me.m_userInfo.llProfileAquariumItemSeq = 0;
         UnityPlayer.Tap(Slot(scene, scene.aquariumList.aquariumScrollList, aquarium).buttonMore, "More");
         Assert.True(game.Run(() => PopupAquariumMore.IsExist(), 5));
         PopupAquariumMore more = PopupAquariumMore.GetInstance();
@@ -439,22 +427,22 @@ public class Jobs10AquariumTests : IDisposable
     [Fact]
     public void ProducesCoinsAndCollectsThem()
     {
-        long aquarium = Jobs10.EmptyAquarium(game);
-        Jobs10.AquariumFish(game, aquarium, 1, 2);
+        long aquarium = AquariumSteps.EmptyAquarium(game);
+        AquariumSteps.AquariumFish(game, aquarium, 1, 2);
         AquariumScene scene = Open(aquarium);
         float perMinute = GameConst.GetProductionRatioWeightedBySizeGrade(10, 2) * 60 / 3600f;
         Assert.True(game.Run(() => Math.Abs(scene.CurrentAquarium.fProduceValue - perMinute) < 0.001f, 10));
 
         int perHour = GameConst.GetProductionRatioWeightedBySizeGrade(10, 2);
         game.Run(() => false, 0.2);
-        lock (game.server.game) game.server.game.aquaTime[(Jobs10.Me(game).no, aquarium)] -= TimeSpan.FromHours(10);   // ten hours later
+        lock (game.server.game) game.server.game.aquaTime[(AquariumSteps.Me(game).no, aquarium)] -= TimeSpan.FromHours(10);   // ten hours later
         long gold = GameGlobal.me.m_userInfo.llGameMoney;
         scene = Open(aquarium);   // the aquarium left and opened again
         Assert.True(game.Run(() => scene.CurrentAquarium.dStackedValue >= 10 * perHour, 10));
         Assert.True(game.Run(() => UnityPlayer.Tap(scene.productionPanel.buttonCollect, "Collect"), 5));
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.llGameMoney >= gold + 10 * perHour, 10));
         Assert.True(GameGlobal.me.m_userInfo.llGameMoney <= gold + 10 * perHour + 1);
-        Assert.True(Jobs10.OnServer(game, aquarium).dStackedValue < 1);
+        Assert.True(AquariumSteps.OnServer(game, aquarium).dStackedValue < 1);
     }
 
     // A complete fish set (Sea Bream + Mackerel in the Small Aquarium) produces its reward: an hour after it
@@ -462,13 +450,13 @@ public class Jobs10AquariumTests : IDisposable
     [Fact]
     public void FishSetProducesItsRewardWhenDone()
     {
-        long aquarium = Jobs10.EmptyAquarium(game);
-        Jobs10.AquariumFish(game, aquarium, 1);
-        Jobs10.AquariumFish(game, aquarium, 2);
+        long aquarium = AquariumSteps.EmptyAquarium(game);
+        AquariumSteps.AquariumFish(game, aquarium, 1);
+        AquariumSteps.AquariumFish(game, aquarium, 2);
         AquariumScene scene = Open(aquarium);
         Func<_FISHING_Aquarium_ProduceInfo> set = () => AquariumSetData.GetProduceInfo().FirstOrDefault(i => i.llAquariumSeq == aquarium && i.nMastId == 1);
         Assert.True(game.Run(() => set() != null && set().bSetCollection, 10));
-        GameServer.Member p = Jobs10.Me(game);
+        GameServer.Member p = AquariumSteps.Me(game);
         Func<int> bait = () => GameGlobal.me.FindItem(p.items.First(i => i.llItemId == 511001).llItemSeq).m_item.nRemainCount;
         int before = bait();
 
@@ -489,8 +477,8 @@ public class Jobs10AquariumTests : IDisposable
     [Fact]
     public void BuysARareFishWithCash()
     {
-        long aquarium = Jobs10.EmptyAquarium(game);
-        Jobs10.Earn(game, 0, 10);
+        long aquarium = AquariumSteps.EmptyAquarium(game);
+        StoreSteps.Earn(game, 0, 10);
         AquariumScene scene = Open(aquarium);
         long cash = GameGlobal.me.m_userInfo.llCashMoney;
         UnityPlayer.Tap(RareFish(scene, 4), "Clownfish");
@@ -499,7 +487,7 @@ public class Jobs10AquariumTests : IDisposable
         UnityPlayer.Tap(PopupAquariumBuyFish.GetInstance().buttonOK, "OK");
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.listAquarium.First.Value.lstAquariumFishInfo.Any(f => f.fishInfo.nFishType == 4), 10));
         Assert.Equal(cash - 10, GameGlobal.me.m_userInfo.llCashMoney);
-        Assert.Contains(Jobs10.OnServer(game, aquarium).lstAquariumFishInfo, f => f.fishInfo.nFishType == 4);
+        Assert.Contains(AquariumSteps.OnServer(game, aquarium).lstAquariumFishInfo, f => f.fishInfo.nFishType == 4);
     }
 
     // The rare-fish market (its button) and a fish's row there.
@@ -517,7 +505,7 @@ public class Jobs10AquariumTests : IDisposable
     [Fact]
     public void PickingARareFishWithoutEnoughCashOpensTheCashShop()
     {
-        long aquarium = Jobs10.EmptyAquarium(game);
+        long aquarium = AquariumSteps.EmptyAquarium(game);
         AquariumScene scene = Open(aquarium);
         RareFishListItem grouper = RareFish(scene, 3);
         long cash = GameGlobal.me.m_userInfo.llCashMoney;
@@ -526,38 +514,38 @@ public class Jobs10AquariumTests : IDisposable
         UnityPlayer.Tap(grouper, "Giant Grouper");
         Assert.True(game.Run(() => PopupCash.IsExist() || PopupLogin.IsExist(), 5));
         Assert.False(PopupAquariumBuyFish.IsExist());
-        Assert.Empty(Jobs10.OnServer(game, aquarium).lstAquariumFishInfo);
+        Assert.Empty(AquariumSteps.OnServer(game, aquarium).lstAquariumFishInfo);
         Assert.Equal(cash, GameGlobal.me.m_userInfo.llCashMoney);
-        Jobs10.CloseShops();
+        AquariumSteps.CloseShops();
     }
 }
 
 [Collection("game")]
-public class Jobs10PetTests : IDisposable
+public class PetTests : IDisposable
 {
     readonly GameSession game;
-    public Jobs10PetTests(GameSession game) { this.game = game; game.Ready(); }
-    public void Dispose() { Jobs10.Lobby(game); }
+    public PetTests(GameSession game) { this.game = game; game.Ready(); }
+    public void Dispose() { AquariumSteps.Lobby(game); }
 
     // A pet of the item master bought in the store (its row in the Acc/Pet tab, Buy, OK) and
     // worn from My Bag (Wear, then OK: worn, it is bound to the player), as it follows the player in the lobby.
     T Wear<T>(long id) where T : Pet
     {
-        Jobs9.Downloader(game);   // the pets' models come with the update download
-        Jobs11.Back(game);
-        Jobs11.Earn(game, ItemData.Get(id).llSaleGameMoney, 0);
-        Jobs11.Buy(game, id);
+        WorldMapSteps.Downloader(game);   // the pets' models come with the update download
+        StoreSteps.Back(game);
+        StoreSteps.Earn(game, ItemData.Get(id).llSaleGameMoney, 0);
+        StoreSteps.Buy(game, id);
         GameItem bought = null;
         Assert.True(game.Run(() => (bought = GameGlobal.me.m_itemListGeneral.FirstOrDefault(i => i.GetID() == id)) != null, 10));
-        Jobs11.MyBag(game, bought);
+        StoreSteps.MyBag(game, bought);
         UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonWear, "Wear");
         Assert.Equal(PopupItemOKCancel.Type.GwiSok, PopupItemOKCancel.GetInstance().m_type);
         UnityPlayer.Tap(PopupItemOKCancel.GetInstance().m_buttonOK, "OK");
         Assert.True(game.Run(() => GameGlobal.me.FindItem_Slot(bought.GetSeq()) != null, 10));
         ITEM_SLOT slot = GameGlobal.me.GetSlot(ITEM_SLOT.PET_1)?.GetSeq() == bought.GetSeq() ? ITEM_SLOT.PET_1 : ITEM_SLOT.PET_2;
         Assert.Equal(bought.GetSeq(), GameGlobal.me.GetSlot(slot).GetSeq());
-        lock (game.server.game) Assert.Equal((int)slot, Jobs10.Me(game).items.First(i => i.llItemSeq == bought.GetSeq()).nEqipSlot);
-        Jobs11.Back(game);
+        lock (game.server.game) Assert.Equal((int)slot, AquariumSteps.Me(game).items.First(i => i.llItemSeq == bought.GetSeq()).nEqipSlot);
+        StoreSteps.Back(game);
         Player avatar = PackAvatar.instance.m_playerAvatar;
         return Assert.IsType<T>(slot == ITEM_SLOT.PET_1 ? avatar.m_pet : avatar.m_petSecond);
     }
@@ -567,10 +555,10 @@ public class Jobs10PetTests : IDisposable
     [Fact]
     public void PinkyCollectsTheCoinsOfFullAquariums()
     {
-        long aquarium = Jobs10.EmptyAquarium(game);
-        _FISHING_AquariumInfo server = Jobs10.OnServer(game, aquarium);
-        lock (game.server.game) { server.dStackedValue = server.llProduceMax - 0.001; game.server.game.aquaTime[(Jobs10.Me(game).no, aquarium)] = DateTime.Now; }   // a moment from full
-        Jobs10.MoveToAquarium(game, Jobs10.CatchFish(game, 3, 4));
+        long aquarium = AquariumSteps.EmptyAquarium(game);
+        _FISHING_AquariumInfo server = AquariumSteps.OnServer(game, aquarium);
+        lock (game.server.game) { server.dStackedValue = server.llProduceMax - 0.001; game.server.game.aquaTime[(AquariumSteps.Me(game).no, aquarium)] = DateTime.Now; }   // a moment from full
+        AquariumSteps.MoveToAquarium(game, AquariumSteps.CatchFish(game, 3, 4));
         Pinky pinky = Wear<Pinky>(2711001);
         // GoldFull comes from the timer set for the moment it fills (or from the 20-second check)
         Assert.True(game.Run(() => pinky.m_state == PetState.eMaxGold, 25));
@@ -589,11 +577,11 @@ public class Jobs10PetTests : IDisposable
     [Fact]
     public void SetPetPicksUpFinishedSets()
     {
-        long aquarium = Jobs10.EmptyAquarium(game);
-        Jobs10.AquariumFish(game, aquarium, 1);
-        Jobs10.MoveToAquarium(game, Jobs10.CatchFish(game, 2));   // the set complete: the game asks for its production
+        long aquarium = AquariumSteps.EmptyAquarium(game);
+        AquariumSteps.AquariumFish(game, aquarium, 1);
+        AquariumSteps.MoveToAquarium(game, AquariumSteps.CatchFish(game, 2));   // the set complete: the game asks for its production
         PetAquaSetPickup pet = Wear<PetAquaSetPickup>(2711002);
-        GameServer.Member p = Jobs10.Me(game);
+        GameServer.Member p = AquariumSteps.Me(game);
         Assert.True(game.Run(() => AquariumSetData.GetProduceInfo().Any(i => i.llAquariumSeq == aquarium && i.bSetCollection), 10));
         lock (game.server.game) game.server.game.setStart[(p.no, aquarium, 1)] -= 3600;   // an hour later
         NetFish.instance.Send_AquariumSetCollectionProduceRefresh(aquarium);

@@ -1,12 +1,12 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 13: sharing a screenshot (L7): the aquarium's SNS button, PopupFacebook, CaramelController.FeedImage.
+// Sharing a screenshot: the aquarium's SNS button, PopupFacebook, CaramelController.FeedImage.
 [Collection("game")]
-public class Jobs13Share
+public class ShareTests
 {
     readonly GameSession game;
-    public Jobs13Share(GameSession game) { this.game = game; game.Ready(); }
+    public ShareTests(GameSession game) { this.game = game; game.Ready(); }
 
     // The aquarium's SNS button hides its buttons and captures the screen into PopupFacebook; the popup's Facebook
     // button signs in to the social network and posts the picture. A sign-in the player cancels keeps the popup for
@@ -15,15 +15,15 @@ public class Jobs13Share
     [Fact]
     public void TheSnsButtonFeedsTheAquariumsScreenshot()
     {
-        Assert.True(Jobs13.Download(game));
-        AquariumScene scene = Jobs10.Load<AquariumScene>(game, "AquariumScene");
+        Assert.True(LobbySteps.Download(game));
+        AquariumScene scene = AquariumSteps.Load<AquariumScene>(game, "AquariumScene");
         Assert.True(game.Run(() => scene.CurrentUser != null, 10));
         CaramelActivity.SigninCancels = true;
         try { Share(scene); }
         finally { CaramelActivity.SigninCancels = false; }
         Assert.Equal(Caramel.Error.SocialNetworkCancelled, Caramel.instance.error);
         Assert.True(PopupFacebook.IsExist());
-        UnityPlayer.Tap(Jobs13.Button(PopupFacebook.GetInstance(), "Button X"), "X");
+        UnityPlayer.Tap(LobbySteps.Button(PopupFacebook.GetInstance(), "Button X"), "X");
         Assert.True(game.Run(() => !PopupFacebook.IsExist(), 2));
         Assert.False(scene.buttonUIOn.IsHidden() && scene.buttonUIOff.IsHidden());
 
@@ -32,16 +32,16 @@ public class Jobs13Share
         Assert.Equal(Caramel.Error.None, Caramel.instance.error);
         Assert.Single(game.server.Feeds);
         Assert.False(scene.buttonUIOn.IsHidden() && scene.buttonUIOff.IsHidden());
-        Assert.True(Jobs13.Lobby(game));
+        Assert.True(LobbySteps.Lobby(game));
     }
 
     void Share(AquariumScene scene)
     {
-        Assert.True(UnityPlayer.Tap(Jobs13.Button(scene, "Button SNS"), "SNS"));
+        Assert.True(UnityPlayer.Tap(LobbySteps.Button(scene, "Button SNS"), "SNS"));
         Assert.True(game.Run(() => PopupFacebook.IsExist()));
         Assert.True(scene.buttonUIOn.IsHidden() && scene.buttonUIOff.IsHidden());
         game.Run(() => false, 0.1);
-        UnityPlayer.Tap(Jobs13.Button(PopupFacebook.GetInstance(), "Button Facebook"), "Facebook");
+        UnityPlayer.Tap(LobbySteps.Button(PopupFacebook.GetInstance(), "Button Facebook"), "Facebook");
         Assert.True(game.Run(() => Caramel.instance.GetFlavor("Loading.Social") != null, 2));
         Assert.True(game.Run(() => Caramel.instance.GetFlavor("Loading.Social") == null));
     }

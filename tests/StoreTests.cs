@@ -3,9 +3,9 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 11: the store (J14), My Bag (J15), enhancing (J16), parts (J17), gacha (J18), buying cash (J19)
-// and exchanging cash for gold (J20), each driven from its screen against the server stand-in.
-static class Jobs11
+// The store, My Bag, enhancing, parts, gacha, buying cash
+// and exchanging cash for gold, each driven from its screen against the server stand-in.
+static class StoreSteps
 {
     public const long BambooRod = 111001, CarbonRod = 151002, GoldenRod = 111002, Stone = 2417001, Grip = 2811001, Tip = 2811002;
 
@@ -31,6 +31,7 @@ static class Jobs11
     {
         Me(game);
         if (UnityEngine.Object.FindObjectOfType(typeof(GameMainScene)) == null) Back(game);
+        else Assert.True(game.Run(() => PackGameMainTop.IsExist() && PackGameMainMenu.IsExist() && !PopupLoading.IsExist(), 10));   // a lobby still being built
         return (GameMainScene)UnityEngine.Object.FindObjectOfType(typeof(GameMainScene));
     }
 
@@ -118,66 +119,66 @@ static class Jobs11
 }
 
 [Collection("game")]
-public class Jobs11StoreTests : IDisposable
+public class StoreTests : IDisposable
 {
     readonly GameSession game;
-    public Jobs11StoreTests(GameSession game) { this.game = game; game.Ready(); }
-    public void Dispose() { Jobs11.Back(game); }
+    public StoreTests(GameSession game) { this.game = game; game.Ready(); }
+    public void Dispose() { StoreSteps.Back(game); }
 
-    // J14: the Rod tab's second row, the Carbon Rod (sold for cash only): the server charges the master's
+    // The Rod tab's second row, the Carbon Rod (sold for cash only): the server charges the master's
     // price, the rod is in the bag and the equip offer (PopupItemOKWear) follows.
     [Fact]
     public void BuysTheSecondRodOfTheTab()
     {
-        long price = ItemData.Get(Jobs11.CarbonRod).llSaleCashMoney;
-        Jobs11.Earn(game, 0, price);
+        long price = ItemData.Get(StoreSteps.CarbonRod).llSaleCashMoney;
+        StoreSteps.Earn(game, 0, price);
         long cash = GameGlobal.me.MoneyGetCash();
-        Assert.Equal(Jobs11.CarbonRod, ((_FISHING_ITEM_MAST)Jobs11.Store(game).m_list.GetItem(1).Data).llItemId);
-        GameItem rod = Jobs11.BuyNew(game, Jobs11.CarbonRod);
+        Assert.Equal(StoreSteps.CarbonRod, ((_FISHING_ITEM_MAST)StoreSteps.Store(game).m_list.GetItem(1).Data).llItemId);
+        GameItem rod = StoreSteps.BuyNew(game, StoreSteps.CarbonRod);
         Assert.Equal(cash - price, GameGlobal.me.MoneyGetCash());
-        Assert.Equal(cash - price, Jobs11.Me(game).info.llCashMoney);
-        Assert.Contains(Jobs11.Me(game).items, i => i.llItemSeq == rod.GetSeq());
+        Assert.Equal(cash - price, StoreSteps.Me(game).info.llCashMoney);
+        Assert.Contains(StoreSteps.Me(game).items, i => i.llItemSeq == rod.GetSeq());
         Assert.True(PopupItemOKWear.IsExist());
     }
 
-    // J14 mistake: gold short of the price: the game opens the gold exchange (J20) and sends nothing.
+    // A mistake: gold short of the price: the game opens the gold exchange and sends nothing.
     [Fact]
     public void GoldShortOpensTheGoldExchange()
     {
-        int before = Jobs11.Me(game).items.Count;
+        int before = StoreSteps.Me(game).items.Count;
         long gold = GameGlobal.me.MoneyGetGame();
-        Jobs11.Earn(game, -gold, 0);
-        try { Jobs11.Buy(game, Jobs11.BambooRod); }
-        finally { Jobs11.Earn(game, gold, 0); }
+        StoreSteps.Earn(game, -gold, 0);
+        try { StoreSteps.Buy(game, StoreSteps.BambooRod); }
+        finally { StoreSteps.Earn(game, gold, 0); }
         Assert.True(PopupGold.IsExist());
         Assert.True(game.Run(() => PopupGold.m_items != null, 10));
-        Assert.Equal(before, Jobs11.Me(game).items.Count);
+        Assert.Equal(before, StoreSteps.Me(game).items.Count);
         PopupGold.DelInstance();
     }
 }
 
 [Collection("game")]
-public class Jobs11MyBagTests : IDisposable
+public class MyBagTests : IDisposable
 {
     readonly GameSession game;
-    public Jobs11MyBagTests(GameSession game) { this.game = game; game.Ready(); }
-    public void Dispose() { Jobs11.Back(game); }
+    public MyBagTests(GameSession game) { this.game = game; game.Ready(); }
+    public void Dispose() { StoreSteps.Back(game); }
 
-    // J15: take the worn rod off and wear it again (its slot, TakeOff; its row, Wear): the slot and the summed attack follow.
+    // Take the worn rod off and wear it again (its slot, TakeOff; its row, Wear): the slot and the summed attack follow.
     [Fact]
     public void TakesOffAndWearsTheRod()
     {
-        Jobs11.Me(game);
+        StoreSteps.Me(game);
         GameItem rod = GameGlobal.me.GetSlot(ITEM_SLOT.ROD) ?? GameGlobal.me.m_itemListFish.First(i => ItemData.IsKindRod(i.GetID()));
         long seq = rod.GetSeq();
         if (GameGlobal.me.GetSlot(ITEM_SLOT.ROD) == null) Wear(seq);
         int attack = GameGlobal.me.m_specGongGyeokRyeok;
-        Jobs11.MyBag(game, null);
+        StoreSteps.MyBag(game, null);
         UnityPlayer.Tap(PackSlot.instance.m_slots[0].GetComponent<UIButtonEx>(), "the rod's slot");
         UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonTakeOff, "Take Off");
         Assert.True(game.Run(() => GameGlobal.me.GetSlot(ITEM_SLOT.ROD) == null, 10));
         Assert.True(GameGlobal.me.m_specGongGyeokRyeok < attack);
-        Assert.Equal(0, Jobs11.Me(game).items.First(i => i.llItemSeq == seq).nEqipSlot);
+        Assert.Equal(0, StoreSteps.Me(game).items.First(i => i.llItemSeq == seq).nEqipSlot);
 
         Wear(seq);
         Assert.Equal(seq, GameGlobal.me.GetSlot(ITEM_SLOT.ROD).GetSeq());
@@ -187,76 +188,76 @@ public class Jobs11MyBagTests : IDisposable
     // Wearing binds the rod to the player (GwiSok): the game asks first (Wear, then OK).
     void Wear(long seq)
     {
-        Jobs11.MyBag(game, GameGlobal.me.FindItem(seq));
+        StoreSteps.MyBag(game, GameGlobal.me.FindItem(seq));
         UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonWear, "Wear");
         Assert.Equal(PopupItemOKCancel.Type.GwiSok, PopupItemOKCancel.GetInstance().m_type);
         UnityPlayer.Tap(PopupItemOKCancel.GetInstance().m_buttonOK, "OK");
         Assert.True(game.Run(() => GameGlobal.me.GetSlot(ITEM_SLOT.ROD) != null, 10));
     }
 
-    // J15: sell a bought rod (its row, Sell, then Sell in the sale popup): it leaves the bag and its refund comes in gold.
+    // Sell a bought rod (its row, Sell, then Sell in the sale popup): it leaves the bag and its refund comes in gold.
     [Fact]
     public void SellsARod()
     {
-        Jobs11.Earn(game, 1000, 0);
-        GameItem rod = Jobs11.BuyNew(game, Jobs11.BambooRod);
+        StoreSteps.Earn(game, 1000, 0);
+        GameItem rod = StoreSteps.BuyNew(game, StoreSteps.BambooRod);
         long gold = GameGlobal.me.MoneyGetGame(), refund = (long)rod.m_item.dRefundPrice;
         Assert.True(refund > 0);
-        Jobs11.MyBag(game, rod);
+        StoreSteps.MyBag(game, rod);
         UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonSell, "Sell");
         UnityPlayer.Tap(PopupItemSell.GetInstance().m_buttonSell, "Sell");
         Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()) == null, 10));
         Assert.Equal(gold + refund, GameGlobal.me.MoneyGetGame());
-        Assert.DoesNotContain(Jobs11.Me(game).items, i => i.llItemSeq == rod.GetSeq());
+        Assert.DoesNotContain(StoreSteps.Me(game).items, i => i.llItemSeq == rod.GetSeq());
     }
 
-    // J15: repair a worn-down rod (Repair, then OK): HP back to the master's, the fix price paid.
+    // Repair a worn-down rod (Repair, then OK): HP back to the master's, the fix price paid.
     [Fact]
     public void RepairsARod()
     {
-        Jobs11.Earn(game, 1000, 0);
-        GameItem rod = Jobs11.BuyNew(game, Jobs11.BambooRod);
-        lock (game.server.game) Jobs11.Me(game).items.First(i => i.llItemSeq == rod.GetSeq()).nHp = 10;
+        StoreSteps.Earn(game, 1000, 0);
+        GameItem rod = StoreSteps.BuyNew(game, StoreSteps.BambooRod);
+        lock (game.server.game) StoreSteps.Me(game).items.First(i => i.llItemSeq == rod.GetSeq()).nHp = 10;
         rod.m_item.nHp = 10;
         long gold = GameGlobal.me.MoneyGetGame(), price = rod.m_item.llFixGameMoneyPrice;
-        Jobs11.MyBag(game, rod);
+        StoreSteps.MyBag(game, rod);
         UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonRepair, "Repair");
         UnityPlayer.Tap(PopupItemOKCancel.GetInstance().m_buttonOK, "OK");
         Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()).m_item.nHp == rod.m_itemMaster.nHp, 10));
         Assert.Equal(gold - price, GameGlobal.me.MoneyGetGame());
     }
 
-    // J15: enlarge the general bag with gold (the General tab's expansion row, then Gold).
+    // Enlarge the general bag with gold (the General tab's expansion row, then Gold).
     [Fact]
     public void EnlargesTheGeneralBag()
     {
-        Jobs11.Earn(game, 3000, 0);
+        StoreSteps.Earn(game, 3000, 0);
         int size = GameGlobal.me.m_userInfo.nGeneralBagSize;
         long gold = GameGlobal.me.MoneyGetGame();
-        PackMyBag bag = Jobs11.MyBag(game, null);
+        PackMyBag bag = StoreSteps.MyBag(game, null);
         UnityPlayer.Tap(bag.m_buttonGeneral, "General");
         Assert.True(game.Run(() => !PopupLoading.IsExist() && bag.m_list.GetDataCount() > size, 10));
-        UnityPlayer.Tap(Jobs11.Row(bag.m_list, r => r.GetComponent<ListItem_ItemHorizon>().p_type == ListItem_ItemHorizon.Type.Expansion).GetComponent<ListItem_ItemHorizon>().m_buttonSlotGeneral, "Expand Slots");
+        UnityPlayer.Tap(StoreSteps.Row(bag.m_list, r => r.GetComponent<ListItem_ItemHorizon>().p_type == ListItem_ItemHorizon.Type.Expansion).GetComponent<ListItem_ItemHorizon>().m_buttonSlotGeneral, "Expand Slots");
         Assert.True(game.Run(() => PopupItemOKCancel.GetInstance().m_type == PopupItemOKCancel.Type.Slot, 10));
         long charge = PopupItemOKCancel.GetInstance().m_slotGold;
         UnityPlayer.Tap(PopupItemOKCancel.GetInstance().m_buttonExtGold, "Gold");
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.nGeneralBagSize > size, 10));
         Assert.Equal(gold - charge, GameGlobal.me.MoneyGetGame());
-        Assert.Equal(GameGlobal.me.m_userInfo.nGeneralBagSize, Jobs11.Me(game).info.nGeneralBagSize);
+        Assert.Equal(GameGlobal.me.m_userInfo.nGeneralBagSize, StoreSteps.Me(game).info.nGeneralBagSize);
     }
 }
 
 [Collection("game")]
-public class Jobs11EnhancingTests : IDisposable
+public class EnhancingTests : IDisposable
 {
     readonly GameSession game;
-    public Jobs11EnhancingTests(GameSession game) { this.game = game; game.Ready(); }
-    public void Dispose() { PopupEnhancing.DelInstance(); Jobs11.Back(game); }
+    public EnhancingTests(GameSession game) { this.game = game; game.Ready(); }
+    public void Dispose() { PopupEnhancing.DelInstance(); StoreSteps.Back(game); }
 
     // The enhancing popup for a rod (its row, Enhance).
     PopupEnhancing Open(GameItem rod)
     {
-        Jobs11.MyBag(game, rod);
+        StoreSteps.MyBag(game, rod);
         UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonEnhancing, "Enhance");
         return PopupEnhancing.GetInstance();
     }
@@ -269,11 +270,11 @@ public class Jobs11EnhancingTests : IDisposable
         UnityPlayer.Tap(popup.m_btnEnhancing, "Enhance");
         while (!PopupEnhancingDialog.GetInstance().m_btnBuyStone.IsHidden())
         {
-            int have = Jobs11.Count(Jobs11.Stone);
+            int have = StoreSteps.Count(StoreSteps.Stone);
             UnityPlayer.Tap(PopupEnhancingDialog.GetInstance().m_btnBuyStone, "Buy Stones");
             Assert.True(game.Run(() => PopupStoneShop.GetInstance().m_list.Count > 0, 5));
             UnityPlayer.Tap(((Component)PopupStoneShop.GetInstance().m_list.GetItem(0)).GetComponent<ListItem_StoneShop>().m_btnBuy, "Buy");
-            Assert.True(game.Run(() => Jobs11.Count(Jobs11.Stone) == have + 1, 10));
+            Assert.True(game.Run(() => StoreSteps.Count(StoreSteps.Stone) == have + 1, 10));
             bought++;
             UnityPlayer.Tap(PopupBasicS.GetInstance().m_buttonOK, "OK");
             UnityPlayer.Tap(popup.m_btnEnhancing, "Enhance");
@@ -283,25 +284,25 @@ public class Jobs11EnhancingTests : IDisposable
         return bought;
     }
 
-    // J16: grade 0 to 1 (rate 100%): one stone used, the grade and the rod's attack go up.
+    // Grade 0 to 1 (rate 100%): one stone used, the grade and the rod's attack go up.
     [Fact]
     public void EnhancesARod()
     {
-        Jobs11.Earn(game, 1000 + 200, 0);
-        GameItem rod = Jobs11.BuyNew(game, Jobs11.BambooRod);
-        int stones = Jobs11.Count(Jobs11.Stone), bought = Enhance(Open(rod));
+        StoreSteps.Earn(game, 1000 + 200, 0);
+        GameItem rod = StoreSteps.BuyNew(game, StoreSteps.BambooRod);
+        int stones = StoreSteps.Count(StoreSteps.Stone), bought = Enhance(Open(rod));
         Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()).m_item.nUpgradeLv == 1, 5));
-        Assert.Equal(stones + bought - 1, Jobs11.Count(Jobs11.Stone));
+        Assert.Equal(stones + bought - 1, StoreSteps.Count(StoreSteps.Stone));
         Assert.True(ItemEnhancingData.GetEnhancingDefaultDamage(GameGlobal.me.FindItem(rod.GetSeq())) > rod.m_itemMaster.nDefaultDamage);
     }
 
-    // J16 failure: grade 1 to 2 fails on its first try (rate 50%); the recovery (PED Recovering) pays the
+    // A failure: grade 1 to 2 fails on its first try (rate 50%); the recovery (PED Recovering) pays the
     // revert price in cash and gives the grade back.
     [Fact]
     public void FailsThenRecoversForCash()
     {
-        Jobs11.Earn(game, 1000 + 600, 10);
-        GameItem rod = Jobs11.BuyNew(game, Jobs11.BambooRod);
+        StoreSteps.Earn(game, 1000 + 600, 10);
+        GameItem rod = StoreSteps.BuyNew(game, StoreSteps.BambooRod);
         PopupEnhancing popup = Open(rod);
         Enhance(popup);
         Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()).m_item.nUpgradeLv == 1, 5));
@@ -321,51 +322,51 @@ public class Jobs11EnhancingTests : IDisposable
 }
 
 [Collection("game")]
-public class Jobs11PartsTests : IDisposable
+public class PartsTests : IDisposable
 {
     readonly GameSession game;
-    public Jobs11PartsTests(GameSession game) { this.game = game; game.Ready(); }
-    public void Dispose() { Jobs11.Back(game); }
+    public PartsTests(GameSession game) { this.game = game; game.Ready(); }
+    public void Dispose() { StoreSteps.Back(game); }
 
-    // J17: break rods until both parts of the Carbon Rod are held (PIMB Break, then Dismantle), then mix
+    // Break rods until both parts of the Carbon Rod are held (PIMB Break, then Dismantle), then mix
     // them (PIMB Mix): the parts go and a Carbon Rod comes.
     [Fact]
     public void BreaksRodsIntoPartsAndMixesThem()
     {
-        for (int k = 0; k < 12 && (Jobs11.Count(Jobs11.Grip) == 0 || Jobs11.Count(Jobs11.Tip) == 0); k++)
+        for (int k = 0; k < 12 && (StoreSteps.Count(StoreSteps.Grip) == 0 || StoreSteps.Count(StoreSteps.Tip) == 0); k++)
         {
-            Jobs11.Earn(game, 1000, 0);
-            GameItem rod = Jobs11.BuyNew(game, Jobs11.BambooRod);
-            int parts = Jobs11.Count(Jobs11.Grip) + Jobs11.Count(Jobs11.Tip);
-            Jobs11.MyBag(game, rod);
+            StoreSteps.Earn(game, 1000, 0);
+            GameItem rod = StoreSteps.BuyNew(game, StoreSteps.BambooRod);
+            int parts = StoreSteps.Count(StoreSteps.Grip) + StoreSteps.Count(StoreSteps.Tip);
+            StoreSteps.MyBag(game, rod);
             UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonBreak, "Break");
             UnityPlayer.Tap(PopupBreakItemDialog.GetInstance().m_btnBreak, "Break");
-            Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()) == null && Jobs11.Count(Jobs11.Grip) + Jobs11.Count(Jobs11.Tip) == parts + 1, 15));
+            Assert.True(game.Run(() => GameGlobal.me.FindItem(rod.GetSeq()) == null && StoreSteps.Count(StoreSteps.Grip) + StoreSteps.Count(StoreSteps.Tip) == parts + 1, 15));
             UnityPlayer.Tap(PopupAcquireItemDialog.GetInstance().m_btnOk, "OK");
         }
-        Assert.True(Jobs11.Count(Jobs11.Grip) > 0 && Jobs11.Count(Jobs11.Tip) > 0);
+        Assert.True(StoreSteps.Count(StoreSteps.Grip) > 0 && StoreSteps.Count(StoreSteps.Tip) > 0);
 
-        int grips = Jobs11.Count(Jobs11.Grip), carbon = GameGlobal.me.m_itemListFish.Count(i => i.GetID() == Jobs11.CarbonRod);
-        GameItem grip = GameGlobal.me.m_itemListParts.First(i => i.GetID() == Jobs11.Grip);
-        Jobs11.MyBag(game, grip);
+        int grips = StoreSteps.Count(StoreSteps.Grip), carbon = GameGlobal.me.m_itemListFish.Count(i => i.GetID() == StoreSteps.CarbonRod);
+        GameItem grip = GameGlobal.me.m_itemListParts.First(i => i.GetID() == StoreSteps.Grip);
+        StoreSteps.MyBag(game, grip);
         UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonMix, "Mix");
-        Assert.True(game.Run(() => GameGlobal.me.m_itemListFish.Count(i => i.GetID() == Jobs11.CarbonRod) == carbon + 1, 15));
-        Assert.Equal(grips - 1, Jobs11.Count(Jobs11.Grip));
-        Assert.Equal(GameGlobal.me.m_itemListFish.Count(i => i.GetID() == Jobs11.CarbonRod), Jobs11.Me(game).items.Count(i => i.llItemId == Jobs11.CarbonRod));
+        Assert.True(game.Run(() => GameGlobal.me.m_itemListFish.Count(i => i.GetID() == StoreSteps.CarbonRod) == carbon + 1, 15));
+        Assert.Equal(grips - 1, StoreSteps.Count(StoreSteps.Grip));
+        Assert.Equal(GameGlobal.me.m_itemListFish.Count(i => i.GetID() == StoreSteps.CarbonRod), StoreSteps.Me(game).items.Count(i => i.llItemId == StoreSteps.CarbonRod));
     }
 }
 
 [Collection("game")]
-public class Jobs11GachaTests : IDisposable
+public class GachaTests : IDisposable
 {
     readonly GameSession game;
-    public Jobs11GachaTests(GameSession game) { this.game = game; game.Ready(); }
-    public void Dispose() { PopupGachaResult.DelInstance(); Jobs11.Back(game); }
+    public GachaTests(GameSession game) { this.game = game; game.Ready(); }
+    public void Dispose() { PopupGachaResult.DelInstance(); StoreSteps.Back(game); }
 
     // The lucky draw from the lobby's menu, and its hook machine picked in the machines' list.
     GachaScene Open()
     {
-        Jobs11.Lobby(game);
+        StoreSteps.Lobby(game);
         UnityPlayer.Tap(PackGameMainMenu.instance.m_buttonGacha, "Lucky Draw");
         GachaScene scene = null;
         Assert.True(game.Run(() => (scene = GachaScene.Instance) != null && Gacha.dicGachaTypesItemId.Count > 0 && !PopupLoading.IsExist(), 10));
@@ -374,14 +375,14 @@ public class Jobs11GachaTests : IDisposable
         return scene;
     }
 
-    // J18: one draw for gold (Start, then the ball falls in a hole): the price is paid and the prize is in the bag.
+    // One draw for gold (Start, then the ball falls in a hole): the price is paid and the prize is in the bag.
     [Fact]
     public void DrawsOnceForGold()
     {
-        Jobs11.Earn(game, 500, 0);
+        StoreSteps.Earn(game, 500, 0);
         GachaScene scene = Open();
         long gold = GameGlobal.me.MoneyGetGame();
-        int items = Jobs11.Me(game).items.Sum(i => i.nRemainCount);
+        int items = StoreSteps.Me(game).items.Sum(i => i.nRemainCount);
         UnityPlayer.Tap(scene.gachaPlay.buttonStartMoney, "Start");
         Assert.True(game.Run(() => scene.gachaPlay.isPlaying, 5));
         scene.gachaPlay.OnHoleIn();
@@ -389,16 +390,16 @@ public class Jobs11GachaTests : IDisposable
         Assert.Equal(gold - 500, GameGlobal.me.MoneyGetGame());
         Assert.True(PopupLanding.IsExist());
         Assert.True(game.Run(() => GameGlobal.me.m_itemListFish.Concat(GameGlobal.me.m_itemListFishConsume).Concat(GameGlobal.me.m_itemListParts).Sum(i => i.m_item.nRemainCount)
-            == Jobs11.Me(game).items.Where(i => i.nEqipSlot == 0).Sum(i => i.nRemainCount), 5));
-        Assert.True(Jobs11.Me(game).items.Sum(i => i.nRemainCount) > items);
+            == StoreSteps.Me(game).items.Where(i => i.nEqipSlot == 0).Sum(i => i.nRemainCount), 5));
+        Assert.True(StoreSteps.Me(game).items.Sum(i => i.nRemainCount) > items);
     }
 
-    // J18: ten draws (the Draw Multiple confirmation): ten prizes wait in the result popup; selling them
+    // Ten draws (the Draw Multiple confirmation): ten prizes wait in the result popup; selling them
     // pays their refund, and the server keeps none waiting.
     [Fact]
     public void DrawsTenAndSellsThePrizes()
     {
-        Jobs11.Earn(game, 4500, 0);
+        StoreSteps.Earn(game, 4500, 0);
         GachaScene scene = Open();
         long gold = GameGlobal.me.MoneyGetGame();
         UnityPlayer.Tap(scene.gachaPlay.buttonStartConsecution, "Draw Multiple");
@@ -407,7 +408,7 @@ public class Jobs11GachaTests : IDisposable
         scene.gachaPlay.OnHoleIn();
         Assert.True(game.Run(() => PopupGachaResult.IsExist() && !scene.gachaPlay.isPlaying, 10));
         Assert.Equal(gold - 4500, GameGlobal.me.MoneyGetGame());
-        GameServer.Member me = Jobs11.Me(game);
+        GameServer.Member me = StoreSteps.Me(game);
         var waiting = new System.Collections.Generic.List<int>();
         long refund = 0;
         lock (game.server.game)
@@ -426,16 +427,16 @@ public class Jobs11GachaTests : IDisposable
 }
 
 [Collection("game")]
-public class Jobs11MoneyTests : IDisposable
+public class MoneyTests : IDisposable
 {
     readonly GameSession game;
-    public Jobs11MoneyTests(GameSession game) { this.game = game; game.Ready(); }
-    public void Dispose() { CaramelActivity.PurchasesPay = false; Jobs11.Back(game); }
+    public MoneyTests(GameSession game) { this.game = game; game.Ready(); }
+    public void Dispose() { CaramelActivity.PurchasesPay = false; StoreSteps.Back(game); }
 
     // The money counter, as the keepnet shows it (the lobby's menu, Keepnet).
     static PackMoney Counter(GameSession game)
     {
-        Jobs11.Lobby(game);
+        StoreSteps.Lobby(game);
         UnityPlayer.Tap(PackGameMainTop.instance.m_btnMenu, "Menu");
         UnityPlayer.Tap(PackGameMainTop.instance.m_btnKeepnet, "Keepnet");
         Assert.True(game.Run(() => PackMoney.IsExist() && Application.loadedLevelName == "KeepnetScene", 10));
@@ -453,7 +454,7 @@ public class Jobs11MoneyTests : IDisposable
 
     void BuyFirst(PopupCash popup) {  UnityPlayer.Tap(((Component)popup.m_list.GetItem(0)).GetComponent<ListItem_ItemCash>().m_Items[0].m_btnBuy, "Buy"); }
 
-    // J19: the billing stand-in leaves the purchase unpaid: the game shows its failure, the cash is unchanged.
+    // The billing stand-in leaves the purchase unpaid: the game shows its failure, the cash is unchanged.
     [Fact]
     public void UnpaidCashPurchaseFails()
     {
@@ -463,11 +464,11 @@ public class Jobs11MoneyTests : IDisposable
         Assert.True(game.Run(() => PopupBasicS.IsExist(), 10));
         Assert.Equal("Purchase Cash", PopupBasicS.GetInstance().m_textTitle.Text);
         Assert.Equal(cash, GameGlobal.me.MoneyGetCash());
-        Assert.Equal(cash, Jobs11.Me(game).info.llCashMoney);
+        Assert.Equal(cash, StoreSteps.Me(game).info.llCashMoney);
         PopupCash.DelInstance();
     }
 
-    // J19: the test lets the purchase pay: the delivery adds the goods' cash, for the player and the server.
+    // The test lets the purchase pay: the delivery adds the goods' cash, for the player and the server.
     [Fact]
     public void PaidCashPurchaseIsDelivered()
     {
@@ -477,15 +478,15 @@ public class Jobs11MoneyTests : IDisposable
         CaramelActivity.PurchasesPay = true;
         BuyFirst(popup);
         Assert.True(game.Run(() => GameGlobal.me.MoneyGetCash() == cash + goods._totalCount, 10));
-        Assert.Equal(cash + goods._totalCount, Jobs11.Me(game).info.llCashMoney);
+        Assert.Equal(cash + goods._totalCount, StoreSteps.Me(game).info.llCashMoney);
         PopupCash.DelInstance();
     }
 
-    // J20: exchange cash for gold (the counter's gold, the first goods' Buy, then Purchase): cash for its price, gold for its value.
+    // Exchange cash for gold (the counter's gold, the first goods' Buy, then Purchase): cash for its price, gold for its value.
     [Fact]
     public void ExchangesCashForGold()
     {
-        Jobs11.Earn(game, 0, 10);
+        StoreSteps.Earn(game, 0, 10);
         UnityPlayer.Tap(Counter(game).m_buttonGameMoney, "Gold");
         Assert.True(game.Run(() => PopupGold.IsExist() && PopupGold.m_items != null && PopupGold.GetInstance().m_list.Count > 0, 10));
         _FISHING_ITEM_MAST item = ItemData.Get(PopupGold.m_items[0]);
@@ -496,7 +497,7 @@ public class Jobs11MoneyTests : IDisposable
         UnityPlayer.Tap(PopupChargeResult.GetInstance().m_btnPurchase, "Purchase");
         Assert.True(game.Run(() => GameGlobal.me.MoneyGetGame() == gold + item.nSpecialValue, 10));
         Assert.Equal(cash - item.llSaleCashMoney, GameGlobal.me.MoneyGetCash());
-        Assert.Equal(GameGlobal.me.MoneyGetCash(), Jobs11.Me(game).info.llCashMoney);
+        Assert.Equal(GameGlobal.me.MoneyGetCash(), StoreSteps.Me(game).info.llCashMoney);
         PopupGold.DelInstance();
     }
 }

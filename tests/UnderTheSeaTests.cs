@@ -1,12 +1,12 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 13: the hidden mini-game (L6), from ten taps in the fish collection and back.
+// The hidden mini-game, from ten taps in the fish collection and back.
 [Collection("game")]
-public class Jobs13UnderTheSea
+public class UnderTheSeaTests
 {
     readonly GameSession game;
-    public Jobs13UnderTheSea(GameSession game) { this.game = game; game.Ready(); }
+    public UnderTheSeaTests(GameSession game) { this.game = game; game.Ready(); }
 
     static void Tap(Vector3 at)
     {
@@ -21,7 +21,7 @@ public class Jobs13UnderTheSea
     [Fact]
     public void TenTapsInTheCollectionOpenTheHiddenGameAndCloseGoesBack()
     {
-        Assert.True(Jobs13.Download(game));
+        Assert.True(LobbySteps.Download(game));
         UnityPlayer.Tap(PackGameMainTop.instance.m_btnCollection, "Collection");
         Assert.True(game.Run(() => Application.loadedLevelName == "FishCollectionScene"));
         Vector3 corner = new Vector3(Screen.width * 0.1f, Screen.height * 0.95f, 0f);
@@ -45,8 +45,8 @@ public class Jobs13UnderTheSea
         foreach (Transform t in UTS_ItemMgr.instance.transform) gold |= t.gameObject.active && t.GetComponent<UTS_ItemControl>() != null;
         Assert.True(gold);
 
-        UnityPlayer.Tap(Jobs13.Button(sea, "Button Close"), "Close");
+        UnityPlayer.Tap(LobbySteps.Button(sea, "Button Close"), "Close");
         Assert.True(game.Run(() => Application.loadedLevelName == "FishCollectionScene"));
-        Assert.True(Jobs13.Lobby(game));
+        Assert.True(LobbySteps.Lobby(game));
     }
 }

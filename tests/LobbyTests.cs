@@ -4,11 +4,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 12: the character (J1), the lobby's start-up pushes and attendance (J2, J3), quests (J21),
-// achievements (J22), the encyclopedia's rankings (J23), mail (J24), friends (J25), visits (J26), the review event (J27),
-// the hall of fame (J28), the fishing notices' cheer (J29) and the profile (J30), each tapped
+// The character, the lobby's start-up pushes and attendance, quests,
+// achievements, the encyclopedia's rankings, mail, friends, visits, the review event,
+// the hall of fame, the fishing notices' cheer and the profile, each tapped
 // from where a player starts it.
-static class Jobs12
+static class LobbyScreens
 {
     public const long Kim = 2000001, Marina = 2000002;   // the resident anglers of masterdata.json
 
@@ -59,37 +59,37 @@ static class Jobs12
 }
 
 [Collection("game")]
-public class Jobs12Tests : IDisposable
+public class LobbyTests : IDisposable
 {
     readonly GameSession game;
-    public Jobs12Tests(GameSession game) { this.game = game; game.Ready(); }
-    public void Dispose() { Jobs12.Back(game); }
+    public LobbyTests(GameSession game) { this.game = game; game.Ready(); }
+    public void Dispose() { LobbyScreens.Back(game); }
 
-    // J1: PopupOption "ChangeChar" -> the character list -> the other gender chosen and confirmed.
+    // PopupOption "ChangeChar" -> the character list -> the other gender chosen and confirmed.
     [Fact]
     public void ChangesTheCharacterToTheOtherGender()
     {
-        GameMainScene scene = Jobs12.Lobby(game);
+        GameMainScene scene = LobbyScreens.Lobby(game);
         uint before = GameGlobal.me.m_userInfo.nCharacterGender;
-        Jobs12.Tap(PackGameMainTop.instance.m_btnMenu);
-        Jobs12.Tap(PackGameMainTop.instance.m_btnOption);
-        Jobs12.Tap(PopupOption.GetInstance().m_btnCharacterChange);
+        LobbyScreens.Tap(PackGameMainTop.instance.m_btnMenu);
+        LobbyScreens.Tap(PackGameMainTop.instance.m_btnOption);
+        LobbyScreens.Tap(PopupOption.GetInstance().m_btnCharacterChange);
         Assert.True(game.Run(() => PackCharacterSelect.IsExist() && PackCharacterSelect.m_isReSelect && !PackCharacterSelect.instance.m_UI.m_block, 10));
-        Jobs12.Tap(before == (uint)NetUser.GENDER.BOY ? PackCharacterSelect.instance.m_buttonGirl : PackCharacterSelect.instance.m_buttonBoy);
-        Jobs12.Tap(Jobs12.Find<PopupCharacterDecision>().m_ok);
+        LobbyScreens.Tap(before == (uint)NetUser.GENDER.BOY ? PackCharacterSelect.instance.m_buttonGirl : PackCharacterSelect.instance.m_buttonBoy);
+        LobbyScreens.Tap(LobbyScreens.Find<PopupCharacterDecision>().m_ok);
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.nCharacterGender != before && !PackCharacterSelect.IsExist() && NetFish.instance.IsGameMainLoaded(), 15));
-        Assert.Equal(GameGlobal.me.m_userInfo.nCharacterGender, Jobs12.Me(game).info.nCharacterGender);
+        Assert.Equal(GameGlobal.me.m_userInfo.nCharacterGender, LobbyScreens.Me(game).info.nCharacterGender);
     }
 
-    // J2: the pushes of the day's first login feed the lobby: the visit gift's coupon, today's quests
+    // The pushes of the day's first login feed the lobby: the visit gift's coupon, today's quests
     // count and the mail limits. The next day comes on the server, and the player starts the program again.
     [Fact]
     public void TheFirstLoginOfTheDayFeedsTheLobby()
     {
-        Jobs12.Lobby(game);
+        LobbyScreens.Lobby(game);
         GameServer.Game server = game.server.game;
         var daily = (System.Collections.IDictionary)typeof(GameServer.Game).GetField("_daily", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(server);
-        lock (server) daily.Remove(Jobs12.Me(game).no);
+        lock (server) daily.Remove(LobbyScreens.Me(game).no);
         PlayerPrefs.DeleteKey("QuestNewCount");
         GameGlobal.m_pviMsg = null;
         PlayerLoop.Reset();
@@ -101,19 +101,19 @@ public class Jobs12Tests : IDisposable
         Assert.True(MailBoxScene.m_dailySendPermitCount > 0);
     }
 
-    // J3: the attendance popup's "Get Now" takes the day's reward (it comes by mail); a second take is refused.
+    // The attendance popup's "Get Now" takes the day's reward (it comes by mail); a second take is refused.
     [Fact]
     public void TakesTheAttendanceRewardOnce()
     {
-        GameMainScene scene = Jobs12.Lobby(game);
+        GameMainScene scene = LobbyScreens.Lobby(game);
         GameGlobal.m_paShown = false;
         Assert.True(GameGlobal.PA_Show(scene));
         Assert.True(PopupAttendance.IsExist());
-        Jobs12Spy spy = Jobs12Spy.Add();
+        LobbySpy spy = LobbySpy.Add();
         List<CYLERIX_FISHING_InGameEvt_GetRewardToC> replies;
         try
         {
-            Jobs12.Tap(PopupAttendance.GetInstance().m_buttonGetNow);
+            LobbyScreens.Tap(PopupAttendance.GetInstance().m_buttonGetNow);
             Assert.True(game.Run(() => spy.got.Count == 1 && !PopupAttendance.IsExist(), 10));
             NetFish.instance.Send_InGameEvt_GetReward(EventData.TYPE_ATTENDANCE);
             Assert.True(game.Run(() => spy.got.Count == 2, 10));
@@ -126,243 +126,249 @@ public class Jobs12Tests : IDisposable
         Assert.Empty(replies[1].lstItemList);
     }
 
-    // J21: the quest popup lists the day's quest, whose popup has nothing to claim before it is cleared; the main
+    // The quest popup lists the day's quest, whose popup has nothing to claim before it is cleared; the main
     // tab lists the fisheries' quests, and a fishery's row opens its quests.
     [Fact]
     public void ListsTheDailyAndMainQuests()
     {
-        Jobs12.Lobby(game);
+        LobbyScreens.Lobby(game);
         QuestData.m_lstMainQuestProgressInfo.Clear();
-        Jobs12.Tap(PackGameMainTop.instance.m_btnMenu);
-        Jobs12.Tap(PackGameMainTop.instance.m_btnQuest);
+        LobbyScreens.Tap(PackGameMainTop.instance.m_btnMenu);
+        LobbyScreens.Tap(PackGameMainTop.instance.m_btnQuest);
         PopupQuest popup = PopupQuest.GetInstance();
         Assert.True(game.Run(() => QuestData.m_lstMainQuestProgressInfo.Count > 0 && popup.m_listCtrlDay.Count > 0, 10));
 
-        Jobs12.Tap((UIListItem)popup.m_listCtrlDay.GetItem(0));
+        LobbyScreens.Tap((UIListItem)popup.m_listCtrlDay.GetItem(0));
         PopupQuestContent content = null;
-        Assert.True(game.Run(() => (content = Jobs12.Find<PopupQuestContent>()) != null, 10));
+        Assert.True(game.Run(() => (content = LobbyScreens.Find<PopupQuestContent>()) != null, 10));
         Assert.Equal("Daily Bream", content.m_Title.Text);
         Assert.True(content.m_btnReceive.IsHidden());
-        Jobs12.Tap(content.m_btnX);
-        Assert.True(game.Run(() => Jobs12.Find<PopupQuestContent>() == null, 10));
+        LobbyScreens.Tap(content.m_btnX);
+        Assert.True(game.Run(() => LobbyScreens.Find<PopupQuestContent>() == null, 10));
 
-        Jobs12.Tap(popup.m_btnTab2);
+        LobbyScreens.Tap(popup.m_btnTab2);
         Assert.True(game.Run(() => popup.m_listCtrlMain.Count == QuestData.m_lstMainQuestProgressInfo.Count, 10));
-        Jobs12.Tap((UIListItem)popup.m_listCtrlMain.GetItem(0));
+        LobbyScreens.Tap((UIListItem)popup.m_listCtrlMain.GetItem(0));
         var fishery = (_FISHING_QuestProgressInfoGroupbyFisheryPoint)((UIListItem)popup.m_listCtrlMain.GetItem(0)).data;
         Assert.True(game.Run(() => popup.m_listCtrlMainQuest.Count == fishery.lstProgressInfo.Count, 10));
         PopupQuest.DelInstance();
     }
 
-    // J22: AchievementScene loads the player's achievements; a completed one is worn as the title, an
+    // AchievementScene loads the player's achievements; a completed one is worn as the title, an
     // unfinished one cannot be chosen.
     [Fact]
     public void WearsACompletedAchievementAsTitle()
     {
-        AchievementScene scene = Jobs12.Open<AchievementScene>(game, t => t.m_btnAchieve);
+        AchievementScene scene = LobbyScreens.Open<AchievementScene>(game, t => t.m_btnAchieve);
         Assert.True(game.Run(() => AchieveData.GetAchieveInfo().Count > 0 && scene.listAchievements.Count > 0, 10));
         var rows = Enumerable.Range(0, scene.listAchievements.Count).Select(i => scene.listAchievements.GetItem(i) as AchievementListItem).Where(r => r != null).ToList();
         AchievementListItem done = rows.First(r => r.info != null && r.info.nAchieveCount >= r.mast.nTargetCount);
         AchievementListItem open = rows.First(r => r.info != null && r.info.nAchieveCount < r.mast.nTargetCount);
 
-        Jobs12.Tap(open.buttonOnOff);   // hidden on an unfinished one: the tap does nothing
+        LobbyScreens.Tap(open.buttonOnOff);   // hidden on an unfinished one: the tap does nothing
         game.Run(() => false, 0.3);
         Assert.NotEqual(open.mast.nId, GameGlobal.me.m_userInfo.nSelectedAchieveId);
-        Jobs12.Tap(done.buttonOnOff);
+        LobbyScreens.Tap(done.buttonOnOff);
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.nSelectedAchieveId == done.mast.nId, 10));
-        Assert.Equal(done.mast.nId, Jobs12.Me(game).info.nSelectedAchieveId);
-        Jobs12.Tap(PackTopMenu.instance.m_buttonClose);
-        Assert.True(game.Run(() => Jobs12.Find<GameMainScene>() != null, 10));
+        Assert.Equal(done.mast.nId, LobbyScreens.Me(game).info.nSelectedAchieveId);
+        LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);
+        Assert.True(game.Run(() => LobbyScreens.Find<GameMainScene>() != null, 10));
     }
 
-    // J23: the encyclopedia's Mackerel, found in its collection, shows the biggest catch of all anglers and the player's rank.
+    // The encyclopedia's Mackerel, found in its collection, shows the biggest catch of all anglers and the player's rank.
     [Fact]
     public void ShowsTheRecordHolderAndThePlayersRank()
     {
         var caught = new _CatchedFishInfo { nFisheryId = 101, tCatchedDate = 1357000000, nFishType = 2, nRareRatio = 1, fSize = 35f, nBaitItem = 511001, nSalePrice = 100, nFishSizeGrade = 1 };
         lock (game.server.game)
         {
-            Jobs12.Me(game).info.lstFishingLogInfo.AddLast(caught);
+            LobbyScreens.Me(game).info.lstFishingLogInfo.AddLast(caught);
             // MarinaLee's record stays above any Mackerel (45 at most) the player lands in other tests
-            var log = game.server.game.Find(Jobs12.Marina).info.lstFishingLogInfo;
+            var log = game.server.game.Find(LobbyScreens.Marina).info.lstFishingLogInfo;
             if (log.First.Value.fSize < 50) log.AddFirst(new _CatchedFishInfo { nFisheryId = 101, nFishType = 2, nRareRatio = 1, fSize = 50f, nBaitItem = 511001, nFishSizeGrade = 2 });
         }
         GameGlobal.me.m_userInfo.lstFishingLogInfo.AddLast(GameServer.Game.Copy(caught));
+        int rank;   // after the anglers whose best Mackerel is bigger than the player's (other tests land some)
+        lock (game.server.game)
+        {
+            float best = LobbyScreens.Me(game).info.lstFishingLogInfo.Where(f => f.nFishType == 2).Max(f => f.fSize);
+            rank = 1 + game.server.game.players.Values.Count(o => o != LobbyScreens.Me(game) && o.charIdx >= 0 && o.info.lstFishingLogInfo.Any(f => f.nFishType == 2 && f.fSize > best));
+        }
 
-        FishCollectionScene scene = Jobs12.Open<FishCollectionScene>(game, t => t.m_btnCollection);
+        FishCollectionScene scene = LobbyScreens.Open<FishCollectionScene>(game, t => t.m_btnCollection);
         ListItem_ItemCollectionGroup group = null;   // the collection that holds the Mackerel
         Assert.True(game.Run(() => (group = scene.m_main.GetComponentsInChildren<ListItem_ItemCollectionGroup>().FirstOrDefault(g => g.m_groupInfo.fishList.Any(f => f.fishTypeMast.nFishType == 2))) != null, 10));
-        Jobs12.Tap(group.m_btn);
-        Jobs12.Tap(scene.m_main.m_btnShowCollection);
+        LobbyScreens.Tap(group.m_btn);
+        LobbyScreens.Tap(scene.m_main.m_btnShowCollection);
         CollectionFishListRow row = null;
         Assert.True(game.Run(() => (row = scene.m_fishList.GetComponentsInChildren<CollectionFishListRow>().FirstOrDefault(r => r.m_textName.Text == "Mackerel")) != null, 10));
-        Jobs12.Tap(row.m_btnMore);
+        LobbyScreens.Tap(row.m_btnMore);
         Assert.True(game.Run(() => scene.m_fishInfo.m_textMaxInfoId.Text == "MarinaLee" && scene.m_fishInfo.m_textMyRanking.Text != "Searching...", 10));
-        Assert.Contains("2", scene.m_fishInfo.m_textMyRanking.Text);
-        Jobs12.Tap(PackTopMenu.instance.m_buttonClose);   // back to the collections, and out of the encyclopedia
-        Jobs12.Tap(PackTopMenu.instance.m_buttonClose);
-        Assert.True(game.Run(() => Jobs12.Find<GameMainScene>() != null, 10));
+        Assert.Equal("#" + rank, scene.m_fishInfo.m_textMyRanking.Text);
+        LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);   // back to the collections, and out of the encyclopedia
+        LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);
+        Assert.True(game.Run(() => LobbyScreens.Find<GameMainScene>() != null, 10));
     }
 
-    // J24: a gift mail comes on top of the day's visit gift; "Get Item" on the first mail puts its item in the bag
+    // A gift mail comes on top of the day's visit gift; "Get Item" on the first mail puts its item in the bag
     // and goes; "Select All" and "Delete" (twice confirmed, for the unclaimed gift) empty the mailbox.
     [Fact]
     public void TakesAMailedItemAndDeletesTheMail()
     {
-        Jobs12.Lobby(game);
+        LobbyScreens.Lobby(game);
         lock (game.server.game) typeof(GameServer.Game).GetMethod("MailItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-            .Invoke(game.server.game, new object[] { 0L, Jobs12.Me(game), "A gift", 511001L, 2 });
-        MailBoxScene scene = Jobs12.Open<MailBoxScene>(game, t => t.m_btnMail);
+            .Invoke(game.server.game, new object[] { 0L, LobbyScreens.Me(game), "A gift", 511001L, 2 });
+        MailBoxScene scene = LobbyScreens.Open<MailBoxScene>(game, t => t.m_btnMail);
         Assert.True(game.Run(() => scene.m_mailList.Count >= 2, 10));
         MailListItem first = (MailListItem)scene.m_mailList.GetItem(0);
-        int before = Jobs12.Count(511001);
+        int before = LobbyScreens.Count(511001);
 
-        Jobs12.Tap(first.buttonGetItem);
-        Assert.True(game.Run(() => Jobs12.Count(511001) == before + 2 && first.buttonGetItem.IsHidden(), 10));
+        LobbyScreens.Tap(first.buttonGetItem);
+        Assert.True(game.Run(() => LobbyScreens.Count(511001) == before + 2 && first.buttonGetItem.IsHidden(), 10));
 
-        Jobs12.Tap(scene.m_btnCheckAll);
-        Jobs12.Tap(scene.m_btnDelete);
-        for (int confirm = 0; confirm < 2 && game.Run(() => PopupBasicS.IsExist(), 1); confirm++) Jobs12.Tap(PopupBasicS.GetInstance().m_buttonLeft);
+        LobbyScreens.Tap(scene.m_btnCheckAll);
+        LobbyScreens.Tap(scene.m_btnDelete);
+        for (int confirm = 0; confirm < 2 && game.Run(() => PopupBasicS.IsExist(), 1); confirm++) LobbyScreens.Tap(PopupBasicS.GetInstance().m_buttonLeft);
         Assert.True(game.Run(() => scene.m_mailList.Count == 0, 10));
     }
 
-    // J25: the friends pack opens on the recommendations (the resident anglers); a nickname search nobody
+    // The friends pack opens on the recommendations (the resident anglers); a nickname search nobody
     // answers says so; a search by member number finds CaptainKim, who is added and then comes in the friend list.
     [Fact]
     public void FindsAndAddsAFriend()
     {
-        Jobs12.Lobby(game);
+        LobbyScreens.Lobby(game);
         GameServer.Game server = game.server.game;
-        GameServer.Member me = Jobs12.Me(game);
-        lock (server) { me.friends.Remove(Jobs12.Kim); server.Find(Jobs12.Kim).friends.Remove(me.no); }
-        Jobs12.Tap(PackGameMainMenu.instance.m_buttonFriend);
+        GameServer.Member me = LobbyScreens.Me(game);
+        lock (server) { me.friends.Remove(LobbyScreens.Kim); server.Find(LobbyScreens.Kim).friends.Remove(me.no); }
+        LobbyScreens.Tap(PackGameMainMenu.instance.m_buttonFriend);
         PackBuddy pack = PackBuddy.instance;
         Assert.True(game.Run(() => pack.m_add_ListRec.GetDataCount() > 0, 10));
-        Assert.Contains(Enumerable.Range(0, pack.m_add_ListRec.GetDataCount()), i => ((ListItemAddData)pack.m_add_ListRec.GetData(i)).llMemberNo == Jobs12.Kim);
+        Assert.Contains(Enumerable.Range(0, pack.m_add_ListRec.GetDataCount()), i => ((ListItemAddData)pack.m_add_ListRec.GetData(i)).llMemberNo == LobbyScreens.Kim);
 
         // the phone's keyboard: what the player types
         var keyboard = typeof(PackBuddy).GetField("m_keyboard", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-        Jobs12.Tap(pack.m_add_ButtonSearch);
-        Jobs12.Tap(pack.m_add_ButtonSurfNick);
+        LobbyScreens.Tap(pack.m_add_ButtonSearch);
+        LobbyScreens.Tap(pack.m_add_ButtonSurfNick);
         ((TouchScreenKeyboard)keyboard.GetValue(pack)).text = "Nobody";
         Assert.True(game.Run(() => PopupBuddy.IsExist() && PopupBuddy.GetInstance().GetMode() == PopupBuddy.Mode.OK, 10));
         Assert.Contains("Nobody", PopupBuddy.GetInstance().m_textComment.Text);
         Assert.Equal(0, pack.m_add_ListSch.GetDataCount());
-        Jobs12.Tap(PopupBuddy.GetInstance().m_buttonOK);
+        LobbyScreens.Tap(PopupBuddy.GetInstance().m_buttonOK);
 
-        Jobs12.Tap(pack.m_add_ButtonSurfNumber);
-        ((TouchScreenKeyboard)keyboard.GetValue(pack)).text = Jobs12.Kim.ToString();
+        LobbyScreens.Tap(pack.m_add_ButtonSurfNumber);
+        ((TouchScreenKeyboard)keyboard.GetValue(pack)).text = LobbyScreens.Kim.ToString();
         Assert.True(game.Run(() => pack.m_add_ListSch.GetDataCount() == 1, 10));
-        Jobs12.Tap(((Component)pack.m_add_ListSch.IsVisibleItem(0)).GetComponent<ListItemAdd>().m_buttonAdd);
-        Jobs12.Tap(PopupBuddy.GetInstance().m_buttonRight);
+        LobbyScreens.Tap(((Component)pack.m_add_ListSch.IsVisibleItem(0)).GetComponent<ListItemAdd>().m_buttonAdd);
+        LobbyScreens.Tap(PopupBuddy.GetInstance().m_buttonRight);
         Assert.True(game.Run(() => ((ListItemAddData)pack.m_add_ListSch.GetData(0)).m_added, 10));
-        Assert.Contains(Jobs12.Kim, me.friends);
+        Assert.Contains(LobbyScreens.Kim, me.friends);
 
-        Jobs12.Tap(pack.m_buttonBuddy);
-        Assert.True(game.Run(() => BuddyData.Buddy_IsExist(Jobs12.Kim), 10));
-        Jobs12.Tap(pack.m_buttonX);
+        LobbyScreens.Tap(pack.m_buttonBuddy);
+        Assert.True(game.Run(() => BuddyData.Buddy_IsExist(LobbyScreens.Kim) && pack.m_mode == PackBuddy.Mode.Buddy && !PopupLoading.IsExist(), 10));
+        LobbyScreens.Tap(pack.m_buttonX);
         Assert.True(game.Run(() => !PackBuddy.IsExist() && PackGameMainMenu.IsExist(), 10));
     }
 
-    // J26: both resident anglers are friends and both show in the friend list; visiting the second opens
+    // Both resident anglers are friends and both show in the friend list; visiting the second opens
     // their home in buddy mode; their aquarium gives the day's visit gold; "Close" brings the player home.
     [Fact]
     public void VisitsAFriendAndTheirAquarium()
     {
-        Jobs12.Lobby(game);
+        LobbyScreens.Lobby(game);
         GameServer.Game server = game.server.game;
-        GameServer.Member me = Jobs12.Me(game);
-        lock (server) foreach (long no in new[] { Jobs12.Kim, Jobs12.Marina }) { me.friends.Add(no); server.Find(no).friends.Add(me.no); }
+        GameServer.Member me = LobbyScreens.Me(game);
+        lock (server) foreach (long no in new[] { LobbyScreens.Kim, LobbyScreens.Marina }) { me.friends.Add(no); server.Find(no).friends.Add(me.no); }
         PlayerLoop.Reset();   // the friend list comes at the start
         game.Ready();
-        Jobs9.Downloader(game);   // the aquarium's art comes with the update download, as after the logo scene
-        Jobs12.Tap(Jobs12.Lobby(game) != null ? PackGameMainMenu.instance.m_buttonFriend : null);
+        WorldMapSteps.Downloader(game);   // the aquarium's art comes with the update download, as after the logo scene
+        LobbyScreens.Tap(LobbyScreens.Lobby(game) != null ? PackGameMainMenu.instance.m_buttonFriend : null);
         PackBuddy pack = PackBuddy.instance;
         Assert.True(game.Run(() => pack.m_mode == PackBuddy.Mode.Add && !PopupLoading.IsExist(), 10));
-        Jobs12.Tap(pack.m_buttonBuddy);
+        LobbyScreens.Tap(pack.m_buttonBuddy);
         ListItemBuddy second = null;
         Assert.True(game.Run(() => pack.m_buddy_List.GetDataCount() == 2 && pack.m_buddy_List.IsVisibleItem(0) != null
             && (second = ((Component)pack.m_buddy_List.IsVisibleItem(1))?.GetComponent<ListItemBuddy>()) != null && second.gameObject.activeInHierarchy, 10));
         ulong friend = second.m_user._number;
-        Jobs12.Tap(second.m_buttonVisit);
+        LobbyScreens.Tap(second.m_buttonVisit);
         Assert.True(game.Run(() => GameGlobal.BuddyModeCheck() && GameGlobal.buddy.m_user._number == friend && PackBuddyHome.IsExist() && PackSlot.IsExist(), 10));
 
         long gold = GameGlobal.me.m_userInfo.llGameMoney;
-        Jobs12.Tap(PackBuddyHome.instance.m_buttonAqua);
+        LobbyScreens.Tap(PackBuddyHome.instance.m_buttonAqua);
         Assert.True(game.Run(() => PopupBasicM.IsExist() && PopupBasicM.GetInstance().m_buttonOK.gameObject.activeInHierarchy, 15));
-        Jobs12.Tap(PopupBasicM.GetInstance().m_buttonOK);   // "Claim Gift"
+        LobbyScreens.Tap(PopupBasicM.GetInstance().m_buttonOK);   // "Claim Gift"
         Assert.True(GameGlobal.me.m_userInfo.llGameMoney > gold);
-        Assert.Equal(Jobs12.Me(game).info.llGameMoney, GameGlobal.me.m_userInfo.llGameMoney);
+        Assert.Equal(LobbyScreens.Me(game).info.llGameMoney, GameGlobal.me.m_userInfo.llGameMoney);
 
-        Jobs12.Tap(PackTopMenu.instance.m_buttonClose);   // out of the aquarium into the friend's home, and out of it
+        LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);   // out of the aquarium into the friend's home, and out of it
         Assert.True(game.Run(() => Application.loadedLevelName == "GameMainScene" && PackTopMenu.IsExist() && PackSlot.IsExist() && !PopupLoading.IsExist(), 10));
-        Jobs12.Tap(PackTopMenu.instance.m_buttonClose);
+        LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);
         Assert.True(game.Run(() => !GameGlobal.BuddyModeCheck() && PackBuddy.IsExist() && !PopupLoading.IsExist(), 10));
-        Jobs12.Tap(PackBuddy.instance.m_buttonX);   // the friend list, and back to the lobby
+        LobbyScreens.Tap(PackBuddy.instance.m_buttonX);   // the friend list, and back to the lobby
     }
 
-    // J27: while the review event runs (the server's promotions at the join), a player whose level changed
+    // While the review event runs (the server's promotions at the join), a player whose level changed
     // since last asked is asked at the lobby's start-up to rate the game; "Rate Now" tells the server, stops
     // the asking and opens the market page that the platform's login record gave (the server stand-in's).
     [Fact]
     public void AsksForAReviewAndTellsTheServer()
     {
-        Jobs12.Lobby(game);
-        GameServer.Member me = Jobs12.Me(game);
+        LobbyScreens.Lobby(game);
+        GameServer.Member me = LobbyScreens.Me(game);
         lock (game.server.game) me.info.nLevel = Math.Max(2u, me.info.nLevel);
         PlayerPrefs.DeleteKey("CommentEventLevel");
         PlayerLoop.Reset();
         game.Ready();
         PopupCommentEvent popup = null;
-        Assert.True(game.Run(() => (popup = Jobs12.Find<PopupCommentEvent>()) != null, 10));
+        Assert.True(game.Run(() => (popup = LobbyScreens.Find<PopupCommentEvent>()) != null, 10));
         Assert.Equal((int)me.info.nLevel, PlayerPrefs.GetInt("CommentEventLevel"));
 
-        Jobs12.Tap(popup.m_btnWrite);   // "Rate Now"
+        LobbyScreens.Tap(popup.m_btnWrite);   // "Rate Now"
         Assert.True(game.Run(() => game.Printed.Contains(me.no + " event EVENT_REVIEWER_000001"), 10));
         Assert.Equal(-1, PlayerPrefs.GetInt("CommentEventLevel"));
-        Assert.Null(Jobs12.Find<PopupCommentEvent>());
+        Assert.Null(LobbyScreens.Find<PopupCommentEvent>());
         string market = "http://127.0.0.1:" + game.server.HttpPort + "/market";
         Assert.Equal(market, Caramel.instance.controller._marketUrl);
         Assert.Contains("Application.OpenURL: " + market, game.Printed);
         using (var http = new System.Net.Http.HttpClient()) Assert.Equal(GameServer.Game.MarketPage, http.GetStringAsync(market).Result);
     }
 
-    // J28: the hall of fame shows the leaders, offers a visit to the rare-fish leader, and "more" opens the rare-fish ranking.
+    // The hall of fame shows the leaders, offers a visit to the rare-fish leader, and "more" opens the rare-fish ranking.
     [Fact]
     public void ShowsTheHallOfFameAndTheRareRanking()
     {
         // a legendary catch keeps CaptainKim first, whatever the player has landed in other tests
         lock (game.server.game)
         {
-            var log = game.server.game.Find(Jobs12.Kim).info.lstFishingLogInfo;
+            var log = game.server.game.Find(LobbyScreens.Kim).info.lstFishingLogInfo;
             if (log.First.Value.nRareRatio < 1000) log.AddFirst(new _CatchedFishInfo { nFisheryId = 102, nFishType = 3, nRareRatio = 1000, fSize = 150f, nBaitItem = 511001, nFishSizeGrade = 3 });
         }
-        HallOfFameScene scene = Jobs12.Open<HallOfFameScene>(game, t => t.m_btnRanking);
+        HallOfFameScene scene = LobbyScreens.Open<HallOfFameScene>(game, t => t.m_btnRanking);
         Assert.True(game.Run(() => scene.mainData != null, 10));
         Assert.Contains(scene.mainData.vecHallInfo, h => h.nType == 1 && h.strNick == "CaptainKim");
-        Jobs12.Tap(scene.main.rare.buttonVisitFriend);   // the leader's home is offered, and declined
+        LobbyScreens.Tap(scene.main.rare.buttonVisitFriend);   // the leader's home is offered, and declined
         Assert.True(game.Run(() => PopupBasicS.IsExist() && PopupBasicS.GetInstance().m_textComment.Text.Contains("CaptainKim"), 10));
-        Jobs12.Tap(PopupBasicS.GetInstance().m_buttonRight);
-        Jobs12.Tap(scene.main.rare.buttonMore);
+        LobbyScreens.Tap(PopupBasicS.GetInstance().m_buttonRight);
+        LobbyScreens.Tap(scene.main.rare.buttonMore);
         Assert.True(game.Run(() => scene.rareData != null, 10));
-        Assert.Equal(Jobs12.Kim, scene.rareData.vecInfo[0].defaultinfo.llMemberNo);
+        Assert.Equal(LobbyScreens.Kim, scene.rareData.vecInfo[0].defaultinfo.llMemberNo);
         Assert.Equal(HallOfFameScene.RankingType.Rare, scene.rankingType);
-        Jobs12.Tap(PackTopMenu.instance.m_buttonClose);
+        LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);
         Assert.Equal(HallOfFameScene.RankingType.Main, scene.rankingType);
-        Jobs12.Tap(PackTopMenu.instance.m_buttonClose);
-        Assert.True(game.Run(() => Jobs12.Find<GameMainScene>() != null, 10));
+        LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);
+        Assert.True(game.Run(() => LobbyScreens.Find<GameMainScene>() != null, 10));
     }
 
-    // J29: another angler's rare catch is told in the lobby; "Congratulate" pays the cheer gold once.
+    // Another angler's rare catch is told in the lobby; "Congratulate" pays the cheer gold once.
     [Fact]
     public void CheersARareCatchOnce()
     {
-        Jobs12.Lobby(game);
+        LobbyScreens.Lobby(game);
         GameServer.Game server = game.server.game;
-        lock (server) server.FishingNotice(server.Find(Jobs12.Kim), server.Find(Jobs12.Kim).info.lstFishingLogInfo.Last.Value);
+        lock (server) server.FishingNotice(server.Find(LobbyScreens.Kim), server.Find(LobbyScreens.Kim).info.lstFishingLogInfo.Last.Value);
         Assert.True(game.Run(() => PopupNoticeFishing.IsExist(), 10));
         long gold = GameGlobal.me.m_userInfo.llGameMoney;
-        Jobs12.Tap(PopupNoticeFishing.GetInstance().m_buttonCelebrate);
+        LobbyScreens.Tap(PopupNoticeFishing.GetInstance().m_buttonCelebrate);
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.llGameMoney > gold, 10));
         long cheered = GameGlobal.me.m_userInfo.llGameMoney;
 
@@ -371,30 +377,30 @@ public class Jobs12Tests : IDisposable
         Assert.Equal(cheered, GameGlobal.me.m_userInfo.llGameMoney);
     }
 
-    // J30: the level badge of a signed-in player opens the profile with the player's nickname and number.
+    // The level badge of a signed-in player opens the profile with the player's nickname and number.
     [Fact]
     public void ShowsTheProfile()
     {
-        Jobs12.Lobby(game);
+        LobbyScreens.Lobby(game);
         Assert.True(Caramel.instance.SignedinAs(Caramel.SNS.Default));
         Assert.True(UnityPlayer.Tap(PackLevel.instance.m_colliderAvatar, "level badge"));
         Assert.True(PopupProfile.IsExist());
-        PopupProfile profile = Jobs12.Find<PopupProfile>();
+        PopupProfile profile = LobbyScreens.Find<PopupProfile>();
         Assert.Equal(GameGlobal.me.m_user.nick, profile.m_textNickValue.Text);
         Assert.Equal(GameGlobal.me.m_user._number.ToString(), profile.m_textNumberValue.Text);
-        Jobs12.Tap(profile.m_buttonOK);
+        LobbyScreens.Tap(profile.m_buttonOK);
         Assert.False(PopupProfile.IsExist());
     }
 }
 
 // records the replies that reach the screens (placed in the handler list as a popup is)
-public class Jobs12Spy : NetFishHandler
+public class LobbySpy : NetFishHandler
 {
     public readonly List<XDR.IMessage> got = new List<XDR.IMessage>();
 
-    public static Jobs12Spy Add()
+    public static LobbySpy Add()
     {
-        Jobs12Spy spy = new GameObject("Jobs12Spy").AddComponent<Jobs12Spy>();
+        LobbySpy spy = new GameObject("LobbySpy").AddComponent<LobbySpy>();
         NetFish.instance.HandlerAdd(spy);
         return spy;
     }

@@ -1,19 +1,19 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 13: the tutorial (L4): TutorialManager's tour and its progress in PlayerPrefs, PopupTutorial's pages.
+// The tutorial: TutorialManager's tour and its progress in PlayerPrefs, PopupTutorial's pages.
 [Collection("game")]
-public class Jobs13Tutorial
+public class TutorialTests
 {
     readonly GameSession game;
-    public Jobs13Tutorial(GameSession game) { this.game = game; game.Ready(); }
+    public TutorialTests(GameSession game) { this.game = game; game.Ready(); }
 
     // The tour's progress is kept in PlayerPrefs TutorialLevel and read back by the manager at the next start: a
     // finished tour (100) stays finished, an unfinished one (3) starts over at 1.
     [Fact]
     public void TheToursProgressIsSavedAndAnUnfinishedTourStartsOver()
     {
-        Assert.True(Jobs13.Lobby(game));
+        Assert.True(LobbySteps.Lobby(game));
         int level = TutorialManager.m_tutorialLevel;
         bool saved = PlayerPrefs.HasKey("TutorialLevel");
         int stored = PlayerPrefs.GetInt("TutorialLevel");
@@ -55,36 +55,36 @@ public class Jobs13Tutorial
             Assert.NotNull(tour);
             // the start-up popups: the visit gift's OK
             Assert.True(game.Run(() => PopupVisitIncentive.IsExist(), 10));
-            Jobs9.Tap(game, PopupVisitIncentive.GetInstance().m_buttonOK, "OK");
+            WorldMapSteps.Tap(game, PopupVisitIncentive.GetInstance().m_buttonOK, "OK");
             // and the attendance's reward
             Assert.True(game.Run(() => PopupAttendance.IsExist(), 10));
-            Jobs9.Tap(game, PopupAttendance.GetInstance().m_buttonGetNow, "Get Now");
+            WorldMapSteps.Tap(game, PopupAttendance.GetInstance().m_buttonGetNow, "Get Now");
             Assert.True(game.Run(() => tour.m_guidePopup.gameObject.active, 10));
             Assert.Equal(1, TutorialManager.m_tutorialLevel);
-            Jobs9.Tap(game, PackGameMainMenu.instance.m_buttonStart, "PGMM Button Start");
-            Assert.True(game.Run(() => Jobs9.OnMap && CWorldMapScene.GetInstance() != null, 30));
+            WorldMapSteps.Tap(game, PackGameMainMenu.instance.m_buttonStart, "PGMM Button Start");
+            Assert.True(game.Run(() => WorldMapSteps.OnMap && CWorldMapScene.GetInstance() != null, 30));
             Assert.Equal(2, TutorialManager.m_tutorialLevel);
             // the shore it points at, then the beach's join: the fishery, where the casting lesson starts
             CWorldMapScene map = CWorldMapScene.GetInstance();
             Assert.True(game.Run(() => WorldMapData.m_lstWorldMapFisheryInfo.Count > 0 && QuestData.m_lstMainQuestProgressInfo.Count > 0, 30));
-            PointData point = Jobs9.Spot(game, map, map.m_Region1, 103);
+            PointData point = WorldMapSteps.Spot(game, map, map.m_Region1, 103);
             Assert.True(TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.SHORE_POINT));
-            Jobs9.Tap(game, point.m_btnJoin.GetComponent<UIButton>(), "Join");
-            Jobs9.InFishery(game);
+            WorldMapSteps.Tap(game, point.m_btnJoin.GetComponent<UIButton>(), "Join");
+            WorldMapSteps.InFishery(game);
             Assert.Equal(3, TutorialManager.m_tutorialLevel);
             Assert.True(TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_START));
             // the cast button twice, each after the guide's Next; then the hook on the bite
             PlayUI ui = GUIManager.GetInstance().m_playUI;
             Next(tour);
             Assert.True(TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_CASTING_BTN1_WAIT));
-            Jobs9.Tap(game, ui.m_buttonCasting, "Cast");
+            WorldMapSteps.Tap(game, ui.m_buttonCasting, "Cast");
             Next(tour);
             Assert.True(TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_CASTING_BTN2_WAIT));
-            Jobs9.Tap(game, ui.m_buttonCasting, "Cast");
+            WorldMapSteps.Tap(game, ui.m_buttonCasting, "Cast");
             Assert.True(game.Run(() => TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_NIBBLING), 30));
             Next(tour);
             Assert.True(TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_HOOKING_WAIT));
-            Jobs9.Tap(game, ui.m_buttonHooking, "Hook");
+            WorldMapSteps.Tap(game, ui.m_buttonHooking, "Hook");
             Assert.True(game.Run(() => TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.GAMEPLAY_HOOKING_DONE), 10));
             // the fight's lesson: Next on each page and the hit where it points, then a fight of the player's own
             Assert.True(game.Run(() => {
@@ -92,11 +92,11 @@ public class Jobs13Tutorial
                 else if (TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.ATTACK_SUCCESS_WAIT) || TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.ATTACK_FAIL_WAIT))
                     UnityPlayer.Tap(ui.m_buttonHit, "Hit");
                 return TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.PLAY_START); }, 120));
-            Jobs9.Fight(game);
+            WorldMapSteps.Fight(game);
             Assert.True(game.Run(() => TutorialManager.IsTouching(TUTORIAL_TOUCH_POINT.PLAY_SUCCESS), 15));
             Next(tour);
             Assert.Equal(10, TutorialManager.m_tutorialLevel);
-            Jobs9.Tap(game, PopupBasicS.GetInstance().m_buttonOK, "OK");
+            WorldMapSteps.Tap(game, PopupBasicS.GetInstance().m_buttonOK, "OK");
             Assert.False(PopupBasicS.IsExist());
         }
         finally
@@ -113,8 +113,8 @@ public class Jobs13Tutorial
     [Fact]
     public void TheHelpPagesFromTheOptionsTurnAndTheirTickIsNotSaved()
     {
-        Assert.True(Jobs13.Lobby(game));
-        PopupOption options = Jobs13.Options(game);
+        Assert.True(LobbySteps.Lobby(game));
+        PopupOption options = LobbySteps.Options(game);
         Assert.True(Tap(options.m_btnTutorial, "Tutorial"));
         Assert.True(PopupTutorial.IsExist());
         PopupTutorial help = PopupTutorial.GetInstance();
@@ -129,8 +129,8 @@ public class Jobs13Tutorial
         Assert.Equal(0, PlayerPrefs.GetInt("TutorialCasting"));
         Assert.True(Tap(help.m_btnX, "X"));
         Assert.False(PopupTutorial.IsExist());
-        Assert.True(Tap(Jobs13.Button(options, "POP Button X"), "X"));
-        Assert.True(Jobs13.Lobby(game));
+        Assert.True(Tap(LobbySteps.Button(options, "POP Button X"), "X"));
+        Assert.True(LobbySteps.Lobby(game));
     }
 
     // a tap, and the frames in which the button's handler runs

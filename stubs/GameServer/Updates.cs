@@ -1,4 +1,4 @@
-// Stand-in for the game's server: the update files (issue 13). A pack "<name>.mul" is the folder update/<name>
+// Stand-in for the game's server: the update files. A pack "<name>.mul" is the folder update/<name>
 // beside the master data; its list and its files are made from the folder's files as the engine stand-in reads
 // bundles (JSON, see stubs/UnityEngine AssetBundle): the list is a GameObject with a UDownloadList of every file
 // (zipped bundles), each file "<path with / as _>.unity3d.bytes.unity3d" is a bundle whose TextAsset is a zip of

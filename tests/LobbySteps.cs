@@ -3,8 +3,8 @@ using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
 
-// Issue 13's tests: the lobby they begin and end at, and the steps a player takes on the way.
-static class Jobs13
+// The lobby that tests begin and end at, and the steps a player takes on the way.
+static class LobbySteps
 {
     // the lobby shown at GameMainScene (after the start, or back from another scene)
     public static bool Lobby(GameSession game, double seconds = 30)

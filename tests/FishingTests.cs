@@ -2,14 +2,14 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 9, J6: fishing at spot 103 from the world map, with the fishery's pack downloaded as the game does.
+// Fishing at spot 103 from the world map, with the fishery's pack downloaded as the game does.
 [Collection("game")]
-public class Jobs9Fishing : System.IDisposable
+public class FishingTests : System.IDisposable
 {
     readonly GameSession game;
     readonly System.Random random;
-    public Jobs9Fishing(GameSession game) { this.game = game; game.Ready(); random = Jobs9.Field<System.Random>(game.server.game, "_random"); }
-    public void Dispose() { Jobs9.ServerRandom(game, random); Time.timeScale = 1; }
+    public FishingTests(GameSession game) { this.game = game; game.Ready(); random = WorldMapSteps.Field<System.Random>(game.server.game, "_random"); }
+    public void Dispose() { WorldMapSteps.ServerRandom(game, random); Time.timeScale = 1; }
 
     // World map -> spot 103 -> its download -> GamePlayScene; the cast button tapped (its gauge, then the
     // cast) gets the server's fish, the hook is tapped on the bite, the grab tapped over a note wins the fight,
@@ -22,8 +22,8 @@ public class Jobs9Fishing : System.IDisposable
         _FISHING_UserInfo me = GameGlobal.me.m_userInfo;
         int tank = me.lstFishTank.Count, log = me.lstFishingLogInfo.Count;
         uint level = me.nLevel, ep = me.nEP;
-        Jobs9.CastAndHook(game);
-        Jobs9.Fight(game);
+        WorldMapSteps.CastAndHook(game);
+        WorldMapSteps.Fight(game);
 
         Assert.True(game.Run(() => me.lstFishTank.Count == tank + 1, 15));
         _CatchedFishInfo caught = me.lstFishTank.Last.Value.fishInfo;
@@ -34,11 +34,11 @@ public class Jobs9Fishing : System.IDisposable
 
         // the landing's fishing button: a second fish in the same visit
         Assert.True(game.Run(() => PackLanding.instance != null, 20));
-        Jobs9.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");
-        Jobs9.CastAndHook(game);
-        Jobs9.Fight(game);
+        WorldMapSteps.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");
+        WorldMapSteps.CastAndHook(game);
+        WorldMapSteps.Fight(game);
         Assert.True(game.Run(() => me.lstFishTank.Count == tank + 2, 15));
-        Jobs9.Leave(game);
+        WorldMapSteps.Leave(game);
     }
 
     // A big fish that ran away is offered again (PopupRetryFight); its retry (PRF Button Retry) costs cash,
@@ -54,14 +54,14 @@ public class Jobs9Fishing : System.IDisposable
         long cash = GameGlobal.me.MoneyGetCash();
         int retries = gm.m_nRemainRetryCount, tank = GameGlobal.me.m_userInfo.lstFishTank.Count;
         Assert.True(retries > 0 && cost > 0);
-        Jobs9.Tap(game, PopupRetryFight.GetInstance().m_buttonRetry, "PRF Button Retry");
-        Assert.True(game.Run(() => Jobs9.State == eFightingState.Fighting, 20));
+        WorldMapSteps.Tap(game, PopupRetryFight.GetInstance().m_buttonRetry, "PRF Button Retry");
+        Assert.True(game.Run(() => WorldMapSteps.State == eFightingState.Fighting, 20));
         Assert.Equal(cash - cost, GameGlobal.me.MoneyGetCash());
         Assert.Equal(retries - 1, (int)gm.m_nRemainRetryCount);
         // the landing keeps the fish only if the server hooked the one that ran away again
-        Jobs9.Fight(game);
+        WorldMapSteps.Fight(game);
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.lstFishTank.Count == tank + 1, 15));
-        Jobs9.Leave(game);
+        WorldMapSteps.Leave(game);
     }
 
     // The mistake: a retry with less cash than it costs opens the cash shop and asks the server nothing.
@@ -76,7 +76,7 @@ public class Jobs9Fishing : System.IDisposable
         {
             Cash(cost - 1);
             int asked = Asked("ReHookingFishToS");
-            Jobs9.Tap(game, PopupRetryFight.GetInstance().m_buttonRetry, "PRF Button Retry");
+            WorldMapSteps.Tap(game, PopupRetryFight.GetInstance().m_buttonRetry, "PRF Button Retry");
             Assert.True(game.Run(() => PopupCash.IsExist() || PopupLogin.IsExist(), 5));
             game.Run(() => false, 1);
             Assert.True(PopupRetryFight.IsExist());
@@ -87,11 +87,11 @@ public class Jobs9Fishing : System.IDisposable
         if (PopupCash.IsExist()) PopupCash.DelInstance();
         if (PopupLogin.IsExist()) PopupLogin.DelInstance();
 
-        Jobs9.Tap(game, PopupRetryFight.GetInstance().m_buttonClose, "PRF Button Close");
+        WorldMapSteps.Tap(game, PopupRetryFight.GetInstance().m_buttonClose, "PRF Button Close");
         Assert.True(game.Run(() => GUIManager.GetInstance().GetState() == eGUIState.eReady, 15));
-        Assert.Equal(Jobs9.Weather(103), GameState.m_nWeather);
-        Assert.Equal((eWeather)Jobs9.Weather(103), Jobs9.Field<eWeather>(EnvironmentManager.GetInstance(), "currWeather"));
-        Jobs9.Leave(game);
+        Assert.Equal(WorldMapSteps.Weather(103), GameState.m_nWeather);
+        Assert.Equal((eWeather)WorldMapSteps.Weather(103), WorldMapSteps.Field<eWeather>(EnvironmentManager.GetInstance(), "currWeather"));
+        WorldMapSteps.Leave(game);
     }
 
     // The catch just landed is released (the landing pack's release button, which the landing's bCanReleaseRecent
@@ -103,30 +103,30 @@ public class Jobs9Fishing : System.IDisposable
         EnterSpot103();
         _FISHING_UserInfo me = GameGlobal.me.m_userInfo;
         int tank = me.lstFishTank.Count;
-        Jobs9.CastAndHook(game);
-        Jobs9.Fight(game);
+        WorldMapSteps.CastAndHook(game);
+        WorldMapSteps.Fight(game);
         Assert.True(game.Run(() => me.lstFishTank.Count == tank + 1, 15));
         Assert.Equal("1", GUIManager.GetInstance().cashedLandingMsg.mapExtraData["bCanReleaseRecent"]);
         _FishTankFishInfo last = me.lstFishTank.Last.Value;
         long bait = FishData.GetTypeMaster(last.fishInfo.nFishType).vecBait[0], gold = me.llGameMoney, cash = me.llCashMoney;
-        int baits = Count(bait);
+        int baits = LobbyScreens.Count(bait);
 
         Assert.True(game.Run(() => PackLanding.instance != null && PackLanding.instance.m_buttonReleaseFish.gameObject.activeInHierarchy, 15));
-        Jobs9.Tap(game, PackLanding.instance.m_buttonReleaseFish, "Release");
-        Jobs9.Tap(game, PopupBasicM.GetInstance().m_buttonLeft, "Release (OK)");
+        WorldMapSteps.Tap(game, PackLanding.instance.m_buttonReleaseFish, "Release");
+        WorldMapSteps.Tap(game, PopupBasicM.GetInstance().m_buttonLeft, "Release (OK)");
         Assert.True(game.Run(() => me.lstFishTank.Count == tank, 10));
         Assert.DoesNotContain(me.lstFishTank, f => f.llFishSeq == last.llFishSeq);
-        Assert.Equal(baits + FishData.GetTypeMaster(last.fishInfo.nFishType).nReleaseType * ItemData.Get(bait).nBuyCount, Count(bait));
+        Assert.Equal(baits + FishData.GetTypeMaster(last.fishInfo.nFishType).nReleaseType * ItemData.Get(bait).nBuyCount, LobbyScreens.Count(bait));
         Assert.Equal(gold, me.llGameMoney);
         Assert.Equal(cash, me.llCashMoney);
         // the reward's popup: its OK goes on to the next cast
         PopupLanding reward = null;
         Assert.True(game.Run(() => (reward = (PopupLanding)Object.FindObjectOfType(typeof(PopupLanding))) != null, 10));
-        Jobs9.Tap(game, reward.m_buttonOK, "PopupLanding Button OK");
+        WorldMapSteps.Tap(game, reward.m_buttonOK, "PopupLanding Button OK");
         Assert.True(game.Run(() => GUIManager.GetInstance().GetState() == eGUIState.eReady, 15));
-        Jobs9.CastAndHook(game);
-        Jobs9.Fight(game);
-        Jobs9.Leave(game);
+        WorldMapSteps.CastAndHook(game);
+        WorldMapSteps.Fight(game);
+        WorldMapSteps.Leave(game);
     }
 
     // The mistake: the bait in its slot used up (when a player runs out, the cast button is refused with the
@@ -140,7 +140,7 @@ public class Jobs9Fishing : System.IDisposable
         try
         {
             bait.m_item.nRemainCount = 0;
-            Jobs9.Tap(game, GUIManager.GetInstance().m_playUI.m_buttonCasting, "Cast");
+            WorldMapSteps.Tap(game, GUIManager.GetInstance().m_playUI.m_buttonCasting, "Cast");
             Assert.True(game.Run(() => PopupBasicS.IsExist(), 5));
             Assert.Equal(GameString.strCantCasting_Title, PopupBasicS.GetInstance().m_textTitle.Text);
             game.Run(() => false, 1);
@@ -148,32 +148,30 @@ public class Jobs9Fishing : System.IDisposable
             Assert.Equal(asked, Asked("GAME_CastingToS"));
         }
         finally { bait.m_item.nRemainCount = had; }
-        Jobs9.Leave(game);
+        WorldMapSteps.Leave(game);
     }
-
-    static int Count(long item) { GameItem i = GameGlobal.me.IsExist(item); return i == null ? 0 : i.m_item.nRemainCount; }
 
     // World map -> spot 103 -> its download -> GamePlayScene, ready to cast
     void EnterSpot103()
     {
-        Jobs9.Downloader(game);
-        CWorldMapScene map = Jobs9.WorldMap(game);
-        PointData beach = Jobs9.Spot(game, map, map.m_Region1, 103);
+        WorldMapSteps.Downloader(game);
+        CWorldMapScene map = WorldMapSteps.WorldMap(game);
+        PointData beach = WorldMapSteps.Spot(game, map, map.m_Region1, 103);
         Assert.True(UnityPlayer.Tap(beach.m_btnJoin.GetComponent<UIButton>(), "Join"));
         // the weather held from the world map goes stale while the fishery loads, as when the hour turns:
         // the fishery's weather comes with the push on entry (ChangeWeatherPushToC)
         Assert.True(game.Run(() => Application.loadedLevelName == "LoadFisheryScene", 15));
-        GameState.m_nWeather = (Jobs9.Weather(103) + 1) % 3;
-        Jobs9.InFishery(game);
-        Assert.True(game.Run(() => Jobs9.State == eFightingState.Ready, 10));
+        GameState.m_nWeather = (WorldMapSteps.Weather(103) + 1) % 3;
+        WorldMapSteps.InFishery(game);
+        Assert.True(game.Run(() => WorldMapSteps.State == eFightingState.Ready, 10));
     }
 
     // A big fish (the server's fish sizes at 0.9 of their range) is hooked and no note is tapped: when the
     // fight's time is up (the game's clock run 10 times faster meanwhile) it runs away and its retry is offered.
     void LoseABigFish()
     {
-        Jobs9.ServerRandom(game, new BigFish());
-        Jobs9.CastAndHook(game);
+        WorldMapSteps.ServerRandom(game, new BigFish());
+        WorldMapSteps.CastAndHook(game);
         Time.timeScale = 10;
         Assert.True(game.Run(() => PopupRetryFight.IsExist(), 30));
         Time.timeScale = 1;
@@ -184,7 +182,7 @@ public class Jobs9Fishing : System.IDisposable
     // the player's cash, on the server and in the game
     void Cash(long cash)
     {
-        lock (game.server.game) Jobs12.Me(game).info.llCashMoney = cash;
+        lock (game.server.game) LobbyScreens.Me(game).info.llCashMoney = cash;
         GameGlobal.me.MoneySetCash(cash);
     }
 

@@ -4,9 +4,9 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Issue 9: the world map (J4), the key quests (J5), fishing (J6), contests (J7) and premium fisheries (J8),
+// The world map, the key quests, fishing, contests and premium fisheries,
 // each driven from its screen against the server stand-in.
-static class Jobs9
+static class WorldMapSteps
 {
     // The lobby of a player who has been through the tutorial (from the world map, by its top menu's close button).
     public static void Lobby(GameSession game)
@@ -143,155 +143,155 @@ static class Jobs9
 }
 
 [Collection("game")]
-public class Jobs9Tests
+public class WorldMapTests
 {
     readonly GameSession game;
-    public Jobs9Tests(GameSession game) { this.game = game; game.Ready(); }
+    public WorldMapTests(GameSession game) { this.game = game; game.Ready(); }
 
-    // J4: the world map's fisheries, the contest and the premium fisheries from the server; the first
+    // The world map's fisheries, the contest and the premium fisheries from the server; the first
     // island's spots with their boss rank holders; a spot entered with its weather, and left for the world map.
     [Fact]
     public void WorldMapShowsTheFisheriesAndEntersASpot()
     {
-        CWorldMapScene map = Jobs9.WorldMap(game);
+        CWorldMapScene map = WorldMapSteps.WorldMap(game);
         Assert.Equal(RegionData.m_dicFishery.Values.Sum(f => f.mapFisheryPointMastInfo.Count), WorldMapData.m_lstWorldMapFisheryInfo.Count);
         Assert.Contains(CompetitionData.m_competitionMapInfo.competitionMastInfo, k => k.nFisheryId == 3101);
         Assert.Contains(WorldMapData.m_specialMap, s => s.nFisheryId == 2101);
 
-        Jobs9.Tap(game, map.m_Region1.GetComponent<UIButton>(), "Island 1");
-        PointData[] spots = Jobs9.Cards(map);
-        Assert.Equal(new[] { 102, 103 }, spots.Select(s => Jobs9.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId).OrderBy(i => i));
-        PointData beach = spots.First(s => Jobs9.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId == 103);
+        WorldMapSteps.Tap(game, map.m_Region1.GetComponent<UIButton>(), "Island 1");
+        PointData[] spots = WorldMapSteps.Cards(map);
+        Assert.Equal(new[] { 102, 103 }, spots.Select(s => WorldMapSteps.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId).OrderBy(i => i));
+        PointData beach = spots.First(s => WorldMapSteps.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId == 103);
         bool leader = GameGlobal.me.m_userInfo.lstFishingLogInfo.Any(f => f.nFisheryId == 103 && f.nFishType == RegionData.GetFisheryPoint(103).nBossFishType);
         Assert.True(game.Run(() => beach.m_stUserName.Text != null, 10));
-        Assert.Equal(leader ? (long)GameGlobal.me.m_user._number : 0, Jobs9.Field<long>(beach, "m_llRankUser"));
+        Assert.Equal(leader ? (long)GameGlobal.me.m_user._number : 0, WorldMapSteps.Field<long>(beach, "m_llRankUser"));
 
-        Jobs9.Tap(game, beach.m_btnJoin.GetComponent<UIButton>(), "Join");
-        Assert.True(game.Run(() => !Jobs9.OnMap, 15));
+        WorldMapSteps.Tap(game, beach.m_btnJoin.GetComponent<UIButton>(), "Join");
+        Assert.True(game.Run(() => !WorldMapSteps.OnMap, 15));
         Assert.Equal(103, GameState.m_selectedFisheryPoint);
         Assert.Equal("Fishery_103", GameState.selectedFisheryPrefabName);
-        Assert.Equal(Jobs9.Weather(103), GameState.m_nWeather);
+        Assert.Equal(WorldMapSteps.Weather(103), GameState.m_nWeather);
 
         // the fishery left by its pause menu's world button: the world map again
-        Jobs9.InFishery(game);
+        WorldMapSteps.InFishery(game);
         WorldMapData.m_lstWorldMapFisheryInfo = new LinkedList<CYLERIX_FISHING_FisheryInfo>();
-        Jobs9.Tap(game, PackTopMenu.instance.m_buttonPause, "PTM Button Pause");
-        Jobs9.Tap(game, PopupPause.GetInstance().m_buttonWorld, "PPB World");
-        Assert.True(game.Run(() => Jobs9.OnMap && WorldMapData.m_lstWorldMapFisheryInfo.Count > 0, 30));
-        Jobs9.Lobby(game);
+        WorldMapSteps.Tap(game, PackTopMenu.instance.m_buttonPause, "PTM Button Pause");
+        WorldMapSteps.Tap(game, PopupPause.GetInstance().m_buttonWorld, "PPB World");
+        Assert.True(game.Run(() => WorldMapSteps.OnMap && WorldMapData.m_lstWorldMapFisheryInfo.Count > 0, 30));
+        WorldMapSteps.Lobby(game);
     }
 
-    // J4: a spot above the player's level is refused with its message, and no entry is asked for; the
+    // A spot above the player's level is refused with its message, and no entry is asked for; the
     // island's other spot can still be entered.
     [Fact]
     public void WorldMapRefusesASpotAboveThePlayersLevel()
     {
-        CWorldMapScene map = Jobs9.WorldMap(game);
-        PointData reef = Jobs9.Spot(game, map, map.m_Region1, 102);
+        CWorldMapScene map = WorldMapSteps.WorldMap(game);
+        PointData reef = WorldMapSteps.Spot(game, map, map.m_Region1, 102);
         Assert.True(GameGlobal.me.m_userInfo.nLevel < 5);
-        Jobs9.Tap(game, reef.m_btnJoinImpossible.GetComponent<UIButton>(), "Join (refused)");
+        WorldMapSteps.Tap(game, reef.m_btnJoinImpossible.GetComponent<UIButton>(), "Join (refused)");
         game.Run(() => false, 1);
-        Assert.True(Jobs9.OnMap);
-        Assert.Equal("You haven't reached the required entry level.", Jobs9.SmallMsg());
-        Jobs9.Tap(game, PopupCommonSmallMsg.GetInstance().m_btnOK.GetComponent<UIButton>(), "OK");
-        PointData beach = Jobs9.Cards(map).First(s => Jobs9.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId == 103);
-        Jobs9.Tap(game, beach.m_btnJoin.GetComponent<UIButton>(), "Join");
-        Assert.True(game.Run(() => !Jobs9.OnMap, 15));
+        Assert.True(WorldMapSteps.OnMap);
+        Assert.Equal("You haven't reached the required entry level.", WorldMapSteps.SmallMsg());
+        WorldMapSteps.Tap(game, PopupCommonSmallMsg.GetInstance().m_btnOK.GetComponent<UIButton>(), "OK");
+        PointData beach = WorldMapSteps.Cards(map).First(s => WorldMapSteps.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId == 103);
+        WorldMapSteps.Tap(game, beach.m_btnJoin.GetComponent<UIButton>(), "Join");
+        Assert.True(game.Run(() => !WorldMapSteps.OnMap, 15));
         Assert.Equal(103, GameState.m_selectedFisheryPoint);
-        Jobs9.InFishery(game);
-        Jobs9.Leave(game);
+        WorldMapSteps.InFishery(game);
+        WorldMapSteps.Leave(game);
     }
 
-    // J5: the key quests of the Lost Land come with the world map; the key button offers the first one
+    // The key quests of the Lost Land come with the world map; the key button offers the first one
     // not yet accepted, its OK accepts it, and the next world map shows it accepted.
     [Fact]
     public void KeyQuestIsAcceptedFromTheWorldMap()
     {
-        CWorldMapScene map = Jobs9.WorldMap(game);
+        CWorldMapScene map = WorldMapSteps.WorldMap(game);
         _FISHING_QuestProgressInfoGroupbyFisheryPoint keys = QuestData.m_lstMainQuestProgressInfo.First(g => RegionData.GetFisheryPoint(g.nFisheryId).nFisheryType == 3);
         Assert.Equal(new[] { 11, 12 }, keys.lstProgressInfo.Select(q => q.nId));
         _FISHING_QuestProgressInfo first = keys.lstProgressInfo.FirstOrDefault(q => !q.bAccept);
         Assert.NotNull(first);
 
-        Jobs9.Tap(game, map.m_btnKeyOpen.gameObject.activeInHierarchy ? map.m_btnKeyOpen : map.m_btnKeyLock, "Key");
+        WorldMapSteps.Tap(game, map.m_btnKeyOpen.gameObject.activeInHierarchy ? map.m_btnKeyOpen : map.m_btnKeyLock, "Key");
         PopupQuestContent offer = null;
         Assert.True(game.Run(() => (offer = (PopupQuestContent)Object.FindObjectOfType(typeof(PopupQuestContent))) != null, 10));
-        Jobs9.Tap(game, offer.m_btnOK, "OK");
+        WorldMapSteps.Tap(game, offer.m_btnOK, "OK");
         game.Run(() => false, 1);
 
-        map = Jobs9.WorldMap(game);
+        map = WorldMapSteps.WorldMap(game);
         keys = QuestData.m_lstMainQuestProgressInfo.First(g => g.nFisheryId == keys.nFisheryId);
         Assert.True(keys.lstProgressInfo.First(q => q.nId == first.nId).bAccept);
-        Jobs9.Lobby(game);
+        WorldMapSteps.Lobby(game);
     }
 
-    // J7: the contest's button on the world map lists the contests; the open one's Join shows its info, whose
+    // The contest's button on the world map lists the contests; the open one's Join shows its info, whose
     // Buy offers the ticket; a ticket bought with game money costs its price and grows the jackpot by it (its push),
     // and the info's button then enters the contest fishery.
     [Fact]
     public void ContestTicketIsBoughtAndTheContestEntered()
     {
-        CWorldMapScene map = Jobs9.WorldMap(game);
+        CWorldMapScene map = WorldMapSteps.WorldMap(game);
         _FISHING_FishingCompetitionMastInfo contest = CompetitionData.m_competitionMapInfo.competitionMastInfo.First(k => k.bOpened && !k.bResult);
-        CCompetitionInfo info = Jobs9.ContestInfo(game, map, contest);
+        CCompetitionInfo info = WorldMapSteps.ContestInfo(game, map, contest);
         Assert.Equal(CompetitionData.CAN_BUY_TICKET, CompetitionData.m_competitionMapInfo.nTicketButtonState);
-        Jobs9.Tap(game, info.m_btnBuy, "Buy");
+        WorldMapSteps.Tap(game, info.m_btnBuy, "Buy");
 
-        long gold = GameGlobal.me.m_userInfo.llGameMoney, jackpot = Jobs9.Field<long>(game.server.game, "_jackpot");
-        Jobs9.Tap(game, CTicketBuyPopup.GetInstance().m_btnFish, "Buy with game money");
+        long gold = GameGlobal.me.m_userInfo.llGameMoney, jackpot = WorldMapSteps.Field<long>(game.server.game, "_jackpot");
+        WorldMapSteps.Tap(game, CTicketBuyPopup.GetInstance().m_btnFish, "Buy with game money");
         Assert.True(game.Run(() => CompetitionData.m_competitionMapInfo.bTicket, 10));
         Assert.Equal(gold - contest.nTicketPriceMoney, GameGlobal.me.m_userInfo.llGameMoney);
         Assert.Equal(jackpot + contest.nTicketPriceMoney, GameGlobal.m_msgCompetitionJackpot.llJackpot);   // the jackpot push
         Assert.Equal(jackpot + contest.nTicketPriceMoney, CompetitionData.m_jackpot);
         Assert.Equal(CompetitionData.COMPETITION, CompetitionData.m_competitionMapInfo.nTicketButtonState);
 
-        Jobs9.Tap(game, info.m_btnBuy, "Enter");
-        Assert.True(game.Run(() => !Jobs9.OnMap, 15));
-        Jobs9.InFishery(game);
-        Jobs9.Leave(game);
+        WorldMapSteps.Tap(game, info.m_btnBuy, "Enter");
+        Assert.True(game.Run(() => !WorldMapSteps.OnMap, 15));
+        WorldMapSteps.InFishery(game);
+        WorldMapSteps.Leave(game);
     }
 
-    // J8: the premium fisheries come with the world map with the player's ticket; the premium balloon's popup,
+    // The premium fisheries come with the world map with the player's ticket; the premium balloon's popup,
     // its row, its ticket button, a ticket row's cash button and the confirm's OK buy a ticket: it costs its price,
     // the popup's Go lets the player in, and its time runs from that first entry, as the next world map shows.
     [Fact]
     public void PremiumTicketIsBoughtAndTheFisheryEntered()
     {
-        CWorldMapScene map = Jobs9.WorldMap(game);
+        CWorldMapScene map = WorldMapSteps.WorldMap(game);
         CYLERIX_FISHING_SpecialMapInfo lagoon = WorldMapData.m_specialMap.First(s => s.nFisheryId == 2101);
         Assert.True(lagoon.bOpened);
         Assert.False(lagoon.bTicket);
-        Assert.Equal(Jobs9.Weather(2101), lagoon.nWeather);
+        Assert.Equal(WorldMapSteps.Weather(2101), lagoon.nWeather);
 
-        Jobs9.Tap(game, map.m_SpecialBalloon.GetComponent<UIButton>(), "Premium");
+        WorldMapSteps.Tap(game, map.m_SpecialBalloon.GetComponent<UIButton>(), "Premium");
         CSpecialPopup popup = null;
         UIListItem row = null;
         Assert.True(game.Run(() => (popup = (CSpecialPopup)Object.FindObjectOfType(typeof(CSpecialPopup))) != null
             && (row = popup.GetComponentsInChildren<UIListItem>().FirstOrDefault(r => r.data is CYLERIX_FISHING_SpecialMapInfo m && m.nFisheryId == 2101)) != null, 10));
         Assert.True(UnityPlayer.Tap(row, "Lagoon"));
         game.Run(() => false, 0.1);
-        Jobs9.Tap(game, popup.m_btnTicket, "Ticket");
+        WorldMapSteps.Tap(game, popup.m_btnTicket, "Ticket");
         PremiumTicketItemData tickets = null;
-        Assert.True(game.Run(() => (tickets = popup.GetComponentsInChildren<PremiumTicketItemData>().FirstOrDefault(t => Jobs9.Field<FISHING_SpecialMapTicketInfo>(t, "m_firstTicketInfo") != null)) != null, 10));
+        Assert.True(game.Run(() => (tickets = popup.GetComponentsInChildren<PremiumTicketItemData>().FirstOrDefault(t => WorldMapSteps.Field<FISHING_SpecialMapTicketInfo>(t, "m_firstTicketInfo") != null)) != null, 10));
 
         long cash = GameGlobal.me.m_userInfo.llCashMoney;
         FISHING_SpecialMapTicketInfo hour = lagoon.mapTicket[0];
-        Jobs9.Tap(game, tickets.transform.FindChild("Button Cash1").GetComponent<UIButton>(), "Cash");
-        Jobs9.Tap(game, PopupCommonSmallMsg.GetInstance().m_btnOK.GetComponent<UIButton>(), "OK");
+        WorldMapSteps.Tap(game, tickets.transform.FindChild("Button Cash1").GetComponent<UIButton>(), "Cash");
+        WorldMapSteps.Tap(game, PopupCommonSmallMsg.GetInstance().m_btnOK.GetComponent<UIButton>(), "OK");
         Assert.True(game.Run(() => WorldMapData.m_specialMap.First(s => s.nFisheryId == 2101).bTicket, 10));
         Assert.Equal(cash - hour.nFishPrice, GameGlobal.me.m_userInfo.llCashMoney);
         Assert.Equal(hour.llSec, WorldMapData.m_specialMap.First(s => s.nFisheryId == 2101).llSec);
 
-        Jobs9.Tap(game, popup.m_btnEnter, "Go");
-        Assert.True(game.Run(() => !Jobs9.OnMap, 15));
+        WorldMapSteps.Tap(game, popup.m_btnEnter, "Go");
+        Assert.True(game.Run(() => !WorldMapSteps.OnMap, 15));
         Assert.Equal(2101, GameState.m_selectedFisheryPoint);
-        Jobs9.InFishery(game);
-        Jobs9.Leave(game);
+        WorldMapSteps.InFishery(game);
+        WorldMapSteps.Leave(game);
 
-        Jobs9.WorldMap(game);
+        WorldMapSteps.WorldMap(game);
         lagoon = WorldMapData.m_specialMap.First(s => s.nFisheryId == 2101);
         Assert.True(lagoon.bUsed && lagoon.bTicket && !lagoon.bExpired);
         Assert.InRange(lagoon.llSec, 1, hour.llSec);
-        Jobs9.Lobby(game);
+        WorldMapSteps.Lobby(game);
     }
 }
