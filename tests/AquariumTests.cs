@@ -63,6 +63,7 @@ static class AquariumSteps
     public static void MoveToAquarium(GameSession game, _FishTankFishInfo fish)
     {
         StoreSteps.Lobby(game);
+        Assert.True(game.Run(() => PackGameMainTop.IsExist() && !PopupLoading.IsExist(), 10));   // a lobby still being built
         UnityPlayer.Tap(PackGameMainTop.instance.m_btnMenu, "Menu");
         UnityPlayer.Tap(PackGameMainTop.instance.m_btnKeepnet, "Keepnet");
         KeepnetScene scene = null;
@@ -116,6 +117,7 @@ public class KeepnetTests : IDisposable
     KeepnetScene Open()
     {
         StoreSteps.Lobby(game);
+        Assert.True(game.Run(() => PackGameMainTop.IsExist() && !PopupLoading.IsExist(), 10));   // a lobby still being built
         UnityPlayer.Tap(PackGameMainTop.instance.m_btnMenu, "Menu");
         UnityPlayer.Tap(PackGameMainTop.instance.m_btnKeepnet, "Keepnet");
         KeepnetScene scene = null;

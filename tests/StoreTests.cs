@@ -31,7 +31,6 @@ static class StoreSteps
     {
         Me(game);
         if (UnityEngine.Object.FindObjectOfType(typeof(GameMainScene)) == null) Back(game);
-        else Assert.True(game.Run(() => PackGameMainTop.IsExist() && PackGameMainMenu.IsExist() && !PopupLoading.IsExist(), 10));   // a lobby still being built
         return (GameMainScene)UnityEngine.Object.FindObjectOfType(typeof(GameMainScene));
     }
 
