@@ -394,8 +394,8 @@ public class GachaTests : IDisposable
         Assert.True(StoreSteps.Me(game).items.Sum(i => i.nRemainCount) > items);
     }
 
-    // Ten draws (the Draw Multiple confirmation): ten prizes wait in the result popup; selling them
-    // pays their refund, and the server keeps none waiting.
+    // Ten draws (the Draw Multiple confirmation): ten prizes wait in the result popup; Select All, Sell and
+    // the confirmation's OK pay their refund, and the server keeps none waiting.
     [Fact]
     public void DrawsTenAndSellsThePrizes()
     {
@@ -408,21 +408,26 @@ public class GachaTests : IDisposable
         scene.gachaPlay.OnHoleIn();
         Assert.True(game.Run(() => PopupGachaResult.IsExist() && !scene.gachaPlay.isPlaying, 10));
         Assert.Equal(gold - 4500, GameGlobal.me.MoneyGetGame());
-        GameServer.Member me = StoreSteps.Me(game);
-        var waiting = new System.Collections.Generic.List<int>();
-        long refund = 0;
+        var held = Held(game);
+        Assert.Equal(10, held.Count);
+        long refund = held.Values.Sum(i => (long)i.nRefundMoney);
+        PopupGachaResult popup = PopupGachaResult.GetInstance();
+        UnityPlayer.Tap(popup.buttonCheckAll, "Select All");
+        UnityPlayer.Tap(popup.buttonSell, "Sell");
+        Assert.True(game.Run(() => PopupBasicS.IsExist(), 5));
+        UnityPlayer.Tap(PopupBasicS.GetInstance().m_buttonLeft, "OK");
+        Assert.True(game.Run(() => GameGlobal.me.MoneyGetGame() == gold - 4500 + refund, 10));
+        Assert.Empty(Held(game));
+    }
+
+    // the prizes the server holds for the player
+    static System.Collections.Generic.Dictionary<int, _FISHING_GACHA_ITEM> Held(GameSession game)
+    {
         lock (game.server.game)
         {
-            // the prizes on offer are what the server holds for the player
-            var enter = new CYLERIX_FISHING_EnterGachaToS();
-            GameServer.Game.Ctx c = game.server.game.Handle(me, new XDR.IMessage[] { enter });
-            var held = ((CYLERIX_FISHING_EnterGachaToC)c.push[0]).mapGachaItem;
-            Assert.Equal(10, held.Count);
-            waiting.AddRange(held.Keys);
-            refund = held.Values.Sum(i => (long)i.nRefundMoney);
+            GameServer.Game.Ctx c = game.server.game.Handle(StoreSteps.Me(game), new XDR.IMessage[] { new CYLERIX_FISHING_EnterGachaToS() });
+            return ((CYLERIX_FISHING_EnterGachaToC)c.push[0]).mapGachaItem;
         }
-        NetFish.instance.Send_GetGachaItem(true, waiting);
-        Assert.True(game.Run(() => GameGlobal.me.MoneyGetGame() == gold - 4500 + refund, 10));
     }
 }
 
