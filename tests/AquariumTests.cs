@@ -414,8 +414,10 @@ public class AquariumTests : IDisposable
         Assert.True(game.Run(() => PopupAquariumMore.IsExist(), 5));
         PopupAquariumMore more = PopupAquariumMore.GetInstance();
         UnityPlayer.Tap(more.buttonChange, "Change");
-        more.textFieldName.Text = "Reef Tank";   // typed: the text field's commit has no keyboard here
-        more.OnCommitName();
+        UnityPlayer.Tap(more.textFieldName, "name");
+        // the phone's keyboard the field opened: the player types the name and presses Done
+        var keyboard = typeof(UIManager).GetField("keyboard", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        UnityPlayer.Type((TouchScreenKeyboard)keyboard.GetValue(UIManager.instance), "Reef Tank");
         Assert.True(game.Run(() => GameGlobal.me.GetAquariumNickName(aquarium) == "Reef Tank", 10));
 
         UnityPlayer.Tap(more.buttonSetDelegate, "Favorite");

@@ -250,14 +250,14 @@ public class LobbyTests : IDisposable
         var keyboard = typeof(PackBuddy).GetField("m_keyboard", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
         LobbyScreens.Tap(pack.m_add_ButtonSearch);
         LobbyScreens.Tap(pack.m_add_ButtonSurfNick);
-        ((TouchScreenKeyboard)keyboard.GetValue(pack)).text = "Nobody";
+        UnityPlayer.Type((TouchScreenKeyboard)keyboard.GetValue(pack), "Nobody");
         Assert.True(game.Run(() => PopupBuddy.IsExist() && PopupBuddy.GetInstance().GetMode() == PopupBuddy.Mode.OK, 10));
         Assert.Contains("Nobody", PopupBuddy.GetInstance().m_textComment.Text);
         Assert.Equal(0, pack.m_add_ListSch.GetDataCount());
         LobbyScreens.Tap(PopupBuddy.GetInstance().m_buttonOK);
 
         LobbyScreens.Tap(pack.m_add_ButtonSurfNumber);
-        ((TouchScreenKeyboard)keyboard.GetValue(pack)).text = LobbyScreens.Kim.ToString();
+        UnityPlayer.Type((TouchScreenKeyboard)keyboard.GetValue(pack), LobbyScreens.Kim.ToString());
         Assert.True(game.Run(() => pack.m_add_ListSch.GetDataCount() == 1, 10));
         LobbyScreens.Tap(((Component)pack.m_add_ListSch.IsVisibleItem(0)).GetComponent<ListItemAdd>().m_buttonAdd);
         LobbyScreens.Tap(PopupBuddy.GetInstance().m_buttonRight);

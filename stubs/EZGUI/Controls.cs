@@ -395,13 +395,32 @@ public class UIProgressBar : AutoSpriteControlBase
 	public float Value { get { return m_value; } set { m_value = Mathf.Clamp01(value); } }
 }
 
-// A text input field; the text is kept in its label.
+// A text input field; the text is kept in its label. A tap gives it the focus (the phone's keyboard opens);
+// Commit, when the keyboard is done, invokes its script's method.
 public class UITextField : AutoSpriteControlBase
 {
 	public int maxLength;
+	public MonoBehaviour scriptWithMethodToInvoke;
+	public string methodToInvoke = "";
 	public override string Text
 	{
 		get { return base.Text; }
 		set { base.Text = maxLength > 0 && value != null && value.Length > maxLength ? value.Substring(0, maxLength) : value; }
+	}
+
+	public override void OnInput(ref POINTER_INFO ptr)
+	{
+		if (deleted) return;
+		if (m_controlIsEnabled && !IsHidden())
+		{
+			if (inputDelegate != null) inputDelegate(ref ptr);
+			if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP) UIManager.instance.FocusObject = this;
+		}
+		base.OnInput(ref ptr);
+	}
+
+	public void Commit()
+	{
+		if (scriptWithMethodToInvoke != null && !string.IsNullOrEmpty(methodToInvoke)) scriptWithMethodToInvoke.Invoke(methodToInvoke, 0);
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for EZ GUI (Unity add-on): UIManager (the input manager and its cameras), its camera settings, and UIPanelManager's layer helper.
+// Stand-in for EZ GUI (Unity add-on): UIManager (the input manager, its cameras and the keyboard focus), its camera settings, and UIPanelManager's layer helper.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -18,7 +18,8 @@ public class UIManager : MonoBehaviour
 	public POINTER_TYPE pointerType = POINTER_TYPE.AUTO_TOUCHPAD;
 	public bool blockInput, warnOnNonUiHits = true;
 	public float dragThreshold = 8f;
-	public IUIObject FocusObject { get; set; }
+	IUIObject focusObj;
+	TouchScreenKeyboard keyboard;
 	readonly List<EZCameraSettings> uiCameras = new List<EZCameraSettings>();
 
 	public static UIManager instance
@@ -32,6 +33,30 @@ public class UIManager : MonoBehaviour
 	}
 
 	void Awake() { if (s_instance == null) s_instance = this; }
+
+	// A text field given the focus opens the phone's keyboard with the field's text.
+	public IUIObject FocusObject
+	{
+		get { return focusObj; }
+		set
+		{
+			focusObj = value;
+			UITextField textField = value as UITextField;
+			keyboard = textField != null ? TouchScreenKeyboard.Open(textField.Text) : null;
+		}
+	}
+
+	// What is typed on the keyboard goes into the focused field; when the keyboard is done the field
+	// loses the focus and commits.
+	void Update()
+	{
+		UITextField field = focusObj as UITextField;
+		if (keyboard == null || field == null) return;
+		field.Text = keyboard.text;
+		if (!keyboard.done) return;
+		FocusObject = null;
+		field.Commit();
+	}
 
 	public void AddCamera(Camera cam) { AddCamera(cam, -1, float.PositiveInfinity, uiCameras.Count); }
 	public void AddCamera(Camera cam, int mask, float depth, int index)

@@ -522,7 +522,7 @@ namespace UnityEngine
 	{
 		public string text { get; set; } = "";
 		public bool active { get; set; }
-		public bool done => true;
+		public bool done { get; set; }
 		public static bool autorotateToPortrait { get; set; }
 		public static bool autorotateToPortraitUpsideDown { get; set; }
 		public static bool autorotateToLandscapeLeft { get; set; }
