@@ -61,6 +61,11 @@ public class TutorialTests
             WorldMapSteps.Tap(game, PopupAttendance.GetInstance().m_buttonGetNow, "Get Now");
             Assert.True(game.Run(() => tour.m_guidePopup.gameObject.active, 10));
             Assert.Equal(1, TutorialManager.m_tutorialLevel);
+            // the first page's arrow over the lobby's Start, and the hole that leaves only Start to tap
+            Transform start = PackGameMainMenu.instance.m_buttonStart.transform;
+            Assert.True(tour.m_arrow1Obj.active);
+            Assert.Equal(start.position + new Vector3(0, 25f, -10f), tour.m_arrow1Obj.transform.position);
+            Assert.True(tour.m_holeCollider.gameObject.active);
             WorldMapSteps.Tap(game, PackGameMainMenu.instance.m_buttonStart, "PGMM Button Start");
             Assert.True(game.Run(() => WorldMapSteps.OnMap && CWorldMapScene.GetInstance() != null, 30));
             Assert.Equal(2, TutorialManager.m_tutorialLevel);

@@ -223,9 +223,11 @@ public static class UnityPlayer
             "ListItem_ItemHorizon.m_buttonSlotFish.name=PMB Expansion Fish", "ListItem_ItemHorizon.m_buttonSlotFishConsume.name=PMB Expansion FishConsume",
             "ListItem_ItemHorizon.m_buttonSlotGeneral.name=PMB Expansion General", "ListItem_ItemHorizon.m_buttonSlotParts.name=PMB Expansion Parts" } },
         { "Prefab/ListItem/ListItem StoneShop", new[] { "UIListItemContainerEx", "ListItem_StoneShop", "ListItem_StoneShop.m_btnBuy.scriptWithMethodToInvoke=ListItem_StoneShop", "ListItem_StoneShop.m_btnBuy.methodToInvoke=OnBtnBuy" } },
-        // the lobby's other packs: the names their buttons hold (the scene routes on them) and the level badge
+        // the lobby's other packs: the names their buttons hold (the scene routes on them), the start button in the bottom-right slide
+        // (the tour finds it by its path) and the level badge
         { "Prefab/Pack/Pack GameMainMenu", new[] { "PackGameMainMenu", "PackGameMainMenu.m_buttonAquarium.name=PGMM Button Aquarium", "PackGameMainMenu.m_buttonGacha.name=PGMM Button Gacha",
-            "PackGameMainMenu.m_buttonFriend.name=PGMM Button Friend", "PackGameMainMenu.m_buttonStart.name=PGMM Button Start" } },
+            "PackGameMainMenu.m_buttonFriend.name=PGMM Button Friend", "PackGameMainMenu.m_buttonStart.name=PGMM Button Start",
+            "PackGameMainMenu.m_slideBottomR.name=Bottom R", "PackGameMainMenu.m_buttonStart.transform.parent=SlideLayout" } },
         { "Prefab/Pack/Pack Level", new[] { "PackLevel", "PackLevel.m_colliderAvatar.name=PackLevel Collider", "PackLevel.m_buttonUp.name=PackLevel Button Up",
             "PackLevel.m_buttonDown.name=PackLevel Button Down", "PackLevel.m_buttonLeft.name=PackLevel Button Left", "PackLevel.m_buttonRight.name=PackLevel Button Right" } },
         { "Prefab/Pack/Pack TopMenu", new[] { "PackTopMenu", "PackTopMenu.m_buttonClose.name=PTM Button Close", "PackTopMenu.m_buttonPause.name=PTM Button Pause",
