@@ -122,7 +122,7 @@ public class ContestFisheryTests
     }
 
     // The contest's last fish landed ends it on the server: its push (CompetitionInfoMainPushToC) brings
-    // the result, and back at the ready (the landing's fishing button) the game shows it, the player first.
+    // the result, and back at the ready (the landing's "contest over" OK, then its fishing button) the game shows it, the player first.
     [Fact]
     public void LastFishLandedEndsTheContestWithItsResult()
     {
@@ -137,7 +137,9 @@ public class ContestFisheryTests
             Assert.True(CompetitionData.m_bCompetitionResultState);
             Assert.Equal(1, CompetitionData.m_CompetitionResult.Single(r => r.nCompetitionID == contest.nCompetitionID).myInfo.nRank);
             Assert.True(game.Run(() => PackLanding.instance != null, 15));
-            PackLanding.instance.OnButtonFishing();
+            Assert.True(game.Run(() => PopupBasicS.IsExist(), 10));   // the landing's "contest over" popup
+            WorldMapSteps.Tap(game, PopupBasicS.GetInstance().m_buttonOK, "OK");
+            WorldMapSteps.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");
             Assert.True(game.Run(() => CCompetitionResult.IsExist() && CCompetitionResult.GetInstance().m_stMyRanking.Text == "#1", 10));
             WorldMapSteps.Leave(game);
         }

@@ -31,7 +31,7 @@ static class StoreSteps
     {
         Me(game);
         if (UnityEngine.Object.FindObjectOfType(typeof(GameMainScene)) == null) Back(game);
-        else Assert.True(game.Run(() => PackGameMainTop.IsExist() && PackGameMainMenu.IsExist() && !PopupLoading.IsExist(), 10));   // a lobby still being built
+        else Assert.True(game.Run(() => (PackGameMainTop.IsExist() && PackGameMainMenu.IsExist() || PackTopMenu.IsExist()) && !PopupLoading.IsExist(), 10));   // a lobby still being built (or the store or My Bag over it)
         return (GameMainScene)UnityEngine.Object.FindObjectOfType(typeof(GameMainScene));
     }
 

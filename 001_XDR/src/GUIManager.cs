@@ -2371,7 +2371,7 @@ public class GUIManager : MonoBehaviourEx
 		// 낚시 팝업
 		else if(go.name == ("PopupBasicS Button OK"))
 		{
-			if(m_popupState == eGUIPopupState.eNone)
+			if(m_popupState == eGUIPopupState.eNone || m_popupState == eGUIPopupState.eCompetitionFinished)
 			{				
 				if( m_isServicePause )
 				{

@@ -251,7 +251,7 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Tutorial", new[] { "PopupTutorial", "PopupTutorial.m_btnPrevious.scriptWithMethodToInvoke=PopupTutorial", "PopupTutorial.m_btnPrevious.methodToInvoke=OnBtnPrevious",
             "PopupTutorial.m_btnNext.scriptWithMethodToInvoke=PopupTutorial", "PopupTutorial.m_btnNext.methodToInvoke=OnBtnNext", "PopupTutorial.m_btnCheck.scriptWithMethodToInvoke=PopupTutorial",
             "PopupTutorial.m_btnCheck.methodToInvoke=OnBtnCheck", "PopupTutorial.m_btnX.scriptWithMethodToInvoke=PopupTutorial", "PopupTutorial.m_btnX.methodToInvoke=OnBtnX" } },
-        { "Prefab/Popup/Popup Basic S", new[] { "PopupBasicS", "PopupBasicS.m_buttonOK.name=PopupBasicS OK", "PopupBasicS.m_buttonClose.name=PopupBasicS Close",
+        { "Prefab/Popup/Popup Basic S", new[] { "PopupBasicS", "PopupBasicS.m_buttonOK.name=PopupBasicS Button OK", "PopupBasicS.m_buttonClose.name=PopupBasicS Close",
             "PopupBasicS.m_buttonLeft.name=PopupBasicS Left", "PopupBasicS.m_buttonRight.name=PopupBasicS Right" } },
         { "Prefab/Popup/Popup Basic M", new[] { "PopupBasicM", "PopupBasicM.m_buttonOK.name=PopupBasicM OK", "PopupBasicM.m_buttonClose.name=PopupBasicM Close",
             "PopupBasicM.m_buttonLeft.name=PopupBasicM Left", "PopupBasicM.m_buttonRight.name=PopupBasicM Right" } },
