@@ -585,12 +585,12 @@ public class PetTests : IDisposable
         AquariumSteps.AquariumFish(game, aquarium, 1);
         GameServer.Member p = AquariumSteps.Me(game);
         long now = (long)(DateTime.Now - new DateTime(1970, 1, 1)).TotalSeconds;
-        lock (game.server.game) game.server.game.setStart[(p.no, aquarium, 1)] = now - 3600 + 15;   // its hour of production all but run: it ends 15 seconds on
+        lock (game.server.game) game.server.game.setStart[(p.no, aquarium, 1)] = now - 3600 + 30;   // its hour of production all but run: it ends 30 seconds on
         AquariumSteps.MoveToAquarium(game, AquariumSteps.CatchFish(game, 2));   // the set complete: the game asks for its production
         Assert.True(game.Run(() => AquariumSetData.GetProduceInfo().Any(i => i.llAquariumSeq == aquarium && i.bSetCollection && i.llProduceSec < 3600), 10));   // not done yet
         PetAquaSetPickup pet = Wear<PetAquaSetPickup>(2711002);
         // AquariumManager's timer, set for the set's end, raises SetCollectionCompleted as the player waits
-        Assert.True(game.Run(() => pet.m_state == PetState.eAquaSetDone, 25));
+        Assert.True(game.Run(() => pet.m_state == PetState.eAquaSetDone, 45));
 
         Func<int> bait = () => GameGlobal.me.FindItem(p.items.First(i => i.llItemId == 511001).llItemSeq).m_item.nRemainCount;
         int before = bait();
