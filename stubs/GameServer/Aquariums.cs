@@ -74,30 +74,11 @@ public partial class Game
 		a.llAddSlotPrcCashMoney = 0;
 	}
 
-	// items given to the player: a countable item (no HP) joins the player's stack of it; "count" is in the item's sale units
+	// items given to the player (Give); "count" is in the item's sale units
 	_FISHING_ITEM AquaGive(Member p, long id, int count)
 	{
 		_FISHING_ITEM_MAST im = ItemMast(id);
-		int n = count * (im != null && im.nBuyCount > 0 ? im.nBuyCount : 1);
-		_FISHING_ITEM item = im != null && ItemData.HasCount(im) ? p.items.FirstOrDefault(i => i.llItemId == id) : null;
-		if (item != null)
-		{
-			item.nTotCount += n;
-			item.nRemainCount += n;
-			return item;
-		}
-		item = new _FISHING_ITEM { llItemId = id, llItemSeq = ++p.seq, bActivate = true, nTotCount = n, nRemainCount = n, nHp = im == null ? 0 : im.nHp, strMetaData = "", dRefundPrice = im == null ? 0 : Math.Max(0, im.llSaleGameMoney) * Rule("refundPercent") / 100 };
-		p.items.AddLast(item);
-		return item;
-	}
-
-	// whether an item of this id would not fit: a new stack in a bag already at its size
-	bool AquaBagFull(Member p, long id)
-	{
-		_FISHING_ITEM_MAST im = ItemMast(id);
-		if (im != null && ItemData.HasCount(im) && p.items.Any(i => i.llItemId == id)) return false;
-		int bag = Bag(id);
-		return bag >= 0 && p.items.Count(i => Bag(i.llItemId) == bag) >= Slots(p, bag);
+		return Give(p, id, count * (im != null && im.nBuyCount > 0 ? im.nBuyCount : 1));
 	}
 
 	// releasing a fish whose type allows it (nReleaseType > 0) gives back nReleaseType of the first bait it bites
@@ -105,7 +86,7 @@ public partial class Game
 	{
 		_FISH_TYPE_MAST t = AquaFishType(f.fishInfo.nFishType);
 		if (t == null || t.nReleaseType <= 0 || t.vecBait.Count == 0) return true;
-		if (AquaBagFull(p, t.vecBait[0])) return false;
+		if (Full(p, t.vecBait[0])) return false;
 		_FISHING_ITEM item = AquaGive(p, t.vecBait[0], t.nReleaseType);
 		ids.AddLast(item.llItemId);
 		counts.AddLast(t.nReleaseType);
@@ -372,7 +353,7 @@ public partial class Game
 		_FISHING_Aquarium_ProduceInfo pi = s == null ? null : AquaSetProduce(p, a, s);
 		if (pi == null) r.nResult = 100;
 		else if (!pi.bSetCollection || pi.llProduceSec < s.llProducePeriodSec) r.nResult = 102;
-		else if (s.vecRewardItemId.Any(id => AquaBagFull(p, id))) r.nResult = 101;
+		else if (s.vecRewardItemId.Any(id => Full(p, id))) r.nResult = 101;
 		else
 		{
 			r.nRewardItemCount = s.nRewardItemCount * (pi.bAllSS ? 2 : 1);
