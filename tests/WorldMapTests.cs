@@ -28,13 +28,21 @@ static class WorldMapSteps
         return CWorldMapScene.GetInstance();
     }
 
-    // Leaves the fishery the test entered by its pause menu (PTM Button Pause, then PPB Main) for the lobby.
-    public static void Leave(GameSession game)
+    // Leaves the fishery the test entered by its pause menu (PTM Button Pause, then PPB Main) for the lobby,
+    // or (PPB World) for the world map, once its fisheries are in.
+    public static void Leave(GameSession game, bool toWorldMap = false)
     {
         // a fishery's download still running would change the scene later on
         game.Run(() => Application.loadedLevelName != "LoadFisheryScene" || DownloadManager.dwScript == null, 15);
         if (game.Run(() => PackLanding.instance != null, State == eFightingState.Result ? 20 : 0)) Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");   // from a landing, back to the ready first
         Tap(game, PackTopMenu.instance.m_buttonPause, "PTM Button Pause");
+        if (toWorldMap)
+        {
+            WorldMapData.m_lstWorldMapFisheryInfo = new LinkedList<CYLERIX_FISHING_FisheryInfo>();
+            Tap(game, PopupPause.GetInstance().m_buttonWorld, "PPB World");
+            Assert.True(game.Run(() => OnMap && WorldMapData.m_lstWorldMapFisheryInfo.Count > 0, 30));
+            return;
+        }
         Tap(game, PopupPause.GetInstance().m_buttonMain, "PPB Main");
         Assert.True(game.Run(() => Application.loadedLevelName == "GameMainScene" && NetFish.instance.IsGameMainLoaded(), 30));
     }
@@ -45,6 +53,16 @@ static class WorldMapSteps
         game.Run(() => control.gameObject.activeInHierarchy, 10);
         Assert.True(UnityPlayer.Tap(control, label), label + " is not shown");
         game.Run(() => false, 0.1);
+    }
+
+    // the key button (open once the Lost Land is, locked until then) and the quest it offers
+    public static PopupQuestContent Key(GameSession game, CWorldMapScene map)
+    {
+        game.Run(() => Object.FindObjectOfType(typeof(PopupQuestContent)) == null, 5);
+        Tap(game, map.m_btnKeyOpen.gameObject.activeInHierarchy ? map.m_btnKeyOpen : map.m_btnKeyLock, "Key");
+        PopupQuestContent offer = null;
+        Assert.True(game.Run(() => (offer = (PopupQuestContent)Object.FindObjectOfType(typeof(PopupQuestContent))) != null, 10));
+        return offer;
     }
 
     // the contest's info as the world map's contest button and its row's Join show it
@@ -87,6 +105,16 @@ static class WorldMapSteps
         GameObject prefab = map.m_pointPopup.GetComponent<PointPopup>().m_point;
         return map.m_pointPopup.GetComponentsInChildren<PointData>().Where(s => s.gameObject != prefab).ToArray();
     }
+
+    // the premium fishery's card shown on the island
+    public static PremiumPointData PremiumCard(CWorldMapScene map)
+    {
+        GameObject prefab = map.m_pointPopup.GetComponent<PointPopup>().m_premiumPoint;
+        return map.m_pointPopup.GetComponentsInChildren<PremiumPointData>().Single(s => s.gameObject != prefab);
+    }
+
+    // a button that no field holds, by its name on the screen or card that holds it
+    public static UIButton Button(Component on, string name) { return on.transform.FindChild(name).GetComponent<UIButton>(); }
 
     public static T Field<T>(object o, string name)
     {
@@ -149,7 +177,9 @@ public class WorldMapTests
     public WorldMapTests(GameSession game) { this.game = game; game.Ready(); }
 
     // The world map's fisheries, the contest and the premium fisheries from the server; the first
-    // island's spots with their boss rank holders; a spot entered with its weather, and left for the world map.
+    // island's spots with their boss rank holders and its premium fishery's card; a spot's catch info shows
+    // each of its fish (a fish row picked shows that fish) and closes by its X, the island closes by its close;
+    // a spot entered with its weather, and left for the world map.
     [Fact]
     public void WorldMapShowsTheFisheriesAndEntersASpot()
     {
@@ -161,7 +191,24 @@ public class WorldMapTests
         WorldMapSteps.Tap(game, map.m_Region1.GetComponent<UIButton>(), "Island 1");
         PointData[] spots = WorldMapSteps.Cards(map);
         Assert.Equal(new[] { 102, 103 }, spots.Select(s => WorldMapSteps.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId).OrderBy(i => i));
+        Assert.Equal(2101, WorldMapSteps.Field<_FISHING_FisheryPointMastInfo>(WorldMapSteps.PremiumCard(map), "m_pointMast").nFisheryId);
         PointData beach = spots.First(s => WorldMapSteps.Field<_FISHING_FisheryPointMastInfo>(s, "m_pointMast").nFisheryId == 103);
+
+        WorldMapSteps.Tap(game, WorldMapSteps.Button(beach, "Button CatchInfo"), "Catch info");
+        Assert.True(game.Run(() => PopupPointCollection.IsExist() && !PopupLoading.IsExist(), 10));
+        PopupPointCollection book = PopupPointCollection.GetInstance();
+        UIListItem[] rows = Enumerable.Range(0, book.m_listCtrlFish.Count).Select(i => (UIListItem)book.m_listCtrlFish.GetItem(i)).ToArray();
+        Assert.Equal(RegionData.GetFisheryPoint(103).vecFishId.Select(id => FishData.GetMaster(id).nFishType), rows.Select(r => ((PointFishData)r.data).fishTypeMast.nFishType));
+        Assert.True(rows.All(r => !r.IsHidden()));
+        Assert.True(UnityPlayer.Tap(rows[1], "Fish 2"));   // picked, its name shows white (the others' in their colours)
+        Assert.True(game.Run(() => rows[1].transform.FindChild("FishName").GetComponent<SpriteText>().Text == Color.white.ToString() + ((PointFishData)rows[1].data).fishTypeMast.strFishName, 5));
+        Assert.Same(rows[1], book.m_listCtrlFish.SelectedItem);
+        Assert.Equal(((PointFishData)rows[1].data).fishTypeMast.strFishDesc, book.m_listCtrlInfo.GetItem(0).gameObject.GetComponent<PointColletionInfoItem>().m_txtExplain.Text);
+        WorldMapSteps.Tap(game, WorldMapSteps.Button(book, "Button X"), "X");
+        Assert.False(PopupPointCollection.IsExist());
+        WorldMapSteps.Tap(game, WorldMapSteps.Button(map.m_pointPopup.GetComponent<PointPopup>(), "Button Close"), "Close");
+        Assert.Equal(CWorldMapScene.WORLMAPSTATE.WorldMap, map.m_state);
+        beach = WorldMapSteps.Spot(game, map, map.m_Region1, 103);
         bool leader = GameGlobal.me.m_userInfo.lstFishingLogInfo.Any(f => f.nFisheryId == 103 && f.nFishType == RegionData.GetFisheryPoint(103).nBossFishType);
         Assert.True(game.Run(() => beach.m_stUserName.Text != null, 10));
         Assert.Equal(leader ? (long)GameGlobal.me.m_user._number : 0, WorldMapSteps.Field<long>(beach, "m_llRankUser"));
@@ -202,26 +249,156 @@ public class WorldMapTests
         WorldMapSteps.Leave(game);
     }
 
-    // The key quests of the Lost Land come with the world map; the key button offers the first one
-    // not yet accepted, its OK accepts it, and the next world map shows it accepted.
+    // The five key quests of the Lost Land come with the world map; the key button offers the first one
+    // not yet accepted, its OK accepts it, and the key then shows that quest under way (the server follows the
+    // acceptance with the quests' progress), its X closing it.
     [Fact]
     public void KeyQuestIsAcceptedFromTheWorldMap()
     {
         CWorldMapScene map = WorldMapSteps.WorldMap(game);
         _FISHING_QuestProgressInfoGroupbyFisheryPoint keys = QuestData.m_lstMainQuestProgressInfo.First(g => RegionData.GetFisheryPoint(g.nFisheryId).nFisheryType == 3);
-        Assert.Equal(new[] { 11, 12 }, keys.lstProgressInfo.Select(q => q.nId));
+        Assert.Equal(new[] { 11, 12, 13, 14, 15 }, keys.lstProgressInfo.Select(q => q.nId));
         _FISHING_QuestProgressInfo first = keys.lstProgressInfo.FirstOrDefault(q => !q.bAccept);
         Assert.NotNull(first);
 
-        WorldMapSteps.Tap(game, map.m_btnKeyOpen.gameObject.activeInHierarchy ? map.m_btnKeyOpen : map.m_btnKeyLock, "Key");
-        PopupQuestContent offer = null;
-        Assert.True(game.Run(() => (offer = (PopupQuestContent)Object.FindObjectOfType(typeof(PopupQuestContent))) != null, 10));
+        PopupQuestContent offer = WorldMapSteps.Key(game, map);
+        Assert.Equal(first.nId, WorldMapSteps.Field<_FISHING_QuestMastInfo>(offer, "m_mastInfo").nId);
+        Assert.Equal(QuestListItemData.QUEST_STATE.READY, WorldMapSteps.Field<QuestListItemData.QUEST_STATE>(offer, "m_state"));
         WorldMapSteps.Tap(game, offer.m_btnOK, "OK");
-        game.Run(() => false, 1);
+        PopupQuestContent under = WorldMapSteps.Key(game, map);
+        Assert.Equal(first.nId, WorldMapSteps.Field<_FISHING_QuestMastInfo>(under, "m_mastInfo").nId);
+        Assert.Equal(QuestListItemData.QUEST_STATE.ING, WorldMapSteps.Field<QuestListItemData.QUEST_STATE>(under, "m_state"));
+        Assert.True(QuestData.m_lstMainQuestProgressInfo.First(g => g.nFisheryId == keys.nFisheryId).lstProgressInfo.First(q => q.nId == first.nId).bAccept);
+        WorldMapSteps.Tap(game, under.m_btnX, "X");
+        Assert.True(game.Run(() => Object.FindObjectOfType(typeof(PopupQuestContent)) == null, 5));
+        WorldMapSteps.Lobby(game);
+    }
 
-        map = WorldMapSteps.WorldMap(game);
-        keys = QuestData.m_lstMainQuestProgressInfo.First(g => g.nFisheryId == keys.nFisheryId);
-        Assert.True(keys.lstProgressInfo.First(q => q.nId == first.nId).bAccept);
+    // The Lost Land opens with the last key quest: a new player whose first four key quests the server holds claimed.
+    // The key offers the fifth, its OK accepts it; its fish landed at the beach completes it in the landing, the
+    // landing's Fishing shows it cleared, its Receive claims it, and the reward's OK brings the Lost Land's popup
+    // (its OK closes it). The world map opens the Lost Land then: its arrow, its first island's spot joined and a fish
+    // landed there, and the arrow back.
+    [Fact]
+    public void TheLastKeyQuestOpensTheLostLand()
+    {
+        ulong user = CaramelActivity.UserNumber;
+        System.Random random = WorldMapSteps.Field<System.Random>(game.server.game, "_random");
+        try
+        {
+            TutorialManager.SaveTutorialLevel(100);
+            Time.timeScale = 4;   // the bites and the landings' scenes come sooner
+            CaramelActivity.UserNumber = 1000088;
+            PlayerLoop.Reset();
+            game.Ready();
+            GameServer.Member me = LobbyScreens.Me(game);
+            List<_FISHING_QuestMastInfo> keys = QuestData.m_lstQuest.Where(q => q.nQuestGroup == 2 && RegionData.GetFisheryPoint(q.nFisheryNum, q.nFisheryPoint).nFisheryType == 3).OrderBy(q => q.nQuestIndex).ToList();
+            lock (game.server.game)
+                foreach (_FISHING_QuestMastInfo q in keys.Take(4)) me.quests[q.nId] = new _FISHING_QuestProgressInfo { nId = q.nId, bAccept = true, bReward = true, nTargetGainCnt = q.nTargetCnt };
+            WorldMapSteps.Downloader(game);
+            CWorldMapScene map = WorldMapSteps.WorldMap(game);
+            Assert.Equal(0, WorldMapSteps.Field<int>(map, "m_nWorldMapOpenCount"));
+            PopupQuestContent offer = WorldMapSteps.Key(game, map);
+            Assert.Equal(keys[4].nId, WorldMapSteps.Field<_FISHING_QuestMastInfo>(offer, "m_mastInfo").nId);
+            WorldMapSteps.Tap(game, offer.m_btnOK, "OK");
+
+            // the last key's fish, landed at the beach, and its claim
+            WorldMapSteps.Tap(game, WorldMapSteps.Spot(game, map, map.m_Region1, 103).m_btnJoin.GetComponent<UIButton>(), "Join");
+            GUIManager gui = WorldMapSteps.InFishery(game);
+            WorldMapSteps.ServerRandom(game, new OneFish(RegionData.GetFisheryPoint(103).vecFishId.FindIndex(f => FishData.GetMaster(f).nFishType == keys[4].nTargetId)));
+            WorldMapSteps.CastAndHook(game);
+            WorldMapSteps.Fight(game);
+            Assert.True(game.Run(() => PackLanding.instance != null && gui.questComplete != null, 20));
+            Assert.Equal(keys[4].nId, gui.questComplete.lstQuestInfo.Single().nCompleteQuestId);
+            WorldMapSteps.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");
+            PopupQuestContent cleared = null;
+            Assert.True(game.Run(() => (cleared = Object.FindObjectsOfType(typeof(PopupQuestContent)).Cast<PopupQuestContent>().FirstOrDefault(c =>
+                WorldMapSteps.Field<QuestListItemData.QUEST_STATE>(c, "m_state") == QuestListItemData.QUEST_STATE.CLEAR && WorldMapSteps.Field<_FISHING_QuestMastInfo>(c, "m_mastInfo").nId == keys[4].nId)) != null, 10));
+            WorldMapSteps.Tap(game, cleared.m_btnReceive, "Receive");
+            PopupBasicS reward = null;
+            Assert.True(game.Run(() => (reward = (PopupBasicS)Object.FindObjectOfType(typeof(PopupBasicS))) != null, 10));
+            Assert.True(me.quests[keys[4].nId].bReward);
+            WorldMapSteps.Tap(game, reward.m_buttonOK, "OK");
+            PopupNewIslandOpen opened = null;
+            Assert.True(game.Run(() => (opened = (PopupNewIslandOpen)Object.FindObjectOfType(typeof(PopupNewIslandOpen))) != null, 5));
+            WorldMapSteps.Tap(game, WorldMapSteps.Button(opened, "Button OK"), "OK");
+            Assert.True(game.Run(() => Object.FindObjectOfType(typeof(PopupNewIslandOpen)) == null, 5));
+
+            // the world map with the Lost Land open: its arrow, its first island, its spot
+            WorldMapSteps.Leave(game, true);
+            map = CWorldMapScene.GetInstance();
+            Assert.Equal(1, WorldMapSteps.Field<int>(map, "m_nWorldMapOpenCount"));
+            WorldMapSteps.Tap(game, map.m_btnNewIslandArrow.GetComponent<UIButton>(), "Arrow");
+            Assert.True(game.Run(() => WorldMapSteps.Field<int>(map, "m_nPage") == 1 && !UIManager.instance.blockInput, 5));
+            PointData spot = WorldMapSteps.Spot(game, map, map.m_btnNewIsland1.gameObject, 1102);
+            WorldMapSteps.Tap(game, spot.m_btnJoin.GetComponent<UIButton>(), "Join");
+            WorldMapSteps.InFishery(game);
+            Assert.Equal(1102, GameState.m_selectedFisheryPoint);
+            int tank = GameGlobal.me.m_userInfo.lstFishTank.Count;
+            WorldMapSteps.ServerRandom(game, new OneFish(0));
+            WorldMapSteps.CastAndHook(game);
+            WorldMapSteps.Fight(game);
+            Assert.True(game.Run(() => GameGlobal.me.m_userInfo.lstFishTank.Count == tank + 1, 15));
+            Assert.Equal(1102, GameGlobal.me.m_userInfo.lstFishTank.Last.Value.fishInfo.nFisheryId);
+            WorldMapSteps.Leave(game, true);
+            map = CWorldMapScene.GetInstance();
+            Assert.Equal(1, WorldMapSteps.Field<int>(map, "m_nPage"));
+            WorldMapSteps.Tap(game, WorldMapSteps.Button(map, "Button WorldMap"), "Arrow back");
+            Assert.True(game.Run(() => WorldMapSteps.Field<int>(map, "m_nPage") == 0 && !UIManager.instance.blockInput && PlayerPrefs.GetInt(GameConst.WorldmapIsland) == 0, 5));
+            WorldMapSteps.Lobby(game);
+        }
+        finally
+        {
+            WorldMapSteps.ServerRandom(game, random);
+            Time.timeScale = 1;
+            CaramelActivity.UserNumber = user;
+            PlayerLoop.Reset();
+        }
+    }
+
+    // the server's random picks the spot's fish at this place of its list, the smallest
+    sealed class OneFish : System.Random
+    {
+        readonly int at;
+        public OneFish(int at) { this.at = at; }
+        public override int Next(int maxValue) { return at; }
+        public override double NextDouble() { return 0; }
+    }
+
+    // The world map's user button visits the contests' champion: with none (no contest ended) the server refuses the
+    // visit of no member (101) and the player stays on the map; a contest won by a resident angler makes them the
+    // champion, and the button takes the player to their home.
+    [Fact]
+    public void ChampionIsVisitedFromTheWorldMap()
+    {
+        GameServer.Game server = game.server.game;
+        CWorldMapScene map = WorldMapSteps.WorldMap(game);
+        Assert.Equal(0, CompetitionData.m_competitionMapInfo.llCompetitionChampionMemberNo);
+        WorldMapSteps.Tap(game, WorldMapSteps.Button(map, "Button User"), "Champion");
+        game.Run(() => false, 1);
+        Assert.True(WorldMapSteps.OnMap && !PopupLoading.IsExist() && !GameGlobal.BuddyModeCheck());
+
+        Dictionary<int, int> left = WorldMapSteps.Field<Dictionary<int, int>>(server, "_contestFishLeft");
+        GameServer.Game.Tickets kim;
+        int id, had;
+        lock (server)
+        {
+            id = server.Contests().First(k => !k.bResult).nCompetitionID;
+            had = left[id];
+            kim = server.TicketsOf(server.Find(LobbyScreens.Kim));
+            kim.scores[id] = 99;
+            left[id] = 0;   // its fish all landed: the contest is over
+        }
+        try
+        {
+            map = WorldMapSteps.WorldMap(game);
+            Assert.Equal(LobbyScreens.Kim, CompetitionData.m_competitionMapInfo.llCompetitionChampionMemberNo);
+            WorldMapSteps.Tap(game, WorldMapSteps.Button(map, "Button User"), "Champion");
+            Assert.True(game.Run(() => GameGlobal.BuddyModeCheck() && GameGlobal.buddy.m_user._number == (ulong)LobbyScreens.Kim && PackBuddyHome.IsExist() && PackSlot.IsExist(), 15));
+        }
+        finally { lock (server) { kim.scores.Remove(id); left[id] = had; } }
+        WorldMapSteps.Tap(game, PackTopMenu.instance.m_buttonClose, "PTM Button Close");
+        Assert.True(game.Run(() => !GameGlobal.BuddyModeCheck(), 10));
         WorldMapSteps.Lobby(game);
     }
 
@@ -251,7 +428,8 @@ public class WorldMapTests
         WorldMapSteps.Leave(game);
     }
 
-    // The premium fisheries come with the world map with the player's ticket; the premium balloon's popup,
+    // The premium fisheries come with the world map with the player's ticket; the island's premium card's Go opens
+    // the premium popup and its X closes it; the premium balloon's popup,
     // its row, its ticket button, a ticket row's cash button and the confirm's OK buy a ticket: it costs its price,
     // the popup's Go lets the player in, and its time runs from that first entry, as the next world map shows.
     [Fact]
@@ -262,6 +440,14 @@ public class WorldMapTests
         Assert.True(lagoon.bOpened);
         Assert.False(lagoon.bTicket);
         Assert.Equal(WorldMapSteps.Weather(2101), lagoon.nWeather);
+
+        // the island's premium card: its Go opens the premium popup, whose X closes it
+        WorldMapSteps.Tap(game, map.m_Region1.GetComponent<UIButton>(), "Island 1");
+        WorldMapSteps.Tap(game, WorldMapSteps.Button(WorldMapSteps.PremiumCard(map), "Button Go"), "Go");
+        Assert.True(game.Run(() => CSpecialPopup.IsExist(), 10));
+        Assert.Equal(2101, CSpecialPopup.GetInstance().m_curSpecialMap.nFisheryId);
+        WorldMapSteps.Tap(game, WorldMapSteps.Button(CSpecialPopup.GetInstance(), "Button X"), "X");
+        Assert.False(CSpecialPopup.IsExist());
 
         WorldMapSteps.Tap(game, map.m_SpecialBalloon.GetComponent<UIButton>(), "Premium");
         CSpecialPopup popup = null;

@@ -93,6 +93,9 @@ public partial class Game
 		r.bTicket = shown != null && TicketsOf(p).contests.Contains(shown.nCompetitionID);
 		r.nTicketButtonState = TicketButton(p);
 		if (shown != null) r.nWeather = Weather(shown.nFisheryId);
+		// the champion: the winner of an ended contest
+		_FISHING_CompetitionResult_UserInfo champion = Contests().Where(k => k.bResult).Select(k => ContestResult(p, k).vecUserInfo.FirstOrDefault()).FirstOrDefault(u => u != null);
+		if (champion != null) { r.llCompetitionChampionMemberNo = champion.llMemberNo; r.strCompetitionChampionName = champion.strNick; }
 		return r;
 	}
 

@@ -17,7 +17,7 @@ public class Member
 {
 	public long no, seq = 1000;
 	public string nick, today = "", device = "";
-	public int charIdx = -1, worldMapOpens, fishery;
+	public int charIdx = -1, fishery;
 	public uint lobby, lobbyType;
 	public int gameNumber;
 	public Server.Session session;
@@ -332,7 +332,7 @@ public partial class Game
 	{
 		Member f = Find(m.llMemberNo);
 		CYLERIX_FISHING_VisitFriendToC r = new CYLERIX_FISHING_VisitFriendToC { llMemberNo = m.llMemberNo };
-		if (f == null || f.charIdx < 0) r.nResult = 1;
+		if (f == null || f.charIdx < 0) r.nResult = 101;	// no such member
 		else
 		{
 			c.p.visited.Add(f.no);

@@ -40,11 +40,16 @@ public partial class Game
 	// ---- world map and fisheries
 	void On(Ctx c, CYLERIX_FISHING_MOVE_WorldMapToS m)
 	{
-		CYLERIX_FISHING_MOVE_WorldMapToC r = new CYLERIX_FISHING_MOVE_WorldMapToC { nWorldMapOpenCount = c.p.worldMapOpens };
-		if (m.bUserReq) c.p.worldMapOpens++;
+		CYLERIX_FISHING_MOVE_WorldMapToC r = new CYLERIX_FISHING_MOVE_WorldMapToC { nWorldMapOpenCount = NewWorldOpens(c.p) };
 		foreach (_FISHING_FisheryPointMastInfo f in Points()) r.listFisheryInfo.AddLast(new CYLERIX_FISHING_FisheryInfo { nFisheryId = f.nFisheryId, nWeather = Weather(f.nFisheryId) });
 		OnWorldMap(c.p, r);
 		c.push.Add(r);
+	}
+
+	// the Lost Land opens with a key fishery's last key quest (its fifth) claimed: how many the player has claimed
+	int NewWorldOpens(Member p)
+	{
+		return Quests().Count(q => q.nQuestIndex == 5 && QuestPoint(q) != null && QuestPoint(q).nFisheryType == (int)FISHERY_TYPE.SPECIAL_KEY_HO && Progress(p, q).bReward);
 	}
 
 	// the leader of a fishery: the player who landed the biggest boss fish there
@@ -360,22 +365,23 @@ public partial class Game
 		return s;
 	}
 
-	void On(Ctx c, CYLERIX_FISHING_QuestProgressInfoToS m)
+	void On(Ctx c, CYLERIX_FISHING_QuestProgressInfoToS m) { c.push.Add(QuestProgress(c.p, m.nQuestGroup)); }
+
+	// the quests of a group (or all) with the player's progress: main quests by their fishery, sub quests by their group
+	CYLERIX_FISHING_QuestProgressInfoToC QuestProgress(Member p, int group)
 	{
-		CYLERIX_FISHING_QuestProgressInfoToC r = new CYLERIX_FISHING_QuestProgressInfoToC { strResult = "", nReqType = m.nQuestGroup };
-		bool all = m.nQuestGroup == (int)QuestData.QuestType.ALL;
-		foreach (_FISHING_QuestMastInfo q in Quests().Where(q => all || q.nQuestGroup == m.nQuestGroup))
+		CYLERIX_FISHING_QuestProgressInfoToC r = new CYLERIX_FISHING_QuestProgressInfoToC { strResult = "", nReqType = group };
+		bool all = group == (int)QuestData.QuestType.ALL;
+		foreach (_FISHING_QuestMastInfo q in Quests().Where(q => all || q.nQuestGroup == group))
 		{
-			_FISHING_QuestProgressInfo s = Progress(c.p, q);
+			_FISHING_QuestProgressInfo s = Progress(p, q);
 			if (q.nQuestGroup == (int)QuestData.QuestType.GROUP_ONEDAY) r.lstOnedayQuestProgressInfo.Add(s);
 			else if (q.nQuestGroup == (int)QuestData.QuestType.GROUP_MAIN)
 			{
 				_FISHING_QuestProgressInfoGroupbyFisheryPoint g = r.lstMainQuestProgressInfo.FirstOrDefault(x => x.nFisheryNum == q.nFisheryNum && x.nFisheryPoint == q.nFisheryPoint);
 				if (g == null)
 				{
-					_FISHING_FisheryMastInfo region;
-					_FISHING_FisheryPointMastInfo point = null;
-					if (Master<CYLERIX_FISHING_FisheryListToC>(GameConst.FisheryList).mapFisheryMastInfo.TryGetValue(q.nFisheryNum, out region)) region.mapFisheryPointMastInfo.TryGetValue(q.nFisheryPoint, out point);
+					_FISHING_FisheryPointMastInfo point = QuestPoint(q);
 					r.lstMainQuestProgressInfo.Add(g = new _FISHING_QuestProgressInfoGroupbyFisheryPoint { nFisheryId = point == null ? 0 : point.nFisheryId, nFisheryNum = q.nFisheryNum, nFisheryPoint = q.nFisheryPoint });
 				}
 				g.lstProgressInfo.Add(s);
@@ -389,9 +395,19 @@ public partial class Game
 				if (s.bReward) g.nCompleteCount++;
 			}
 		}
-		c.push.Add(r);
+		return r;
 	}
 
+	// the fishery point of a main quest (its region and point), null when the fishery list has none
+	_FISHING_FisheryPointMastInfo QuestPoint(_FISHING_QuestMastInfo q)
+	{
+		_FISHING_FisheryMastInfo region;
+		_FISHING_FisheryPointMastInfo point = null;
+		if (Master<CYLERIX_FISHING_FisheryListToC>(GameConst.FisheryList).mapFisheryMastInfo.TryGetValue(q.nFisheryNum, out region)) region.mapFisheryPointMastInfo.TryGetValue(q.nFisheryPoint, out point);
+		return point;
+	}
+
+	// an accepted main quest is followed by the main quests' progress, as the world map's key reads it
 	void On(Ctx c, CYLERIX_FISHING_QuestAcceptToS m)
 	{
 		_FISHING_QuestMastInfo q = Quests().FirstOrDefault(x => x.nId == m.nId);
@@ -400,6 +416,7 @@ public partial class Game
 		if (s == null || !s.bOpen || s.bAccept) r.nResult = 101;
 		else s.bAccept = r.bAccept = true;
 		c.push.Add(r);
+		if (r.bAccept && q.nQuestGroup == (int)QuestData.QuestType.GROUP_MAIN) c.push.Add(QuestProgress(c.p, q.nQuestGroup));
 	}
 
 	void On(Ctx c, CYLERIX_FISHING_QuestCompleteRewardToS m)
@@ -540,6 +557,6 @@ public partial class Game
 		u.llCashMoney = p.info.llCashMoney;
 		if (cast != null) OnLanded(c, cast, m, r);
 		c.push.Add(r);
-		if (cast != null && m.blsFightingResult && u.fishingLogInfo != null) { QuestLanding(c, u.fishingLogInfo.nFishType); FishingNotice(p, u.fishingLogInfo); }
+		if (cast != null && m.blsFightingResult && u.fishingLogInfo != null) { QuestLanding(c, u.fishingLogInfo.nFishType, r.questCompleteInfo); FishingNotice(p, u.fishingLogInfo); }
 	}
 }

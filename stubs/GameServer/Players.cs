@@ -182,8 +182,9 @@ public partial class Game
 		c.push.Add(new CYLERIX_FISHING_SubQuestGetToC { strResult = "", nSubQuestId = next.nId });
 	}
 
-	// after a landing: the progress of the accepted quests on the caught fish, the completions, a sub quest
-	public void QuestLanding(Ctx c, int fishType)
+	// after a landing: the progress of the accepted quests on the caught fish, the completions (the main quests'
+	// in the landing's own, the others' apart), a sub quest
+	public void QuestLanding(Ctx c, int fishType, CYLERIX_FISHING_QuestCompleteToC landing)
 	{
 		Member p = c.p;
 		CYLERIX_FISHING_LandingQuestProgressInfoToC progress = new CYLERIX_FISHING_LandingQuestProgressInfoToC { vecInfo = new List<_FISHING_Landing_QuestProgressInfo>() };
@@ -193,16 +194,17 @@ public partial class Game
 			_FISHING_QuestProgressInfo s = Progress(p, q);
 			if (!s.bAccept || s.bReward) continue;
 			progress.vecInfo.Add(new _FISHING_Landing_QuestProgressInfo { nId = q.nId, nProgressCnt = s.nTargetGainCnt });
-			if (s.bClear && s.nTargetGainCnt == q.nTargetCnt) done.lstQuestInfo.AddLast(new _FISHING_QuestComplete { nCompleteQuestId = q.nId, nRewardGameMoney = q.nRewardGold, nRewardExp = q.nRewardExp, nLv = (int)p.info.nLevel, nPreExp = (int)p.info.nEP, nNextLevelUpEP = (int)p.info.nNextLevelUpEP });
+			if (s.bClear && s.nTargetGainCnt == q.nTargetCnt)
+				(q.nQuestGroup == (int)QuestData.QuestType.GROUP_MAIN ? landing : done).lstQuestInfo.AddLast(new _FISHING_QuestComplete { nCompleteQuestId = q.nId, nRewardGameMoney = q.nRewardGold, nRewardExp = q.nRewardExp, nLv = (int)p.info.nLevel, nPreExp = (int)p.info.nEP, nNextLevelUpEP = (int)p.info.nNextLevelUpEP });
 		}
 		if (progress.vecInfo.Count > 0) c.push.Add(progress);
-		if (done.lstQuestInfo.Count > 0)
+		foreach (CYLERIX_FISHING_QuestCompleteToC d in new[] { landing, done })
 		{
-			done.llGameMoney = p.info.llGameMoney;
-			done.llCashMoney = p.info.llCashMoney;
-			done.nLv = (int)p.info.nLevel;
-			c.push.Add(done);
+			d.llGameMoney = p.info.llGameMoney;
+			d.llCashMoney = p.info.llCashMoney;
+			d.nLv = (int)p.info.nLevel;
 		}
+		if (done.lstQuestInfo.Count > 0) c.push.Add(done);
 		OfferSubQuest(c, p);
 	}
 

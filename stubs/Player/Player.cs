@@ -12,7 +12,9 @@ public static class UnityPlayer
 {
     public const string FirstScene = "LogoRatingScene";
 
-    // The world map: its islands' buttons, the key's, the contest's and the premium balloon's, and a spot card's join (and its join refused for a level too low).
+    // The world map: its islands' buttons, the key's, the contest's and the premium balloon's, and a spot card's join (and its join refused for a level too low);
+    // the champion's button, the arrows to the Lost Land and back and its islands' buttons, the island popup's close, a spot card's and a
+    // premium card's catch info and rank holder, and the premium card's Go (buttons that no field holds)
     static readonly string[] WorldMap = {
         "WorldMap/CWorldMapScene",
         "WorldMap/CWorldMapScene.m_Region1.UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_Region1.UIButton.methodToInvoke=OnBtnRegion1",
@@ -28,6 +30,23 @@ public static class UnityPlayer
         "WorldMap/CWorldMapScene.m_pointPopup.PointPopup.m_point.PointData.m_btnJoin.UIButton.methodToInvoke=OnBtnGoFish",
         "WorldMap/CWorldMapScene.m_pointPopup.PointPopup.m_point.PointData.m_btnJoinImpossible.UIButton.scriptWithMethodToInvoke=PointData",
         "WorldMap/CWorldMapScene.m_pointPopup.PointPopup.m_point.PointData.m_btnJoinImpossible.UIButton.methodToInvoke=OnBtnGoFish",
+        "WorldMap/Button User/UIButton", "WorldMap/Button User/UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/Button User/UIButton.methodToInvoke=OnBtnUser",
+        "WorldMap/CWorldMapScene.m_btnNewIslandArrow.UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_btnNewIslandArrow.UIButton.methodToInvoke=OnBtnMoveNewWorld",
+        "WorldMap/Button WorldMap/UIButton", "WorldMap/Button WorldMap/UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/Button WorldMap/UIButton.methodToInvoke=OnBtnMoveWorldMap",
+        "WorldMap/CWorldMapScene.m_btnNewIsland1.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_btnNewIsland1.methodToInvoke=OnBtnNewIsland1",
+        "WorldMap/CWorldMapScene.m_btnNewIsland2.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_btnNewIsland2.methodToInvoke=OnBtnNewIsland2",
+        "WorldMap/CWorldMapScene.m_btnNewIsland3.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_btnNewIsland3.methodToInvoke=OnBtnNewIsland3",
+        "WorldMap/CWorldMapScene.m_pointPopup.Button Close.UIButton.scriptWithMethodToInvoke=PointPopup", "WorldMap/CWorldMapScene.m_pointPopup.Button Close.UIButton.methodToInvoke=OnBtnClose",
+        "WorldMap/CWorldMapScene.m_pointPopup.PointPopup.m_point.PointData.Button CatchInfo.UIButton.scriptWithMethodToInvoke=PointData",
+        "WorldMap/CWorldMapScene.m_pointPopup.PointPopup.m_point.PointData.Button CatchInfo.UIButton.methodToInvoke=OnBtnCatchInfo",
+        "WorldMap/CWorldMapScene.m_pointPopup.PointPopup.m_point.PointData.Button User.UIButton.scriptWithMethodToInvoke=PointData",
+        "WorldMap/CWorldMapScene.m_pointPopup.PointPopup.m_point.PointData.Button User.UIButton.methodToInvoke=OnBtnUser",
+        "WorldMap/CWorldMapScene.m_pointPopup.PointPopup.m_premiumPoint.PremiumPointData.Button Go.UIButton.scriptWithMethodToInvoke=PremiumPointData",
+        "WorldMap/CWorldMapScene.m_pointPopup.PointPopup.m_premiumPoint.PremiumPointData.Button Go.UIButton.methodToInvoke=OnBtnGoPremium",
+        "WorldMap/CWorldMapScene.m_pointPopup.PointPopup.m_premiumPoint.PremiumPointData.Button CatchInfo.UIButton.scriptWithMethodToInvoke=PremiumPointData",
+        "WorldMap/CWorldMapScene.m_pointPopup.PointPopup.m_premiumPoint.PremiumPointData.Button CatchInfo.UIButton.methodToInvoke=OnBtnCatchInfo",
+        "WorldMap/CWorldMapScene.m_pointPopup.PointPopup.m_premiumPoint.PremiumPointData.Button User.UIButton.scriptWithMethodToInvoke=PremiumPointData",
+        "WorldMap/CWorldMapScene.m_pointPopup.PointPopup.m_premiumPoint.PremiumPointData.Button User.UIButton.methodToInvoke=OnBtnUser",
     };
 
     // Scenes whose script has another name than the scene, or that hold more scripts ("Object/Script": the
@@ -131,6 +150,7 @@ public static class UnityPlayer
     // placeholder of an inspector field is named by its label: m_slots[i] are "Slots"), and
     // "Script.field=value" is a value the prefab gives that script's inspector field ("Script.field.member=value":
     // a member of what that field holds, as a button's name or the method it invokes on a script named by the value;
+    // a step naming no member is the script of that name on the object reached, or else its child of that name;
     // "Child/Script.field=value": a value for the script of that child, a button that no field holds).
     static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]> {
         { "Prefab/Update/Caramel Controller", new[] { "CaramelController", "NetFish" } },
@@ -154,14 +174,23 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Facebook", new[] { "PopupFacebook", "Button X/UIButton", "Button X/UIButton.scriptWithMethodToInvoke=PopupFacebook", "Button X/UIButton.methodToInvoke=OnBtnX",
             "Button Facebook/UIButton", "Button Facebook/UIButton.scriptWithMethodToInvoke=PopupFacebook", "Button Facebook/UIButton.methodToInvoke=OnBtnFacebook" } },
         // the premium fisheries popup: its list row prefab (an inspector field) is a list item; its list's selection,
-        // Go and ticket buttons; its ticket view (the purchase panel), its rows and a row's cash button (held by no field)
+        // Go and ticket buttons; its ticket view (the purchase panel), its rows and a row's cash button (held by no field); its X, catch info and rank holder (held by no field)
         { "Prefab/Popup/Popup Special", new[] { "CSpecialPopup", "List Item/UIListItem",
             "CSpecialPopup.m_listCtrl.scriptWithMethodToInvoke=CSpecialPopup", "CSpecialPopup.m_listCtrl.methodToInvoke=OnSelectListItem",
             "CSpecialPopup.m_btnEnter.scriptWithMethodToInvoke=CSpecialPopup", "CSpecialPopup.m_btnEnter.methodToInvoke=OnBtnGoFishery",
             "CSpecialPopup.m_btnTicket.scriptWithMethodToInvoke=CSpecialPopup", "CSpecialPopup.m_btnTicket.methodToInvoke=OnBtnTicketGo",
             "Ticket Buy Popup/CSpecialBuyTicket", "Ticket Buy Popup/CSpecialBuyTicket.m_specialPopup=CSpecialPopup",
             "Ticket Buy Popup/List Item/UIListItemContainer", "Ticket Buy Popup/List Item/PremiumTicketItemData", "Ticket Buy Popup/CSpecialBuyTicket.m_listItem=PremiumTicketItemData", "Ticket Buy Popup/List Item/Button Cash1/UIButton",
-            "Ticket Buy Popup/List Item/Button Cash1/UIButton.scriptWithMethodToInvoke=PremiumTicketItemData", "Ticket Buy Popup/List Item/Button Cash1/UIButton.methodToInvoke=OnBtnCash1" } },
+            "Ticket Buy Popup/List Item/Button Cash1/UIButton.scriptWithMethodToInvoke=PremiumTicketItemData", "Ticket Buy Popup/List Item/Button Cash1/UIButton.methodToInvoke=OnBtnCash1",
+            "Button X/UIButton", "Button X/UIButton.scriptWithMethodToInvoke=CSpecialPopup", "Button X/UIButton.methodToInvoke=OnPopupX",
+            "Button CatchInfo/UIButton", "Button CatchInfo/UIButton.scriptWithMethodToInvoke=CSpecialPopup", "Button CatchInfo/UIButton.methodToInvoke=OnBtnCatchInfo",
+            "Button User/UIButton", "Button User/UIButton.scriptWithMethodToInvoke=CSpecialPopup", "Button User/UIButton.methodToInvoke=OnBtnUser" } },
+        // the Lost Land's opening popup: its OK (held by no field)
+        { "Prefab/Popup/Popup NewIslandOpen", new[] { "PopupNewIslandOpen", "Button OK/UIButton", "Button OK/UIButton.scriptWithMethodToInvoke=PopupNewIslandOpen", "Button OK/UIButton.methodToInvoke=OnBtnOK" } },
+        // a spot's fish (the point collection): its X (held by no field), its fish list's selection and the areas its two lists show
+        { "Prefab/Popup/Popup Point Collection", new[] { "PopupPointCollection", "Button X/UIButton", "Button X/UIButton.scriptWithMethodToInvoke=PopupPointCollection", "Button X/UIButton.methodToInvoke=OnBtnX",
+            "PopupPointCollection.m_listCtrlFish.scriptWithMethodToInvoke=PopupPointCollection", "PopupPointCollection.m_listCtrlFish.methodToInvoke=OnSelectFish",
+            "PopupPointCollection.m_listCtrlFish.viewableArea=300,400", "PopupPointCollection.m_listCtrlInfo.viewableArea=400,400" } },
         // the lucky draw's result popup: its buttons call the popup's methods
         { "Prefab/Popup/Popup Gacha Result", new[] { "PopupGachaResult", "PopupGachaResult.buttonGet.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonGet.methodToInvoke=OnButtonGet",
             "PopupGachaResult.buttonSell.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonSell.methodToInvoke=OnButtonSell",
