@@ -68,7 +68,7 @@ public class TutorialTests
             Assert.True(tour.m_holeCollider.gameObject.active);
             WorldMapSteps.Tap(game, PackGameMainMenu.instance.m_buttonStart, "PGMM Button Start");
             Assert.True(game.Run(() => WorldMapSteps.OnMap && CWorldMapScene.GetInstance() != null, 30));
-            Assert.Equal(2, TutorialManager.m_tutorialLevel);
+            Assert.True(game.Run(() => TutorialManager.m_tutorialLevel == 2, 10));   // once the map's data has come
             // the shore it points at, then the beach's join: the fishery, where the casting lesson starts
             CWorldMapScene map = CWorldMapScene.GetInstance();
             Assert.True(game.Run(() => WorldMapData.m_lstWorldMapFisheryInfo.Count > 0 && QuestData.m_lstMainQuestProgressInfo.Count > 0, 30));

@@ -314,6 +314,7 @@ public class WorldMapTests
             PopupQuestContent cleared = null;
             Assert.True(game.Run(() => (cleared = Object.FindObjectsOfType(typeof(PopupQuestContent)).Cast<PopupQuestContent>().FirstOrDefault(c =>
                 WorldMapSteps.Field<QuestListItemData.QUEST_STATE>(c, "m_state") == QuestListItemData.QUEST_STATE.CLEAR && WorldMapSteps.Field<_FISHING_QuestMastInfo>(c, "m_mastInfo").nId == keys[4].nId)) != null, 10));
+            Assert.True(game.Run(() => !cleared.m_finish.IsHidden() && cleared.m_finish.transform.localScale.x < 1.01f, 10));   // its stamp put on
             WorldMapSteps.Tap(game, cleared.m_btnReceive, "Receive");
             PopupBasicS reward = null;
             Assert.True(game.Run(() => (reward = (PopupBasicS)Object.FindObjectOfType(typeof(PopupBasicS))) != null, 10));

@@ -49,7 +49,7 @@ public partial class Game
 	// the Lost Land opens with a key fishery's last key quest (its fifth) claimed: how many the player has claimed
 	int NewWorldOpens(Member p)
 	{
-		return Quests().Count(q => q.nQuestIndex == 5 && QuestPoint(q) != null && QuestPoint(q).nFisheryType == (int)FISHERY_TYPE.SPECIAL_KEY_HO && Progress(p, q).bReward);
+		return Quests().Count(q => q.nQuestIndex == 5 && QuestPoint(q)?.nFisheryType == (int)FISHERY_TYPE.SPECIAL_KEY_HO && Progress(p, q).bReward);
 	}
 
 	// the leader of a fishery: the player who landed the biggest boss fish there
