@@ -15,6 +15,8 @@ public static class UnityPlayer
     // The world map: its islands' buttons, the key's, the contest's and the premium balloon's, and a spot card's join (and its join refused for a level too low).
     static readonly string[] WorldMap = {
         "WorldMap/CWorldMapScene",
+        "WorldMap/Button UnknownCave/UIButton", "WorldMap/Button UnknownCave/UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/Button UnknownCave/UIButton.methodToInvoke=OnBtnUnknownCave",
+        "WorldMap/Button GaCha/UIButton", "WorldMap/Button GaCha/UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/Button GaCha/UIButton.methodToInvoke=OnBtnGaCha",
         "WorldMap/CWorldMapScene.m_Region1.UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_Region1.UIButton.methodToInvoke=OnBtnRegion1",
         "WorldMap/CWorldMapScene.m_Region2.UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_Region2.UIButton.methodToInvoke=OnBtnRegion2",
         "WorldMap/CWorldMapScene.m_Region3.UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_Region3.UIButton.methodToInvoke=OnBtnRegion3",
@@ -42,11 +44,19 @@ public static class UnityPlayer
             // the HUD's cast, hook and grab buttons
             "GUIManager/GUIManager.m_playUI.m_buttonCasting.scriptWithMethodToInvoke=GUIManager", "GUIManager/GUIManager.m_playUI.m_buttonCasting.methodToInvoke=OnButtonCasting",
             "GUIManager/GUIManager.m_playUI.m_buttonHooking.scriptWithMethodToInvoke=GUIManager", "GUIManager/GUIManager.m_playUI.m_buttonHooking.methodToInvoke=OnButtonHooking",
+            "GUIManager/Button Menu/UIButton", "GUIManager/Button Menu/UIButton.scriptWithMethodToInvoke=GUIManager", "GUIManager/Button Menu/UIButton.methodToInvoke=OnButtonMenu",
+            "GUIManager/Button Book/UIButton", "GUIManager/Button Book/UIButton.scriptWithMethodToInvoke=GUIManager", "GUIManager/Button Book/UIButton.methodToInvoke=OnButtonBook",
+            "GUIManager/Button Quest/UIButton", "GUIManager/Button Quest/UIButton.scriptWithMethodToInvoke=GUIManager", "GUIManager/Button Quest/UIButton.methodToInvoke=OnButtonQuest",
+            "GUIManager/Button Aqua/UIButton", "GUIManager/Button Aqua/UIButton.scriptWithMethodToInvoke=GUIManager", "GUIManager/Button Aqua/UIButton.methodToInvoke=OnButtonAqua",
+            "GUIManager/Button ReleaseFish/UIButton", "GUIManager/Button ReleaseFish/UIButton.scriptWithMethodToInvoke=GUIManager", "GUIManager/Button ReleaseFish/UIButton.methodToInvoke=OnButtonReleaseFish",
+            "GUIManager/Button Left/UIButton", "GUIManager/Button Left/UIButton.scriptWithMethodToInvoke=GUIManager", "GUIManager/Button Left/UIButton.methodToInvoke=OnButtonLeft",
+            "GUIManager/Button Right/UIButton", "GUIManager/Button Right/UIButton.scriptWithMethodToInvoke=GUIManager", "GUIManager/Button Right/UIButton.methodToInvoke=OnButtonRight",
             "GUIManager/GUIManager.m_playUI.m_buttonHit.scriptWithMethodToInvoke=GUIManager", "GUIManager/GUIManager.m_playUI.m_buttonHit.methodToInvoke=OnButtonHit", "FishManager/FishManager", "EnvironmentManager/EnvironmentManager", "EffectManager/EffectManager", "CFadeInOut/CFadeInOut" } },
-        { "MakeItemScene", new[] { "CMakeItemScene" } },
+        { "MakeItemScene", new[] { "CMakeItemScene", "MakeItemScene/Button X/UIButton", "MakeItemScene/Button X/UIButton.scriptWithMethodToInvoke=CMakeItemScene", "MakeItemScene/Button X/UIButton.methodToInvoke=OnBtnX" } },
         // the aquarium: its SNS button (a screenshot to share), the fish panel (the one the fish list shows) and its buttons, the fish list's rows (a row picks its fish on release), the rare-fish
         // market (its button and rows), the fish-set badge, the production's Collect, the aquarium list (its button, Buy, Sell and Close) and its pages' slots
         { "AquariumScene", new[] { "AquariumScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true",
+            "TouchGestureForAqua/TouchGestureForAqua",
             "AquariumScene/Button SNS/UIButtonScaleEx", "AquariumScene/Button SNS/UIButtonScaleEx.scriptWithMethodToInvoke=AquariumScene", "AquariumScene/Button SNS/UIButtonScaleEx.methodToInvoke=OnButtonSNS",
             "AquariumScene.fishPanel=FishPanel", "AquariumScene.fishPanel.buttonSell.scriptWithMethodToInvoke=FishPanel", "AquariumScene.fishPanel.buttonSell.methodToInvoke=OnButtonSell",
             "AquariumScene.fishPanel.buttonRelease.scriptWithMethodToInvoke=FishPanel", "AquariumScene.fishPanel.buttonRelease.methodToInvoke=OnButtonRelease",
@@ -55,15 +65,24 @@ public static class UnityPlayer
             "AquariumScene.fishListPanel.listFish.viewableArea=300,500", "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.scriptWithMethodToInvoke=FishListPanel",
             "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.methodToInvoke=OnSelectFish", "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.whenToInvoke=RELEASE",
             "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.width=280", "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.height=80",
+            "AquariumScene.fishListPanel.buttonOn.scriptWithMethodToInvoke=FishListPanel", "AquariumScene.fishListPanel.buttonOn.methodToInvoke=OnButtonOn",
+            "AquariumScene.fishListPanel.buttonOff.scriptWithMethodToInvoke=FishListPanel", "AquariumScene.fishListPanel.buttonOff.methodToInvoke=OnButtonOff",
             "AquariumScene.buttonRareFishMarket.scriptWithMethodToInvoke=AquariumScene", "AquariumScene.buttonRareFishMarket.methodToInvoke=OnButtonRareFishMarket",
-            "AquariumScene.rareFishMarket.rareFishList.viewableArea=600,300", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.scriptWithMethodToInvoke=RareFishMarket",
-            "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.methodToInvoke=OnSelect", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.whenToInvoke=RELEASE",
+            "AquariumScene.rareFishMarket.rareFishList.viewableArea=600,300", "AquariumScene.rareFishMarket.rareFishList.scriptWithMethodToInvoke=RareFishMarket",
+            "AquariumScene.rareFishMarket.rareFishList.methodToInvoke=OnSelect",
+            "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.buttonBuy.scriptWithMethodToInvoke=RareFishListItem", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.buttonBuy.methodToInvoke=OnButtonBuy",
             "AquariumScene.fishSetPanel.buttonFishSet.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSet.methodToInvoke=OnButtonSet",
             "AquariumScene.fishSetPanel.buttonFishSetComplete.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSetComplete.methodToInvoke=OnButtonSet",
             "AquariumScene.productionPanel.buttonCollect.scriptWithMethodToInvoke=ProductionPanel", "AquariumScene.productionPanel.buttonCollect.methodToInvoke=OnButtonCollect",
             "AquariumScene.buttonAquariumList.scriptWithMethodToInvoke=AquariumScene", "AquariumScene.buttonAquariumList.methodToInvoke=OnButtonListAquarium",
             "AquariumScene.aquariumList.buttonBuy.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonBuy.methodToInvoke=OnButtonBuy",
             "AquariumScene.aquariumList.buttonSell.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonSell.methodToInvoke=OnButtonSell",
+            "AquariumScene.aquariumList.buttonPrev.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonPrev.methodToInvoke=OnButtonPrev",
+            "AquariumScene.aquariumList.buttonNext.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonNext.methodToInvoke=OnButtonNext",
+            "AquariumScene.aquariumList.buttonSort.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonSort.methodToInvoke=OnButtonSort",
+            "AquariumScene.buttonUIOff.scriptWithMethodToInvoke=AquariumScene", "AquariumScene.buttonUIOff.methodToInvoke=OnButtonUIOff",
+            "AquariumScene.buttonUIOn.scriptWithMethodToInvoke=AquariumScene", "AquariumScene.buttonUIOn.methodToInvoke=OnButtonUIOn",
+            "AquariumScene.buttonKeepnet.scriptWithMethodToInvoke=AquariumScene", "AquariumScene.buttonKeepnet.methodToInvoke=OnButtonKeepnet",
             "AquariumScene.aquariumList.buttonClose.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonClose.methodToInvoke=OnButtonClose" }
             .Concat(AquariumPage("AquariumScene.aquariumList.aquariumListItemContainerPrefab.AquariumListItemContainer")).ToArray() },
         { "DownloadScene", new[] { "DownloadScene", "CheckDownload" } },
@@ -82,6 +101,9 @@ public static class UnityPlayer
             "FishCollectionScene.m_main.m_groupListItemPrefab.ListItem_ItemCollectionGroup.m_btn.methodToInvoke=OnBtnTouched", "FishCollectionScene.m_main.m_groupList.viewableArea=300,600",
             "FishCollectionScene.m_fishList.m_fishList.viewableArea=600,400", "FishCollectionScene.m_main.m_btnShowCollection.scriptWithMethodToInvoke=FishCollectionScene",
             "FishCollectionScene.m_main.m_btnShowCollection.methodToInvoke=OnBtnShowFishList",
+            "FishCollectionScene/Fish Info/Button Close/UIButton", "FishCollectionScene/Fish Info/Button Close/UIButton.scriptWithMethodToInvoke=FishCollectionScene", "FishCollectionScene/Fish Info/Button Close/UIButton.methodToInvoke=OnBtnCloseFishInfo",
+            "FishCollectionScene/Fish Info/Button Visit/UIButton", "FishCollectionScene/Fish Info/Button Visit/UIButton.scriptWithMethodToInvoke=CollectionFishInfo", "FishCollectionScene/Fish Info/Button Visit/UIButton.methodToInvoke=OnBtnVisitFriend",
+            "FishCollectionScene.m_fishInfo.m_btnFishAnimation.scriptWithMethodToInvoke=CollectionFishInfo", "FishCollectionScene.m_fishInfo.m_btnFishAnimation.methodToInvoke=OnBtnFishBg",
             "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[0].m_btnMore.scriptWithMethodToInvoke=CollectionFishListRow",
             "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[0].m_btnMore.methodToInvoke=OnBtnMore",
             "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[1].m_btnMore.scriptWithMethodToInvoke=CollectionFishListRow",
@@ -105,6 +127,16 @@ public static class UnityPlayer
         // the lucky draw: the machines' list (each machine's button opens its view) and the machine's start buttons
         { "GachaScene", new[] { "GachaScene", "GachaScene.gachaList.gachaItems[0].type=FISHHOOK", "GachaScene.gachaList.gachaItems[0].button.scriptWithMethodToInvoke=GachaList",
             "GachaScene.gachaList.gachaItems[0].button.methodToInvoke=OnButtonFISHHOOK", "GachaScene.gachaPlay.buttonStartMoney.scriptWithMethodToInvoke=GachaPlay",
+            "GachaScene.gachaList.gachaItems.Length=7",
+            "GachaScene.gachaList.gachaItems[1].type=ROD", "GachaScene.gachaList.gachaItems[1].button.scriptWithMethodToInvoke=GachaList", "GachaScene.gachaList.gachaItems[1].button.methodToInvoke=OnButtonROD",
+            "GachaScene.gachaList.gachaItems[2].type=CLOTHES", "GachaScene.gachaList.gachaItems[2].button.scriptWithMethodToInvoke=GachaList", "GachaScene.gachaList.gachaItems[2].button.methodToInvoke=OnButtonCLOTHES",
+            "GachaScene.gachaList.gachaItems[3].type=ROD_PREMIUM", "GachaScene.gachaList.gachaItems[3].button.scriptWithMethodToInvoke=GachaList", "GachaScene.gachaList.gachaItems[3].button.methodToInvoke=OnButtonROD_PREMIUM",
+            "GachaScene.gachaList.gachaItems[4].type=FISHHOOK_PREMIUM", "GachaScene.gachaList.gachaItems[4].button.scriptWithMethodToInvoke=GachaList", "GachaScene.gachaList.gachaItems[4].button.methodToInvoke=OnButtonFISHHOOK_PREMIUM",
+            "GachaScene.gachaList.gachaItems[5].type=CLOTHES_PREMIUM", "GachaScene.gachaList.gachaItems[5].button.scriptWithMethodToInvoke=GachaList", "GachaScene.gachaList.gachaItems[5].button.methodToInvoke=OnButtonCLOTHES_PREMIUM",
+            "GachaScene.gachaList.gachaItems[6].type=PARTS", "GachaScene.gachaList.gachaItems[6].button.scriptWithMethodToInvoke=GachaList", "GachaScene.gachaList.gachaItems[6].button.methodToInvoke=OnButtonPARTS",
+            "GachaScene.gachaPlay.buttonPartsTitle.scriptWithMethodToInvoke=GachaPlay", "GachaScene.gachaPlay.buttonPartsTitle.methodToInvoke=OnButtonPartsTitle",
+            "GachaScene.gachaPlay.gachaTable.scriptWithMethodToInvoke=GachaPlay", "GachaScene.gachaPlay.gachaTable.methodToInvoke=OnSelectItem", "GachaScene.gachaPlay.gachaTable.viewableArea=300,400",
+            "GachaScene.gachaPlay.gachaTableItemPrefab.GachaTableItem.width=280", "GachaScene.gachaPlay.gachaTableItemPrefab.GachaTableItem.height=80",
             "GachaScene.gachaPlay.buttonStartMoney.methodToInvoke=OnButtonStart", "GachaScene.gachaPlay.buttonStartConsecution.scriptWithMethodToInvoke=GachaPlay",
             "GachaScene.gachaPlay.buttonStartConsecution.methodToInvoke=OnButtonStartConsecution" } },
         // the keepnet's buttons, as the scene wires them to its script
@@ -113,15 +145,16 @@ public static class UnityPlayer
             "KeepnetScene.m_buttonMove.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonMove.methodToInvoke=OnButtonMove",
             "KeepnetScene.m_buttonRelease.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonRelease.methodToInvoke=OnBtnRelease",
             "KeepnetScene.m_listFish.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_listFish.methodToInvoke=OnListFish" } },
-        { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr", "UnderTheSea/Button Close/UIButton", "UnderTheSea/Button Close/UIButton.scriptWithMethodToInvoke=UnderTheSea", "UnderTheSea/Button Close/UIButton.methodToInvoke=OnBtnClose" } },
+        { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr", "UnderTheSea/Button Close/UIButton", "UnderTheSea/Button Close/UIButton.scriptWithMethodToInvoke=UnderTheSea", "UnderTheSea/Button Close/UIButton.methodToInvoke=OnBtnClose",
+            "UnderTheSea/Game Over Obj/Button Restart/UIButton", "UnderTheSea/Game Over Obj/Button Restart/UIButton.scriptWithMethodToInvoke=UnderTheSea", "UnderTheSea/Game Over Obj/Button Restart/UIButton.methodToInvoke=OnBtnRestart" } },
     };
 
-    // an aquarium list's page (its container prefab): five slots, each slot's View, Buy, Sell and More invoking its own AquariumItem
+    // an aquarium list's page (its container prefab): five slots, each slot's View, Buy, Sell, More, Preview and Set invoking its own AquariumItem
     static string[] AquariumPage(string container)
     {
         var entries = new List<string> { container + ".aquariumItems.Length=5" };
         for (int i = 0; i < 5; i++)
-            foreach (string b in new[] { "View", "Buy", "Sell", "More" })
+            foreach (string b in new[] { "View", "Buy", "Sell", "More", "Preview", "Set" })
                 entries.AddRange(new[] { container + ".aquariumItems[" + i + "].button" + b + ".scriptWithMethodToInvoke=AquariumItem", container + ".aquariumItems[" + i + "].button" + b + ".methodToInvoke=OnButton" + b });
         return entries.ToArray();
     }
@@ -168,6 +201,7 @@ public static class UnityPlayer
             "PopupGachaResult.buttonCheckAll.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonCheckAll.methodToInvoke=OnButtonCheckAll",
             "PopupGachaResult.buttonUncheckAll.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonUncheckAll.methodToInvoke=OnButtonUncheckAll",
             "PopupGachaResult.buttonOK.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonOK.methodToInvoke=OnButtonOK",
+            "Button MyBag/UIButtonScaleEx", "Button MyBag/UIButtonScaleEx.scriptWithMethodToInvoke=PopupGachaResult", "Button MyBag/UIButtonScaleEx.methodToInvoke=OnButtonMyBag",
             "PopupGachaResult.buttonMiniPopup.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonMiniPopup.methodToInvoke=OnButtonMiniPopup" } },
         // the gold and cash shops' list items, three goods each, whose Buy calls its goods' row
         { "Prefab/ListItem/ListItem Gold", new[] { "ListItem_ItemGold", "ListItem_ItemGold.m_Items[0].m_btnBuy.scriptWithMethodToInvoke=PopupGoldItemRow", "ListItem_ItemGold.m_Items[0].m_btnBuy.methodToInvoke=OnBtnBuy",
@@ -176,14 +210,19 @@ public static class UnityPlayer
         { "Prefab/ListItem/ListItem Cash", new[] { "ListItem_ItemCash", "ListItem_ItemCash.m_Items[0].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[0].m_btnBuy.methodToInvoke=OnBtnBuy",
             "ListItem_ItemCash.m_Items[1].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[1].m_btnBuy.methodToInvoke=OnBtnBuy",
             "ListItem_ItemCash.m_Items[2].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[2].m_btnBuy.methodToInvoke=OnBtnBuy" } },
-        { "Prefab/Pack/Pack Money", new[] { "PackMoney", "PackMoney.m_buttonGameMoney.name=PM Gold", "PackMoney.m_buttonCashMoney.name=PM Cash" } },
+        { "Prefab/Pack/Pack Money", new[] { "PackMoney", "PackMoney.m_buttonGameMoney.name=PM Button Gold", "PackMoney.m_buttonCashMoney.name=PM Button Cash" } },
         // the keepnet's pop-ups, and the aquarium picker whose aquariums' View (Select) takes the fish
-        { "Prefab/Popup/Popup Sell Fish", new[] { "PopupSellFish", "PopupSellFish.m_buttonSell.name=PSF Button Sell", "PopupSellFish.m_buttonCancel.name=PSF Button Cancel" } },
+        { "Prefab/Popup/Popup Sell Fish", new[] { "PopupSellFish", "PopupSellFish.m_buttonSell.name=PSF Button Sell", "PopupSellFish.m_buttonCancel.name=PSF Button Cancel",
+            "Button X/UIButton", "Button X/UIButton.scriptWithMethodToInvoke=PopupSellFish", "Button X/UIButton.methodToInvoke=OnBtnX" } },
         { "Prefab/Popup/Popup Sell Fish All", new[] { "PopupSellFishAll", "PopupSellFishAll.m_buttonSellAll.name=PSFA Button Sell All", "PopupSellFishAll.m_buttonCancel.name=PSFA Button Cancel" } },
+        // the keepnet as the aquarium's Keepnet opens it: the keepnet scene's content, with its UI camera
+        { "Prefab/Popup/Popup Keepnet", Scenes["KeepnetScene"].Concat(new[] { "Camera UI/Camera", "KeepnetScene.m_cameraUI=Camera" }).ToArray() },
         { "Prefab/Popup/Popup Aquarium SlotExtend", new[] { "PopupAquariumSlotExtend", "PopupAquariumSlotExtend.buttonOK.name=PASE OK", "PopupAquariumSlotExtend.buttonClose.name=PASE Close" } },
-        { "Prefab/Pack/Pack AquariumListSelect", new[] { "PackAquariumListSelect" }.Concat(AquariumPage("PackAquariumListSelect.aquariumListItemContainerPrefab.AquariumListItemContainer")).ToArray() },
+        { "Prefab/Pack/Pack AquariumListSelect", new[] { "PackAquariumListSelect",
+            "PackAquariumListSelect.buttonPrev.scriptWithMethodToInvoke=PackAquariumListSelect", "PackAquariumListSelect.buttonPrev.methodToInvoke=OnButtonPrev", "PackAquariumListSelect.buttonNext.scriptWithMethodToInvoke=PackAquariumListSelect", "PackAquariumListSelect.buttonNext.methodToInvoke=OnButtonNext",
+            "PackAquariumListSelect.buttonClose.scriptWithMethodToInvoke=PackAquariumListSelect", "PackAquariumListSelect.buttonClose.methodToInvoke=OnButtonClose", "PackAquariumListSelect.buttonSort.scriptWithMethodToInvoke=PackAquariumListSelect", "PackAquariumListSelect.buttonSort.methodToInvoke=OnButtonSort" }.Concat(AquariumPage("PackAquariumListSelect.aquariumListItemContainerPrefab.AquariumListItemContainer")).ToArray() },
         // the aquarium's pop-ups: a fish sold, made the profile fish, bought in the market; the fish sets, whose rows' Complete claims a set's reward
-        { "Prefab/Popup/Popup Aquarium Trade", new[] { "PopupAquariumTrade", "PopupAquariumTrade.buttonBuy.name=PAT Buy", "PopupAquariumTrade.buttonSell.name=PAT Sell" } },
+        { "Prefab/Popup/Popup Aquarium Trade", new[] { "PopupAquariumTrade", "PopupAquariumTrade.buttonBuy.name=PAT Buy", "PopupAquariumTrade.buttonSell.name=PAT Sell", "Button Close/UIButtonScaleEx", "Button Close/UIButtonScaleEx.scriptWithMethodToInvoke=PopupAquariumTrade", "Button Close/UIButtonScaleEx.methodToInvoke=OnButtonClose" } },
         { "Prefab/Popup/Popup Aquarium More", new[] { "PopupAquariumMore", "PopupAquariumMore.buttonChange.scriptWithMethodToInvoke=PopupAquariumMore", "PopupAquariumMore.buttonChange.methodToInvoke=OnButtonChange",
             "PopupAquariumMore.textFieldName.scriptWithMethodToInvoke=PopupAquariumMore", "PopupAquariumMore.textFieldName.methodToInvoke=OnCommitName",
             "PopupAquariumMore.buttonSlotExtend.scriptWithMethodToInvoke=PopupAquariumMore", "PopupAquariumMore.buttonSlotExtend.methodToInvoke=OnButtonSlotExtend",
@@ -195,6 +234,8 @@ public static class UnityPlayer
             "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonComplete.scriptWithMethodToInvoke=AquariumFishSetListItem",
             "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonComplete.methodToInvoke=OnButtonComplete",
             "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.width=560", "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.height=120" } },
+        { "Prefab/Popup/Popup Aquarium FishSetMini", new[] { "PopupAquariumFishSetMini", "PopupAquariumFishSetMini.buttonClose.scriptWithMethodToInvoke=PopupAquariumFishSetMini", "PopupAquariumFishSetMini.buttonClose.methodToInvoke=OnButtonClose" } },
+        { "Prefab/Popup/Popup Aquarium FishSetCollection", new[] { "PopupAquariumFishSetCollection", "Button Close/UIButtonScaleEx", "Button Close/UIButtonScaleEx.scriptWithMethodToInvoke=PopupAquariumFishSetCollection", "Button Close/UIButtonScaleEx.methodToInvoke=OnButtonClose" } },
         // the cash and gold shops' and the stone shop's lists, and the area they show
         { "Prefab/Popup/Popup Cash", new[] { "PopupCash", "PopupCash.m_list.viewableArea=600,400" } },
         { "Prefab/Popup/Popup Gold", new[] { "PopupGold", "PopupGold.m_list.viewableArea=600,400" } },
@@ -216,17 +257,24 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Item Store", new[] { "PopupItemStore", "PopupItemStore.m_buttonBuy.name=PIS Buy", "PopupItemStore.m_buttonCancel.name=PIS Cancel", "PopupItemStore.m_buttonPreview.name=PIS Preview" } },
         { "Prefab/Popup/Popup Item OKCancel", new[] { "PopupItemOKCancel", "PopupItemOKCancel.m_buttonOK.name=PIOC OK", "PopupItemOKCancel.m_buttonCancel.name=PIOC Cancel", "PopupItemOKCancel.m_buttonCancelTop.name=PIOC Top Cancel",
             "PopupItemOKCancel.m_buttonExtGold.name=PIOC Ext Gold", "PopupItemOKCancel.m_buttonExtCash.name=PIOC Ext Cash" } },
-        { "Prefab/Popup/Popup Item OKWear", new[] { "PopupItemOKWear", "PopupItemOKWear.m_buttonOK.name=PIOW OK", "PopupItemOKWear.m_buttonWear.name=PIOW Wear", "PopupItemOKWear.m_buttonCancel.name=PIOW Cancel" } },
-        { "Prefab/Popup/Popup Item OK", new[] { "PopupItemOK", "PopupItemOK.m_buttonOK.name=PIO OK", "PopupItemOK.m_buttonCancel.name=PIO Cancel" } },
-        { "Prefab/Popup/Popup Item Sell", new[] { "PopupItemSell", "PopupItemSell.m_buttonSell.name=PITS Sell", "PopupItemSell.m_buttonCancel.name=PITS Cancel", "PopupItemSell.m_buttonX.name=PITS X Cancel" } },
+        { "Prefab/Popup/Popup Item OKWear", new[] { "PopupItemOKWear", "PopupItemOKWear.m_buttonOK.name=PIOW Button OK", "PopupItemOKWear.m_buttonWear.name=PIOW Button Wear", "PopupItemOKWear.m_buttonCancel.name=PIOW Button Cancel",
+            "PopupItemOKWear.m_buttonOK.scriptWithMethodToInvoke=PopupItemOKWear", "PopupItemOKWear.m_buttonOK.methodToInvoke=OnButtonOK", "PopupItemOKWear.m_buttonWear.scriptWithMethodToInvoke=PopupItemOKWear", "PopupItemOKWear.m_buttonWear.methodToInvoke=OnButtonWear", "PopupItemOKWear.m_buttonCancel.scriptWithMethodToInvoke=PopupItemOKWear", "PopupItemOKWear.m_buttonCancel.methodToInvoke=OnButtonCancel" } },
+        { "Prefab/Popup/Popup Item OK", new[] { "PopupItemOK", "PopupItemOK.m_buttonOK.name=PIO OK", "PopupItemOK.m_buttonCancel.name=PIO Cancel",
+            "PopupItemOK.m_buttonOK.scriptWithMethodToInvoke=PopupItemOK", "PopupItemOK.m_buttonOK.methodToInvoke=OnButtonOK", "PopupItemOK.m_buttonCancel.scriptWithMethodToInvoke=PopupItemOK", "PopupItemOK.m_buttonCancel.methodToInvoke=OnButtonCancel" } },
+        { "Prefab/Popup/Popup Item Sell", new[] { "PopupItemSell", "PopupItemSell.m_buttonSell.name=PITS Sell", "PopupItemSell.m_buttonCancel.name=PITS Cancel", "PopupItemSell.m_buttonX.name=PITS X Cancel",
+            "PopupItemSell.m_slider.m_btnMinus.scriptWithMethodToInvoke=SliderItemCount", "PopupItemSell.m_slider.m_btnMinus.methodToInvoke=OnBtnMinus", "PopupItemSell.m_slider.m_btnPlus.scriptWithMethodToInvoke=SliderItemCount", "PopupItemSell.m_slider.m_btnPlus.methodToInvoke=OnBtnPlus" } },
         { "Prefab/Popup/Popup Item MyBag", new[] { "PopupItemMyBag", "PopupItemMyBag.m_buttonCancel.name=PIMB Cancel", "PopupItemMyBag.m_buttonCancelBottom.name=PIMB Bottom Cancel", "PopupItemMyBag.m_buttonRepair.name=PIMB Repair",
             "PopupItemMyBag.m_buttonWear.name=PIMB Wear", "PopupItemMyBag.m_buttonSell.name=PIMB Sell", "PopupItemMyBag.m_buttonTakeOff.name=PIMB TakeOff", "PopupItemMyBag.m_buttonGift.name=PIMB Gift",
             "PopupItemMyBag.m_buttonMix.name=PIMB Mix", "PopupItemMyBag.m_buttonEnhancing.name=PIMB Enhancing", "PopupItemMyBag.m_buttonBreak.name=PIMB Break", "PopupItemMyBag.m_buttonGacha.name=PIMB Gacha" } },
+        { "Prefab/Popup/Popup Item Gift", new[] { "PopupItemGift", "PopupItemGift.m_buttonGift.name=PIG Gift", "PopupItemGift.m_buttonCancel.name=PIG Cancel", "PopupItemGift.m_buttonX.name=PIG X Cancel",
+            "PopupItemGift.m_slider.m_btnMinus.scriptWithMethodToInvoke=SliderItemCount", "PopupItemGift.m_slider.m_btnMinus.methodToInvoke=OnBtnMinus", "PopupItemGift.m_slider.m_btnPlus.scriptWithMethodToInvoke=SliderItemCount", "PopupItemGift.m_slider.m_btnPlus.methodToInvoke=OnBtnPlus" } },
+        // the item detail in the lucky draw's prize table: its names (the machine routes them)
+        { "Prefab/Popup/Popup Item Detail OK", new[] { "PopupItemDetailOK", "PopupItemDetailOK.m_buttonOK.name=PIDO OK", "PopupItemDetailOK.m_buttonCancel.name=PIDO Cancel" } },
         // My Bag's tabs and list (its rows: ListItem Item Horizon)
         { "Prefab/Pack/Pack MyBag", new[] { "PackMyBag", "PackMyBag.m_list.name=PMB List", "PackMyBag.m_buttonFishConsume.name=PMB FishConsume", "PackMyBag.m_buttonFish.name=PMB Fish",
             "PackMyBag.m_buttonGeneral.name=PMB General", "PackMyBag.m_buttonParts.name=PMB Parts", "PackMyBag.m_buttonTicket.name=PMB Ticket", "PackMyBag.m_buttonClose.name=PMB Close" } },
         { "Prefab/Pack/Pack StoreLevelUp", new[] { "PackStoreLevelUp", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon", "PackStoreLevelUp.m_list.name=PSLU List",
-            "PackStoreLevelUp.m_buttonClose.name=PSLU Close", "PackStoreLevelUp.m_list.m_prefabItem.UIListItemEx.width=600", "PackStoreLevelUp.m_list.m_prefabItem.UIListItemEx.height=100" } },
+            "PackStoreLevelUp.m_buttonClose.name=PSLU Button Close", "PackStoreLevelUp.m_list.m_prefabItem.UIListItemEx.width=600", "PackStoreLevelUp.m_list.m_prefabItem.UIListItemEx.height=100" } },
         { "Prefab/ListItem/ListItem Item Horizon", new[] { "UIListItemEx", "ListItem_ItemHorizon", "UIListItemEx.width=600", "UIListItemEx.height=100",
             "ListItem_ItemHorizon.m_buttonSlotFish.name=PMB Expansion Fish", "ListItem_ItemHorizon.m_buttonSlotFishConsume.name=PMB Expansion FishConsume",
             "ListItem_ItemHorizon.m_buttonSlotGeneral.name=PMB Expansion General", "ListItem_ItemHorizon.m_buttonSlotParts.name=PMB Expansion Parts" } },
@@ -244,11 +292,14 @@ public static class UnityPlayer
             "PackTopMenu.m_buttonStoreS.name=PTM Button Store S", "PackTopMenu.m_buttonAqua.name=PTM Button Aqua" } },
         { "Prefab/Popup/Popup Profile", new[] { "PopupProfile", "PopupProfile.m_buttonOK.name=PP Button OK" } },
         { "Prefab/Popup/Popup NoticeFishing", new[] { "PopupNoticeFishing", "PopupNoticeFishing.m_buttonCelebrate.name=PNF Button Celebrate" } },
+        { "Prefab/Popup/Popup NoticeGame (Popup Basic)", new[] { "PopupNoticeGame", "PopupNoticeGame.m_buttonOK.name=PNG OK", "PopupNoticeGame.m_checkToday.name=PNG Today" } },
+        { "Prefab/Popup/Popup Collect All Fish", new[] { "PopupCollectAllFish", "PopupCollectAllFish.m_btnClose.name=PCAF button Close" } },
         // the quest popup: its tabs and lists call the popup's methods; a quest's popup: its receive and close buttons
         { "Prefab/Popup/Popup Quest", new[] { "PopupQuest", "PopupQuest.m_btnTab1.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_btnTab1.methodToInvoke=OnBtnTab1",
             "PopupQuest.m_btnTab2.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_btnTab2.methodToInvoke=OnBtnTab2", "PopupQuest.m_btnTab3.scriptWithMethodToInvoke=PopupQuest",
             "PopupQuest.m_btnTab3.methodToInvoke=OnBtnTab3", "PopupQuest.m_listCtrlDay.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlDay.methodToInvoke=OnSelectListDay",
             "PopupQuest.m_listCtrlMain.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlMain.methodToInvoke=OnSelectListMain",
+            "Button Close/UIButton", "Button Close/UIButton.scriptWithMethodToInvoke=PopupQuest", "Button Close/UIButton.methodToInvoke=OnBtnClose", "Sub View/Button Previous/UIButton", "Sub View/Button Previous/UIButton.scriptWithMethodToInvoke=PopupQuest", "Sub View/Button Previous/UIButton.methodToInvoke=OnBtnPrevious",
             "PopupQuest.m_listCtrlMainQuest.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlMainQuest.methodToInvoke=OnSelectMainQuestList" } },
         { "Prefab/Popup/Popup Quest Content", new[] { "PopupQuestContent", "PopupQuestContent.m_btnX.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnX.methodToInvoke=OnBtnClose",
             "PopupQuestContent.m_btnOK.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnOK.methodToInvoke=OnBtnOK",
@@ -260,7 +311,8 @@ public static class UnityPlayer
         // the help pages: their Previous, Next, tick and X buttons
         { "Prefab/Popup/Popup Tutorial", new[] { "PopupTutorial", "PopupTutorial.m_btnPrevious.scriptWithMethodToInvoke=PopupTutorial", "PopupTutorial.m_btnPrevious.methodToInvoke=OnBtnPrevious",
             "PopupTutorial.m_btnNext.scriptWithMethodToInvoke=PopupTutorial", "PopupTutorial.m_btnNext.methodToInvoke=OnBtnNext", "PopupTutorial.m_btnCheck.scriptWithMethodToInvoke=PopupTutorial",
-            "PopupTutorial.m_btnCheck.methodToInvoke=OnBtnCheck", "PopupTutorial.m_btnX.scriptWithMethodToInvoke=PopupTutorial", "PopupTutorial.m_btnX.methodToInvoke=OnBtnX" } },
+            "PopupTutorial.m_btnCheck.methodToInvoke=OnBtnCheck", "PopupTutorial.m_btnX.scriptWithMethodToInvoke=PopupTutorial", "PopupTutorial.m_btnX.methodToInvoke=OnBtnX",
+            "PopupTutorial.m_btnX.name=PopupTutorial X", "PopupTutorial.m_btnClose.name=PopupTutorial Close" } },
         { "Prefab/Popup/Popup Basic S", new[] { "PopupBasicS", "PopupBasicS.m_buttonOK.name=PopupBasicS Button OK", "PopupBasicS.m_buttonClose.name=PopupBasicS Close",
             "PopupBasicS.m_buttonLeft.name=PopupBasicS Left", "PopupBasicS.m_buttonRight.name=PopupBasicS Right" } },
         { "Prefab/Popup/Popup Basic M", new[] { "PopupBasicM", "PopupBasicM.m_buttonOK.name=PopupBasicM OK", "PopupBasicM.m_buttonClose.name=PopupBasicM Close",
@@ -292,10 +344,13 @@ public static class UnityPlayer
             "PackSlot.m_slots[0].UIButtonEx.name=Slot 0", "PackSlot.m_slots[1].UIButtonEx.name=Slot 1", "PackSlot.m_slots[2].UIButtonEx.name=Slot 2",
             "PackSlot.m_slots[3].UIButtonEx.name=Slot 3", "PackSlot.m_slots[4].UIButtonEx.name=Slot 4", "PackSlot.m_slots[5].UIButtonEx.name=Slot 5" } },
         // the fishery's controls: the pause popup's exits, the landing's stars and its buttons, the run-away's stars, the reward's OK, the retry popup's buttons
-        { "Prefab/Popup/Popup Pause", new[] { "PopupPause", "PopupPause.m_buttonWorld.name=PPB World", "PopupPause.m_buttonMain.name=PPB Main" } },
+        { "Prefab/Popup/Popup Pause", new[] { "PopupPause", "PopupPause.m_buttonWorld.name=PPB World", "PopupPause.m_buttonMain.name=PPB Main",
+            "PopupPause.m_buttonAqua.name=PPB Aqua", "PopupPause.m_buttonBook.name=PPB Book", "PopupPause.m_buttonFriend.name=PPB Friend", "PopupPause.m_buttonGacha.name=PPB Gacha", "PopupPause.m_buttonAchievement.name=PPB Achievement", "PopupPause.m_buttonRank.name=PPB Rank", "PopupPause.m_buttonClose.name=PRB Close" } },
         { "Prefab/Pack/Pack Landing", new[] { "PackLanding", "PackLanding.m_stars.Length=5",
             "PackLanding.m_buttonFishing.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_buttonFishing.methodToInvoke=OnButtonFishing",
-            "PackLanding.m_buttonReleaseFish.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_buttonReleaseFish.methodToInvoke=OnButtonReleaseFish" } },
+            "PackLanding.m_buttonReleaseFish.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_buttonReleaseFish.methodToInvoke=OnButtonReleaseFish",
+            "PackLanding.m_buttonTouch.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_buttonTouch.methodToInvoke=OnButtonToucn", "PackLanding.m_btnFacebook.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_btnFacebook.methodToInvoke=OnButtonFacebook",
+            "Button Map/UIButtonScaleEx", "Button Map/UIButtonScaleEx.scriptWithMethodToInvoke=PackLanding", "Button Map/UIButtonScaleEx.methodToInvoke=OnButtonMap" } },
         { "Prefab/Pack/Pack Runaway", new[] { "PackRunaway", "PackRunaway.m_stars.Length=5" } },
         { "Prefab/Popup/Popup Landing", new[] { "PopupLanding", "PopupLanding.m_buttonOK.name=PopupLanding Button OK" } },
         { "Prefab/Popup/Popup Retry Fight", new[] { "PopupRetryFight", "PopupRetryFight.m_buttonRetry.name=PRF Button Retry", "PopupRetryFight.m_buttonClose.name=PRF Button Close" } },
