@@ -118,7 +118,8 @@ public static class UnityPlayer
         { "HallOfFameScene", new[] { "HallOfFameScene", "HallOfFameScene.main.rare.buttonMore.scriptWithMethodToInvoke=HallOfFameScene", "HallOfFameScene.main.rare.buttonMore.methodToInvoke=OnButtonMoreRare",
             "HallOfFameScene.main.fish.buttonMore.scriptWithMethodToInvoke=HallOfFameScene", "HallOfFameScene.main.fish.buttonMore.methodToInvoke=OnButtonMoreFish",
             "HallOfFameScene.main.rare.buttonVisitFriend.scriptWithMethodToInvoke=RankInfoMain", "HallOfFameScene.main.rare.buttonVisitFriend.methodToInvoke=OnButtonVisitFriend",
-            "HallOfFameScene.main.fish.buttonVisitFriend.scriptWithMethodToInvoke=RankInfoMain", "HallOfFameScene.main.fish.buttonVisitFriend.methodToInvoke=OnButtonVisitFriend" } },
+            "HallOfFameScene.main.fish.buttonVisitFriend.scriptWithMethodToInvoke=RankInfoMain", "HallOfFameScene.main.fish.buttonVisitFriend.methodToInvoke=OnButtonVisitFriend",
+            "HallOfFameScene.sub.rankPrefab.RankInfoListItem.buttonVisitFriend.scriptWithMethodToInvoke=RankInfoListItem", "HallOfFameScene.sub.rankPrefab.RankInfoListItem.buttonVisitFriend.methodToInvoke=OnButtonVisitFriend", "HallOfFameScene.sub.rankingList.viewableArea=600,400" } },
         // the test scenes: their tanks' FishManager, the model whose animations it plays, the renderer it orders
         { "AquaScene", new[] { "AquaScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true" } },
         { "AquaTestScene", new[] { "AquaTestScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true", "TouchGestureForAqua/TouchGestureForAqua" } },
@@ -233,8 +234,10 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Aquarium FishSet", new[] { "PopupAquariumFishSet", "PopupAquariumFishSet.listFishSet.viewableArea=600,400",
             "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonComplete.scriptWithMethodToInvoke=AquariumFishSetListItem",
             "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonComplete.methodToInvoke=OnButtonComplete",
+            "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonMore.scriptWithMethodToInvoke=AquariumFishSetListItem", "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonMore.methodToInvoke=OnButtonMore",
             "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.width=560", "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.height=120" } },
-        { "Prefab/Popup/Popup Aquarium FishSetMini", new[] { "PopupAquariumFishSetMini", "PopupAquariumFishSetMini.buttonClose.scriptWithMethodToInvoke=PopupAquariumFishSetMini", "PopupAquariumFishSetMini.buttonClose.methodToInvoke=OnButtonClose" } },
+        { "Prefab/Popup/Popup Aquarium FishSetMini", new[] { "PopupAquariumFishSetMini", "PopupAquariumFishSetMini.buttonClose.scriptWithMethodToInvoke=PopupAquariumFishSetMini", "PopupAquariumFishSetMini.buttonClose.methodToInvoke=OnButtonClose",
+            "PopupAquariumFishSetMini.listItemPrefab.AquariumFishSetMiniListItem.buttonMore.scriptWithMethodToInvoke=AquariumFishSetMiniListItem", "PopupAquariumFishSetMini.listItemPrefab.AquariumFishSetMiniListItem.buttonMore.methodToInvoke=OnButtonMore" } },
         { "Prefab/Popup/Popup Aquarium FishSetCollection", new[] { "PopupAquariumFishSetCollection", "Button Close/UIButtonScaleEx", "Button Close/UIButtonScaleEx.scriptWithMethodToInvoke=PopupAquariumFishSetCollection", "Button Close/UIButtonScaleEx.methodToInvoke=OnButtonClose" } },
         // the cash and gold shops' and the stone shop's lists, and the area they show
         { "Prefab/Popup/Popup Cash", new[] { "PopupCash", "PopupCash.m_list.viewableArea=600,400" } },
