@@ -477,7 +477,7 @@ public class AquariumTests : IDisposable
         Assert.True(game.Run(() => set().llProduceSec < 60, 10));   // the claim's refresh: the set starts again
     }
 
-    // Buy a Clownfish in the rare-fish market (picked in the list, then PABF OK), paid in cash, into the aquarium on screen.
+    // Buy a Clownfish in the rare-fish market (its row's Buy, then PABF OK), paid in cash, into the aquarium on screen.
     [Fact]
     public void BuysARareFishWithCash()
     {
@@ -485,7 +485,7 @@ public class AquariumTests : IDisposable
         StoreSteps.Earn(game, 0, 10);
         AquariumScene scene = Open(aquarium);
         long cash = GameGlobal.me.m_userInfo.llCashMoney;
-        UnityPlayer.Tap(RareFish(scene, 4), "Clownfish");
+        UnityPlayer.Tap(RareFish(scene, 4).buttonBuy, "Clownfish's Buy");
         Assert.True(game.Run(() => PopupAquariumBuyFish.IsExist(), 5));
         Assert.Equal(4, PopupAquariumBuyFish.GetInstance().fishType);
         UnityPlayer.Tap(PopupAquariumBuyFish.GetInstance().buttonOK, "OK");

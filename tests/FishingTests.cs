@@ -14,7 +14,7 @@ public class FishingTests : System.IDisposable
     // World map -> spot 103 -> its download -> GamePlayScene; the cast button tapped (its gauge, then the
     // cast) gets the server's fish, the hook is tapped on the bite, the grab tapped over a note wins the fight,
     // and the landing puts the catch in the fish tank and the fishing log with its experience; the landing's
-    // fishing button goes back for a second fish in the same visit.
+    // fishing button goes back for a second fish in the same visit, and the second landing's map button leaves for the world map.
     [Fact]
     public void CastFightsAndLandsAFish()
     {
@@ -38,7 +38,11 @@ public class FishingTests : System.IDisposable
         WorldMapSteps.CastAndHook(game);
         WorldMapSteps.Fight(game);
         Assert.True(game.Run(() => me.lstFishTank.Count == tank + 2, 15));
-        WorldMapSteps.Leave(game);
+        Assert.True(game.Run(() => PackLanding.instance != null && PackLanding.instance.m_buttonFishing.gameObject.activeInHierarchy, 20));
+        WorldMapData.m_lstWorldMapFisheryInfo = new System.Collections.Generic.LinkedList<CYLERIX_FISHING_FisheryInfo>();
+        WorldMapSteps.Tap(game, LobbySteps.Button(PackLanding.instance, "Button Map"), "Map");
+        Assert.True(game.Run(() => WorldMapSteps.OnMap && WorldMapData.m_lstWorldMapFisheryInfo.Count > 0, 30));
+        WorldMapSteps.Lobby(game);
     }
 
     // A big fish that ran away is offered again (PopupRetryFight); its retry (PRF Button Retry) costs cash,
@@ -130,7 +134,7 @@ public class FishingTests : System.IDisposable
     }
 
     // The mistake: the bait in its slot used up (when a player runs out, the cast button is refused with the
-    // can't-cast popup, and the server is asked nothing).
+    // can't-cast popup, and the server is asked nothing). The player leaves by the pause menu's aquarium button.
     [Fact]
     public void CastWithTheBaitUsedUpIsRefused()
     {
@@ -148,7 +152,10 @@ public class FishingTests : System.IDisposable
             Assert.Equal(asked, Asked("GAME_CastingToS"));
         }
         finally { bait.m_item.nRemainCount = had; }
-        WorldMapSteps.Leave(game);
+        WorldMapSteps.Tap(game, PackTopMenu.instance.m_buttonPause, "PTM Button Pause");
+        WorldMapSteps.Tap(game, PopupPause.GetInstance().m_buttonAqua, "PPB Aqua");
+        Assert.True(game.Run(() => Application.loadedLevelName == "AquariumScene" && AquariumScene.Instance != null, 30));
+        WorldMapSteps.Lobby(game);
     }
 
     // World map -> spot 103 -> its download -> GamePlayScene, ready to cast

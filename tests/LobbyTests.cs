@@ -127,7 +127,7 @@ public class LobbyTests : IDisposable
     }
 
     // The quest popup lists the day's quest, whose popup has nothing to claim before it is cleared; the main
-    // tab lists the fisheries' quests, and a fishery's row opens its quests.
+    // tab lists the fisheries' quests, and a fishery's row opens its quests; Previous goes back, the X closes the popup.
     [Fact]
     public void ListsTheDailyAndMainQuests()
     {
@@ -151,7 +151,11 @@ public class LobbyTests : IDisposable
         LobbyScreens.Tap((UIListItem)popup.m_listCtrlMain.GetItem(0));
         var fishery = (_FISHING_QuestProgressInfoGroupbyFisheryPoint)((UIListItem)popup.m_listCtrlMain.GetItem(0)).data;
         Assert.True(game.Run(() => popup.m_listCtrlMainQuest.Count == fishery.lstProgressInfo.Count, 10));
-        PopupQuest.DelInstance();
+        Assert.True(game.Run(() => !WorldMapSteps.Field<bool>(popup, "m_bMainQuestItemAni"), 5));   // its rows come in before Previous answers
+        LobbyScreens.Tap(popup.m_subView.transform.Find("Button Previous").GetComponent<UIButton>());   // back to the fisheries
+        Assert.True(game.Run(() => popup.m_listCtrlMainQuest.Count == 0 && popup.m_mainView.transform.localPosition.x == 0, 5));
+        LobbyScreens.Tap(LobbySteps.Button(popup, "Button Close"));
+        Assert.True(game.Run(() => !PopupQuest.IsExist(), 5));
     }
 
     // AchievementScene loads the player's achievements; a completed one is worn as the title, an
@@ -205,6 +209,8 @@ public class LobbyTests : IDisposable
         LobbyScreens.Tap(row.m_btnMore);
         Assert.True(game.Run(() => scene.m_fishInfo.m_textMaxInfoId.Text == "MarinaLee" && scene.m_fishInfo.m_textMyRanking.Text != "Searching...", 10));
         Assert.Equal("#" + rank, scene.m_fishInfo.m_textMyRanking.Text);
+        LobbyScreens.Tap(LobbySteps.Button(scene.m_fishInfo, "Button Close"));   // back to the fish list
+        Assert.True(game.Run(() => !scene.m_fishInfo.gameObject.activeInHierarchy && scene.m_fishList.gameObject.activeInHierarchy, 5));
         LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);   // back to the collections, and out of the encyclopedia
         LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);
         Assert.True(game.Run(() => LobbyScreens.Find<GameMainScene>() != null, 10));
@@ -333,7 +339,8 @@ public class LobbyTests : IDisposable
         using (var http = new System.Net.Http.HttpClient()) Assert.Equal(GameServer.Game.MarketPage, http.GetStringAsync(market).Result);
     }
 
-    // The hall of fame shows the leaders, offers a visit to the rare-fish leader, and "more" opens the rare-fish ranking.
+    // The hall of fame shows the leaders, offers a visit to the rare-fish leader, and "more" opens the rare-fish ranking,
+    // whose leader's row offers the visit too.
     [Fact]
     public void ShowsTheHallOfFameAndTheRareRanking()
     {
@@ -353,6 +360,11 @@ public class LobbyTests : IDisposable
         Assert.True(game.Run(() => scene.rareData != null, 10));
         Assert.Equal(LobbyScreens.Kim, scene.rareData.vecInfo[0].defaultinfo.llMemberNo);
         Assert.Equal(HallOfFameScene.RankingType.Rare, scene.rankingType);
+        RankInfoListItem leader = null;
+        Assert.True(game.Run(() => (leader = Enumerable.Range(0, scene.sub.rankingList.Count).Select(i => scene.sub.rankingList.GetItem(i) as RankInfoListItem).FirstOrDefault(r => r != null && r.nickname.Text == "CaptainKim")) != null, 10));
+        LobbyScreens.Tap(leader.buttonVisitFriend);
+        Assert.True(game.Run(() => PopupBasicS.IsExist() && PopupBasicS.GetInstance().m_textComment.Text.Contains("CaptainKim"), 10));
+        LobbyScreens.Tap(PopupBasicS.GetInstance().m_buttonRight);
         LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);
         Assert.Equal(HallOfFameScene.RankingType.Main, scene.rankingType);
         LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);

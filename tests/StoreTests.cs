@@ -375,11 +375,18 @@ public class GachaTests : IDisposable
     }
 
     // One draw for gold (Start, then the ball falls in a hole): the price is paid and the prize is in the bag.
+    // Before it, a prize of the machine's table shows its details, which OK closes.
     [Fact]
     public void DrawsOnceForGold()
     {
         StoreSteps.Earn(game, 500, 0);
         GachaScene scene = Open();
+        UIScrollListEx prizes = scene.gachaPlay.gachaTable;
+        Assert.True(game.Run(() => prizes.Count > 0 && WorldMapSteps.Field<bool>(scene.gachaPlay, "buildlist"), 10));
+        UnityPlayer.Tap((UIListItemEx)prizes.GetItem(0), "prize");
+        Assert.True(game.Run(() => PopupItemDetailOK.IsExist(), 5));
+        UnityPlayer.Tap(PopupItemDetailOK.GetInstance().m_buttonOK, "PIDO OK");
+        Assert.True(game.Run(() => !PopupItemDetailOK.IsExist(), 5));
         long gold = GameGlobal.me.MoneyGetGame();
         int items = StoreSteps.Me(game).items.Sum(i => i.nRemainCount);
         UnityPlayer.Tap(scene.gachaPlay.buttonStartMoney, "Start");

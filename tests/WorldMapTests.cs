@@ -172,9 +172,12 @@ public class WorldMapTests
         Assert.Equal("Fishery_103", GameState.selectedFisheryPrefabName);
         Assert.Equal(WorldMapSteps.Weather(103), GameState.m_nWeather);
 
-        // the fishery left by its pause menu's world button: the world map again
+        // the pause menu closed by its X, then the fishery left by its world button: the world map again
         WorldMapSteps.InFishery(game);
         WorldMapData.m_lstWorldMapFisheryInfo = new LinkedList<CYLERIX_FISHING_FisheryInfo>();
+        WorldMapSteps.Tap(game, PackTopMenu.instance.m_buttonPause, "PTM Button Pause");
+        WorldMapSteps.Tap(game, PopupPause.GetInstance().m_buttonClose, "PRB Close");
+        Assert.True(game.Run(() => !PopupPause.IsExist(), 5));
         WorldMapSteps.Tap(game, PackTopMenu.instance.m_buttonPause, "PTM Button Pause");
         WorldMapSteps.Tap(game, PopupPause.GetInstance().m_buttonWorld, "PPB World");
         Assert.True(game.Run(() => WorldMapSteps.OnMap && WorldMapData.m_lstWorldMapFisheryInfo.Count > 0, 30));
