@@ -15,6 +15,7 @@ public static class UnityPlayer
     // The world map: its islands' buttons, the key's, the contest's and the premium balloon's, and a spot card's join (and its join refused for a level too low).
     static readonly string[] WorldMap = {
         "WorldMap/CWorldMapScene",
+        // the unknown cave's and the lucky draw's buttons (held by no field)
         "WorldMap/Button UnknownCave/UIButton", "WorldMap/Button UnknownCave/UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/Button UnknownCave/UIButton.methodToInvoke=OnBtnUnknownCave",
         "WorldMap/Button GaCha/UIButton", "WorldMap/Button GaCha/UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/Button GaCha/UIButton.methodToInvoke=OnBtnGaCha",
         "WorldMap/CWorldMapScene.m_Region1.UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_Region1.UIButton.methodToInvoke=OnBtnRegion1",
@@ -44,6 +45,7 @@ public static class UnityPlayer
             // the HUD's cast, hook and grab buttons
             "GUIManager/GUIManager.m_playUI.m_buttonCasting.scriptWithMethodToInvoke=GUIManager", "GUIManager/GUIManager.m_playUI.m_buttonCasting.methodToInvoke=OnButtonCasting",
             "GUIManager/GUIManager.m_playUI.m_buttonHooking.scriptWithMethodToInvoke=GUIManager", "GUIManager/GUIManager.m_playUI.m_buttonHooking.methodToInvoke=OnButtonHooking",
+            // GUIManager's buttons that no field holds: the pause, the encyclopedia, the quests, the aquarium, releasing the catch, left and right
             "GUIManager/Button Menu/UIButton", "GUIManager/Button Menu/UIButton.scriptWithMethodToInvoke=GUIManager", "GUIManager/Button Menu/UIButton.methodToInvoke=OnButtonMenu",
             "GUIManager/Button Book/UIButton", "GUIManager/Button Book/UIButton.scriptWithMethodToInvoke=GUIManager", "GUIManager/Button Book/UIButton.methodToInvoke=OnButtonBook",
             "GUIManager/Button Quest/UIButton", "GUIManager/Button Quest/UIButton.scriptWithMethodToInvoke=GUIManager", "GUIManager/Button Quest/UIButton.methodToInvoke=OnButtonQuest",
@@ -56,6 +58,7 @@ public static class UnityPlayer
         // the aquarium: its SNS button (a screenshot to share), the fish panel (the one the fish list shows) and its buttons, the fish list's rows (a row picks its fish on release), the rare-fish
         // market (its button and rows), the fish-set badge, the production's Collect, the aquarium list (its button, Buy, Sell and Close) and its pages' slots
         { "AquariumScene", new[] { "AquariumScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true",
+            // the tank's touch gestures (the UI's on/off switch sets their capture mode)
             "TouchGestureForAqua/TouchGestureForAqua",
             "AquariumScene/Button SNS/UIButtonScaleEx", "AquariumScene/Button SNS/UIButtonScaleEx.scriptWithMethodToInvoke=AquariumScene", "AquariumScene/Button SNS/UIButtonScaleEx.methodToInvoke=OnButtonSNS",
             "AquariumScene.fishPanel=FishPanel", "AquariumScene.fishPanel.buttonSell.scriptWithMethodToInvoke=FishPanel", "AquariumScene.fishPanel.buttonSell.methodToInvoke=OnButtonSell",
@@ -65,11 +68,13 @@ public static class UnityPlayer
             "AquariumScene.fishListPanel.listFish.viewableArea=300,500", "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.scriptWithMethodToInvoke=FishListPanel",
             "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.methodToInvoke=OnSelectFish", "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.whenToInvoke=RELEASE",
             "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.width=280", "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.height=80",
+            // the fish list panel's on and off
             "AquariumScene.fishListPanel.buttonOn.scriptWithMethodToInvoke=FishListPanel", "AquariumScene.fishListPanel.buttonOn.methodToInvoke=OnButtonOn",
             "AquariumScene.fishListPanel.buttonOff.scriptWithMethodToInvoke=FishListPanel", "AquariumScene.fishListPanel.buttonOff.methodToInvoke=OnButtonOff",
             "AquariumScene.buttonRareFishMarket.scriptWithMethodToInvoke=AquariumScene", "AquariumScene.buttonRareFishMarket.methodToInvoke=OnButtonRareFishMarket",
             "AquariumScene.rareFishMarket.rareFishList.viewableArea=600,300", "AquariumScene.rareFishMarket.rareFishList.scriptWithMethodToInvoke=RareFishMarket",
             "AquariumScene.rareFishMarket.rareFishList.methodToInvoke=OnSelect",
+            // a market row's Buy selects it in the list as its release does
             "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.buttonBuy.scriptWithMethodToInvoke=RareFishListItem", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.buttonBuy.methodToInvoke=OnButtonBuy",
             "AquariumScene.fishSetPanel.buttonFishSet.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSet.methodToInvoke=OnButtonSet",
             "AquariumScene.fishSetPanel.buttonFishSetComplete.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSetComplete.methodToInvoke=OnButtonSet",
@@ -77,6 +82,7 @@ public static class UnityPlayer
             "AquariumScene.buttonAquariumList.scriptWithMethodToInvoke=AquariumScene", "AquariumScene.buttonAquariumList.methodToInvoke=OnButtonListAquarium",
             "AquariumScene.aquariumList.buttonBuy.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonBuy.methodToInvoke=OnButtonBuy",
             "AquariumScene.aquariumList.buttonSell.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonSell.methodToInvoke=OnButtonSell",
+            // the aquarium list's paging and sort, the UI's on/off switch and the keepnet
             "AquariumScene.aquariumList.buttonPrev.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonPrev.methodToInvoke=OnButtonPrev",
             "AquariumScene.aquariumList.buttonNext.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonNext.methodToInvoke=OnButtonNext",
             "AquariumScene.aquariumList.buttonSort.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonSort.methodToInvoke=OnButtonSort",
@@ -101,6 +107,7 @@ public static class UnityPlayer
             "FishCollectionScene.m_main.m_groupListItemPrefab.ListItem_ItemCollectionGroup.m_btn.methodToInvoke=OnBtnTouched", "FishCollectionScene.m_main.m_groupList.viewableArea=300,600",
             "FishCollectionScene.m_fishList.m_fishList.viewableArea=600,400", "FishCollectionScene.m_main.m_btnShowCollection.scriptWithMethodToInvoke=FishCollectionScene",
             "FishCollectionScene.m_main.m_btnShowCollection.methodToInvoke=OnBtnShowFishList",
+            // the fish info's close and its record holder's visit (held by no field), and the fish's own button
             "FishCollectionScene/Fish Info/Button Close/UIButton", "FishCollectionScene/Fish Info/Button Close/UIButton.scriptWithMethodToInvoke=FishCollectionScene", "FishCollectionScene/Fish Info/Button Close/UIButton.methodToInvoke=OnBtnCloseFishInfo",
             "FishCollectionScene/Fish Info/Button Visit/UIButton", "FishCollectionScene/Fish Info/Button Visit/UIButton.scriptWithMethodToInvoke=CollectionFishInfo", "FishCollectionScene/Fish Info/Button Visit/UIButton.methodToInvoke=OnBtnVisitFriend",
             "FishCollectionScene.m_fishInfo.m_btnFishAnimation.scriptWithMethodToInvoke=CollectionFishInfo", "FishCollectionScene.m_fishInfo.m_btnFishAnimation.methodToInvoke=OnBtnFishBg",
@@ -119,6 +126,7 @@ public static class UnityPlayer
             "HallOfFameScene.main.fish.buttonMore.scriptWithMethodToInvoke=HallOfFameScene", "HallOfFameScene.main.fish.buttonMore.methodToInvoke=OnButtonMoreFish",
             "HallOfFameScene.main.rare.buttonVisitFriend.scriptWithMethodToInvoke=RankInfoMain", "HallOfFameScene.main.rare.buttonVisitFriend.methodToInvoke=OnButtonVisitFriend",
             "HallOfFameScene.main.fish.buttonVisitFriend.scriptWithMethodToInvoke=RankInfoMain", "HallOfFameScene.main.fish.buttonVisitFriend.methodToInvoke=OnButtonVisitFriend",
+            // a ranking's rows: their visit, and the list's view
             "HallOfFameScene.sub.rankPrefab.RankInfoListItem.buttonVisitFriend.scriptWithMethodToInvoke=RankInfoListItem", "HallOfFameScene.sub.rankPrefab.RankInfoListItem.buttonVisitFriend.methodToInvoke=OnButtonVisitFriend", "HallOfFameScene.sub.rankingList.viewableArea=600,400" } },
         // the test scenes: their tanks' FishManager, the model whose animations it plays, the renderer it orders
         { "AquaScene", new[] { "AquaScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true" } },
@@ -128,6 +136,7 @@ public static class UnityPlayer
         // the lucky draw: the machines' list (each machine's button opens its view) and the machine's start buttons
         { "GachaScene", new[] { "GachaScene", "GachaScene.gachaList.gachaItems[0].type=FISHHOOK", "GachaScene.gachaList.gachaItems[0].button.scriptWithMethodToInvoke=GachaList",
             "GachaScene.gachaList.gachaItems[0].button.methodToInvoke=OnButtonFISHHOOK", "GachaScene.gachaPlay.buttonStartMoney.scriptWithMethodToInvoke=GachaPlay",
+            // the other machines' buttons, the parts title and the prize table (a prize opens its details)
             "GachaScene.gachaList.gachaItems.Length=7",
             "GachaScene.gachaList.gachaItems[1].type=ROD", "GachaScene.gachaList.gachaItems[1].button.scriptWithMethodToInvoke=GachaList", "GachaScene.gachaList.gachaItems[1].button.methodToInvoke=OnButtonROD",
             "GachaScene.gachaList.gachaItems[2].type=CLOTHES", "GachaScene.gachaList.gachaItems[2].button.scriptWithMethodToInvoke=GachaList", "GachaScene.gachaList.gachaItems[2].button.methodToInvoke=OnButtonCLOTHES",
@@ -147,6 +156,7 @@ public static class UnityPlayer
             "KeepnetScene.m_buttonRelease.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonRelease.methodToInvoke=OnBtnRelease",
             "KeepnetScene.m_listFish.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_listFish.methodToInvoke=OnListFish" } },
         { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr", "UnderTheSea/Button Close/UIButton", "UnderTheSea/Button Close/UIButton.scriptWithMethodToInvoke=UnderTheSea", "UnderTheSea/Button Close/UIButton.methodToInvoke=OnBtnClose",
+            // the game over's Restart
             "UnderTheSea/Game Over Obj/Button Restart/UIButton", "UnderTheSea/Game Over Obj/Button Restart/UIButton.scriptWithMethodToInvoke=UnderTheSea", "UnderTheSea/Game Over Obj/Button Restart/UIButton.methodToInvoke=OnBtnRestart" } },
     };
 
@@ -202,6 +212,7 @@ public static class UnityPlayer
             "PopupGachaResult.buttonCheckAll.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonCheckAll.methodToInvoke=OnButtonCheckAll",
             "PopupGachaResult.buttonUncheckAll.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonUncheckAll.methodToInvoke=OnButtonUncheckAll",
             "PopupGachaResult.buttonOK.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonOK.methodToInvoke=OnButtonOK",
+            // My Bag (held by no field)
             "Button MyBag/UIButtonScaleEx", "Button MyBag/UIButtonScaleEx.scriptWithMethodToInvoke=PopupGachaResult", "Button MyBag/UIButtonScaleEx.methodToInvoke=OnButtonMyBag",
             "PopupGachaResult.buttonMiniPopup.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonMiniPopup.methodToInvoke=OnButtonMiniPopup" } },
         // the gold and cash shops' list items, three goods each, whose Buy calls its goods' row
@@ -220,6 +231,7 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Keepnet", Scenes["KeepnetScene"].Concat(new[] { "Camera UI/Camera", "KeepnetScene.m_cameraUI=Camera" }).ToArray() },
         { "Prefab/Popup/Popup Aquarium SlotExtend", new[] { "PopupAquariumSlotExtend", "PopupAquariumSlotExtend.buttonOK.name=PASE OK", "PopupAquariumSlotExtend.buttonClose.name=PASE Close" } },
         { "Prefab/Pack/Pack AquariumListSelect", new[] { "PackAquariumListSelect",
+            // its paging, close and sort
             "PackAquariumListSelect.buttonPrev.scriptWithMethodToInvoke=PackAquariumListSelect", "PackAquariumListSelect.buttonPrev.methodToInvoke=OnButtonPrev", "PackAquariumListSelect.buttonNext.scriptWithMethodToInvoke=PackAquariumListSelect", "PackAquariumListSelect.buttonNext.methodToInvoke=OnButtonNext",
             "PackAquariumListSelect.buttonClose.scriptWithMethodToInvoke=PackAquariumListSelect", "PackAquariumListSelect.buttonClose.methodToInvoke=OnButtonClose", "PackAquariumListSelect.buttonSort.scriptWithMethodToInvoke=PackAquariumListSelect", "PackAquariumListSelect.buttonSort.methodToInvoke=OnButtonSort" }.Concat(AquariumPage("PackAquariumListSelect.aquariumListItemContainerPrefab.AquariumListItemContainer")).ToArray() },
         // the aquarium's pop-ups: a fish sold, made the profile fish, bought in the market; the fish sets, whose rows' Complete claims a set's reward
@@ -236,6 +248,7 @@ public static class UnityPlayer
             "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonComplete.methodToInvoke=OnButtonComplete",
             "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonMore.scriptWithMethodToInvoke=AquariumFishSetListItem", "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonMore.methodToInvoke=OnButtonMore",
             "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.width=560", "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.height=120" } },
+        // the small fish-set popup and a set's fish (its rows' More), each closed by its X
         { "Prefab/Popup/Popup Aquarium FishSetMini", new[] { "PopupAquariumFishSetMini", "PopupAquariumFishSetMini.buttonClose.scriptWithMethodToInvoke=PopupAquariumFishSetMini", "PopupAquariumFishSetMini.buttonClose.methodToInvoke=OnButtonClose",
             "PopupAquariumFishSetMini.listItemPrefab.AquariumFishSetMiniListItem.buttonMore.scriptWithMethodToInvoke=AquariumFishSetMiniListItem", "PopupAquariumFishSetMini.listItemPrefab.AquariumFishSetMiniListItem.buttonMore.methodToInvoke=OnButtonMore" } },
         { "Prefab/Popup/Popup Aquarium FishSetCollection", new[] { "PopupAquariumFishSetCollection", "Button Close/UIButtonScaleEx", "Button Close/UIButtonScaleEx.scriptWithMethodToInvoke=PopupAquariumFishSetCollection", "Button Close/UIButtonScaleEx.methodToInvoke=OnButtonClose" } },
@@ -265,10 +278,12 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Item OK", new[] { "PopupItemOK", "PopupItemOK.m_buttonOK.name=PIO OK", "PopupItemOK.m_buttonCancel.name=PIO Cancel",
             "PopupItemOK.m_buttonOK.scriptWithMethodToInvoke=PopupItemOK", "PopupItemOK.m_buttonOK.methodToInvoke=OnButtonOK", "PopupItemOK.m_buttonCancel.scriptWithMethodToInvoke=PopupItemOK", "PopupItemOK.m_buttonCancel.methodToInvoke=OnButtonCancel" } },
         { "Prefab/Popup/Popup Item Sell", new[] { "PopupItemSell", "PopupItemSell.m_buttonSell.name=PITS Sell", "PopupItemSell.m_buttonCancel.name=PITS Cancel", "PopupItemSell.m_buttonX.name=PITS X Cancel",
+            // its count's - and +
             "PopupItemSell.m_slider.m_btnMinus.scriptWithMethodToInvoke=SliderItemCount", "PopupItemSell.m_slider.m_btnMinus.methodToInvoke=OnBtnMinus", "PopupItemSell.m_slider.m_btnPlus.scriptWithMethodToInvoke=SliderItemCount", "PopupItemSell.m_slider.m_btnPlus.methodToInvoke=OnBtnPlus" } },
         { "Prefab/Popup/Popup Item MyBag", new[] { "PopupItemMyBag", "PopupItemMyBag.m_buttonCancel.name=PIMB Cancel", "PopupItemMyBag.m_buttonCancelBottom.name=PIMB Bottom Cancel", "PopupItemMyBag.m_buttonRepair.name=PIMB Repair",
             "PopupItemMyBag.m_buttonWear.name=PIMB Wear", "PopupItemMyBag.m_buttonSell.name=PIMB Sell", "PopupItemMyBag.m_buttonTakeOff.name=PIMB TakeOff", "PopupItemMyBag.m_buttonGift.name=PIMB Gift",
             "PopupItemMyBag.m_buttonMix.name=PIMB Mix", "PopupItemMyBag.m_buttonEnhancing.name=PIMB Enhancing", "PopupItemMyBag.m_buttonBreak.name=PIMB Break", "PopupItemMyBag.m_buttonGacha.name=PIMB Gacha" } },
+        // the item gift popup: its names (My Bag and the gift's sender route them) and its count's - and +
         { "Prefab/Popup/Popup Item Gift", new[] { "PopupItemGift", "PopupItemGift.m_buttonGift.name=PIG Gift", "PopupItemGift.m_buttonCancel.name=PIG Cancel", "PopupItemGift.m_buttonX.name=PIG X Cancel",
             "PopupItemGift.m_slider.m_btnMinus.scriptWithMethodToInvoke=SliderItemCount", "PopupItemGift.m_slider.m_btnMinus.methodToInvoke=OnBtnMinus", "PopupItemGift.m_slider.m_btnPlus.scriptWithMethodToInvoke=SliderItemCount", "PopupItemGift.m_slider.m_btnPlus.methodToInvoke=OnBtnPlus" } },
         // the item detail in the lucky draw's prize table: its names (the machine routes them)
@@ -295,6 +310,7 @@ public static class UnityPlayer
             "PackTopMenu.m_buttonStoreS.name=PTM Button Store S", "PackTopMenu.m_buttonAqua.name=PTM Button Aqua" } },
         { "Prefab/Popup/Popup Profile", new[] { "PopupProfile", "PopupProfile.m_buttonOK.name=PP Button OK" } },
         { "Prefab/Popup/Popup NoticeFishing", new[] { "PopupNoticeFishing", "PopupNoticeFishing.m_buttonCelebrate.name=PNF Button Celebrate" } },
+        // the game notice and the collection's reward: the names their receivers route
         { "Prefab/Popup/Popup NoticeGame (Popup Basic)", new[] { "PopupNoticeGame", "PopupNoticeGame.m_buttonOK.name=PNG OK", "PopupNoticeGame.m_checkToday.name=PNG Today" } },
         { "Prefab/Popup/Popup Collect All Fish", new[] { "PopupCollectAllFish", "PopupCollectAllFish.m_btnClose.name=PCAF button Close" } },
         // the quest popup: its tabs and lists call the popup's methods; a quest's popup: its receive and close buttons
@@ -302,6 +318,7 @@ public static class UnityPlayer
             "PopupQuest.m_btnTab2.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_btnTab2.methodToInvoke=OnBtnTab2", "PopupQuest.m_btnTab3.scriptWithMethodToInvoke=PopupQuest",
             "PopupQuest.m_btnTab3.methodToInvoke=OnBtnTab3", "PopupQuest.m_listCtrlDay.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlDay.methodToInvoke=OnSelectListDay",
             "PopupQuest.m_listCtrlMain.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlMain.methodToInvoke=OnSelectListMain",
+            // its X and the fishery's quests' Previous (held by no field)
             "Button Close/UIButton", "Button Close/UIButton.scriptWithMethodToInvoke=PopupQuest", "Button Close/UIButton.methodToInvoke=OnBtnClose", "Sub View/Button Previous/UIButton", "Sub View/Button Previous/UIButton.scriptWithMethodToInvoke=PopupQuest", "Sub View/Button Previous/UIButton.methodToInvoke=OnBtnPrevious",
             "PopupQuest.m_listCtrlMainQuest.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlMainQuest.methodToInvoke=OnSelectMainQuestList" } },
         { "Prefab/Popup/Popup Quest Content", new[] { "PopupQuestContent", "PopupQuestContent.m_btnX.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnX.methodToInvoke=OnBtnClose",
@@ -348,10 +365,12 @@ public static class UnityPlayer
             "PackSlot.m_slots[3].UIButtonEx.name=Slot 3", "PackSlot.m_slots[4].UIButtonEx.name=Slot 4", "PackSlot.m_slots[5].UIButtonEx.name=Slot 5" } },
         // the fishery's controls: the pause popup's exits, the landing's stars and its buttons, the run-away's stars, the reward's OK, the retry popup's buttons
         { "Prefab/Popup/Popup Pause", new[] { "PopupPause", "PopupPause.m_buttonWorld.name=PPB World", "PopupPause.m_buttonMain.name=PPB Main",
+            // its other exits and its X
             "PopupPause.m_buttonAqua.name=PPB Aqua", "PopupPause.m_buttonBook.name=PPB Book", "PopupPause.m_buttonFriend.name=PPB Friend", "PopupPause.m_buttonGacha.name=PPB Gacha", "PopupPause.m_buttonAchievement.name=PPB Achievement", "PopupPause.m_buttonRank.name=PPB Rank", "PopupPause.m_buttonClose.name=PRB Close" } },
         { "Prefab/Pack/Pack Landing", new[] { "PackLanding", "PackLanding.m_stars.Length=5",
             "PackLanding.m_buttonFishing.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_buttonFishing.methodToInvoke=OnButtonFishing",
             "PackLanding.m_buttonReleaseFish.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_buttonReleaseFish.methodToInvoke=OnButtonReleaseFish",
+            // the item landing's touch, the photo share and the map (held by no field)
             "PackLanding.m_buttonTouch.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_buttonTouch.methodToInvoke=OnButtonToucn", "PackLanding.m_btnFacebook.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_btnFacebook.methodToInvoke=OnButtonFacebook",
             "Button Map/UIButtonScaleEx", "Button Map/UIButtonScaleEx.scriptWithMethodToInvoke=PackLanding", "Button Map/UIButtonScaleEx.methodToInvoke=OnButtonMap" } },
         { "Prefab/Pack/Pack Runaway", new[] { "PackRunaway", "PackRunaway.m_stars.Length=5" } },
