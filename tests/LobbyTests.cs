@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -377,9 +378,12 @@ public class LobbyTests : IDisposable
         Assert.Equal(cheered, GameGlobal.me.m_userInfo.llGameMoney);
     }
 
-    // The level badge of a signed-in player opens the profile with the player's nickname and number.
+    // The level badge of a signed-in player opens the profile with the player's nickname and number. Edit, then Album:
+    // the phone's gallery left with none picked changes nothing; a picture picked there and Complete upload it to the
+    // photo service, which keeps it for the player's number, and the profile downloads it back; Edit, Delete and
+    // Complete empty the slot, and the profile shows the default picture.
     [Fact]
-    public void ShowsTheProfile()
+    public void ShowsTheProfileAndItsPhoto()
     {
         LobbyScreens.Lobby(game);
         Assert.True(Caramel.instance.SignedinAs(Caramel.SNS.Default));
@@ -388,9 +392,83 @@ public class LobbyTests : IDisposable
         PopupProfile profile = LobbyScreens.Find<PopupProfile>();
         Assert.Equal(GameGlobal.me.m_user.nick, profile.m_textNickValue.Text);
         Assert.Equal(GameGlobal.me.m_user._number.ToString(), profile.m_textNumberValue.Text);
+        string kept = Path.Combine(game.server.photoFolder, GameGlobal.me.m_user._number + ".png");
+        Texture2D before = GameGlobal.me.m_photo;
+        bool held = File.Exists(kept);
+
+        LobbyScreens.Tap(profile.m_buttonEdit);
+        LobbyScreens.Tap(profile.m_buttonAlbum);
+        Assert.True(UnityPlayer.Pick(null));
+        game.Run(() => false, 0.2);
+        Assert.True(profile.m_buttonComplete.IsHidden());
+        Assert.Same(before, GameGlobal.me.m_photo);
+        Assert.Equal(held, File.Exists(kept));
+
+        string picture = Path.Combine(Application.persistentDataPath, "gallery.png");
+        File.WriteAllBytes(picture, Convert.FromBase64String(Png64x48));
+        LobbyScreens.Tap(profile.m_buttonAlbum);
+        Assert.True(UnityPlayer.Pick(picture));
+        Assert.True(game.Run(() => !profile.m_buttonComplete.IsHidden(), 2));
+        LobbyScreens.Tap(profile.m_buttonComplete);
+        Assert.True(game.Run(() => GameGlobal.me.m_photo != null && GameGlobal.me.m_photo != before, 10));
+        Assert.Equal(64, GameGlobal.me.m_photo.width);
+        Assert.Equal(48, GameGlobal.me.m_photo.height);
+        Assert.Equal(File.ReadAllBytes(picture), File.ReadAllBytes(kept));
+
+        LobbyScreens.Tap(profile.m_buttonEdit);
+        LobbyScreens.Tap(profile.m_buttonDelete);
+        LobbyScreens.Tap(profile.m_buttonComplete);
+        Assert.True(game.Run(() => GameGlobal.me.m_photo == null, 10));
+        Assert.False(File.Exists(kept));
+        Assert.Same(SceneUtility.GetDefaultPhoto(), profile.m_imageAvatar.renderer.material.mainTexture);
         LobbyScreens.Tap(profile.m_buttonOK);
         Assert.False(PopupProfile.IsExist());
     }
+
+    // A guest (the platform's account not signed in, as the next login tells the game) is asked to sign in: the cash
+    // shop opens PopupLogin instead, which Close shuts, and so does the level badge. Its Login signs in through the
+    // platform, and the game starts again from the logo; the badge then opens the profile.
+    [Fact]
+    public void AGuestSignsInFromTheLevelBadge()
+    {
+        CaramelActivity.SignedIn = false;
+        try
+        {
+            LobbyScreens.Lobby(game);
+            UnityPlayer.Tap(LobbySteps.Button(LobbySteps.Options(game), "POP Button Logout"), "Logout");
+            Assert.True(game.Run(() => Application.loadedLevelName == "LogoRatingScene"));
+            Assert.True(LobbySteps.Download(game));
+            Assert.False(Caramel.instance.SignedinAs(Caramel.SNS.Default));
+
+            UnityPlayer.Tap(MoneyTests.Counter(game).m_buttonCashMoney, "Cash");
+            Assert.True(game.Run(() => PopupLogin.IsExist(), 5));
+            Assert.False(PopupCash.IsExist());
+            LobbyScreens.Tap(LobbyScreens.Find<PopupLogin>().m_buttonClose);
+            Assert.False(PopupLogin.IsExist());
+            LobbyScreens.Back(game);
+
+            Assert.True(UnityPlayer.Tap(PackLevel.instance.m_colliderAvatar, "level badge"));
+            Assert.True(PopupLogin.IsExist());
+            Assert.False(PopupProfile.IsExist());
+            LobbyScreens.Tap(LobbyScreens.Find<PopupLogin>().m_buttonLogin2);
+            Assert.True(game.Run(() => Application.loadedLevelName == "LogoRatingScene", 5));
+            Assert.False(PopupLogin.IsExist());
+            Assert.True(LobbySteps.Download(game));
+            Assert.True(Caramel.instance.SignedinAs(Caramel.SNS.Default));
+            LobbyScreens.Lobby(game);
+            Assert.True(UnityPlayer.Tap(PackLevel.instance.m_colliderAvatar, "level badge"));
+            Assert.True(PopupProfile.IsExist());
+            LobbyScreens.Tap(LobbyScreens.Find<PopupProfile>().m_buttonOK);
+        }
+        finally
+        {
+            CaramelActivity.SignedIn = true;
+            if (!Caramel.instance.SignedinAs(Caramel.SNS.Default)) Caramel.instance.SigninAs(Caramel.SNS.Default);
+        }
+    }
+
+    // a picture of 64 by 48 pixels
+    const string Png64x48 = "iVBORw0KGgoAAAANSUhEUgAAAEAAAAAwCAIAAAAuKetIAAAAQ0lEQVR42u3PQQkAAAgEsItkVKMZyQp+hcEKLNXzWgQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQErhaFwsEPj8XgkQAAAABJRU5ErkJggg==";
 }
 
 // records the replies that reach the screens (placed in the handler list as a popup is)

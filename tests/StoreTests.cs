@@ -438,7 +438,7 @@ public class MoneyTests : IDisposable
     public void Dispose() { CaramelActivity.PurchasesPay = false; StoreSteps.Back(game); }
 
     // The money counter, as the keepnet shows it (the lobby's menu, Keepnet).
-    static PackMoney Counter(GameSession game)
+    internal static PackMoney Counter(GameSession game)
     {
         StoreSteps.Lobby(game);
         UnityPlayer.Tap(PackGameMainTop.instance.m_btnMenu, "Menu");

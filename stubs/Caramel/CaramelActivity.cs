@@ -1,6 +1,7 @@
 // Stand-in for the phone platform of the Caramel SDK: the Java class com/mivanix/caramel/CaramelActivity
-// that CaramelController reaches through AndroidJNI. It signs a local user in, answers the user, friend,
-// photo and record queries from what it holds, keeps a fed picture, leaves purchases unpaid, and shows no native screen.
+// that CaramelController reaches through AndroidJNI. It signs a local user in (or a guest), answers the user, friend,
+// photo and record queries from what it holds, keeps a fed picture, answers the gallery with the picture the player
+// picks, uploads the profile's photo to the photo service, leaves purchases unpaid, and shows no other native screen.
 // Its answers (UnitySendMessage in the real platform) reach the "Caramel Controller" on the next frame.
 using System;
 using System.Collections.Generic;
@@ -15,6 +16,7 @@ public static class CaramelActivity {
     public static string Alias = "local";
     public static string Nick = "Player";
     public static string DeviceId = "desktop-device";
+    // the platform's account is signed in; false makes the player a guest until the player signs in (a test or run sets it)
     public static bool SignedIn = true;
 
     // the sign-in to a social network gives the local user's access token, unless the player cancels it (a test sets this)
@@ -23,11 +25,15 @@ public static class CaramelActivity {
     // purchases stay unpaid; only a test sets this to let one pay
     public static bool PurchasesPay;
 
+    // the phone's gallery, open from nomadGallery until the player picks a picture or leaves it (UnityPlayer.Pick)
+    public static bool GalleryOpen;
+
     static readonly Queue<KeyValuePair<string, string>> _callbacks = new Queue<KeyValuePair<string, string>>();
     static readonly object _lock = new object();
     static bool _registered;
     static string _ticket = string.Empty;
     static int _records;
+    static readonly Queue<string> _photos = new Queue<string>();
 
     public static void Register() {
         if (_registered) return;
@@ -78,21 +84,54 @@ public static class CaramelActivity {
         return kept;
     }
 
+    // the player picks a picture file in the open gallery, or leaves it with none picked (null): the gallery answers
+    // the picture's path, or an empty answer (cancelled); false when no gallery is open
+    public static bool Pick(string picture) {
+        if (!GalleryOpen) return false;
+        GalleryOpen = false;
+        Answer("FinishGallery", picture ?? string.Empty);
+        return true;
+    }
+
+    // the photo service, on the controller's photo address
+    static string PhotoService(CaramelController c) {
+        return "http://" + c.addresses[CaramelController.Address.Photo] + ":" + c.ports[CaramelController.Address.Photo];
+    }
+
+    // a user's photo on the photo service, as its slots name it
+    static string PhotoUrl(long user) {
+        return PhotoService(Caramel.instance.controller) + "/photos/" + user + ".png";
+    }
+
+    // the profile's photo goes to the local user's slot of the photo service, in a form as the feed's picture
+    // ("source"); an empty path sends a form without a picture, which empties the slot
+    static void Upload(string path) {
+        CaramelController c = Caramel.instance.controller;
+        if (c == null) return;
+        WWWForm form = new WWWForm();
+        if (!string.IsNullOrEmpty(path) && System.IO.File.Exists(path))
+            form.AddBinaryData("source", System.IO.File.ReadAllBytes(path), System.IO.Path.GetFileName(path), "image/png");
+        var content = new System.Net.Http.ByteArrayContent(form.data);
+        content.Headers.TryAddWithoutValidation("Content-Type", (string)form.headers["Content-Type"]);
+        string url = PhotoService(c) + c.uris[CaramelController.Address.Photo] + "profiles/" + UserNumber + "/slots?auth=" + _ticket + "&userNo=" + UserNumber;
+        using (var http = new System.Net.Http.HttpClient())
+            http.PostAsync(url, content).Wait();
+    }
+
     static string Hex(int n) { return n.ToString("X"); }
 
     static string Counted(string s) { return Hex(s.Length) + ";" + s + ";"; }
 
     // Sugar login record: '1', separator, no error word, error code 0, ticket, the description (the game's
     // market page, on the launch address), server and LCS unchanged, the photo address as it is, then the
-    // SNS sign-in state and the lock flag
+    // SNS sign-in state (signed in, or a guest: signed out of the default network) and the lock flag
     static string LoginRecord() {
         _ticket = "LOCAL-" + UserNumber.ToString("X");
         CaramelController c = Caramel.instance.controller;
         string market = c == null ? "0;" : Counted("http://" + c.addresses[CaramelController.Address.Launch] + ":" + c.ports[CaramelController.Address.Launch] + "/market");
         string record = "1;;0;" + Counted(_ticket) + market + "0;0;";
-        if (SignedIn && c != null) {
-            string photo = "http://" + c.addresses[CaramelController.Address.Photo] + ":" + c.ports[CaramelController.Address.Photo] + c.uris[CaramelController.Address.Photo];
-            record += Counted(photo) + "00";
+        if (c != null) {
+            record += Counted(PhotoService(c) + c.uris[CaramelController.Address.Photo]) + (SignedIn ? "00" : "G0");
         }
         return record;
     }
@@ -123,9 +162,11 @@ public static class CaramelActivity {
             Answer("FinishNomad", Feed(args[2] as string));
             return null;
         case "nomadGallery":
-            Answer("FinishGallery", string.Empty);
+            GalleryOpen = true;
             return null;
         case "nomadSignin":
+            // a sign-in to the default network signs the platform's account in
+            if (!SigninCancels && Convert.ToInt32(args[0]) == (int)Caramel.SNS.Default) SignedIn = true;
             Answer("FinishSignin", SigninCancels ? "SigninCancelled" : "token-" + UserNumber);
             return null;
         case "nomadPause": {
@@ -149,7 +190,7 @@ public static class CaramelActivity {
                 return v.HasValue ? new long[] { v.Value } : null;
             }
         case "caramelString":
-            return Query((long[])args[0]) as string;
+            return Query((long[])args[0], args[1] as string) as string;
         default:
             // nomadStartup, nomadShutdown, nomadRecord, nomadAchieve, nomadFriend, nomadReport, nomadStatus,
             // nomadPromote, nomadReward, nomadPromotions, caramelMessage, caramelWeb: nothing to show
@@ -158,7 +199,7 @@ public static class CaramelActivity {
     }
 
     // the synchronous queries (keys: CaramelController.Key)
-    static object Query(long[] keys) {
+    static object Query(long[] keys, string value = null) {
         if (keys == null || keys.Length == 0) return null;
         long k0 = keys[0];
         long k1 = keys.Length > 1 ? keys[1] : long.MinValue;
@@ -177,12 +218,19 @@ public static class CaramelActivity {
         case CaramelController.Key.Nick:
             return Nick;
         case CaramelController.Key.Photo:
-            // no photo for the local user; an upload is accepted and kept nowhere
-            return k1 == CaramelController.Key.Continue ? null : string.Empty;
+            // the local user's photo on the photo service; a path given is uploaded there
+            if (k1 == CaramelController.Key.Continue) return PhotoUrl((long)UserNumber);
+            if (value != null) Upload(value);
+            return string.Empty;
         case CaramelController.Key.Genuine:
             return k1 == CaramelController.Key.Continue ? "true" : string.Empty;
         case CaramelController.Key.Photos:
-            return string.Empty;
+            // the photos of the users asked for (their numbers after the network, up to a 0), one an answer, then an empty one
+            if (k1 != CaramelController.Key.Continue) {
+                _photos.Clear();
+                for (int i = 3; i < keys.Length && keys[i] != 0; i++) _photos.Enqueue(PhotoUrl(keys[i]));
+            }
+            return _photos.Count > 0 ? _photos.Dequeue() : string.Empty;
         case CaramelController.Key.Friends:
             if (k1 != CaramelController.Key.Continue) return string.Empty;
             if (k2 == CaramelController.Key.User) return -1L;

@@ -1,5 +1,5 @@
 // Stand-in for the game's server: the XLO lobby server on 127.0.0.1 (TCP, the frames of stubs/Caramel/XLO/Wire.cs)
-// and the HTTP services the Caramel Controller calls (LCS last lobby, Update files, Photo slots, Bug reports, the market page).
+// and the HTTP services the Caramel Controller calls (LCS last lobby, Update files, Photo slots and their upload, Bug reports, the market page).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -238,6 +238,14 @@ public class Server
 		{
 			string no = path.Split('/')[path.Split('/').Length - 2];
 			string file = Path.Combine(photoFolder, no + ".png");
+			if (c.Request.HttpMethod == "POST")
+			{
+				// the profile's photo upload: the form's picture ("source") is kept as the user's photo; a form without one empties the slot
+				byte[] picture = FormFile(raw.ToArray(), c.Request.ContentType, "source");
+				Directory.CreateDirectory(photoFolder);
+				if (picture != null) File.WriteAllBytes(file, picture);
+				else File.Delete(file);
+			}
 			answer = Encoding.UTF8.GetBytes(File.Exists(file)
 				? "{\"slotNo\":1,\"photoUrl\":\"http://127.0.0.1:" + HttpPort + "/photos/" + no + ".png\"}"
 				: "{\"slotNo\":0}");
@@ -255,13 +263,12 @@ public class Server
 		else if (c.Request.HttpMethod == "POST" && path == "/me/photos")
 		{
 			// the social network's photo post: the form's picture ("source") is kept with the photos
-			string form = Encoding.Latin1.GetString(raw.ToArray()), boundary = "--" + c.Request.ContentType.Substring(c.Request.ContentType.IndexOf("boundary=") + 9);
-			int part = form.IndexOf("name=\"source\""), start = part < 0 ? -1 : form.IndexOf("\r\n\r\n", part) + 4;
-			if (start >= 4)
+			byte[] picture = FormFile(raw.ToArray(), c.Request.ContentType, "source");
+			if (picture != null)
 			{
 				Directory.CreateDirectory(photoFolder);
 				string kept = "feed-" + DateTime.Now.Ticks + ".png";
-				File.WriteAllBytes(Path.Combine(photoFolder, kept), Encoding.Latin1.GetBytes(form.Substring(start, form.IndexOf("\r\n" + boundary, start) - start)));
+				File.WriteAllBytes(Path.Combine(photoFolder, kept), picture);
 				lock (Feeds) Feeds.Add(kept);
 				answer = Encoding.UTF8.GetBytes("{\"id\":\"" + kept + "\"}");
 			}
@@ -290,6 +297,16 @@ public class Server
 		}
 		c.Response.ContentLength64 = answer.Length;
 		c.Response.OutputStream.Write(answer, 0, answer.Length);
+	}
+
+	// the file of a multipart form's part of that name, or null
+	static byte[] FormFile(byte[] raw, string contentType, string name)
+	{
+		int at = contentType == null ? -1 : contentType.IndexOf("boundary=");
+		if (at < 0) return null;
+		string form = Encoding.Latin1.GetString(raw), boundary = "--" + contentType.Substring(at + 9);
+		int part = form.IndexOf("name=\"" + name + "\""), start = part < 0 ? -1 : form.IndexOf("\r\n\r\n", part) + 4;
+		return start < 4 ? null : Encoding.Latin1.GetBytes(form.Substring(start, form.IndexOf("\r\n" + boundary, start) - start));
 	}
 
 	static byte[] ReadFile(string folder, string name)

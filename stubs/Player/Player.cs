@@ -398,6 +398,13 @@ public static class UnityPlayer
         keyboard.done = true;
     }
 
+    // The player picks a picture (a PNG file) in the phone's gallery, or leaves it with none picked (null).
+    public static bool Pick(string picture)
+    {
+        Console.WriteLine("[player] picks " + (picture ?? "nothing"));
+        return CaramelActivity.Pick(picture);
+    }
+
     // A tap on a control that looks for itself under the finger (a ray from its camera): the finger
     // rests on it until it has seen the press, then is lifted, and the control fires on the release.
     public static bool Tap(UIBoxCollider box, string label)
@@ -432,7 +439,7 @@ public static class UnityPlayer
 
     static int Port(string hostAndPort) { return int.Parse(hostAndPort.Substring(hostAndPort.LastIndexOf(':') + 1)); }
 
-    // Player [scene] [--seconds N] [--settings FILE] [--no-server]
+    // Player [scene] [--seconds N] [--settings FILE] [--no-server] [--guest]
     public static int Main(string[] args)
     {
         string scene = FirstScene, settingsPath = Path.Combine(AppContext.BaseDirectory, "player.settings");
@@ -442,6 +449,7 @@ public static class UnityPlayer
             if (args[i] == "--seconds") seconds = double.Parse(args[++i]);
             else if (args[i] == "--settings") settingsPath = args[++i];
             else if (args[i] == "--no-server") server = false;
+            else if (args[i] == "--guest") CaramelActivity.SignedIn = false;
             else scene = args[i];
         }
         var settings = ReadSettings(settingsPath);
