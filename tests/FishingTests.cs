@@ -129,6 +129,39 @@ public class FishingTests : System.IDisposable
         WorldMapSteps.Leave(game);
     }
 
+    // The fishery's top menu opens the keepnet over the fishery: the fish just landed is sold there (its row,
+    // Sell, then Sell in its popup) for its price, and the keepnet's close goes back to the fishery's ready.
+    [Fact]
+    public void SellsAFishFromTheKeepnetInTheFishery()
+    {
+        EnterSpot103();
+        _FISHING_UserInfo me = GameGlobal.me.m_userInfo;
+        int tank = me.lstFishTank.Count;
+        WorldMapSteps.CastAndHook(game);
+        WorldMapSteps.Fight(game);
+        Assert.True(game.Run(() => me.lstFishTank.Count == tank + 1 && PackLanding.instance != null, 20));
+        WorldMapSteps.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");
+        _FishTankFishInfo landed = me.lstFishTank.Last.Value;
+        long gold = me.llGameMoney;
+
+        WorldMapSteps.Tap(game, PackTopMenu.instance.m_buttonKeepnet, "PTM Button Keepnet");
+        KeepnetScene keepnet = null;
+        UIListItemEx row = null;
+        Assert.True(game.Run(() => KeepnetScene.IsExist() && (keepnet = KeepnetScene.GetInstance()).m_myOneDay != null
+            && (row = Enumerable.Range(0, keepnet.m_listFish.Count).Select(i => keepnet.m_listFish.GetItem(i) as UIListItemEx).FirstOrDefault(r => r?.data is _FishTankFishInfo f && f.llFishSeq == landed.llFishSeq)) != null, 10));
+        WorldMapSteps.Tap(game, row, "fish " + landed.llFishSeq);
+        WorldMapSteps.Tap(game, keepnet.m_buttonSell, "Sell");
+        Assert.True(game.Run(() => PopupSellFish.IsExist(), 5));
+        WorldMapSteps.Tap(game, PopupSellFish.GetInstance().m_buttonSell, "Sell");
+        Assert.True(game.Run(() => !me.lstFishTank.Any(f => f.llFishSeq == landed.llFishSeq) && me.llGameMoney > gold, 10));
+        Assert.DoesNotContain(LobbyScreens.Me(game).info.lstFishTank, f => f.llFishSeq == landed.llFishSeq);
+        Assert.Equal(LobbyScreens.Me(game).info.llGameMoney, me.llGameMoney);
+
+        WorldMapSteps.Tap(game, PackTopMenu.instance.m_buttonClose, "PTM Button Close");
+        Assert.True(game.Run(() => !KeepnetScene.IsExist() && GUIManager.GetInstance().GetState() == eGUIState.eReady, 10));
+        WorldMapSteps.Leave(game);
+    }
+
     // The mistake: the bait in its slot used up (when a player runs out, the cast button is refused with the
     // can't-cast popup, and the server is asked nothing).
     [Fact]
