@@ -232,6 +232,59 @@ public class LobbyTests : IDisposable
         Assert.True(game.Run(() => scene.m_mailList.Count == 0, 10));
     }
 
+    // A mail to a friend: the mailbox's "Send Mail", CaptainKim's row in the friend list, the message typed,
+    // Send; Send with no friend or no message is refused. CaptainKim's own mail is answered by Reply the
+    // same way. Each mail is then held for CaptainKim on the server, and listed in the sent mails.
+    [Fact]
+    public void WritesAndAnswersAFriendsMail()
+    {
+        LobbyScreens.Lobby(game);
+        GameServer.Game server = game.server.game;
+        GameServer.Member me = LobbyScreens.Me(game);
+        lock (server) { me.friends.Add(LobbyScreens.Kim); server.Find(LobbyScreens.Kim).friends.Add(me.no); }
+        if (!BuddyData.Buddy_IsExist(LobbyScreens.Kim)) { PlayerLoop.Reset(); game.Ready(); }   // the friend list comes at the start
+        lock (server) typeof(GameServer.Game).GetMethod("MailItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .Invoke(server, new object[] { LobbyScreens.Kim, me, "Fancy a trip to the beach?", 0L, 0 });
+        var mails = WorldMapSteps.Field<List<GameServer.Game.Mail>>(server, "_mails");
+        var keyboard = typeof(UIManager).GetField("keyboard", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        MailBoxScene scene = LobbyScreens.Open<MailBoxScene>(game, t => t.m_btnMail);
+        MailWriteView write = scene.mailWriteView;
+
+        LobbyScreens.Tap(scene.m_btnSend);
+        MailFriendListItem kim = null;
+        Assert.True(game.Run(() => (kim = Enumerable.Range(0, write.friendList.Count).Select(i => write.friendList.GetItem(i) as MailFriendListItem)
+            .FirstOrDefault(r => r != null && r.m_data.m_user._number == (ulong)LobbyScreens.Kim)) != null, 10));
+        LobbyScreens.Tap(write.buttonSend);
+        Assert.True(game.Run(() => MiniPopup.GetInstance().m_text.Text == "Select a friend to send mail to.", 2));
+        LobbyScreens.Tap(kim.buttonSelect);
+        Assert.True(game.Run(() => kim.buttonSelect.StateName == "Check" && write.receiverName.Text == "CaptainKim", 2));
+        LobbyScreens.Tap(write.buttonSend);
+        Assert.True(game.Run(() => MiniPopup.GetInstance().m_text.Text == "Enter a message.", 2));
+        LobbyScreens.Tap(write.inputMessage);
+        UnityPlayer.Type((TouchScreenKeyboard)keyboard.GetValue(UIManager.instance), "See you at the beach");
+        LobbyScreens.Tap(write.buttonSend);
+        Assert.True(game.Run(() => { lock (server) return mails.Any(m => m.from == me.no && m.to == LobbyScreens.Kim && m.text == "See you at the beach"); }, 10));
+        Assert.True(game.Run(() => MiniPopup.GetInstance().m_text.Text == "Mail sent." && !PopupLoading.IsExist(), 10));
+
+        MailListItem fromKim = null;
+        Assert.True(game.Run(() => (fromKim = Enumerable.Range(0, scene.m_mailList.Count).Select(i => scene.m_mailList.GetItem(i) as MailListItem)
+            .FirstOrDefault(r => r != null && r.mailData.llOpponentMemberNo == LobbyScreens.Kim)) != null, 10));
+        LobbyScreens.Tap(fromKim.buttonRead);
+        Assert.True(game.Run(() => scene.mailReadView.message.Text == "Fancy a trip to the beach?", 2));
+        LobbyScreens.Tap(scene.mailReadView.buttonReply);
+        Assert.True(game.Run(() => write.gameObject.active && write.receiverName.Text == "CaptainKim", 2));
+        LobbyScreens.Tap(write.inputMessage);
+        UnityPlayer.Type((TouchScreenKeyboard)keyboard.GetValue(UIManager.instance), "On my way");
+        LobbyScreens.Tap(write.buttonSend);
+        Assert.True(game.Run(() => { lock (server) return mails.Any(m => m.from == me.no && m.to == LobbyScreens.Kim && m.text == "On my way"); }, 10));
+
+        // the sent mails: no row shows a check box or Get Item
+        LobbyScreens.Tap(scene.m_btnChangeListMode);
+        Assert.True(game.Run(() => scene.m_mailListType == MAIL_LIST_TYPE.SENT && scene.m_mailList.Count >= 2 && !PopupLoading.IsExist(), 10));
+        Assert.All(Enumerable.Range(0, scene.m_mailList.Count).Select(i => (MailListItem)scene.m_mailList.GetItem(i)), r => Assert.True(r.buttonCheck.IsHidden() && r.buttonGetItem.IsHidden()));
+        LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);
+    }
+
     // The friends pack opens on the recommendations (the resident anglers); a nickname search nobody
     // answers says so; a search by member number finds CaptainKim, who is added and then comes in the friend list.
     [Fact]

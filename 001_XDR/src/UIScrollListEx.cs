@@ -53,6 +53,11 @@ public class UIScrollListEx : UIScrollList
 	
 	protected new IUIListObjectEx selectedItem;
 	
+	/// <summary>
+	/// The items ClipItems hid: only these are shown again, so the controls an item hid itself stay hidden.
+	/// </summary>
+	HashSet<IUIListObjectEx> clipHidden = new HashSet<IUIListObjectEx>();
+	
 	protected float scrollDelta;
 	protected bool noTouch = true;
 	
@@ -411,9 +416,11 @@ public class UIScrollListEx : UIScrollList
 				if (endEdge >= half || startEdge <= -half)
 				{
 					item.Hide(true);
+					clipHidden.Add(item);
 					continue;
 				}
-				item.Hide(false);
+				if (clipHidden.Remove(item))
+					item.Hide(false);
 				ClipItem(item, startEdge > half || endEdge < -half);
 			}
 			else
@@ -423,9 +430,11 @@ public class UIScrollListEx : UIScrollList
 				if (startEdge >= half || endEdge <= -half)
 				{
 					item.Hide(true);
+					clipHidden.Add(item);
 					continue;
 				}
-				item.Hide(false);
+				if (clipHidden.Remove(item))
+					item.Hide(false);
 				ClipItem(item, startEdge < -half || endEdge > half);
 			}
 		}

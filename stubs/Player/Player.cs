@@ -76,7 +76,11 @@ public static class UnityPlayer
             "MailBoxScene.m_btnCombo3.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnCombo3.methodToInvoke=OnBtnCombo3",
             "MailBoxScene.m_btnChangeListMode.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnChangeListMode.methodToInvoke=OnBtnChangeListMode",
             "MailBoxScene.m_btnSend.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnSend.methodToInvoke=OnButtonSend",
-            "MailBoxScene.m_topCenterObj.transform.localPosition=0,320,0", "MailBoxScene.m_mailList.viewableArea=600,400" } },
+            "MailBoxScene.m_topCenterObj.transform.localPosition=0,320,0", "MailBoxScene.m_mailList.viewableArea=600,400",
+            // the write view's friend list: its row prefab (a friend's row: its select toggle, unchecked at first, spans the row, 600 by 100) and its view
+            "MailBoxScene/Mail Write View/Friend List/Prefab Item/MailFriendListItem", "MailBoxScene.mailWriteView.friendList.viewableArea=600,400",
+            "MailBoxScene.mailWriteView.friendList.m_prefabItem.MailFriendListItem.buttonSelect.width=600", "MailBoxScene.mailWriteView.friendList.m_prefabItem.MailFriendListItem.buttonSelect.height=100",
+            "MailBoxScene.mailWriteView.friendList.m_prefabItem.MailFriendListItem.buttonSelect.states[0].name=Uncheck" } },
         // the encyclopedia: a collection's row, "View Collection" and each fish's "more" in the fish list's rows
         { "FishCollectionScene", new[] { "FishCollectionScene", "FishCollectionScene.m_main.m_groupListItemPrefab.ListItem_ItemCollectionGroup.m_btn.scriptWithMethodToInvoke=ListItem_ItemCollectionGroup",
             "FishCollectionScene.m_main.m_groupListItemPrefab.ListItem_ItemCollectionGroup.m_btn.methodToInvoke=OnBtnTouched", "FishCollectionScene.m_main.m_groupList.viewableArea=300,600",
