@@ -155,7 +155,7 @@ public class LobbyTests : IDisposable
     }
 
     // AchievementScene loads the player's achievements; a completed one is worn as the title, an
-    // unfinished one cannot be chosen.
+    // unfinished one cannot be chosen. The second world's tab lists that world's achievement.
     [Fact]
     public void WearsACompletedAchievementAsTitle()
     {
@@ -171,6 +171,9 @@ public class LobbyTests : IDisposable
         LobbyScreens.Tap(done.buttonOnOff);
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.nSelectedAchieveId == done.mast.nId, 10));
         Assert.Equal(done.mast.nId, LobbyScreens.Me(game).info.nSelectedAchieveId);
+
+        LobbyScreens.Tap(scene.buttonWorld2);   // the second world's tab lists its own achievement
+        Assert.True(game.Run(() => scene.listAchievements.Count == 1 && ((AchievementListItem)scene.listAchievements.GetItem(0)).mast.nWorld == 2, 5));
         LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);
         Assert.True(game.Run(() => LobbyScreens.Find<GameMainScene>() != null, 10));
     }
