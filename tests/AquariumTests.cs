@@ -334,7 +334,7 @@ public class AquariumTests : IDisposable
         finally { StoreSteps.Earn(game, gold, 0); AquariumSteps.CloseShops(); }
     }
 
-    // A fish sold (its row, Sell, OK), one made the profile fish (Set, Set), one released for bait (Release, Release).
+    // A fish sold (its row, Sell, OK), one made the profile fish (Set, Set) and then another in its place, one released for bait (Release, Release).
     [Fact]
     public void SellsReleasesAndFavoursFish()
     {
@@ -350,11 +350,14 @@ public class AquariumTests : IDisposable
         Assert.True(game.Run(() => GameGlobal.me.GetAquariumFish(aquarium, sold) == null, 10));
         Assert.True(GameGlobal.me.m_userInfo.llGameMoney >= gold + 101);
 
-        Select(scene, favourite);
-        UnityPlayer.Tap(scene.fishPanel.buttonSetDelegate, "Set");
-        Assert.True(game.Run(() => PopupAquariumSetCancel.IsExist(), 5));
-        UnityPlayer.Tap(PopupAquariumSetCancel.GetInstance().buttonSet, "Set");
-        Assert.True(game.Run(() => GameGlobal.me.m_userInfo.llFishSeq == favourite, 10));
+        foreach (long fish in new[] { released, favourite })   // a profile fish, then a second one in its place
+        {
+            Select(scene, fish);
+            UnityPlayer.Tap(scene.fishPanel.buttonSetDelegate, "Set");
+            Assert.True(game.Run(() => PopupAquariumSetCancel.IsExist(), 5));
+            UnityPlayer.Tap(PopupAquariumSetCancel.GetInstance().buttonSet, "Set");
+            Assert.True(game.Run(() => GameGlobal.me.m_userInfo.llFishSeq == fish, 10));
+        }
         Assert.Equal(2, GameGlobal.me.m_userInfo.nFishType);
 
         Select(scene, released);

@@ -327,14 +327,24 @@ public class LobbyTests : IDisposable
     }
 
     // Both resident anglers are friends and both show in the friend list; visiting the second opens
-    // their home in buddy mode; their aquarium gives the day's visit gold; "Close" brings the player home.
+    // their home in buddy mode, with the profile fish they keep in their aquarium; their aquarium gives the
+    // day's visit gold; "Close" brings the player home.
     [Fact]
     public void VisitsAFriendAndTheirAquarium()
     {
         LobbyScreens.Lobby(game);
         GameServer.Game server = game.server.game;
         GameServer.Member me = LobbyScreens.Me(game);
-        lock (server) foreach (long no in new[] { LobbyScreens.Kim, LobbyScreens.Marina }) { me.friends.Add(no); server.Find(no).friends.Add(me.no); }
+        lock (server) foreach (long no in new[] { LobbyScreens.Kim, LobbyScreens.Marina })
+        {
+            GameServer.Member f = server.Find(no);
+            me.friends.Add(no);
+            f.friends.Add(me.no);
+            var aquarium = f.info.listAquarium.First.Value.lstAquariumFishInfo;
+            if (aquarium.Count == 0) aquarium.AddLast(new _FishTankFishInfo { llFishSeq = ++f.seq, fishInfo = f.info.lstFishTank.First.Value.fishInfo });
+            f.info.llFishSeq = aquarium.First.Value.llFishSeq;
+            f.info.nFishType = aquarium.First.Value.fishInfo.nFishType;
+        }
         PlayerLoop.Reset();   // the friend list comes at the start
         game.Ready();
         WorldMapSteps.Downloader(game);   // the aquarium's art comes with the update download, as after the logo scene
@@ -348,6 +358,7 @@ public class LobbyTests : IDisposable
         ulong friend = second.m_user._number;
         LobbyScreens.Tap(second.m_buttonVisit);
         Assert.True(game.Run(() => GameGlobal.BuddyModeCheck() && GameGlobal.buddy.m_user._number == friend && PackBuddyHome.IsExist() && PackSlot.IsExist(), 10));
+        Assert.NotNull(WorldMapSteps.Field<GameObject>(PackBuddyHome.instance, "m_fishObject"));
 
         long gold = GameGlobal.me.m_userInfo.llGameMoney;
         LobbyScreens.Tap(PackBuddyHome.instance.m_buttonAqua);
