@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -159,7 +160,7 @@ public class LobbyTests : IDisposable
     }
 
     // AchievementScene loads the player's achievements; a completed one is worn as the title, an
-    // unfinished one cannot be chosen.
+    // unfinished one cannot be chosen. The second world's tab lists that world's achievement.
     [Fact]
     public void WearsACompletedAchievementAsTitle()
     {
@@ -175,6 +176,9 @@ public class LobbyTests : IDisposable
         LobbyScreens.Tap(done.buttonOnOff);
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.nSelectedAchieveId == done.mast.nId, 10));
         Assert.Equal(done.mast.nId, LobbyScreens.Me(game).info.nSelectedAchieveId);
+
+        LobbyScreens.Tap(scene.buttonWorld2);   // the second world's tab lists its own achievement
+        Assert.True(game.Run(() => scene.listAchievements.Count == 1 && ((AchievementListItem)scene.listAchievements.GetItem(0)).mast.nWorld == 2, 5));
         LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);
         Assert.True(game.Run(() => LobbyScreens.Find<GameMainScene>() != null, 10));
     }
@@ -238,6 +242,59 @@ public class LobbyTests : IDisposable
         Assert.True(game.Run(() => scene.m_mailList.Count == 0, 10));
     }
 
+    // A mail to a friend: the mailbox's "Send Mail", CaptainKim's row in the friend list, the message typed,
+    // Send; Send with no friend or no message is refused. CaptainKim's own mail is answered by Reply the
+    // same way. Each mail is then held for CaptainKim on the server, and listed in the sent mails.
+    [Fact]
+    public void WritesAndAnswersAFriendsMail()
+    {
+        LobbyScreens.Lobby(game);
+        GameServer.Game server = game.server.game;
+        GameServer.Member me = LobbyScreens.Me(game);
+        lock (server) { me.friends.Add(LobbyScreens.Kim); server.Find(LobbyScreens.Kim).friends.Add(me.no); }
+        if (!BuddyData.Buddy_IsExist(LobbyScreens.Kim)) { PlayerLoop.Reset(); game.Ready(); }   // the friend list comes at the start
+        lock (server) typeof(GameServer.Game).GetMethod("MailItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .Invoke(server, new object[] { LobbyScreens.Kim, me, "Fancy a trip to the beach?", 0L, 0 });
+        var mails = WorldMapSteps.Field<List<GameServer.Game.Mail>>(server, "_mails");
+        var keyboard = typeof(UIManager).GetField("keyboard", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        MailBoxScene scene = LobbyScreens.Open<MailBoxScene>(game, t => t.m_btnMail);
+        MailWriteView write = scene.mailWriteView;
+
+        LobbyScreens.Tap(scene.m_btnSend);
+        MailFriendListItem kim = null;
+        Assert.True(game.Run(() => (kim = Enumerable.Range(0, write.friendList.Count).Select(i => write.friendList.GetItem(i) as MailFriendListItem)
+            .FirstOrDefault(r => r != null && r.m_data.m_user._number == (ulong)LobbyScreens.Kim)) != null, 10));
+        LobbyScreens.Tap(write.buttonSend);
+        Assert.True(game.Run(() => MiniPopup.GetInstance().m_text.Text == "Select a friend to send mail to.", 2));
+        LobbyScreens.Tap(kim.buttonSelect);
+        Assert.True(game.Run(() => kim.buttonSelect.StateName == "Check" && write.receiverName.Text == "CaptainKim", 2));
+        LobbyScreens.Tap(write.buttonSend);
+        Assert.True(game.Run(() => MiniPopup.GetInstance().m_text.Text == "Enter a message.", 2));
+        LobbyScreens.Tap(write.inputMessage);
+        UnityPlayer.Type((TouchScreenKeyboard)keyboard.GetValue(UIManager.instance), "See you at the beach");
+        LobbyScreens.Tap(write.buttonSend);
+        Assert.True(game.Run(() => { lock (server) return mails.Any(m => m.from == me.no && m.to == LobbyScreens.Kim && m.text == "See you at the beach"); }, 10));
+        Assert.True(game.Run(() => MiniPopup.GetInstance().m_text.Text == "Mail sent." && !PopupLoading.IsExist(), 10));
+
+        MailListItem fromKim = null;
+        Assert.True(game.Run(() => (fromKim = Enumerable.Range(0, scene.m_mailList.Count).Select(i => scene.m_mailList.GetItem(i) as MailListItem)
+            .FirstOrDefault(r => r != null && r.mailData.llOpponentMemberNo == LobbyScreens.Kim)) != null, 10));
+        LobbyScreens.Tap(fromKim.buttonRead);
+        Assert.True(game.Run(() => scene.mailReadView.message.Text == "Fancy a trip to the beach?", 2));
+        LobbyScreens.Tap(scene.mailReadView.buttonReply);
+        Assert.True(game.Run(() => write.gameObject.active && write.receiverName.Text == "CaptainKim", 2));
+        LobbyScreens.Tap(write.inputMessage);
+        UnityPlayer.Type((TouchScreenKeyboard)keyboard.GetValue(UIManager.instance), "On my way");
+        LobbyScreens.Tap(write.buttonSend);
+        Assert.True(game.Run(() => { lock (server) return mails.Any(m => m.from == me.no && m.to == LobbyScreens.Kim && m.text == "On my way"); }, 10));
+
+        // the sent mails: no row shows a check box or Get Item
+        LobbyScreens.Tap(scene.m_btnChangeListMode);
+        Assert.True(game.Run(() => scene.m_mailListType == MAIL_LIST_TYPE.SENT && scene.m_mailList.Count >= 2 && !PopupLoading.IsExist(), 10));
+        Assert.All(Enumerable.Range(0, scene.m_mailList.Count).Select(i => (MailListItem)scene.m_mailList.GetItem(i)), r => Assert.True(r.buttonCheck.IsHidden() && r.buttonGetItem.IsHidden()));
+        LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);
+    }
+
     // The friends pack opens on the recommendations (the resident anglers); a nickname search nobody
     // answers says so; a search by member number finds CaptainKim, who is added and then comes in the friend list.
     [Fact]
@@ -277,14 +334,24 @@ public class LobbyTests : IDisposable
     }
 
     // Both resident anglers are friends and both show in the friend list; visiting the second opens
-    // their home in buddy mode; their aquarium gives the day's visit gold; "Close" brings the player home.
+    // their home in buddy mode, with the profile fish they keep in their aquarium; their aquarium gives the
+    // day's visit gold; "Close" brings the player home.
     [Fact]
     public void VisitsAFriendAndTheirAquarium()
     {
         LobbyScreens.Lobby(game);
         GameServer.Game server = game.server.game;
         GameServer.Member me = LobbyScreens.Me(game);
-        lock (server) foreach (long no in new[] { LobbyScreens.Kim, LobbyScreens.Marina }) { me.friends.Add(no); server.Find(no).friends.Add(me.no); }
+        lock (server) foreach (long no in new[] { LobbyScreens.Kim, LobbyScreens.Marina })
+        {
+            GameServer.Member f = server.Find(no);
+            me.friends.Add(no);
+            f.friends.Add(me.no);
+            var aquarium = f.info.listAquarium.First.Value.lstAquariumFishInfo;
+            if (aquarium.Count == 0) aquarium.AddLast(new _FishTankFishInfo { llFishSeq = ++f.seq, fishInfo = f.info.lstFishTank.First.Value.fishInfo });
+            f.info.llFishSeq = aquarium.First.Value.llFishSeq;
+            f.info.nFishType = aquarium.First.Value.fishInfo.nFishType;
+        }
         PlayerLoop.Reset();   // the friend list comes at the start
         game.Ready();
         WorldMapSteps.Downloader(game);   // the aquarium's art comes with the update download, as after the logo scene
@@ -298,6 +365,7 @@ public class LobbyTests : IDisposable
         ulong friend = second.m_user._number;
         LobbyScreens.Tap(second.m_buttonVisit);
         Assert.True(game.Run(() => GameGlobal.BuddyModeCheck() && GameGlobal.buddy.m_user._number == friend && PackBuddyHome.IsExist() && PackSlot.IsExist(), 10));
+        Assert.NotNull(WorldMapSteps.Field<GameObject>(PackBuddyHome.instance, "m_fishObject"));
 
         long gold = GameGlobal.me.m_userInfo.llGameMoney;
         LobbyScreens.Tap(PackBuddyHome.instance.m_buttonAqua);
@@ -389,9 +457,12 @@ public class LobbyTests : IDisposable
         Assert.Equal(cheered, GameGlobal.me.m_userInfo.llGameMoney);
     }
 
-    // The level badge of a signed-in player opens the profile with the player's nickname and number.
+    // The level badge of a signed-in player opens the profile with the player's nickname and number. Edit, then Album:
+    // the phone's gallery left with none picked changes nothing; a picture picked there and Complete upload it to the
+    // photo service, which keeps it for the player's number, and the profile downloads it back; Edit, Delete and
+    // Complete empty the slot, and the profile shows the default picture.
     [Fact]
-    public void ShowsTheProfile()
+    public void ShowsTheProfileAndItsPhoto()
     {
         LobbyScreens.Lobby(game);
         Assert.True(Caramel.instance.SignedinAs(Caramel.SNS.Default));
@@ -400,9 +471,83 @@ public class LobbyTests : IDisposable
         PopupProfile profile = LobbyScreens.Find<PopupProfile>();
         Assert.Equal(GameGlobal.me.m_user.nick, profile.m_textNickValue.Text);
         Assert.Equal(GameGlobal.me.m_user._number.ToString(), profile.m_textNumberValue.Text);
+        string kept = Path.Combine(game.server.photoFolder, GameGlobal.me.m_user._number + ".png");
+        Texture2D before = GameGlobal.me.m_photo;
+        bool held = File.Exists(kept);
+
+        LobbyScreens.Tap(profile.m_buttonEdit);
+        LobbyScreens.Tap(profile.m_buttonAlbum);
+        Assert.True(UnityPlayer.Pick(null));
+        game.Run(() => false, 0.2);
+        Assert.True(profile.m_buttonComplete.IsHidden());
+        Assert.Same(before, GameGlobal.me.m_photo);
+        Assert.Equal(held, File.Exists(kept));
+
+        string picture = Path.Combine(Application.persistentDataPath, "gallery.png");
+        File.WriteAllBytes(picture, Convert.FromBase64String(Png64x48));
+        LobbyScreens.Tap(profile.m_buttonAlbum);
+        Assert.True(UnityPlayer.Pick(picture));
+        Assert.True(game.Run(() => !profile.m_buttonComplete.IsHidden(), 2));
+        LobbyScreens.Tap(profile.m_buttonComplete);
+        Assert.True(game.Run(() => GameGlobal.me.m_photo != null && GameGlobal.me.m_photo != before, 10));
+        Assert.Equal(64, GameGlobal.me.m_photo.width);
+        Assert.Equal(48, GameGlobal.me.m_photo.height);
+        Assert.Equal(File.ReadAllBytes(picture), File.ReadAllBytes(kept));
+
+        LobbyScreens.Tap(profile.m_buttonEdit);
+        LobbyScreens.Tap(profile.m_buttonDelete);
+        LobbyScreens.Tap(profile.m_buttonComplete);
+        Assert.True(game.Run(() => GameGlobal.me.m_photo == null, 10));
+        Assert.False(File.Exists(kept));
+        Assert.Same(SceneUtility.GetDefaultPhoto(), profile.m_imageAvatar.renderer.material.mainTexture);
         LobbyScreens.Tap(profile.m_buttonOK);
         Assert.False(PopupProfile.IsExist());
     }
+
+    // A guest (the platform's account not signed in, as the next login tells the game) is asked to sign in: the cash
+    // shop opens PopupLogin instead, which Close shuts, and so does the level badge. Its Login signs in through the
+    // platform, and the game starts again from the logo; the badge then opens the profile.
+    [Fact]
+    public void AGuestSignsInFromTheLevelBadge()
+    {
+        CaramelActivity.SignedIn = false;
+        try
+        {
+            LobbyScreens.Lobby(game);
+            UnityPlayer.Tap(LobbySteps.Button(LobbySteps.Options(game), "POP Button Logout"), "Logout");
+            Assert.True(game.Run(() => Application.loadedLevelName == "LogoRatingScene"));
+            Assert.True(LobbySteps.Download(game));
+            Assert.False(Caramel.instance.SignedinAs(Caramel.SNS.Default));
+
+            UnityPlayer.Tap(MoneyTests.Counter(game).m_buttonCashMoney, "Cash");
+            Assert.True(game.Run(() => PopupLogin.IsExist(), 5));
+            Assert.False(PopupCash.IsExist());
+            LobbyScreens.Tap(LobbyScreens.Find<PopupLogin>().m_buttonClose);
+            Assert.False(PopupLogin.IsExist());
+            LobbyScreens.Back(game);
+
+            Assert.True(UnityPlayer.Tap(PackLevel.instance.m_colliderAvatar, "level badge"));
+            Assert.True(PopupLogin.IsExist());
+            Assert.False(PopupProfile.IsExist());
+            LobbyScreens.Tap(LobbyScreens.Find<PopupLogin>().m_buttonLogin2);
+            Assert.True(game.Run(() => Application.loadedLevelName == "LogoRatingScene", 5));
+            Assert.False(PopupLogin.IsExist());
+            Assert.True(LobbySteps.Download(game));
+            Assert.True(Caramel.instance.SignedinAs(Caramel.SNS.Default));
+            LobbyScreens.Lobby(game);
+            Assert.True(UnityPlayer.Tap(PackLevel.instance.m_colliderAvatar, "level badge"));
+            Assert.True(PopupProfile.IsExist());
+            LobbyScreens.Tap(LobbyScreens.Find<PopupProfile>().m_buttonOK);
+        }
+        finally
+        {
+            CaramelActivity.SignedIn = true;
+            if (!Caramel.instance.SignedinAs(Caramel.SNS.Default)) Caramel.instance.SigninAs(Caramel.SNS.Default);
+        }
+    }
+
+    // a picture of 64 by 48 pixels
+    const string Png64x48 = "iVBORw0KGgoAAAANSUhEUgAAAEAAAAAwCAIAAAAuKetIAAAAQ0lEQVR42u3PQQkAAAgEsItkVKMZyQp+hcEKLNXzWgQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQErhaFwsEPj8XgkQAAAABJRU5ErkJggg==";
 }
 
 // records the replies that reach the screens (placed in the handler list as a popup is)

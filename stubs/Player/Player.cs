@@ -101,7 +101,11 @@ public static class UnityPlayer
             "MailBoxScene.m_btnCombo3.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnCombo3.methodToInvoke=OnBtnCombo3",
             "MailBoxScene.m_btnChangeListMode.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnChangeListMode.methodToInvoke=OnBtnChangeListMode",
             "MailBoxScene.m_btnSend.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnSend.methodToInvoke=OnButtonSend",
-            "MailBoxScene.m_topCenterObj.transform.localPosition=0,320,0", "MailBoxScene.m_mailList.viewableArea=600,400" } },
+            "MailBoxScene.m_topCenterObj.transform.localPosition=0,320,0", "MailBoxScene.m_mailList.viewableArea=600,400",
+            // the write view's friend list: its row prefab (a friend's row: its select toggle, unchecked at first, spans the row, 600 by 100) and its view
+            "MailBoxScene/Mail Write View/Friend List/Prefab Item/MailFriendListItem", "MailBoxScene.mailWriteView.friendList.viewableArea=600,400",
+            "MailBoxScene.mailWriteView.friendList.m_prefabItem.MailFriendListItem.buttonSelect.width=600", "MailBoxScene.mailWriteView.friendList.m_prefabItem.MailFriendListItem.buttonSelect.height=100",
+            "MailBoxScene.mailWriteView.friendList.m_prefabItem.MailFriendListItem.buttonSelect.states[0].name=Uncheck" } },
         // the encyclopedia: a collection's row, "View Collection" and each fish's "more" in the fish list's rows
         { "FishCollectionScene", new[] { "FishCollectionScene", "FishCollectionScene.m_main.m_groupListItemPrefab.ListItem_ItemCollectionGroup.m_btn.scriptWithMethodToInvoke=ListItem_ItemCollectionGroup",
             "FishCollectionScene.m_main.m_groupListItemPrefab.ListItem_ItemCollectionGroup.m_btn.methodToInvoke=OnBtnTouched", "FishCollectionScene.m_main.m_groupList.viewableArea=300,600",
@@ -224,11 +228,16 @@ public static class UnityPlayer
             "ListItem_ItemCash.m_Items[2].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[2].m_btnBuy.methodToInvoke=OnBtnBuy" } },
         { "Prefab/Pack/Pack Money", new[] { "PackMoney", "PackMoney.m_buttonGameMoney.name=PM Button Gold", "PackMoney.m_buttonCashMoney.name=PM Button Cash" } },
         // the keepnet's pop-ups, and the aquarium picker whose aquariums' View (Select) takes the fish
+        // the keepnet opened over the fishery: its own UI camera (on the popup), its buttons and list as the KeepnetScene scene wires them, the list's view
+        { "Prefab/Popup/Popup Keepnet", new[] { "KeepnetScene", "Camera", "KeepnetScene.m_cameraUI=Camera",
+            "KeepnetScene.m_buttonSell.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonSell.methodToInvoke=OnBtnSell",
+            "KeepnetScene.m_buttonSellAll.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonSellAll.methodToInvoke=OnBtnSellAll",
+            "KeepnetScene.m_buttonMove.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonMove.methodToInvoke=OnButtonMove",
+            "KeepnetScene.m_buttonRelease.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonRelease.methodToInvoke=OnBtnRelease",
+            "KeepnetScene.m_listFish.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_listFish.methodToInvoke=OnListFish", "KeepnetScene.m_listFish.viewableArea=600,400" } },
         { "Prefab/Popup/Popup Sell Fish", new[] { "PopupSellFish", "PopupSellFish.m_buttonSell.name=PSF Button Sell", "PopupSellFish.m_buttonCancel.name=PSF Button Cancel",
             "Button X/UIButton", "Button X/UIButton.scriptWithMethodToInvoke=PopupSellFish", "Button X/UIButton.methodToInvoke=OnBtnX" } },
         { "Prefab/Popup/Popup Sell Fish All", new[] { "PopupSellFishAll", "PopupSellFishAll.m_buttonSellAll.name=PSFA Button Sell All", "PopupSellFishAll.m_buttonCancel.name=PSFA Button Cancel" } },
-        // the keepnet as the aquarium's Keepnet opens it: the keepnet scene's content, with its UI camera
-        { "Prefab/Popup/Popup Keepnet", Scenes["KeepnetScene"].Concat(new[] { "Camera UI/Camera", "KeepnetScene.m_cameraUI=Camera" }).ToArray() },
         { "Prefab/Popup/Popup Aquarium SlotExtend", new[] { "PopupAquariumSlotExtend", "PopupAquariumSlotExtend.buttonOK.name=PASE OK", "PopupAquariumSlotExtend.buttonClose.name=PASE Close" } },
         { "Prefab/Pack/Pack AquariumListSelect", new[] { "PackAquariumListSelect",
             // its paging, close and sort
@@ -475,6 +484,13 @@ public static class UnityPlayer
         keyboard.done = true;
     }
 
+    // The player picks a picture (a PNG file) in the phone's gallery, or leaves it with none picked (null).
+    public static bool Pick(string picture)
+    {
+        Console.WriteLine("[player] picks " + (picture ?? "nothing"));
+        return CaramelActivity.Pick(picture);
+    }
+
     // A tap on a control that looks for itself under the finger (a ray from its camera): the finger
     // rests on it until it has seen the press, then is lifted, and the control fires on the release.
     public static bool Tap(UIBoxCollider box, string label)
@@ -509,7 +525,7 @@ public static class UnityPlayer
 
     static int Port(string hostAndPort) { return int.Parse(hostAndPort.Substring(hostAndPort.LastIndexOf(':') + 1)); }
 
-    // Player [scene] [--seconds N] [--settings FILE] [--no-server]
+    // Player [scene] [--seconds N] [--settings FILE] [--no-server] [--guest]
     public static int Main(string[] args)
     {
         string scene = FirstScene, settingsPath = Path.Combine(AppContext.BaseDirectory, "player.settings");
@@ -519,6 +535,7 @@ public static class UnityPlayer
             if (args[i] == "--seconds") seconds = double.Parse(args[++i]);
             else if (args[i] == "--settings") settingsPath = args[++i];
             else if (args[i] == "--no-server") server = false;
+            else if (args[i] == "--guest") CaramelActivity.SignedIn = false;
             else scene = args[i];
         }
         var settings = ReadSettings(settingsPath);
