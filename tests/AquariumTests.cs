@@ -70,7 +70,8 @@ static class AquariumSteps
         UIListItemEx row = null;
         Assert.True(game.Run(() => (scene = (KeepnetScene)UnityEngine.Object.FindObjectOfType(typeof(KeepnetScene))) != null
             && (row = Enumerable.Range(0, scene.m_listFish.Count).Select(i => scene.m_listFish.GetItem(i) as UIListItemEx).FirstOrDefault(r => r?.data is _FishTankFishInfo f && f.llFishSeq == fish.llFishSeq)) != null, 10));
-        UnityPlayer.Tap(row, "fish " + fish.llFishSeq);
+        LobbySteps.ScrollTo(scene.m_listFish, row);
+        Assert.True(UnityPlayer.Tap(row, "fish " + fish.llFishSeq));
         UnityPlayer.Tap(scene.m_buttonMove, "Move");
         Assert.True(game.Run(() => PackAquariumListSelect.IsExist() && PackAquariumListSelect.GetInstance().aquariumScrollList.Count > 0, 5));
         UnityPlayer.Tap(PackAquariumListSelect.GetInstance().aquariumScrollList.GetItem(0).GetItem(0).buttonView, "Select");
@@ -218,7 +219,8 @@ public class KeepnetTests : IDisposable
         int size = GameGlobal.me.m_userInfo.nFishTankSize;
         long gold = GameGlobal.me.m_userInfo.llGameMoney;
         UIListItemEx expand = Enumerable.Range(0, scene.m_listFish.Count).Select(i => scene.m_listFish.GetItem(i) as UIListItemEx).First(r => r?.data is _FishTankFishInfo f && f.llFishSeq == -1);
-        UnityPlayer.Tap(expand, "Expand");
+        LobbySteps.ScrollTo(scene.m_listFish, expand);
+        Assert.True(UnityPlayer.Tap(expand, "Expand"));
         Assert.True(game.Run(() => PopupAquariumSlotExtend.IsExist(), 5));
         UnityPlayer.Tap(PopupAquariumSlotExtend.GetInstance().buttonOK, "OK");
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.nFishTankSize == size + 5, 10));

@@ -30,11 +30,13 @@ public sealed class GameSession : IDisposable
 
     readonly Dictionary<string, string> settings;
 
-    // Each test begins at the lobby. After a test that left the game elsewhere, or quit (the game quits
-    // after it reports an exception), the program is started again, as a player would, against the same server.
+    // Each test begins at the lobby. After a test that left the game elsewhere, quit, or met an exception
+    // (the game shows its error popup and has left the lobby), the program is started again, as a player
+    // would, against the same server.
     public void Ready()
     {
-        if (!PlayerLoop.hasQuit && Application.loadedLevelName == "GameMainScene" && NetFish.instance != null && NetFish.instance.IsGameMainLoaded()) return;
+        if (!reported && !PlayerLoop.hasQuit && Application.loadedLevelName == "GameMainScene" && NetFish.instance != null && NetFish.instance.IsGameMainLoaded()) return;
+        reported = false;
         PlayerLoop.Reset();
         UnityPlayer.Start("DownloadScene", settings);
         Assert.True(ToLobby(), "the program did not start again");
@@ -44,20 +46,25 @@ public sealed class GameSession : IDisposable
     public readonly bool started;
     public readonly string startLog;
 
-    // Runs frames until done() holds, at most the given seconds of real time. The game quits after it
-    // reports an exception, as on a phone: no frame runs after that, and the run fails with the exception.
+    // Runs frames until done() holds, at most the given seconds of real time. The run fails when the game
+    // has quit (no frame runs after that) or when the log shows an exception that the game reported since
+    // the last run (the game then shows its error popup, as on a phone).
     public bool Run(Func<bool> done, double seconds = 15)
     {
         bool result = PlayerLoop.RunUntil(done, seconds);
-        if (PlayerLoop.hasQuit)
-        {
-            string log = Printed;
-            int at = log.IndexOf("[Exception]");
-            throw new Xunit.Sdk.XunitException("The game has quit (Application.Quit)" +
-                (at < 0 ? "." : " after: " + log.Substring(at, Math.Min(1500, log.Length - at))));
-        }
+        string log = Printed;
+        int at = log.IndexOf("[Exception]", seen);
+        seen = log.Length;
+        reported |= at >= 0;
+        if (at >= 0 || PlayerLoop.hasQuit)
+            throw new Xunit.Sdk.XunitException((at >= 0 ? "The game reported an exception" : "The game has quit (Application.Quit)") +
+                (at < 0 ? "." : ": " + log.Substring(at, Math.Min(1500, log.Length - at))));
         return result;
     }
+
+    // how far the log has been looked through for exceptions, and whether one was seen since the last start
+    int seen;
+    bool reported;
 
     // Runs the start on to the lobby, as the program does (a new player's character selection tapped through).
     public bool ToLobby(double seconds = 30) { return Run(UnityPlayer.AtLobby, seconds); }

@@ -48,6 +48,12 @@ static class LobbySteps
     // a button that the prefab or scene holds under the object, by its name
     public static UIButton Button(Component on, string name) { return on.transform.Find(name).GetComponent<UIButton>(); }
 
+    // the player scrolls the list until the row shows (the list hides the rows outside its view)
+    public static void ScrollTo(UIScrollListEx list, UIListItemEx row)
+    {
+        for (int i = 0; i <= 20 && row.IsHidden(); i++) list.ScrollListTo(i / 20f);
+    }
+
     // a port of 127.0.0.1 where nothing listens
     public static int ClosedPort()
     {

@@ -165,7 +165,8 @@ public class LobbyTests : IDisposable
         AchievementListItem done = rows.First(r => r.info != null && r.info.nAchieveCount >= r.mast.nTargetCount);
         AchievementListItem open = rows.First(r => r.info != null && r.info.nAchieveCount < r.mast.nTargetCount);
 
-        LobbyScreens.Tap(open.buttonOnOff);   // hidden on an unfinished one: the tap does nothing
+        PlayerLoop.Frame();
+        Assert.False(UnityPlayer.Tap(open.buttonOnOff, "On/Off"));   // hidden on an unfinished one: the finger cannot touch it
         game.Run(() => false, 0.3);
         Assert.NotEqual(open.mast.nId, GameGlobal.me.m_userInfo.nSelectedAchieveId);
         LobbyScreens.Tap(done.buttonOnOff);

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -42,10 +43,10 @@ public class TestScenesTests
         Assert.True(LobbySteps.Lobby(game));
     }
 
-    // The test scenes loaded by name hold what they read (README, "Test scenes"): they run without quitting,
+    // The test scenes loaded by name hold what they read (README, "Test scenes"): they run without an exception,
     // and csvTest reads its fishery table without a parser error.
     [Fact]
-    public void TheTestScenesRunWithoutQuitting()
+    public void TheTestScenesRunWithoutAnException()
     {
         foreach (string scene in new[] { "AquaScene", "AquaTestScene", "FishAnimationTest", "RenderOrderTest", "csvTest" })
         {
@@ -54,6 +55,21 @@ public class TestScenesTests
         }
         Assert.DoesNotContain("CSVParser", game.Printed);
         Assert.True(LobbySteps.Lobby(game));
+    }
+
+    // ExceptionTest2's exception fails the run; the game sends one bug report and shows its error popup, whose
+    // OK takes it back to the logo.
+    [Fact]
+    public void AnExceptionShowsTheErrorPopupWhoseOKGoesBackToTheLogo()
+    {
+        Assert.True(LobbySteps.Lobby(game));
+        Application.LoadLevel("ExceptionTest2");
+        Assert.Contains("ExceptionTest2.TestC", Assert.ThrowsAny<Xunit.Sdk.XunitException>(() => game.Run(() => false, 1)).Message);
+        Func<int> reports = () => game.Printed.Split("bug report: ").Skip(1).Count(r => r.Contains("ExceptionTest2.TestC"));
+        Assert.True(game.Run(() => reports() > 0, 5));
+        Assert.True(UnityPlayer.Tap(LobbySteps.Find<PopupError>().m_buttonOK, "OK"));
+        Assert.True(game.Run(() => Application.loadedLevelName == "LogoRatingScene", 5));
+        Assert.Equal(1, reports());
     }
 
     // From the logo (its download brings the strings) into a fishery: the fishery's loading scene shows a fish

@@ -58,6 +58,7 @@ public static class UnityPlayer
             "AquariumScene.buttonRareFishMarket.scriptWithMethodToInvoke=AquariumScene", "AquariumScene.buttonRareFishMarket.methodToInvoke=OnButtonRareFishMarket",
             "AquariumScene.rareFishMarket.rareFishList.viewableArea=600,300", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.scriptWithMethodToInvoke=RareFishMarket",
             "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.methodToInvoke=OnSelect", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.whenToInvoke=RELEASE",
+            "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.width=560", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.height=100",
             "AquariumScene.fishSetPanel.buttonFishSet.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSet.methodToInvoke=OnButtonSet",
             "AquariumScene.fishSetPanel.buttonFishSetComplete.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSetComplete.methodToInvoke=OnButtonSet",
             "AquariumScene.productionPanel.buttonCollect.scriptWithMethodToInvoke=ProductionPanel", "AquariumScene.productionPanel.buttonCollect.methodToInvoke=OnButtonCollect",
@@ -112,7 +113,8 @@ public static class UnityPlayer
             "KeepnetScene.m_buttonSellAll.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonSellAll.methodToInvoke=OnBtnSellAll",
             "KeepnetScene.m_buttonMove.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonMove.methodToInvoke=OnButtonMove",
             "KeepnetScene.m_buttonRelease.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonRelease.methodToInvoke=OnBtnRelease",
-            "KeepnetScene.m_listFish.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_listFish.methodToInvoke=OnListFish" } },
+            "KeepnetScene.m_listFish.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_listFish.methodToInvoke=OnListFish",
+            "KeepnetScene.m_listFish.viewableArea=600,400" } },
         { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr", "UnderTheSea/Button Close/UIButton", "UnderTheSea/Button Close/UIButton.scriptWithMethodToInvoke=UnderTheSea", "UnderTheSea/Button Close/UIButton.methodToInvoke=OnBtnClose" } },
     };
 
@@ -177,6 +179,10 @@ public static class UnityPlayer
             "ListItem_ItemCash.m_Items[1].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[1].m_btnBuy.methodToInvoke=OnBtnBuy",
             "ListItem_ItemCash.m_Items[2].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[2].m_btnBuy.methodToInvoke=OnBtnBuy" } },
         { "Prefab/Pack/Pack Money", new[] { "PackMoney", "PackMoney.m_buttonGameMoney.name=PM Gold", "PackMoney.m_buttonCashMoney.name=PM Cash" } },
+        // the keepnet's rows (a fish, an empty slot, the expand row), 560 wide and 100 high
+        { "Prefab/ListItem/ListItem Fish", new[] { "UIListItemEx", "ListItem_Fish", "UIListItemEx.width=560", "UIListItemEx.height=100" } },
+        { "Prefab/ListItem/ListItem Fish Empty", new[] { "UIListItemEx", "UIListItemEx.width=560", "UIListItemEx.height=100" } },
+        { "Prefab/ListItem/ListItem Slot", new[] { "UIListItemEx", "UIListItemEx.width=560", "UIListItemEx.height=100" } },
         // the keepnet's pop-ups, and the aquarium picker whose aquariums' View (Select) takes the fish
         { "Prefab/Popup/Popup Sell Fish", new[] { "PopupSellFish", "PopupSellFish.m_buttonSell.name=PSF Button Sell", "PopupSellFish.m_buttonCancel.name=PSF Button Cancel" } },
         { "Prefab/Popup/Popup Sell Fish All", new[] { "PopupSellFishAll", "PopupSellFishAll.m_buttonSellAll.name=PSFA Button Sell All", "PopupSellFishAll.m_buttonCancel.name=PSFA Button Cancel" } },
@@ -307,6 +313,8 @@ public static class UnityPlayer
             "PopupCompetition.m_CompetitionInfo=CCompetitionInfo" } },
         { "Prefab/Popup/Popup Buy Ticket", new[] { "CTicketBuyPopup", "CTicketBuyPopup.m_btnFish.scriptWithMethodToInvoke=CTicketBuyPopup", "CTicketBuyPopup.m_btnFish.methodToInvoke=OnBtnFish",
             "CTicketBuyPopup.m_btnCash.scriptWithMethodToInvoke=CTicketBuyPopup", "CTicketBuyPopup.m_btnCash.methodToInvoke=OnBtnCash" } },
+        // the error popup's OK (an exception's "An unexpected error has occurred.")
+        { "Prefab/Popup/Popup Error (Popup Basic)", new[] { "PopupError", "PopupError.m_buttonOK.scriptWithMethodToInvoke=PopupError", "PopupError.m_buttonOK.methodToInvoke=OnOK" } },
         // the message popup's X (a ticket's "Purchase complete.")
         { "Prefab/Popup/Popup Msg", new[] { "PopupMsg", "PopupMsg.m_btnX.scriptWithMethodToInvoke=PopupMsg", "PopupMsg.m_btnX.methodToInvoke=OnBtnX" } },
         // the small message's OK (also a premium ticket's confirm)
@@ -414,10 +422,19 @@ public static class UnityPlayer
     public static void Press(Collider under) { Input.Press(new Vector3(Screen.width / 2, Screen.height / 2, 0), under); }
     public static void Release() { Input.Release(); }
 
+    // A control the player can touch: active, its collider (if any) enabled, and not hidden (a list's row
+    // outside its view area is hidden by the list's clipping).
     static bool Touchable(Component control)
     {
         Collider hit = control == null ? null : control.GetComponent<Collider>();
-        return control != null && control.gameObject.activeInHierarchy && (hit == null || hit.enabled);
+        return control != null && control.gameObject.activeInHierarchy && (hit == null || hit.enabled) && !Hidden(control);
+    }
+
+    static bool Hidden(Component control)
+    {
+        if (control is SpriteRoot) return ((SpriteRoot)control).IsHidden();
+        if (control is UIListItemContainer) return ((UIListItemContainer)control).IsHidden();
+        return false;
     }
 
     // What the start did, as the lobby shows it.

@@ -87,7 +87,8 @@ namespace UnityEngine
 			PlayerLoop.hasQuit = true;
 		}
 		public static void OpenURL(string url) => Debug.Log("Application.OpenURL: " + url);
-		public static void RegisterLogCallback(LogCallback handler) { if (handler == null) _log = null; else _log += handler; }
+		// One handler, as Unity keeps it: a new one replaces the last, null removes it.
+		public static void RegisterLogCallback(LogCallback handler) { _log = handler; }
 		internal static void Notify(string message, string stack, LogType type)
 		{
 			LogCallback h = _log;
