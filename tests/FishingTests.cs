@@ -65,7 +65,7 @@ public class FishingTests : System.IDisposable
     }
 
     // The mistake: a retry with less cash than it costs opens the cash shop and asks the server nothing.
-    // Quitting the offer goes back to the ready, where the weather pushed on entry is shown.
+    // The shop's X closes it; quitting the offer goes back to the ready, where the weather pushed on entry is shown.
     [Fact]
     public void RetryWithTooLittleCashOpensTheCashShop()
     {
@@ -77,15 +77,15 @@ public class FishingTests : System.IDisposable
             Cash(cost - 1);
             int asked = Asked("ReHookingFishToS");
             WorldMapSteps.Tap(game, PopupRetryFight.GetInstance().m_buttonRetry, "PRF Button Retry");
-            Assert.True(game.Run(() => PopupCash.IsExist() || PopupLogin.IsExist(), 5));
+            Assert.True(game.Run(() => PopupCash.IsExist(), 5));
             game.Run(() => false, 1);
             Assert.True(PopupRetryFight.IsExist());
             Assert.Equal(asked, Asked("ReHookingFishToS"));
             Assert.Equal(cost - 1, GameGlobal.me.MoneyGetCash());
         }
         finally { Cash(cash); }
-        if (PopupCash.IsExist()) PopupCash.DelInstance();
-        if (PopupLogin.IsExist()) PopupLogin.DelInstance();
+        Assert.True(UnityPlayer.Tap(PopupCash.GetInstance().m_btnClose, "PCH Close"));
+        Assert.True(game.Run(() => !PopupCash.IsExist(), 5));
 
         WorldMapSteps.Tap(game, PopupRetryFight.GetInstance().m_buttonClose, "PRF Button Close");
         Assert.True(game.Run(() => GUIManager.GetInstance().GetState() == eGUIState.eReady, 15));

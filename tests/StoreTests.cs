@@ -140,7 +140,7 @@ public class StoreTests : IDisposable
         Assert.True(PopupItemOKWear.IsExist());
     }
 
-    // A mistake: gold short of the price: the game opens the gold exchange and sends nothing.
+    // A mistake: gold short of the price: the game opens the gold exchange and sends nothing; its X closes it.
     [Fact]
     public void GoldShortOpensTheGoldExchange()
     {
@@ -152,7 +152,8 @@ public class StoreTests : IDisposable
         Assert.True(PopupGold.IsExist());
         Assert.True(game.Run(() => PopupGold.m_items != null, 10));
         Assert.Equal(before, StoreSteps.Me(game).items.Count);
-        PopupGold.DelInstance();
+        Assert.True(UnityPlayer.Tap(PopupGold.GetInstance().m_btnClose, "PCH Close"));
+        Assert.True(game.Run(() => !PopupGold.IsExist(), 5));
     }
 }
 
@@ -393,12 +394,13 @@ public class GachaTests : IDisposable
         Assert.True(StoreSteps.Me(game).items.Sum(i => i.nRemainCount) > items);
     }
 
-    // Ten draws (the Draw Multiple confirmation): ten prizes wait in the result popup; Select All, Sell and
-    // the confirmation's OK pay their refund, and the server keeps none waiting.
+    // Ten draws (the Draw Multiple confirmation): ten prizes wait in the result popup, a card picked by a tap;
+    // Select All, Sell and the confirmation's OK pay their refund, and the server keeps none waiting. The
+    // "Sold item." note closes the emptied result and gives the machine back its Start: it draws again.
     [Fact]
     public void DrawsTenAndSellsThePrizes()
     {
-        StoreSteps.Earn(game, 4500, 0);
+        StoreSteps.Earn(game, 4500 + 500, 0);
         GachaScene scene = Open();
         long gold = GameGlobal.me.MoneyGetGame();
         UnityPlayer.Tap(scene.gachaPlay.buttonStartConsecution, "Draw Multiple");
@@ -411,12 +413,21 @@ public class GachaTests : IDisposable
         Assert.Equal(10, held.Count);
         long refund = held.Values.Sum(i => (long)i.nRefundMoney);
         PopupGachaResult popup = PopupGachaResult.GetInstance();
+        Assert.True(UnityPlayer.Tap((GachaResultItem)((GachaResultItemRow)popup.listGachaResult.GetItem(0)).GetItem(0), "prize"));
+        Assert.True(game.Run(() => popup.mapSelected.Count == 1, 2));
         UnityPlayer.Tap(popup.buttonCheckAll, "Select All");
         UnityPlayer.Tap(popup.buttonSell, "Sell");
         Assert.True(game.Run(() => PopupBasicS.IsExist(), 5));
         UnityPlayer.Tap(PopupBasicS.GetInstance().m_buttonLeft, "OK");
         Assert.True(game.Run(() => GameGlobal.me.MoneyGetGame() == gold - 4500 + refund, 10));
         Assert.Empty(Held(game));
+        Assert.True(UnityPlayer.Tap(popup.buttonMiniPopup, "Sold item."));
+        Assert.True(game.Run(() => !PopupGachaResult.IsExist(), 1));
+        Assert.True(UnityPlayer.Tap(scene.gachaPlay.buttonStartMoney, "Start"));
+        Assert.True(game.Run(() => scene.gachaPlay.isPlaying, 5));
+        scene.gachaPlay.OnHoleIn();
+        Assert.True(game.Run(() => !scene.gachaPlay.isPlaying, 10));
+        Assert.Equal(gold - 4500 + refund - 500, GameGlobal.me.MoneyGetGame());
     }
 
     // the prizes the server holds for the player

@@ -164,13 +164,18 @@ public static class UnityPlayer
             "Ticket Buy Popup/CSpecialBuyTicket", "Ticket Buy Popup/CSpecialBuyTicket.m_specialPopup=CSpecialPopup",
             "Ticket Buy Popup/List Item/UIListItemContainer", "Ticket Buy Popup/List Item/PremiumTicketItemData", "Ticket Buy Popup/CSpecialBuyTicket.m_listItem=PremiumTicketItemData", "Ticket Buy Popup/List Item/Button Cash1/UIButton",
             "Ticket Buy Popup/List Item/Button Cash1/UIButton.scriptWithMethodToInvoke=PremiumTicketItemData", "Ticket Buy Popup/List Item/Button Cash1/UIButton.methodToInvoke=OnBtnCash1" } },
-        // the lucky draw's result popup: its buttons call the popup's methods
+        // the lucky draw's result popup: its buttons call the popup's methods (its OK named as the machine reads it); its prizes' list,
+        // two cards a row, each card 260 wide and 120 high
         { "Prefab/Popup/Popup Gacha Result", new[] { "PopupGachaResult", "PopupGachaResult.buttonGet.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonGet.methodToInvoke=OnButtonGet",
             "PopupGachaResult.buttonSell.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonSell.methodToInvoke=OnButtonSell",
             "PopupGachaResult.buttonCheckAll.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonCheckAll.methodToInvoke=OnButtonCheckAll",
             "PopupGachaResult.buttonUncheckAll.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonUncheckAll.methodToInvoke=OnButtonUncheckAll",
-            "PopupGachaResult.buttonOK.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonOK.methodToInvoke=OnButtonOK",
-            "PopupGachaResult.buttonMiniPopup.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonMiniPopup.methodToInvoke=OnButtonMiniPopup" } },
+            "PopupGachaResult.buttonOK.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonOK.methodToInvoke=OnButtonOK", "PopupGachaResult.buttonOK.name=PGR OK",
+            "PopupGachaResult.buttonMiniPopup.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonMiniPopup.methodToInvoke=OnButtonMiniPopup",
+            "PopupGachaResult.listGachaResult.viewableArea=600,400", "PopupGachaResult.listGachaResult.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.listGachaResult.methodToInvoke=OnSelect",
+            "PopupGachaResult.listItemPrefab.GachaResultItemRow.itemPrefab.GachaResultItem.width=260", "PopupGachaResult.listItemPrefab.GachaResultItemRow.itemPrefab.GachaResultItem.height=120",
+            "PopupGachaResult.listItemPrefab.GachaResultItemRow.itemPrefabGold.GachaResultItemGold.width=260", "PopupGachaResult.listItemPrefab.GachaResultItemRow.itemPrefabGold.GachaResultItemGold.height=120",
+            "PopupGachaResult.listItemPrefab.GachaResultItemRow.itemPrefabCash.GachaResultItemCash.width=260", "PopupGachaResult.listItemPrefab.GachaResultItemRow.itemPrefabCash.GachaResultItemCash.height=120" } },
         // the gold and cash shops' list items, three goods each, whose Buy calls its goods' row
         { "Prefab/ListItem/ListItem Gold", new[] { "ListItem_ItemGold", "ListItem_ItemGold.m_Items[0].m_btnBuy.scriptWithMethodToInvoke=PopupGoldItemRow", "ListItem_ItemGold.m_Items[0].m_btnBuy.methodToInvoke=OnBtnBuy",
             "ListItem_ItemGold.m_Items[1].m_btnBuy.scriptWithMethodToInvoke=PopupGoldItemRow", "ListItem_ItemGold.m_Items[1].m_btnBuy.methodToInvoke=OnBtnBuy",
@@ -201,9 +206,9 @@ public static class UnityPlayer
             "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonComplete.scriptWithMethodToInvoke=AquariumFishSetListItem",
             "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonComplete.methodToInvoke=OnButtonComplete",
             "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.width=560", "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.height=120" } },
-        // the cash and gold shops' and the stone shop's lists, and the area they show
-        { "Prefab/Popup/Popup Cash", new[] { "PopupCash", "PopupCash.m_list.viewableArea=600,400" } },
-        { "Prefab/Popup/Popup Gold", new[] { "PopupGold", "PopupGold.m_list.viewableArea=600,400" } },
+        // the cash and gold shops' and the stone shop's lists, and the area they show; the shops' X, by the name they close on
+        { "Prefab/Popup/Popup Cash", new[] { "PopupCash", "PopupCash.m_list.viewableArea=600,400", "PopupCash.m_btnClose.name=PCH Close" } },
+        { "Prefab/Popup/Popup Gold", new[] { "PopupGold", "PopupGold.m_list.viewableArea=600,400", "PopupGold.m_btnClose.name=PCH Close" } },
         { "Prefab/Popup/Popup Stone Shop", new[] { "PopupStoneShop", "PopupStoneShop.m_list.viewableArea=600,400" } },
         { "Prefab/Popup/Popup Charge Result", new[] { "PopupChargeResult", "PopupChargeResult.m_btnClose.name=PCR Close", "PopupChargeResult.m_btnOk.name=PCR OK", "PopupChargeResult.m_btnPurchase.name=PCR Purchase" } },
         // enhancing: the popup, its dialogs, the stone shop's rows, the break dialog and the acquired item's dialog
