@@ -392,7 +392,8 @@ public class AquariumTests : IDisposable
         finally { Sell(scene, second); }
     }
 
-    // One more slot (the fish list's Expand, then OK, paid in gold), a new name and the favourite aquarium (its slot's More in the list: Change, the name, Favorite).
+    // One more slot (the fish list's Expand, then OK, paid in gold; the done message's OK), a new name and the favourite aquarium
+    // (its slot's More in the list: Change, the name, Favorite, then the popup's close).
     [Fact]
     public void AddsASlotRenamesAndMakesItRepresentative()
     {
@@ -410,8 +411,10 @@ public class AquariumTests : IDisposable
         UnityPlayer.Tap(expand.transform.Find("Button SlotExtend").GetComponent<UIButtonScaleEx>(), "Expand");
         Assert.True(game.Run(() => PopupAquariumSlotExtend.IsExist(), 5));
         UnityPlayer.Tap(PopupAquariumSlotExtend.GetInstance().buttonOK, "OK");
-        Assert.True(game.Run(() => ai.nAquariumSize == size + 1, 10));
+        Assert.True(game.Run(() => ai.nAquariumSize == size + 1 && PopupAquariumOK.IsExist(), 10));   // "Slot expansion ... complete."
         Assert.Equal(gold - price, GameGlobal.me.m_userInfo.llGameMoney);
+        Assert.True(UnityPlayer.Tap(PopupAquariumOK.GetInstance().buttonOK, "OK"));
+        Assert.True(game.Run(() => !PopupAquariumOK.IsExist(), 2));
 
         lock (game.server.game) AquariumSteps.Me(game).info.llProfileAquariumItemSeq = GameGlobal.me.m_userInfo.llProfileAquariumItemSeq = 0;
         UnityPlayer.Tap(Slot(scene, scene.aquariumList.aquariumScrollList, aquarium).buttonMore, "More");
@@ -426,7 +429,8 @@ public class AquariumTests : IDisposable
 
         UnityPlayer.Tap(more.buttonSetDelegate, "Favorite");
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.llProfileAquariumItemSeq == aquarium, 10));
-        PopupAquariumMore.DelInstance();
+        Assert.True(UnityPlayer.Tap(LobbySteps.Button(more, "Button Close"), "Close"));
+        Assert.True(game.Run(() => !PopupAquariumMore.IsExist(), 2));
     }
 
     // Coins produced over time (the aquarium's production as it opens), collected from the production panel's Collect.
@@ -452,7 +456,8 @@ public class AquariumTests : IDisposable
     }
 
     // A complete fish set (Sea Bream + Mackerel in the Small Aquarium) produces its reward: an hour after it
-    // started, its row's Complete (the fish-set badge, then the set's row) brings the bait and the set starts again.
+    // started, its row's Complete (the fish-set badge, then the set's row) brings the bait and the set starts again;
+    // the message's OK and the sets' close close them.
     [Fact]
     public void FishSetProducesItsRewardWhenDone()
     {
@@ -475,7 +480,11 @@ public class AquariumTests : IDisposable
         AquariumFishSetListItem row = Enumerable.Range(0, rows.Count).Select(i => rows.GetItem(i) as AquariumFishSetListItem).First(r => r != null && r.mastInfo.nId == 1);
         Assert.True(game.Run(() => !row.buttonComplete.IsHidden(), 5));
         UnityPlayer.Tap(row.buttonComplete, "Complete");
-        Assert.True(game.Run(() => bait() == before + 50, 10));
+        Assert.True(game.Run(() => bait() == before + 50 && PopupAquariumOK.IsExist(), 10));   // "Your item has been sent."
+        Assert.True(UnityPlayer.Tap(PopupAquariumOK.GetInstance().buttonOK, "OK"));
+        Assert.True(game.Run(() => !PopupAquariumOK.IsExist(), 2));
+        Assert.True(UnityPlayer.Tap(PopupAquariumFishSet.GetInstance().buttonClose, "Close"));
+        Assert.True(game.Run(() => !PopupAquariumFishSet.IsExist(), 2));
         Assert.True(game.Run(() => set().llProduceSec < 60, 10));   // the claim's refresh: the set starts again
     }
 

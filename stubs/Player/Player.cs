@@ -193,19 +193,23 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Sell Fish All", new[] { "PopupSellFishAll", "PopupSellFishAll.m_buttonSellAll.name=PSFA Button Sell All", "PopupSellFishAll.m_buttonCancel.name=PSFA Button Cancel" } },
         { "Prefab/Popup/Popup Aquarium SlotExtend", new[] { "PopupAquariumSlotExtend", "PopupAquariumSlotExtend.buttonOK.name=PASE OK", "PopupAquariumSlotExtend.buttonClose.name=PASE Close" } },
         { "Prefab/Pack/Pack AquariumListSelect", new[] { "PackAquariumListSelect" }.Concat(AquariumPage("PackAquariumListSelect.aquariumListItemContainerPrefab.AquariumListItemContainer")).ToArray() },
-        // the aquarium's pop-ups: a fish sold, made the profile fish, bought in the market; the fish sets, whose rows' Complete claims a set's reward
+        // the aquarium's pop-ups: a fish sold, made the profile fish, bought in the market; the fish sets, whose rows' Complete claims a set's reward; their closes
         { "Prefab/Popup/Popup Aquarium Trade", new[] { "PopupAquariumTrade", "PopupAquariumTrade.buttonBuy.name=PAT Buy", "PopupAquariumTrade.buttonSell.name=PAT Sell" } },
         { "Prefab/Popup/Popup Aquarium More", new[] { "PopupAquariumMore", "PopupAquariumMore.buttonChange.scriptWithMethodToInvoke=PopupAquariumMore", "PopupAquariumMore.buttonChange.methodToInvoke=OnButtonChange",
             "PopupAquariumMore.textFieldName.scriptWithMethodToInvoke=PopupAquariumMore", "PopupAquariumMore.textFieldName.methodToInvoke=OnCommitName",
             "PopupAquariumMore.buttonSlotExtend.scriptWithMethodToInvoke=PopupAquariumMore", "PopupAquariumMore.buttonSlotExtend.methodToInvoke=OnButtonSlotExtend",
-            "PopupAquariumMore.buttonSetDelegate.scriptWithMethodToInvoke=PopupAquariumMore", "PopupAquariumMore.buttonSetDelegate.methodToInvoke=OnButtonSetDelegate" } },
+            "PopupAquariumMore.buttonSetDelegate.scriptWithMethodToInvoke=PopupAquariumMore", "PopupAquariumMore.buttonSetDelegate.methodToInvoke=OnButtonSetDelegate",
+            "Button Close/UIButton", "Button Close/UIButton.scriptWithMethodToInvoke=PopupAquariumMore", "Button Close/UIButton.methodToInvoke=OnButtonClose" } },
+        // the aquarium's message popup: its OK closes it (the screen handed as receiver reads no name of it)
+        { "Prefab/Popup/Popup Aquarium OK", new[] { "PopupAquariumOK", "PopupAquariumOK.buttonOK.scriptWithMethodToInvoke=PopupAquariumOK", "PopupAquariumOK.buttonOK.methodToInvoke=OnButtonClose" } },
         { "Prefab/Popup/Popup Aquarium Sell", new[] { "PopupAquariumSell", "PopupAquariumSell.buttonOK.name=PAS OK", "PopupAquariumSell.buttonCancel.name=PAS Cancel" } },
         { "Prefab/Popup/Popup Aquarium SetCancel", new[] { "PopupAquariumSetCancel", "PopupAquariumSetCancel.buttonSet.name=PASC Set", "PopupAquariumSetCancel.buttonCancel.name=PASC Cancel" } },
         { "Prefab/Popup/Popup Aquarium BuyFish", new[] { "PopupAquariumBuyFish", "PopupAquariumBuyFish.buttonOK.name=PABF OK", "PopupAquariumBuyFish.buttonCancel.name=PABF Cancel" } },
         { "Prefab/Popup/Popup Aquarium FishSet", new[] { "PopupAquariumFishSet", "PopupAquariumFishSet.listFishSet.viewableArea=600,400",
             "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonComplete.scriptWithMethodToInvoke=AquariumFishSetListItem",
             "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonComplete.methodToInvoke=OnButtonComplete",
-            "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.width=560", "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.height=120" } },
+            "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.width=560", "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.height=120",
+            "PopupAquariumFishSet.buttonClose.scriptWithMethodToInvoke=PopupAquariumFishSet", "PopupAquariumFishSet.buttonClose.methodToInvoke=OnButtonClose" } },
         // the cash and gold shops' and the stone shop's lists, and the area they show; the shops' X, by the name they close on
         { "Prefab/Popup/Popup Cash", new[] { "PopupCash", "PopupCash.m_list.viewableArea=600,400", "PopupCash.m_btnClose.name=PCH Close" } },
         { "Prefab/Popup/Popup Gold", new[] { "PopupGold", "PopupGold.m_list.viewableArea=600,400", "PopupGold.m_btnClose.name=PCH Close" } },
