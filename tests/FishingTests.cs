@@ -84,6 +84,7 @@ public class FishingTests : System.IDisposable
             Assert.Equal(cost - 1, GameGlobal.me.MoneyGetCash());
         }
         finally { Cash(cash); }
+        Assert.True(game.Run(() => PopupCash.m_items != null && PopupCash.GetInstance().m_list.Count > 0, 10));   // the shop shown
         Assert.True(UnityPlayer.Tap(PopupCash.GetInstance().m_btnClose, "PCH Close"));
         Assert.True(game.Run(() => !PopupCash.IsExist(), 5));
 

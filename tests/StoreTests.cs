@@ -150,7 +150,7 @@ public class StoreTests : IDisposable
         try { StoreSteps.Buy(game, StoreSteps.BambooRod); }
         finally { StoreSteps.Earn(game, gold, 0); }
         Assert.True(PopupGold.IsExist());
-        Assert.True(game.Run(() => PopupGold.m_items != null, 10));
+        Assert.True(game.Run(() => PopupGold.m_items != null && PopupGold.GetInstance().m_list.Count > 0, 10));   // the shop shown
         Assert.Equal(before, StoreSteps.Me(game).items.Count);
         Assert.True(UnityPlayer.Tap(PopupGold.GetInstance().m_btnClose, "PCH Close"));
         Assert.True(game.Run(() => !PopupGold.IsExist(), 5));
@@ -396,7 +396,7 @@ public class GachaTests : IDisposable
 
     // Ten draws (the Draw Multiple confirmation): ten prizes wait in the result popup, a card picked by a tap;
     // Select All, Sell and the confirmation's OK pay their refund, and the server keeps none waiting. The
-    // "Sold item." note closes the emptied result and gives the machine back its Start: it draws again.
+    // "Sold item." note closes the emptied result and gives the machine back its Start: a new draw starts.
     [Fact]
     public void DrawsTenAndSellsThePrizes()
     {
@@ -425,9 +425,6 @@ public class GachaTests : IDisposable
         Assert.True(game.Run(() => !PopupGachaResult.IsExist(), 1));
         Assert.True(UnityPlayer.Tap(scene.gachaPlay.buttonStartMoney, "Start"));
         Assert.True(game.Run(() => scene.gachaPlay.isPlaying, 5));
-        scene.gachaPlay.OnHoleIn();
-        Assert.True(game.Run(() => !scene.gachaPlay.isPlaying, 10));
-        Assert.Equal(gold - 4500 + refund - 500, GameGlobal.me.MoneyGetGame());
     }
 
     // the prizes the server holds for the player

@@ -65,7 +65,7 @@ public class TestScenesTests
         Assert.True(LobbySteps.Lobby(game));
         Application.LoadLevel("ExceptionTest2");
         Assert.Contains("ExceptionTest2.TestC", Assert.ThrowsAny<Xunit.Sdk.XunitException>(() => game.Run(() => false, 1)).Message);
-        Func<int> reports = () => game.Printed.Split("bug report: ").Skip(1).Count(r => r.Contains("ExceptionTest2.TestC"));
+        Func<int> reports = () => game.Printed.Split('\n').Count(l => l.Contains("bug report: ") && l.Contains("ExceptionTest2.TestC"));
         Assert.True(game.Run(() => reports() > 0, 5));
         Assert.True(UnityPlayer.Tap(LobbySteps.Find<PopupError>().m_buttonOK, "OK"));
         Assert.True(game.Run(() => Application.loadedLevelName == "LogoRatingScene", 5));
