@@ -76,6 +76,7 @@ public static class UnityPlayer
             "AquariumScene.rareFishMarket.rareFishList.methodToInvoke=OnSelect",
             // a market row's Buy selects it in the list as its release does
             "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.buttonBuy.scriptWithMethodToInvoke=RareFishListItem", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.buttonBuy.methodToInvoke=OnButtonBuy",
+            "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.width=560", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.height=100",
             "AquariumScene.fishSetPanel.buttonFishSet.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSet.methodToInvoke=OnButtonSet",
             "AquariumScene.fishSetPanel.buttonFishSetComplete.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSetComplete.methodToInvoke=OnButtonSet",
             "AquariumScene.productionPanel.buttonCollect.scriptWithMethodToInvoke=ProductionPanel", "AquariumScene.productionPanel.buttonCollect.methodToInvoke=OnButtonCollect",
@@ -158,7 +159,8 @@ public static class UnityPlayer
             "KeepnetScene.m_buttonSellAll.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonSellAll.methodToInvoke=OnBtnSellAll",
             "KeepnetScene.m_buttonMove.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonMove.methodToInvoke=OnButtonMove",
             "KeepnetScene.m_buttonRelease.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonRelease.methodToInvoke=OnBtnRelease",
-            "KeepnetScene.m_listFish.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_listFish.methodToInvoke=OnListFish" } },
+            "KeepnetScene.m_listFish.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_listFish.methodToInvoke=OnListFish",
+            "KeepnetScene.m_listFish.viewableArea=600,400" } },
         { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr", "UnderTheSea/Button Close/UIButton", "UnderTheSea/Button Close/UIButton.scriptWithMethodToInvoke=UnderTheSea", "UnderTheSea/Button Close/UIButton.methodToInvoke=OnBtnClose",
             // the game over's Restart
             "UnderTheSea/Game Over Obj/Button Restart/UIButton", "UnderTheSea/Game Over Obj/Button Restart/UIButton.scriptWithMethodToInvoke=UnderTheSea", "UnderTheSea/Game Over Obj/Button Restart/UIButton.methodToInvoke=OnBtnRestart" } },
@@ -210,15 +212,20 @@ public static class UnityPlayer
             "Ticket Buy Popup/CSpecialBuyTicket", "Ticket Buy Popup/CSpecialBuyTicket.m_specialPopup=CSpecialPopup",
             "Ticket Buy Popup/List Item/UIListItemContainer", "Ticket Buy Popup/List Item/PremiumTicketItemData", "Ticket Buy Popup/CSpecialBuyTicket.m_listItem=PremiumTicketItemData", "Ticket Buy Popup/List Item/Button Cash1/UIButton",
             "Ticket Buy Popup/List Item/Button Cash1/UIButton.scriptWithMethodToInvoke=PremiumTicketItemData", "Ticket Buy Popup/List Item/Button Cash1/UIButton.methodToInvoke=OnBtnCash1" } },
-        // the lucky draw's result popup: its buttons call the popup's methods
+        // the lucky draw's result popup: its buttons call the popup's methods (its OK named as the machine reads it); its prizes' list,
+        // two cards a row, each card 260 wide and 120 high
         { "Prefab/Popup/Popup Gacha Result", new[] { "PopupGachaResult", "PopupGachaResult.buttonGet.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonGet.methodToInvoke=OnButtonGet",
             "PopupGachaResult.buttonSell.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonSell.methodToInvoke=OnButtonSell",
             "PopupGachaResult.buttonCheckAll.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonCheckAll.methodToInvoke=OnButtonCheckAll",
             "PopupGachaResult.buttonUncheckAll.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonUncheckAll.methodToInvoke=OnButtonUncheckAll",
-            "PopupGachaResult.buttonOK.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonOK.methodToInvoke=OnButtonOK",
+            "PopupGachaResult.buttonOK.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonOK.methodToInvoke=OnButtonOK", "PopupGachaResult.buttonOK.name=PGR OK",
             // My Bag (held by no field)
             "Button MyBag/UIButtonScaleEx", "Button MyBag/UIButtonScaleEx.scriptWithMethodToInvoke=PopupGachaResult", "Button MyBag/UIButtonScaleEx.methodToInvoke=OnButtonMyBag",
-            "PopupGachaResult.buttonMiniPopup.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonMiniPopup.methodToInvoke=OnButtonMiniPopup" } },
+            "PopupGachaResult.buttonMiniPopup.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonMiniPopup.methodToInvoke=OnButtonMiniPopup",
+            "PopupGachaResult.listGachaResult.viewableArea=600,400", "PopupGachaResult.listGachaResult.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.listGachaResult.methodToInvoke=OnSelect",
+            "PopupGachaResult.listItemPrefab.GachaResultItemRow.itemPrefab.GachaResultItem.width=260", "PopupGachaResult.listItemPrefab.GachaResultItemRow.itemPrefab.GachaResultItem.height=120",
+            "PopupGachaResult.listItemPrefab.GachaResultItemRow.itemPrefabGold.GachaResultItemGold.width=260", "PopupGachaResult.listItemPrefab.GachaResultItemRow.itemPrefabGold.GachaResultItemGold.height=120",
+            "PopupGachaResult.listItemPrefab.GachaResultItemRow.itemPrefabCash.GachaResultItemCash.width=260", "PopupGachaResult.listItemPrefab.GachaResultItemRow.itemPrefabCash.GachaResultItemCash.height=120" } },
         // the gold and cash shops' list items, three goods each, whose Buy calls its goods' row
         { "Prefab/ListItem/ListItem Gold", new[] { "ListItem_ItemGold", "ListItem_ItemGold.m_Items[0].m_btnBuy.scriptWithMethodToInvoke=PopupGoldItemRow", "ListItem_ItemGold.m_Items[0].m_btnBuy.methodToInvoke=OnBtnBuy",
             "ListItem_ItemGold.m_Items[1].m_btnBuy.scriptWithMethodToInvoke=PopupGoldItemRow", "ListItem_ItemGold.m_Items[1].m_btnBuy.methodToInvoke=OnBtnBuy",
@@ -227,6 +234,10 @@ public static class UnityPlayer
             "ListItem_ItemCash.m_Items[1].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[1].m_btnBuy.methodToInvoke=OnBtnBuy",
             "ListItem_ItemCash.m_Items[2].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[2].m_btnBuy.methodToInvoke=OnBtnBuy" } },
         { "Prefab/Pack/Pack Money", new[] { "PackMoney", "PackMoney.m_buttonGameMoney.name=PM Button Gold", "PackMoney.m_buttonCashMoney.name=PM Button Cash" } },
+        // the keepnet's rows (a fish, an empty slot, the expand row), 560 wide and 100 high
+        { "Prefab/ListItem/ListItem Fish", new[] { "UIListItemEx", "ListItem_Fish", "UIListItemEx.width=560", "UIListItemEx.height=100" } },
+        { "Prefab/ListItem/ListItem Fish Empty", new[] { "UIListItemEx", "UIListItemEx.width=560", "UIListItemEx.height=100" } },
+        { "Prefab/ListItem/ListItem Slot", new[] { "UIListItemEx", "UIListItemEx.width=560", "UIListItemEx.height=100" } },
         // the keepnet's pop-ups, and the aquarium picker whose aquariums' View (Select) takes the fish
         // the keepnet opened over the fishery: its own UI camera (on the popup), its buttons and list as the KeepnetScene scene wires them, the list's view
         { "Prefab/Popup/Popup Keepnet", new[] { "KeepnetScene", "Camera", "KeepnetScene.m_cameraUI=Camera",
@@ -243,12 +254,15 @@ public static class UnityPlayer
             // its paging, close and sort
             "PackAquariumListSelect.buttonPrev.scriptWithMethodToInvoke=PackAquariumListSelect", "PackAquariumListSelect.buttonPrev.methodToInvoke=OnButtonPrev", "PackAquariumListSelect.buttonNext.scriptWithMethodToInvoke=PackAquariumListSelect", "PackAquariumListSelect.buttonNext.methodToInvoke=OnButtonNext",
             "PackAquariumListSelect.buttonClose.scriptWithMethodToInvoke=PackAquariumListSelect", "PackAquariumListSelect.buttonClose.methodToInvoke=OnButtonClose", "PackAquariumListSelect.buttonSort.scriptWithMethodToInvoke=PackAquariumListSelect", "PackAquariumListSelect.buttonSort.methodToInvoke=OnButtonSort" }.Concat(AquariumPage("PackAquariumListSelect.aquariumListItemContainerPrefab.AquariumListItemContainer")).ToArray() },
-        // the aquarium's pop-ups: a fish sold, made the profile fish, bought in the market; the fish sets, whose rows' Complete claims a set's reward
+        // the aquarium's pop-ups: a fish sold, made the profile fish, bought in the market; the fish sets, whose rows' Complete claims a set's reward; their closes
         { "Prefab/Popup/Popup Aquarium Trade", new[] { "PopupAquariumTrade", "PopupAquariumTrade.buttonBuy.name=PAT Buy", "PopupAquariumTrade.buttonSell.name=PAT Sell", "Button Close/UIButtonScaleEx", "Button Close/UIButtonScaleEx.scriptWithMethodToInvoke=PopupAquariumTrade", "Button Close/UIButtonScaleEx.methodToInvoke=OnButtonClose" } },
         { "Prefab/Popup/Popup Aquarium More", new[] { "PopupAquariumMore", "PopupAquariumMore.buttonChange.scriptWithMethodToInvoke=PopupAquariumMore", "PopupAquariumMore.buttonChange.methodToInvoke=OnButtonChange",
             "PopupAquariumMore.textFieldName.scriptWithMethodToInvoke=PopupAquariumMore", "PopupAquariumMore.textFieldName.methodToInvoke=OnCommitName",
             "PopupAquariumMore.buttonSlotExtend.scriptWithMethodToInvoke=PopupAquariumMore", "PopupAquariumMore.buttonSlotExtend.methodToInvoke=OnButtonSlotExtend",
-            "PopupAquariumMore.buttonSetDelegate.scriptWithMethodToInvoke=PopupAquariumMore", "PopupAquariumMore.buttonSetDelegate.methodToInvoke=OnButtonSetDelegate" } },
+            "PopupAquariumMore.buttonSetDelegate.scriptWithMethodToInvoke=PopupAquariumMore", "PopupAquariumMore.buttonSetDelegate.methodToInvoke=OnButtonSetDelegate",
+            "Button Close/UIButton", "Button Close/UIButton.scriptWithMethodToInvoke=PopupAquariumMore", "Button Close/UIButton.methodToInvoke=OnButtonClose" } },
+        // the aquarium's message popup: its OK closes it (the screen handed as receiver reads no name of it)
+        { "Prefab/Popup/Popup Aquarium OK", new[] { "PopupAquariumOK", "PopupAquariumOK.buttonOK.scriptWithMethodToInvoke=PopupAquariumOK", "PopupAquariumOK.buttonOK.methodToInvoke=OnButtonClose" } },
         { "Prefab/Popup/Popup Aquarium Sell", new[] { "PopupAquariumSell", "PopupAquariumSell.buttonOK.name=PAS OK", "PopupAquariumSell.buttonCancel.name=PAS Cancel" } },
         { "Prefab/Popup/Popup Aquarium SetCancel", new[] { "PopupAquariumSetCancel", "PopupAquariumSetCancel.buttonSet.name=PASC Set", "PopupAquariumSetCancel.buttonCancel.name=PASC Cancel" } },
         { "Prefab/Popup/Popup Aquarium BuyFish", new[] { "PopupAquariumBuyFish", "PopupAquariumBuyFish.buttonOK.name=PABF OK", "PopupAquariumBuyFish.buttonCancel.name=PABF Cancel" } },
@@ -256,14 +270,15 @@ public static class UnityPlayer
             "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonComplete.scriptWithMethodToInvoke=AquariumFishSetListItem",
             "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonComplete.methodToInvoke=OnButtonComplete",
             "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonMore.scriptWithMethodToInvoke=AquariumFishSetListItem", "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonMore.methodToInvoke=OnButtonMore",
-            "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.width=560", "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.height=120" } },
+            "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.width=560", "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.height=120",
+            "PopupAquariumFishSet.buttonClose.scriptWithMethodToInvoke=PopupAquariumFishSet", "PopupAquariumFishSet.buttonClose.methodToInvoke=OnButtonClose" } },
         // the small fish-set popup and a set's fish (its rows' More), each closed by its X
         { "Prefab/Popup/Popup Aquarium FishSetMini", new[] { "PopupAquariumFishSetMini", "PopupAquariumFishSetMini.buttonClose.scriptWithMethodToInvoke=PopupAquariumFishSetMini", "PopupAquariumFishSetMini.buttonClose.methodToInvoke=OnButtonClose",
             "PopupAquariumFishSetMini.listItemPrefab.AquariumFishSetMiniListItem.buttonMore.scriptWithMethodToInvoke=AquariumFishSetMiniListItem", "PopupAquariumFishSetMini.listItemPrefab.AquariumFishSetMiniListItem.buttonMore.methodToInvoke=OnButtonMore" } },
         { "Prefab/Popup/Popup Aquarium FishSetCollection", new[] { "PopupAquariumFishSetCollection", "Button Close/UIButtonScaleEx", "Button Close/UIButtonScaleEx.scriptWithMethodToInvoke=PopupAquariumFishSetCollection", "Button Close/UIButtonScaleEx.methodToInvoke=OnButtonClose" } },
-        // the cash and gold shops' and the stone shop's lists, and the area they show
-        { "Prefab/Popup/Popup Cash", new[] { "PopupCash", "PopupCash.m_list.viewableArea=600,400" } },
-        { "Prefab/Popup/Popup Gold", new[] { "PopupGold", "PopupGold.m_list.viewableArea=600,400" } },
+        // the cash and gold shops' and the stone shop's lists, and the area they show; the shops' X, by the name they close on
+        { "Prefab/Popup/Popup Cash", new[] { "PopupCash", "PopupCash.m_list.viewableArea=600,400", "PopupCash.m_btnClose.name=PCH Close" } },
+        { "Prefab/Popup/Popup Gold", new[] { "PopupGold", "PopupGold.m_list.viewableArea=600,400", "PopupGold.m_btnClose.name=PCH Close" } },
         { "Prefab/Popup/Popup Stone Shop", new[] { "PopupStoneShop", "PopupStoneShop.m_list.viewableArea=600,400" } },
         { "Prefab/Popup/Popup Charge Result", new[] { "PopupChargeResult", "PopupChargeResult.m_btnClose.name=PCR Close", "PopupChargeResult.m_btnOk.name=PCR OK", "PopupChargeResult.m_btnPurchase.name=PCR Purchase" } },
         // enhancing: the popup, its dialogs, the stone shop's rows, the break dialog and the acquired item's dialog
@@ -322,14 +337,15 @@ public static class UnityPlayer
         // the game notice and the collection's reward: the names their receivers route
         { "Prefab/Popup/Popup NoticeGame (Popup Basic)", new[] { "PopupNoticeGame", "PopupNoticeGame.m_buttonOK.name=PNG OK", "PopupNoticeGame.m_checkToday.name=PNG Today" } },
         { "Prefab/Popup/Popup Collect All Fish", new[] { "PopupCollectAllFish", "PopupCollectAllFish.m_btnClose.name=PCAF button Close" } },
-        // the quest popup: its tabs and lists call the popup's methods; a quest's popup: its receive and close buttons
+        // the quest popup: its tabs and lists call the popup's methods, a fishery's quests shown in a view of their rows' size; a quest's popup: its receive and close buttons
         { "Prefab/Popup/Popup Quest", new[] { "PopupQuest", "PopupQuest.m_btnTab1.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_btnTab1.methodToInvoke=OnBtnTab1",
             "PopupQuest.m_btnTab2.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_btnTab2.methodToInvoke=OnBtnTab2", "PopupQuest.m_btnTab3.scriptWithMethodToInvoke=PopupQuest",
             "PopupQuest.m_btnTab3.methodToInvoke=OnBtnTab3", "PopupQuest.m_listCtrlDay.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlDay.methodToInvoke=OnSelectListDay",
             "PopupQuest.m_listCtrlMain.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlMain.methodToInvoke=OnSelectListMain",
             // its X and the fishery's quests' Previous (held by no field)
             "Button Close/UIButton", "Button Close/UIButton.scriptWithMethodToInvoke=PopupQuest", "Button Close/UIButton.methodToInvoke=OnBtnClose", "Sub View/Button Previous/UIButton", "Sub View/Button Previous/UIButton.scriptWithMethodToInvoke=PopupQuest", "Sub View/Button Previous/UIButton.methodToInvoke=OnBtnPrevious",
-            "PopupQuest.m_listCtrlMainQuest.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlMainQuest.methodToInvoke=OnSelectMainQuestList" } },
+            "PopupQuest.m_listCtrlMainQuest.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlMainQuest.methodToInvoke=OnSelectMainQuestList",
+            "PopupQuest.m_listCtrlMainQuest.viewableArea=560,300", "PopupQuest.m_listItemQuest.UIListItem.width=540", "PopupQuest.m_listItemQuest.UIListItem.height=90" } },
         { "Prefab/Popup/Popup Quest Content", new[] { "PopupQuestContent", "PopupQuestContent.m_btnX.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnX.methodToInvoke=OnBtnClose",
             "PopupQuestContent.m_btnOK.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnOK.methodToInvoke=OnBtnOK",
             "PopupQuestContent.m_btnReceive.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnReceive.methodToInvoke=OnBtnReceive" } },
@@ -351,13 +367,14 @@ public static class UnityPlayer
             "PackBuddy.m_buttonRanking.name=PB Button Top Rank", "PackBuddy.m_buttonX.name=PB Button Top X", "PackBuddy.m_gift_Button.name=PB Button Gift",
             "PackBuddy.m_add_ButtonSearch.name=PB Button Search", "PackBuddy.m_add_ButtonRecommend.name=PB Button Recommend", "PackBuddy.m_add_ButtonSurfNick.name=PB Button Surf Nick",
             "PackBuddy.m_add_ButtonSurfNumber.name=PB Button Surf Number", "PackBuddy.m_buddy_ButtonRemove.name=PB Button Edit",
-            "PackBuddy.m_buddy_List.viewableArea=600,400", "PackBuddy.m_add_ListRec.viewableArea=600,400", "PackBuddy.m_add_ListSch.viewableArea=600,400" } },
+            "PackBuddy.m_buddy_List.viewableArea=600,400", "PackBuddy.m_add_ListRec.viewableArea=600,400", "PackBuddy.m_add_ListSch.viewableArea=600,400",
+            "PackBuddy.m_rank_List.viewableArea=600,400" } },
         { "Prefab/CCO Buddy/Popup Buddy", new[] { "PopupBuddy", "PopupBuddy.m_buttonOK.name=PopupBuddy OK", "PopupBuddy.m_buttonClose.name=PopupBuddy Close",
             "PopupBuddy.m_buttonLeft.name=PopupBuddy Left", "PopupBuddy.m_buttonRight.name=PopupBuddy Right" } },
         { "Prefab/CCO Buddy/ListItem Buddy", new[] { "UIListItemEx", "ListItemBuddy", "UIListItemEx.width=600", "UIListItemEx.height=100",
             "ListItemBuddy.m_buttonVisit.name=PBLI Button Visit", "ListItemBuddy.m_buttonGift.name=PBLI Button Gift", "ListItemBuddy.m_buttonRemove.name=PBLI Button Remove" } },
         { "Prefab/CCO Buddy/Pack BuddyHome/Pack BuddyHome", new[] { "PackBuddyHome", "PackBuddyHome.m_buttonAqua.name=PBH Button Aqua", "PackBuddyHome.m_buttonGift.name=PBH Button Gift" } },
-        { "Prefab/CCO Buddy/ListItem Rank", new[] { "UIListItemEx", "ListItemRank" } },
+        { "Prefab/CCO Buddy/ListItem Rank", new[] { "UIListItemEx", "ListItemRank", "UIListItemEx.width=600", "UIListItemEx.height=100" } },
         { "Prefab/CCO Buddy/ListItem Add", new[] { "UIListItemEx", "ListItemAdd", "UIListItemEx.width=600", "UIListItemEx.height=100", "ListItemAdd.m_buttonAdd.name=PBLI Button Add" } },
         { "Prefab/CCO Buddy/ListItem Buddy, Gift", new[] { "ListItemBuddyGift" } },
         { "Prefab/CCO Buddy/ListItem Buddy, News", new[] { "UIListItemEx", "ListItemBuddyNews" } },
@@ -393,6 +410,8 @@ public static class UnityPlayer
             "PopupCompetition.m_CompetitionInfo=CCompetitionInfo" } },
         { "Prefab/Popup/Popup Buy Ticket", new[] { "CTicketBuyPopup", "CTicketBuyPopup.m_btnFish.scriptWithMethodToInvoke=CTicketBuyPopup", "CTicketBuyPopup.m_btnFish.methodToInvoke=OnBtnFish",
             "CTicketBuyPopup.m_btnCash.scriptWithMethodToInvoke=CTicketBuyPopup", "CTicketBuyPopup.m_btnCash.methodToInvoke=OnBtnCash" } },
+        // the error popup's OK (an exception's "An unexpected error has occurred.")
+        { "Prefab/Popup/Popup Error (Popup Basic)", new[] { "PopupError", "PopupError.m_buttonOK.scriptWithMethodToInvoke=PopupError", "PopupError.m_buttonOK.methodToInvoke=OnOK" } },
         // the message popup's X (a ticket's "Purchase complete.")
         { "Prefab/Popup/Popup Msg", new[] { "PopupMsg", "PopupMsg.m_btnX.scriptWithMethodToInvoke=PopupMsg", "PopupMsg.m_btnX.methodToInvoke=OnBtnX" } },
         // the small message's OK (also a premium ticket's confirm)
@@ -507,10 +526,19 @@ public static class UnityPlayer
     public static void Press(Collider under) { Input.Press(new Vector3(Screen.width / 2, Screen.height / 2, 0), under); }
     public static void Release() { Input.Release(); }
 
+    // A control the player can touch: active, its collider (if any) enabled, and not hidden (a list's row
+    // outside its view area is hidden by the list's clipping).
     static bool Touchable(Component control)
     {
         Collider hit = control == null ? null : control.GetComponent<Collider>();
-        return control != null && control.gameObject.activeInHierarchy && (hit == null || hit.enabled);
+        return control != null && control.gameObject.activeInHierarchy && (hit == null || hit.enabled) && !Hidden(control);
+    }
+
+    static bool Hidden(Component control)
+    {
+        if (control is SpriteRoot) return ((SpriteRoot)control).IsHidden();
+        if (control is UIListItemContainer) return ((UIListItemContainer)control).IsHidden();
+        return false;
     }
 
     // What the start did, as the lobby shows it.
