@@ -123,27 +123,58 @@ public class ContestFisheryTests
 
     // The contest's last fish landed ends it on the server: its push (CompetitionInfoMainPushToC) brings
     // the result, and back at the ready (the landing's "contest over" OK, then its fishing button) the game shows it, the player first.
+    // The end pays each ranked player the reward the contest promises for the rank, once: the money on the server and
+    // a mail that tells it. A ranked player's row (CaptainKim, second) visits their home from the fishery.
     [Fact]
     public void LastFishLandedEndsTheContestWithItsResult()
     {
         Action done;
         _FISHING_FishingCompetitionMastInfo contest = EnterContest(out done);
+        GameServer.Member me = LobbyScreens.Me(game), kim = Server.Find(LobbyScreens.Kim);
+        GameServer.Game.Tickets kims;
+        lock (Server) kims = Server.TicketsOf(kim);
         try
         {
             GUIManager gui = WorldMapSteps.InFishery(game);
-            lock (Server) FishLeft[contest.nCompetitionID] = 1;
+            long gold, kimGold;
+            lock (Server)
+            {
+                FishLeft[contest.nCompetitionID] = 1;
+                kims.scores[contest.nCompetitionID] = 0;
+                gold = me.info.llGameMoney;
+                kimGold = kim.info.llGameMoney;
+            }
             LandTheTarget(contest);
             Assert.True(game.Run(() => gui.isCompetitionFinished, 15));
             Assert.True(CompetitionData.m_bCompetitionResultState);
             Assert.Equal(1, CompetitionData.m_CompetitionResult.Single(r => r.nCompetitionID == contest.nCompetitionID).myInfo.nRank);
+            game.Run(() => false, 1.5);   // the server's clock has seen the contest's end too: it pays once
+            lock (Server)
+            {
+                Assert.Equal(gold + contest.vecRewardInfo.Single(w => w.nStartRank == 1).llGameMoney, me.info.llGameMoney);
+                Assert.Equal(kimGold + contest.vecRewardInfo.Single(w => w.nStartRank == 2).llGameMoney, kim.info.llGameMoney);
+                List<GameServer.Game.Mail> mails = WorldMapSteps.Field<List<GameServer.Game.Mail>>(Server, "_mails");
+                Assert.Single(mails, m => m.to == me.no && m.text.EndsWith(contest.vecRewardInfo.Single(w => w.nStartRank == 1).strRewardDesc));
+            }
             Assert.True(game.Run(() => PackLanding.instance != null, 15));
             Assert.True(game.Run(() => PopupBasicS.IsExist(), 10));   // the landing's "contest over" popup
             WorldMapSteps.Tap(game, PopupBasicS.GetInstance().m_buttonOK, "OK");
             WorldMapSteps.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");
             Assert.True(game.Run(() => CCompetitionResult.IsExist() && CCompetitionResult.GetInstance().m_stMyRanking.Text == "#1", 10));
-            WorldMapSteps.Leave(game);
+
+            CScrollList rows = CCompetitionResult.GetInstance().m_orderList;
+            CompetitionResultOrderItem second = Enumerable.Range(0, rows.Count).Select(i => ((Component)rows.GetItem(i)).GetComponent<CompetitionResultOrderItem>())
+                .Single(r => r.m_userInfo != null && r.m_userInfo.llMemberNo == LobbyScreens.Kim);
+            WorldMapSteps.Tap(game, second.transform.Find("Btn User").GetComponent<UIButton>(), "CaptainKim's row");
+            Assert.True(game.Run(() => GameGlobal.BuddyModeCheck() && GameGlobal.buddy.m_user._number == (ulong)LobbyScreens.Kim && PackBuddyHome.IsExist() && !PopupLoading.IsExist(), 20));
+            Assert.Equal(0, me.fishery);   // the fishery was left on the server
+            LobbyScreens.Back(game);
         }
-        finally { done(); }
+        finally
+        {
+            lock (Server) kims.scores.Remove(contest.nCompetitionID);
+            done();
+        }
     }
 
     // The contest's target fish (the Giant Grouper, the last of 3101's fish, which the server's random picks

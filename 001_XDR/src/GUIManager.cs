@@ -1817,6 +1817,7 @@ public class GUIManager : MonoBehaviourEx
 	void OnButtonGame()
 	{
 		SoundManager.GetInstance().Play("fish_button",false,false,false);
+		PopupPlay.DelInstance();
 		
 		GameManager.GetInstance().DoReady();
 	}

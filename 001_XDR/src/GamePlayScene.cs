@@ -713,6 +713,15 @@ public class GamePlayScene : NetFishHandler
 		return false;
 	}
 	
+	// A visit's answer (a ranked player's row in the contest result): the fishery is left as its Main button leaves it,
+	// and the main scene shows the friend's home, as the other scenes that send a visit do.
+	public override bool OnNetVisitFriend(CYLERIX_FISHING_VisitFriendToC msg)
+	{
+		PopupLoading.DelInstance();
+		GUIManager.GetInstance().SendMessage("OnButtonMain");
+		return false;
+	}
+	
 	public override bool OnNetGetNewMailCount(CYLERIX_LBBY_HSPGetNewMailCountToC msg)
 	{
 		GameManager.GetInstance().m_mailCount = msg.nCount;

@@ -809,12 +809,10 @@ public class PackSlotFighting : MonoBehaviourPack
             return;
         }
 
-        // A loading popup is created before the IsExist check, so it still appears when the
-        // collection popup is already open.
-        PopupLoading.Create(GUIManager.GetInstance().m_GUICamera, GUIManager.GetInstance().transform, 100.0f);
-
         if (false == PopupPointCollection.IsExist())
         {
+            PopupLoading.Create(GUIManager.GetInstance().m_GUICamera, GUIManager.GetInstance().transform, 100.0f);
+
             _FISHING_FisheryPointMastInfo ffpmiTemp = RegionData.GetFisheryPoint(GameState.m_selectedFisheryPoint);
 
             PopupPointCollection.GetInstance().ShowModal(GUIManager.GetInstance().transform, GUIManager.GetInstance().m_GUICamera, ffpmiTemp);

@@ -1,6 +1,6 @@
 // Stand-in for the game's server: contests, premium fisheries and their tickets, the fishery entry rules,
 // the re-hook after a run-away and the pushes on entering a fishery, on a contest's jackpot, ranking and end
-// (by its last fish or by its result time, which the server's clock watches).
+// (by its last fish or by its result time, which the server's clock watches), with each rank's reward paid once at the end.
 // The contests and premium fisheries are rules of masterdata.json ("competitions", "specialMaps"); the
 // tickets and contest scores are each player's state.
 using System;
@@ -135,6 +135,7 @@ public partial class Game
 		r.nCompetitionState = ContestState();
 		r.bCompetitionResultState = r.nCompetitionState == 2;
 		foreach (CYLERIX_FISHING_SpecialMapInfo s in SpecialMaps(p)) r.specialMapInfo.AddLast(s);
+		foreach (_FISHING_FishingCompetitionMastInfo k in Contests().Where(k => k.bResult)) r.competitionResultInfo.AddLast(ContestResult(p, k));	// the ended contests' results
 	}
 
 	void On(Ctx c, CYLERIX_FISHING_GetSpecialFisheryInfoToS m)
@@ -241,14 +242,42 @@ public partial class Game
 		};
 	}
 
-	// the contest's ranking: the players by their score in it, best first, and the player's own line
+	// the contest's ranking: the players by their score in it, best first, each with the reward the contest promises
+	// for the rank, and the player's own line (p: the player it is for, null for none)
 	_FISHING_CompetitionResult_RankInfo ContestResult(Member p, _FISHING_FishingCompetitionMastInfo k)
 	{
 		_FISHING_CompetitionResult_RankInfo r = new _FISHING_CompetitionResult_RankInfo { nCompetitionID = k.nCompetitionID, nCompetitionType = k.nCompetitionType, nTargetFishType = k.nTargetFishType };
 		foreach (KeyValuePair<long, Tickets> e in _tickets.Where(e => e.Value.scores.ContainsKey(k.nCompetitionID)).OrderByDescending(e => e.Value.scores[k.nCompetitionID]))
-			r.vecUserInfo.Add(new _FISHING_CompetitionResult_UserInfo { nRank = r.vecUserInfo.Count + 1, llMemberNo = e.Key, strNick = Find(e.Key).nick, dScore = e.Value.scores[k.nCompetitionID] });
-		r.myInfo = r.vecUserInfo.FirstOrDefault(u => u.llMemberNo == p.no) ?? new _FISHING_CompetitionResult_UserInfo { llMemberNo = p.no, strNick = p.nick };
+		{
+			_FISHING_CompetitionResult_UserInfo u = new _FISHING_CompetitionResult_UserInfo { nRank = r.vecUserInfo.Count + 1, llMemberNo = e.Key, strNick = Find(e.Key).nick, dScore = e.Value.scores[k.nCompetitionID] };
+			_FISHING_CompetitionRewardInfo w = Reward(k, u.nRank);
+			if (w != null) { u.llRewardGameMoney = w.llGameMoney; u.llRewardCashMoney = w.llCashMoney; u.llRewardItemId = w.llItemId; u.nRewardItemCount = w.nItemCount; }
+			r.vecUserInfo.Add(u);
+		}
+		if (p != null) r.myInfo = r.vecUserInfo.FirstOrDefault(u => u.llMemberNo == p.no) ?? new _FISHING_CompetitionResult_UserInfo { llMemberNo = p.no, strNick = p.nick };
 		return r;
+	}
+
+	static _FISHING_CompetitionRewardInfo Reward(_FISHING_FishingCompetitionMastInfo k, int rank)
+	{
+		return k.vecRewardInfo.FirstOrDefault(w => rank >= w.nStartRank && rank <= w.nEndRank);
+	}
+
+	// each ranked player is paid the reward of the rank, as the result says: the money on the server, and a mail
+	// that tells the reward and holds its item
+	void PayRewards(_FISHING_FishingCompetitionMastInfo k)
+	{
+		foreach (_FISHING_CompetitionResult_UserInfo u in ContestResult(null, k).vecUserInfo)
+		{
+			_FISHING_CompetitionRewardInfo w = Reward(k, u.nRank);
+			Member m = Find(u.llMemberNo);
+			if (w == null || m == null) continue;
+			m.info.llGameMoney += u.llRewardGameMoney;
+			m.info.llCashMoney += u.llRewardCashMoney;
+			Mail mail = new Mail { no = ++_mailNo, to = m.no, text = k.strCompetitionTitle + " #" + u.nRank + ": " + w.strRewardDesc, time = DateTime.Now.ToString("yyyyMMddHHmmss") };
+			if (u.llRewardItemId > 0) mail.items[1] = new _HSPMailAttachItemInfo { strItemId = u.llRewardItemId.ToString(), nItemCount = u.nRewardItemCount };
+			_mails.Add(mail);
+		}
 	}
 
 	// a push to a player: to the one asking with its answer, to another (or from the server's clock, c null) on its session
@@ -286,10 +315,11 @@ public partial class Game
 			40 + 10 * rare, 0, 100, 10, 10, 5, 0, 0, 0, 1 + share });
 	}
 
-	// a landing that lost the fish leaves it to be retried when the cast offered that
+	// a landing that lost the fish leaves it to be retried when the cast offered that; one that landed it updates the point book
 	void OnLanded(Ctx c, CYLERIX_FISHING_GAME_CastingToC cast, CYLERIX_FISHING_GAME_LandingToS m, CYLERIX_FISHING_GAME_LandingToC r)
 	{
 		Member p = c.p;
+		if (m.blsFightingResult) c.push.Add(FishingLog(p));	// the point book's log with the fish just landed
 		Tickets t = TicketsOf(p);
 		t.runaway = !m.blsFightingResult && cast.bRetryFishType && t.retries > 0 ? cast : null;
 		// a fishery that opens at the level just reached
@@ -318,6 +348,7 @@ public partial class Game
 	void ContestEnded(Ctx c, _FISHING_FishingCompetitionMastInfo k)
 	{
 		if (!_contestsEnded.Add(k.nCompetitionID)) return;
+		PayRewards(k);
 		foreach (Member x in players.Values.Where(x => x.session != null && x.fishery == k.nFisheryId && TicketsOf(x).contest == k.nCompetitionID))
 		{
 			CYLERIX_FISHING_CompetitionInfoMainPushToC end = new CYLERIX_FISHING_CompetitionInfoMainPushToC { strResult = "", nCompetitionState = ContestState(), bCompetitionResultState = true, competitionMapInfo = ContestMap(x) };

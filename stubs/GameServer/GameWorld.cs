@@ -45,6 +45,25 @@ public partial class Game
 		foreach (_FISHING_FisheryPointMastInfo f in Points()) r.listFisheryInfo.AddLast(new CYLERIX_FISHING_FisheryInfo { nFisheryId = f.nFisheryId, nWeather = Weather(f.nFisheryId) });
 		OnWorldMap(c.p, r);
 		c.push.Add(r);
+		c.push.Add(FishingLog(c.p));
+	}
+
+	// the point book's log: for each spot, each of its fish (by id) and whether the player has landed one there
+	CYLERIX_FISHING_FishingLog_By_FisheryPointToC FishingLog(Member p)
+	{
+		CYLERIX_FISHING_FishingLog_By_FisheryPointToC r = new CYLERIX_FISHING_FishingLog_By_FisheryPointToC();
+		IEnumerable<_FISH_MAST> fish = Master<CYLERIX_FISHING_Common_FishMastInfoToC>(GameConst.FishMastInfo).lstFishMast;
+		foreach (_FISHING_FisheryPointMastInfo point in Points())
+		{
+			_FISHING_FishingLogByFisheryPoint log = new _FISHING_FishingLogByFisheryPoint { nFisheryId = point.nFisheryId };
+			foreach (int id in point.vecFishId)
+			{
+				_FISH_MAST f = fish.FirstOrDefault(x => x.nFishId == id);
+				log.mapFishingLog[id] = f != null && p.info.lstFishingLogInfo.Any(x => x.nFisheryId == point.nFisheryId && x.nFishType == f.nFishType);
+			}
+			r.lstFishingLog.AddLast(log);
+		}
+		return r;
 	}
 
 	// the leader of a fishery: the player who landed the biggest boss fish there

@@ -304,7 +304,22 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Competition", new[] { "PopupCompetition",
             "PopupCompetition.m_CompetitionList.CCompetitionList.m_listItem.CompetitionListItem.m_btnJoin.scriptWithMethodToInvoke=CompetitionListItem", "PopupCompetition.m_CompetitionList.CCompetitionList.m_listItem.CompetitionListItem.m_btnJoin.methodToInvoke=OnBtnJoin",
             "PopupCompetition.m_CompetitionList.CCompetitionList.m_competitionInfo.m_btnBuy.scriptWithMethodToInvoke=CCompetitionInfo", "PopupCompetition.m_CompetitionList.CCompetitionList.m_competitionInfo.m_btnBuy.methodToInvoke=OnBtnBuy",
-            "PopupCompetition.m_CompetitionInfo=CCompetitionInfo" } },
+            "PopupCompetition.m_CompetitionInfo=CCompetitionInfo",
+            // the list's tabs, a row's Details/Results and the list's X; the info's rules and X; the result panel (the popup's) and its X
+            "PopupCompetition.m_CompetitionList.CCompetitionList.m_btnTab1.scriptWithMethodToInvoke=CCompetitionList", "PopupCompetition.m_CompetitionList.CCompetitionList.m_btnTab1.methodToInvoke=OnBtnTab1",
+            "PopupCompetition.m_CompetitionList.CCompetitionList.m_btnTab2.scriptWithMethodToInvoke=CCompetitionList", "PopupCompetition.m_CompetitionList.CCompetitionList.m_btnTab2.methodToInvoke=OnBtnTab2",
+            "PopupCompetition.m_CompetitionList.CCompetitionList.m_listItem.CompetitionListItem.m_btnDetail.scriptWithMethodToInvoke=CompetitionListItem", "PopupCompetition.m_CompetitionList.CCompetitionList.m_listItem.CompetitionListItem.m_btnDetail.methodToInvoke=OnBtnDetail",
+            "Competition List/Btn X/UIButton", "Competition List/Btn X/UIButton.scriptWithMethodToInvoke=CCompetitionList", "Competition List/Btn X/UIButton.methodToInvoke=OnBtnX",
+            "Competition List/Competition Info/Btn Show Rule/UIButton", "Competition List/Competition Info/Btn Show Rule/UIButton.scriptWithMethodToInvoke=CCompetitionInfo", "Competition List/Competition Info/Btn Show Rule/UIButton.methodToInvoke=OnBtnShowRule",
+            "Competition List/Competition Info/Btn X/UIButton", "Competition List/Competition Info/Btn X/UIButton.scriptWithMethodToInvoke=CCompetitionInfo", "Competition List/Competition Info/Btn X/UIButton.methodToInvoke=OnBtnX",
+            "PopupCompetition.m_CompetitionResult=CCompetitionResult",
+            "Competition List/Competition Result/Btn X/UIButton", "Competition List/Competition Result/Btn X/UIButton.scriptWithMethodToInvoke=CCompetitionResult", "Competition List/Competition Result/Btn X/UIButton.methodToInvoke=OnBtnX" } },
+        // the contest's rules and their X; the fishery's contest result: its X and its rows, whose user button visits the player
+        { "Prefab/Popup/Popup Competition Rule", new[] { "CompetitionRule", "Btn X/UIButton", "Btn X/UIButton.scriptWithMethodToInvoke=CompetitionRule", "Btn X/UIButton.methodToInvoke=OnBtnX" } },
+        { "Prefab/Popup/Popup Competition Result", new[] { "CCompetitionResult", "Btn X/UIButton", "Btn X/UIButton.scriptWithMethodToInvoke=CCompetitionResult", "Btn X/UIButton.methodToInvoke=OnBtnX",
+            "Order List Item/UIListItem", "Order List Item/CompetitionResultOrderItem", "Order List Item/Btn User/UIButton",
+            "Order List Item/Btn User/UIButton.scriptWithMethodToInvoke=CompetitionResultOrderItem", "Order List Item/Btn User/UIButton.methodToInvoke=OnBtnUser",
+            "CCompetitionResult.m_objOrderListItem=CompetitionResultOrderItem", "CCompetitionResult.m_orderList.viewableArea=600,400" } },
         { "Prefab/Popup/Popup Buy Ticket", new[] { "CTicketBuyPopup", "CTicketBuyPopup.m_btnFish.scriptWithMethodToInvoke=CTicketBuyPopup", "CTicketBuyPopup.m_btnFish.methodToInvoke=OnBtnFish",
             "CTicketBuyPopup.m_btnCash.scriptWithMethodToInvoke=CTicketBuyPopup", "CTicketBuyPopup.m_btnCash.methodToInvoke=OnBtnCash" } },
         // the message popup's X (a ticket's "Purchase complete.")
@@ -314,7 +329,14 @@ public static class UnityPlayer
         // the characters' rod (the placeholder that stands for the equipped rod's model) with its named parts
         { "Prefab/Character/Boy_Prefab", new[] { "Player", "Rod Model/fish_position/", "Rod Model/line_position/" } },
         { "Prefab/Character/Girl_Prefab", new[] { "Player", "Rod Model/fish_position/", "Rod Model/line_position/" } },
-        { "Prefab/Pack/Pack Slot Fighting", new[] { "PackSlotFighting", "Slots/Count/SpriteText", "Slots/Kind/PackedSprite", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Warning/PackedSprite" } },
+        // the fishery's slot pack: its slots' marks, its buttons' names (the fishery routes on them) and its point book
+        { "Prefab/Pack/Pack Slot Fighting", new[] { "PackSlotFighting", "Slots/Count/SpriteText", "Slots/Kind/PackedSprite", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Warning/PackedSprite",
+            "PackSlotFighting.m_buttonOpen.name=PSF Button Open", "PackSlotFighting.m_buttonClose.name=PSF Button Close",
+            "Button Point Book/UIButton", "Button Point Book/UIButton.scriptWithMethodToInvoke=PackSlotFighting", "Button Point Book/UIButton.methodToInvoke=OnButtonPointBook" }
+            .Concat(Enumerable.Range(0, 12).Select(i => "PackSlotFighting.m_slots[" + i + "].UIButtonEx.name=PSF Button Slot " + i)).ToArray() },
+        // the fishery's play popup (a failed catch, the pause): its buttons' methods on the fishery's GUIManager, which the popup gives them
+        { "Prefab/Popup/Popup Play", new[] { "PopupPlay", "PopupPlay.m_ok.methodToInvoke=OnButtonOK", "PopupPlay.m_main.methodToInvoke=OnButtonMain",
+            "PopupPlay.m_game.methodToInvoke=OnButtonGame", "PopupPlay.m_world.methodToInvoke=OnButtonWorld" } },
     };
 
     public static Dictionary<string, string> ReadSettings(string path)
