@@ -67,7 +67,7 @@ public class ContestFisheryTests
     }
 
     // The contest ends on the server (its result time comes) while the player fishes: the server's push
-    // brings the result, and the game shows the contest finished with its result popup.
+    // brings the result, and the game shows the contest finished with its result popup, whose X leaves for the world map.
     [Fact]
     public void ContestEndedWhileFishingIsShownFinished()
     {
@@ -87,7 +87,12 @@ public class ContestFisheryTests
             Assert.True(CompetitionData.m_bCompetitionResultState);
             _FISHING_CompetitionResult_RankInfo result = CompetitionData.m_CompetitionResult.Single(r => r.nCompetitionID == contest.nCompetitionID);
             Assert.Equal((long)GameGlobal.me.m_user._number, result.myInfo.llMemberNo);
-            WorldMapSteps.Leave(game);
+
+            // the result's X leaves for the world map
+            WorldMapData.m_lstWorldMapFisheryInfo = new LinkedList<CYLERIX_FISHING_FisheryInfo>();
+            WorldMapSteps.Tap(game, CCompetitionResult.GetInstance().transform.Find("Btn X").GetComponent<UIButton>(), "Result X");
+            Assert.True(game.Run(() => WorldMapSteps.OnMap && WorldMapData.m_lstWorldMapFisheryInfo.Count > 0, 30));
+            WorldMapSteps.Lobby(game);
         }
         finally
         {

@@ -225,15 +225,45 @@ public class WorldMapTests
         WorldMapSteps.Lobby(game);
     }
 
-    // The contest's button on the world map lists the contests; the open one's Join shows its info, whose
-    // Buy offers the ticket; a ticket bought with game money costs its price and grows the jackpot by it (its push),
+    // The contest's button on the world map lists the contests; the open one's Join shows its info, whose rules open
+    // and close, and whose X goes back to the list; the list's second tab lists the ended contest (its result from the
+    // world map's answer, the player ranked first), whose Results show the ranking until its X; the first tab again, and Join:
+    // the info's Buy offers the ticket; a ticket bought with game money costs its price and grows the jackpot by it (its push),
     // and the info's button then enters the contest fishery.
     [Fact]
     public void ContestTicketIsBoughtAndTheContestEntered()
     {
+        GameServer.Game.Tickets tickets;
+        lock (game.server.game) (tickets = game.server.game.TicketsOf(LobbyScreens.Me(game))).scores[2] = 3;   // a score in the ended contest
         CWorldMapScene map = WorldMapSteps.WorldMap(game);
+        lock (game.server.game) tickets.scores.Remove(2);
         _FISHING_FishingCompetitionMastInfo contest = CompetitionData.m_competitionMapInfo.competitionMastInfo.First(k => k.bOpened && !k.bResult);
         CCompetitionInfo info = WorldMapSteps.ContestInfo(game, map, contest);
+        WorldMapSteps.Tap(game, info.transform.Find("Btn Show Rule").GetComponent<UIButton>(), "Rules");
+        Assert.True(CompetitionRule.IsExist());
+        Assert.Equal("Rare Fish Contest", CompetitionRule.GetInstance().m_stTitle.Text);
+        WorldMapSteps.Tap(game, CompetitionRule.GetInstance().transform.Find("Btn X").GetComponent<UIButton>(), "Rules X");
+        Assert.False(CompetitionRule.IsExist());
+
+        CCompetitionList list = PopupCompetition.GetInstance().m_CompetitionList.GetComponent<CCompetitionList>();
+        WorldMapSteps.Tap(game, info.transform.Find("Btn X").GetComponent<UIButton>(), "Info X");
+        Assert.True(game.Run(() => list.transform.localPosition.x == 0, 5));
+        WorldMapSteps.Tap(game, list.m_btnTab2, "Results tab");
+        CompetitionListItem row = null;
+        Assert.True(game.Run(() => (row = Rows(list).FirstOrDefault(r => WorldMapSteps.Field<_FISHING_CompetitionResult_RankInfo>(r, "m_resultInfo") != null)) != null, 10));
+        Assert.Equal(2, WorldMapSteps.Field<_FISHING_CompetitionResult_RankInfo>(row, "m_resultInfo").nCompetitionID);
+        game.Run(() => false, 1);
+        WorldMapSteps.Tap(game, row.m_btnDetail, "Results");
+        CCompetitionResult panel = PopupCompetition.GetInstance().m_CompetitionResult.GetComponent<CCompetitionResult>();
+        Assert.True(game.Run(() => panel.m_orderList.Count > 0 && ((Component)panel.m_orderList.GetItem(0)).gameObject.activeInHierarchy, 10));
+        Assert.Equal((long)GameGlobal.me.m_user._number, ((Component)panel.m_orderList.GetItem(0)).GetComponent<CompetitionResultOrderItem>().m_userInfo.llMemberNo);
+        Assert.Equal("#1", panel.m_stMyRanking.Text);
+        WorldMapSteps.Tap(game, panel.transform.Find("Btn X").GetComponent<UIButton>(), "Result X");
+        Assert.True(game.Run(() => list.transform.localPosition.x == 0, 5));
+        WorldMapSteps.Tap(game, list.m_btnTab1, "Contests tab");
+        Assert.True(game.Run(() => Rows(list).Any(r => r.m_btnJoin.transform.localPosition.z < 10000), 10));
+        game.Run(() => false, 1);
+        WorldMapSteps.Tap(game, Rows(list).First(r => r.m_btnJoin.transform.localPosition.z < 10000).m_btnJoin, "Join");
         Assert.Equal(CompetitionData.CAN_BUY_TICKET, CompetitionData.m_competitionMapInfo.nTicketButtonState);
         WorldMapSteps.Tap(game, info.m_btnBuy, "Buy");
 
@@ -250,6 +280,9 @@ public class WorldMapTests
         WorldMapSteps.InFishery(game);
         WorldMapSteps.Leave(game);
     }
+
+    // the contest list's rows
+    static CompetitionListItem[] Rows(CCompetitionList list) { return list.GetComponentsInChildren<CompetitionListItem>().Where(r => r.gameObject != list.m_listItem).ToArray(); }
 
     // The premium fisheries come with the world map with the player's ticket; the premium balloon's popup,
     // its row, its ticket button, a ticket row's cash button and the confirm's OK buy a ticket: it costs its price,

@@ -313,7 +313,8 @@ public static class UnityPlayer
             "Competition List/Competition Info/Btn Show Rule/UIButton", "Competition List/Competition Info/Btn Show Rule/UIButton.scriptWithMethodToInvoke=CCompetitionInfo", "Competition List/Competition Info/Btn Show Rule/UIButton.methodToInvoke=OnBtnShowRule",
             "Competition List/Competition Info/Btn X/UIButton", "Competition List/Competition Info/Btn X/UIButton.scriptWithMethodToInvoke=CCompetitionInfo", "Competition List/Competition Info/Btn X/UIButton.methodToInvoke=OnBtnX",
             "PopupCompetition.m_CompetitionResult=CCompetitionResult",
-            "Competition List/Competition Result/Btn X/UIButton", "Competition List/Competition Result/Btn X/UIButton.scriptWithMethodToInvoke=CCompetitionResult", "Competition List/Competition Result/Btn X/UIButton.methodToInvoke=OnBtnX" } },
+            "Competition List/Competition Result/Btn X/UIButton", "Competition List/Competition Result/Btn X/UIButton.scriptWithMethodToInvoke=CCompetitionResult", "Competition List/Competition Result/Btn X/UIButton.methodToInvoke=OnBtnX",
+            "PopupCompetition.m_CompetitionList.CCompetitionList.m_competitionResult.m_orderList.viewableArea=600,400" } },
         // the contest's rules and their X; the fishery's contest result: its X and its rows, whose user button visits the player
         { "Prefab/Popup/Popup Competition Rule", new[] { "CompetitionRule", "Btn X/UIButton", "Btn X/UIButton.scriptWithMethodToInvoke=CompetitionRule", "Btn X/UIButton.methodToInvoke=OnBtnX" } },
         { "Prefab/Popup/Popup Competition Result", new[] { "CCompetitionResult", "Btn X/UIButton", "Btn X/UIButton.scriptWithMethodToInvoke=CCompetitionResult", "Btn X/UIButton.methodToInvoke=OnBtnX",
