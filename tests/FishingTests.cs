@@ -14,7 +14,7 @@ public class FishingTests : System.IDisposable
     // World map -> spot 103 -> its download -> GamePlayScene; the cast button tapped (its gauge, then the
     // cast) gets the server's fish, the hook is tapped on the bite, the grab tapped over a note wins the fight,
     // and the landing puts the catch in the fish tank and the fishing log with its experience; the landing's
-    // fishing button goes back for a second fish in the same visit.
+    // fishing button goes back for a second fish in the same visit; back at the ready, the point book counts the spot's fish landed.
     [Fact]
     public void CastFightsAndLandsAFish()
     {
@@ -38,6 +38,24 @@ public class FishingTests : System.IDisposable
         WorldMapSteps.CastAndHook(game);
         WorldMapSteps.Fight(game);
         Assert.True(game.Run(() => me.lstFishTank.Count == tank + 2, 15));
+
+        // back at the ready, the slot pack's catch count and its point book (tapped twice) count the spot's fish
+        // landed there, as the server's log has them; no loading popup stays over the fishery
+        Assert.True(game.Run(() => PackLanding.instance != null, 20));
+        WorldMapSteps.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");
+        Assert.True(game.Run(() => GUIManager.GetInstance().GetState() == eGUIState.eReady, 15));
+        _FISHING_FisheryPointMastInfo spot = RegionData.GetFisheryPoint(103);
+        int landed = spot.vecFishId.Count(id => me.lstFishingLogInfo.Any(f => f.nFisheryId == 103 && f.nFishType == FishData.GetMaster(id).nFishType));
+        Assert.True(landed > 0);
+        Assert.EndsWith(landed + "/" + spot.vecFishId.Count + " Fish", PackSlotFighting.instance.m_catchInfoText.Text);
+        WorldMapSteps.Tap(game, PackSlotFighting.instance.m_buttonOpen, "PSF Button Open");
+        UIButton book = PackSlotFighting.instance.transform.Find("Button Point Book").GetComponent<UIButton>();
+        WorldMapSteps.Tap(game, book, "Point book");
+        WorldMapSteps.Tap(game, book, "Point book");
+        Assert.True(game.Run(() => PopupPointCollection.IsExist() && !PopupLoading.IsExist(), 10));
+        game.Run(() => false, 1);
+        Assert.False(PopupLoading.IsExist());
+        Assert.Contains(landed + (new Color(114, 57, 12, 255) / 255).ToString() + "/", PopupPointCollection.GetInstance().m_stCatchedText.Text);
         WorldMapSteps.Leave(game);
     }
 
