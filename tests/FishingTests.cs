@@ -83,7 +83,8 @@ public class FishingTests : System.IDisposable
     }
 
     // The mistake: a retry with less cash than it costs opens the cash shop and asks the server nothing.
-    // Quitting the offer goes back to the ready, where the weather pushed on entry is shown.
+    // Quitting the offer goes back to the ready, where the weather pushed on entry is shown; the fail popup's
+    // Start Game closes it, and its World Map leaves for the map.
     [Fact]
     public void RetryWithTooLittleCashOpensTheCashShop()
     {
@@ -109,7 +110,17 @@ public class FishingTests : System.IDisposable
         Assert.True(game.Run(() => GUIManager.GetInstance().GetState() == eGUIState.eReady, 15));
         Assert.Equal(WorldMapSteps.Weather(103), GameState.m_nWeather);
         Assert.Equal((eWeather)WorldMapSteps.Weather(103), WorldMapSteps.Field<eWeather>(EnvironmentManager.GetInstance(), "currWeather"));
-        WorldMapSteps.Leave(game);
+
+        // the fishery's fail popup (PopupPlay), as the fishery's fail state (eHookingFail) puts it up: no lost fish reaches
+        // that state in the game's code, so the test sets it. Start Game readies the rod and closes the popup; World Map leaves
+        GUIManager gui = GUIManager.GetInstance();
+        gui.SetState(eGUIState.eHookingFail);
+        WorldMapSteps.Tap(game, ((PopupPlay)Object.FindObjectOfType(typeof(PopupPlay))).m_game, "Start Game");
+        Assert.True(game.Run(() => Object.FindObjectOfType(typeof(PopupPlay)) == null && gui.GetState() == eGUIState.eReady, 5));
+        gui.SetState(eGUIState.eHookingFail);
+        WorldMapSteps.Tap(game, ((PopupPlay)Object.FindObjectOfType(typeof(PopupPlay))).m_world, "World Map");
+        Assert.True(game.Run(() => WorldMapSteps.OnMap, 30));
+        WorldMapSteps.Lobby(game);
     }
 
     // The catch just landed is released (the landing pack's release button, which the landing's bCanReleaseRecent
