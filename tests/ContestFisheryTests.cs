@@ -137,11 +137,11 @@ public class ContestFisheryTests
         _FISHING_FishingCompetitionMastInfo contest = EnterContest(out done);
         GameServer.Member me = LobbyScreens.Me(game), kim = Server.Find(LobbyScreens.Kim);
         GameServer.Game.Tickets kims;
+        long gold = 0, kimGold = 0;
         lock (Server) kims = Server.TicketsOf(kim);
         try
         {
             GUIManager gui = WorldMapSteps.InFishery(game);
-            long gold, kimGold;
             lock (Server)
             {
                 FishLeft[contest.nCompetitionID] = 1;
@@ -177,7 +177,8 @@ public class ContestFisheryTests
         }
         finally
         {
-            lock (Server) kims.scores.Remove(contest.nCompetitionID);
+            // the money paid is taken back: the game learns of it at its next start, and the other tests compare their money
+            lock (Server) { kims.scores.Remove(contest.nCompetitionID); if (gold > 0) { me.info.llGameMoney = gold; kim.info.llGameMoney = kimGold; } }
             done();
         }
     }

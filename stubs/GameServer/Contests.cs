@@ -274,9 +274,7 @@ public partial class Game
 			if (w == null || m == null) continue;
 			m.info.llGameMoney += u.llRewardGameMoney;
 			m.info.llCashMoney += u.llRewardCashMoney;
-			Mail mail = new Mail { no = ++_mailNo, to = m.no, text = k.strCompetitionTitle + " #" + u.nRank + ": " + w.strRewardDesc, time = DateTime.Now.ToString("yyyyMMddHHmmss") };
-			if (u.llRewardItemId > 0) mail.items[1] = new _HSPMailAttachItemInfo { strItemId = u.llRewardItemId.ToString(), nItemCount = u.nRewardItemCount };
-			_mails.Add(mail);
+			MailItem(0, m, k.strCompetitionTitle + " #" + u.nRank + ": " + w.strRewardDesc, u.llRewardItemId, u.nRewardItemCount);
 		}
 	}
 
