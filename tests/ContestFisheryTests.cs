@@ -173,7 +173,10 @@ public class ContestFisheryTests
             WorldMapSteps.Tap(game, second.transform.Find("Btn User").GetComponent<UIButton>(), "CaptainKim's row");
             Assert.True(game.Run(() => GameGlobal.BuddyModeCheck() && GameGlobal.buddy.m_user._number == (ulong)LobbyScreens.Kim && PackBuddyHome.IsExist() && !PopupLoading.IsExist(), 20));
             Assert.Equal(0, me.fishery);   // the fishery was left on the server
-            LobbyScreens.Back(game);
+            // the home's close goes back to the world map (the contest's: its popup would open if the contest were still on)
+            LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);
+            Assert.True(game.Run(() => !GameGlobal.BuddyModeCheck() && WorldMapSteps.OnMap && WorldMapData.m_lstWorldMapFisheryInfo.Count > 0 && !PopupLoading.IsExist(), 30));
+            WorldMapSteps.Lobby(game);
         }
         finally
         {
