@@ -46,7 +46,8 @@ public class FishingTests : System.IDisposable
     }
 
     // A big fish that ran away is offered again (PopupRetryFight); its retry (PRF Button Retry) costs cash,
-    // the server hooks the same fish again with one retry less, and the fight starts over and lands it.
+    // the server hooks the same fish again with one retry less, and the fight starts over and lands it; back at
+    // the ready, the slot pack's point book counts the spot's fish landed.
     [Fact]
     public void RetryAfterARunAwayFightsTheFishAgain()
     {
@@ -65,11 +66,31 @@ public class FishingTests : System.IDisposable
         // the landing keeps the fish only if the server hooked the one that ran away again
         WorldMapSteps.Fight(game);
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.lstFishTank.Count == tank + 1, 15));
+
+        _FISHING_UserInfo me = GameGlobal.me.m_userInfo;
+        // back at the ready, the slot pack's catch count and its point book (tapped twice) count the spot's fish
+        // landed there, as the server's log has them; no loading popup stays over the fishery
+        Assert.True(game.Run(() => PackLanding.instance != null, 20));
+        WorldMapSteps.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");
+        Assert.True(game.Run(() => GUIManager.GetInstance().GetState() == eGUIState.eReady, 15));
+        _FISHING_FisheryPointMastInfo spot = RegionData.GetFisheryPoint(103);
+        int landed = spot.vecFishId.Count(id => me.lstFishingLogInfo.Any(f => f.nFisheryId == 103 && f.nFishType == FishData.GetMaster(id).nFishType));
+        Assert.True(landed > 0);
+        Assert.EndsWith(landed + "/" + spot.vecFishId.Count + " Fish", PackSlotFighting.instance.m_catchInfoText.Text);
+        WorldMapSteps.Tap(game, PackSlotFighting.instance.m_buttonOpen, "PSF Button Open");
+        UIButton book = PackSlotFighting.instance.transform.Find("Button Point Book").GetComponent<UIButton>();
+        WorldMapSteps.Tap(game, book, "Point book");
+        WorldMapSteps.Tap(game, book, "Point book");
+        Assert.True(game.Run(() => PopupPointCollection.IsExist() && !PopupLoading.IsExist(), 10));
+        game.Run(() => false, 1);
+        Assert.False(PopupLoading.IsExist());
+        Assert.Contains(landed + (new Color(114, 57, 12, 255) / 255).ToString() + "/", PopupPointCollection.GetInstance().m_stCatchedText.Text);
         WorldMapSteps.Leave(game);
     }
 
     // The mistake: a retry with less cash than it costs opens the cash shop and asks the server nothing.
     // The shop's X closes it; quitting the offer goes back to the ready, where the weather pushed on entry is shown.
+    // The fishery's Menu puts up its popup, whose Start Game closes it, and its World Map leaves for the map.
     [Fact]
     public void RetryWithTooLittleCashOpensTheCashShop()
     {
@@ -96,7 +117,16 @@ public class FishingTests : System.IDisposable
         Assert.True(game.Run(() => GUIManager.GetInstance().GetState() == eGUIState.eReady, 15));
         Assert.Equal(WorldMapSteps.Weather(103), GameState.m_nWeather);
         Assert.Equal((eWeather)WorldMapSteps.Weather(103), WorldMapSteps.Field<eWeather>(EnvironmentManager.GetInstance(), "currWeather"));
-        WorldMapSteps.Leave(game);
+
+        // the fishery's Menu puts up its popup (PopupPlay): Start Game readies the rod and closes the popup; World Map leaves
+        GUIManager gui = GUIManager.GetInstance();
+        WorldMapSteps.Tap(game, LobbySteps.Button(gui, "Button Menu"), "Menu");
+        WorldMapSteps.Tap(game, ((PopupPlay)Object.FindObjectOfType(typeof(PopupPlay))).m_game, "Start Game");
+        Assert.True(game.Run(() => Object.FindObjectOfType(typeof(PopupPlay)) == null && gui.GetState() == eGUIState.eReady, 5));
+        WorldMapSteps.Tap(game, LobbySteps.Button(gui, "Button Menu"), "Menu");
+        WorldMapSteps.Tap(game, ((PopupPlay)Object.FindObjectOfType(typeof(PopupPlay))).m_world, "World Map");
+        Assert.True(game.Run(() => WorldMapSteps.OnMap, 30));
+        WorldMapSteps.Lobby(game);
     }
 
     // The catch just landed is released (the landing pack's release button, which the landing's bCanReleaseRecent
