@@ -140,7 +140,7 @@ public class StoreTests : IDisposable
         Assert.True(PopupItemOKWear.IsExist());
     }
 
-    // A mistake: gold short of the price: the game opens the gold exchange and sends nothing.
+    // A mistake: gold short of the price: the game opens the gold exchange and sends nothing; its X closes it.
     [Fact]
     public void GoldShortOpensTheGoldExchange()
     {
@@ -150,9 +150,10 @@ public class StoreTests : IDisposable
         try { StoreSteps.Buy(game, StoreSteps.BambooRod); }
         finally { StoreSteps.Earn(game, gold, 0); }
         Assert.True(PopupGold.IsExist());
-        Assert.True(game.Run(() => PopupGold.m_items != null, 10));
+        Assert.True(game.Run(() => PopupGold.m_items != null && PopupGold.GetInstance().m_list.Count > 0, 10));   // the shop shown
         Assert.Equal(before, StoreSteps.Me(game).items.Count);
-        PopupGold.DelInstance();
+        Assert.True(UnityPlayer.Tap(PopupGold.GetInstance().m_btnClose, "PCH Close"));
+        Assert.True(game.Run(() => !PopupGold.IsExist(), 5));
     }
 }
 
@@ -375,11 +376,18 @@ public class GachaTests : IDisposable
     }
 
     // One draw for gold (Start, then the ball falls in a hole): the price is paid and the prize is in the bag.
+    // Before it, a prize of the machine's table shows its details, which OK closes.
     [Fact]
     public void DrawsOnceForGold()
     {
         StoreSteps.Earn(game, 500, 0);
         GachaScene scene = Open();
+        UIScrollListEx prizes = scene.gachaPlay.gachaTable;
+        Assert.True(game.Run(() => prizes.Count > 0 && WorldMapSteps.Field<bool>(scene.gachaPlay, "buildlist"), 10));
+        UnityPlayer.Tap((UIListItemEx)prizes.GetItem(0), "prize");
+        Assert.True(game.Run(() => PopupItemDetailOK.IsExist(), 5));
+        UnityPlayer.Tap(PopupItemDetailOK.GetInstance().m_buttonOK, "PIDO OK");
+        Assert.True(game.Run(() => !PopupItemDetailOK.IsExist(), 5));
         long gold = GameGlobal.me.MoneyGetGame();
         int items = StoreSteps.Me(game).items.Sum(i => i.nRemainCount);
         UnityPlayer.Tap(scene.gachaPlay.buttonStartMoney, "Start");
@@ -393,12 +401,13 @@ public class GachaTests : IDisposable
         Assert.True(StoreSteps.Me(game).items.Sum(i => i.nRemainCount) > items);
     }
 
-    // Ten draws (the Draw Multiple confirmation): ten prizes wait in the result popup; Select All, Sell and
-    // the confirmation's OK pay their refund, and the server keeps none waiting.
+    // Ten draws (the Draw Multiple confirmation): ten prizes wait in the result popup, a card picked by a tap;
+    // Select All, Sell and the confirmation's OK pay their refund, and the server keeps none waiting. The
+    // "Sold item." note closes the emptied result and gives the machine back its Start: a new draw starts.
     [Fact]
     public void DrawsTenAndSellsThePrizes()
     {
-        StoreSteps.Earn(game, 4500, 0);
+        StoreSteps.Earn(game, 4500 + 500, 0);
         GachaScene scene = Open();
         long gold = GameGlobal.me.MoneyGetGame();
         UnityPlayer.Tap(scene.gachaPlay.buttonStartConsecution, "Draw Multiple");
@@ -411,12 +420,18 @@ public class GachaTests : IDisposable
         Assert.Equal(10, held.Count);
         long refund = held.Values.Sum(i => (long)i.nRefundMoney);
         PopupGachaResult popup = PopupGachaResult.GetInstance();
+        Assert.True(UnityPlayer.Tap((GachaResultItem)((GachaResultItemRow)popup.listGachaResult.GetItem(0)).GetItem(0), "prize"));
+        Assert.True(game.Run(() => popup.mapSelected.Count == 1, 2));
         UnityPlayer.Tap(popup.buttonCheckAll, "Select All");
         UnityPlayer.Tap(popup.buttonSell, "Sell");
         Assert.True(game.Run(() => PopupBasicS.IsExist(), 5));
         UnityPlayer.Tap(PopupBasicS.GetInstance().m_buttonLeft, "OK");
         Assert.True(game.Run(() => GameGlobal.me.MoneyGetGame() == gold - 4500 + refund, 10));
         Assert.Empty(Held(game));
+        Assert.True(UnityPlayer.Tap(popup.buttonMiniPopup, "Sold item."));
+        Assert.True(game.Run(() => !PopupGachaResult.IsExist(), 1));
+        Assert.True(UnityPlayer.Tap(scene.gachaPlay.buttonStartMoney, "Start"));
+        Assert.True(game.Run(() => scene.gachaPlay.isPlaying, 5));
     }
 
     // the prizes the server holds for the player
@@ -438,7 +453,7 @@ public class MoneyTests : IDisposable
     public void Dispose() { CaramelActivity.PurchasesPay = false; StoreSteps.Back(game); }
 
     // The money counter, as the keepnet shows it (the lobby's menu, Keepnet).
-    static PackMoney Counter(GameSession game)
+    internal static PackMoney Counter(GameSession game)
     {
         StoreSteps.Lobby(game);
         UnityPlayer.Tap(PackGameMainTop.instance.m_btnMenu, "Menu");

@@ -17,6 +17,9 @@ public static class UnityPlayer
     // premium card's catch info and rank holder, and the premium card's Go (buttons that no field holds)
     static readonly string[] WorldMap = {
         "WorldMap/CWorldMapScene",
+        // the unknown cave's and the lucky draw's buttons (held by no field)
+        "WorldMap/Button UnknownCave/UIButton", "WorldMap/Button UnknownCave/UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/Button UnknownCave/UIButton.methodToInvoke=OnBtnUnknownCave",
+        "WorldMap/Button GaCha/UIButton", "WorldMap/Button GaCha/UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/Button GaCha/UIButton.methodToInvoke=OnBtnGaCha",
         "WorldMap/CWorldMapScene.m_Region1.UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_Region1.UIButton.methodToInvoke=OnBtnRegion1",
         "WorldMap/CWorldMapScene.m_Region2.UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_Region2.UIButton.methodToInvoke=OnBtnRegion2",
         "WorldMap/CWorldMapScene.m_Region3.UIButton.scriptWithMethodToInvoke=CWorldMapScene", "WorldMap/CWorldMapScene.m_Region3.UIButton.methodToInvoke=OnBtnRegion3",
@@ -61,11 +64,21 @@ public static class UnityPlayer
             // the HUD's cast, hook and grab buttons
             "GUIManager/GUIManager.m_playUI.m_buttonCasting.scriptWithMethodToInvoke=GUIManager", "GUIManager/GUIManager.m_playUI.m_buttonCasting.methodToInvoke=OnButtonCasting",
             "GUIManager/GUIManager.m_playUI.m_buttonHooking.scriptWithMethodToInvoke=GUIManager", "GUIManager/GUIManager.m_playUI.m_buttonHooking.methodToInvoke=OnButtonHooking",
+            // GUIManager's buttons that no field holds: the pause, the encyclopedia, the quests, the aquarium, releasing the catch, left and right
+            "GUIManager/Button Menu/UIButton", "GUIManager/Button Menu/UIButton.scriptWithMethodToInvoke=GUIManager", "GUIManager/Button Menu/UIButton.methodToInvoke=OnButtonMenu",
+            "GUIManager/Button Book/UIButton", "GUIManager/Button Book/UIButton.scriptWithMethodToInvoke=GUIManager", "GUIManager/Button Book/UIButton.methodToInvoke=OnButtonBook",
+            "GUIManager/Button Quest/UIButton", "GUIManager/Button Quest/UIButton.scriptWithMethodToInvoke=GUIManager", "GUIManager/Button Quest/UIButton.methodToInvoke=OnButtonQuest",
+            "GUIManager/Button Aqua/UIButton", "GUIManager/Button Aqua/UIButton.scriptWithMethodToInvoke=GUIManager", "GUIManager/Button Aqua/UIButton.methodToInvoke=OnButtonAqua",
+            "GUIManager/Button ReleaseFish/UIButton", "GUIManager/Button ReleaseFish/UIButton.scriptWithMethodToInvoke=GUIManager", "GUIManager/Button ReleaseFish/UIButton.methodToInvoke=OnButtonReleaseFish",
+            "GUIManager/Button Left/UIButton", "GUIManager/Button Left/UIButton.scriptWithMethodToInvoke=GUIManager", "GUIManager/Button Left/UIButton.methodToInvoke=OnButtonLeft",
+            "GUIManager/Button Right/UIButton", "GUIManager/Button Right/UIButton.scriptWithMethodToInvoke=GUIManager", "GUIManager/Button Right/UIButton.methodToInvoke=OnButtonRight",
             "GUIManager/GUIManager.m_playUI.m_buttonHit.scriptWithMethodToInvoke=GUIManager", "GUIManager/GUIManager.m_playUI.m_buttonHit.methodToInvoke=OnButtonHit", "FishManager/FishManager", "EnvironmentManager/EnvironmentManager", "EffectManager/EffectManager", "CFadeInOut/CFadeInOut" } },
-        { "MakeItemScene", new[] { "CMakeItemScene" } },
+        { "MakeItemScene", new[] { "CMakeItemScene", "MakeItemScene/Button X/UIButton", "MakeItemScene/Button X/UIButton.scriptWithMethodToInvoke=CMakeItemScene", "MakeItemScene/Button X/UIButton.methodToInvoke=OnBtnX" } },
         // the aquarium: its SNS button (a screenshot to share), the fish panel (the one the fish list shows) and its buttons, the fish list's rows (a row picks its fish on release), the rare-fish
         // market (its button and rows), the fish-set badge, the production's Collect, the aquarium list (its button, Buy, Sell and Close) and its pages' slots
         { "AquariumScene", new[] { "AquariumScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true",
+            // the tank's touch gestures (the UI's on/off switch sets their capture mode)
+            "TouchGestureForAqua/TouchGestureForAqua",
             "AquariumScene/Button SNS/UIButtonScaleEx", "AquariumScene/Button SNS/UIButtonScaleEx.scriptWithMethodToInvoke=AquariumScene", "AquariumScene/Button SNS/UIButtonScaleEx.methodToInvoke=OnButtonSNS",
             "AquariumScene.fishPanel=FishPanel", "AquariumScene.fishPanel.buttonSell.scriptWithMethodToInvoke=FishPanel", "AquariumScene.fishPanel.buttonSell.methodToInvoke=OnButtonSell",
             "AquariumScene.fishPanel.buttonRelease.scriptWithMethodToInvoke=FishPanel", "AquariumScene.fishPanel.buttonRelease.methodToInvoke=OnButtonRelease",
@@ -74,15 +87,28 @@ public static class UnityPlayer
             "AquariumScene.fishListPanel.listFish.viewableArea=300,500", "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.scriptWithMethodToInvoke=FishListPanel",
             "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.methodToInvoke=OnSelectFish", "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.whenToInvoke=RELEASE",
             "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.width=280", "AquariumScene.fishListPanel.listFishItemPrefab.AquariumFishListItem.height=80",
+            // the fish list panel's on and off
+            "AquariumScene.fishListPanel.buttonOn.scriptWithMethodToInvoke=FishListPanel", "AquariumScene.fishListPanel.buttonOn.methodToInvoke=OnButtonOn",
+            "AquariumScene.fishListPanel.buttonOff.scriptWithMethodToInvoke=FishListPanel", "AquariumScene.fishListPanel.buttonOff.methodToInvoke=OnButtonOff",
             "AquariumScene.buttonRareFishMarket.scriptWithMethodToInvoke=AquariumScene", "AquariumScene.buttonRareFishMarket.methodToInvoke=OnButtonRareFishMarket",
-            "AquariumScene.rareFishMarket.rareFishList.viewableArea=600,300", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.scriptWithMethodToInvoke=RareFishMarket",
-            "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.methodToInvoke=OnSelect", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.whenToInvoke=RELEASE",
+            "AquariumScene.rareFishMarket.rareFishList.viewableArea=600,300", "AquariumScene.rareFishMarket.rareFishList.scriptWithMethodToInvoke=RareFishMarket",
+            "AquariumScene.rareFishMarket.rareFishList.methodToInvoke=OnSelect",
+            // a market row's Buy selects it in the list as its release does
+            "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.buttonBuy.scriptWithMethodToInvoke=RareFishListItem", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.buttonBuy.methodToInvoke=OnButtonBuy",
+            "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.width=560", "AquariumScene.rareFishMarket.rareFishListItemPrefab.RareFishListItem.height=100",
             "AquariumScene.fishSetPanel.buttonFishSet.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSet.methodToInvoke=OnButtonSet",
             "AquariumScene.fishSetPanel.buttonFishSetComplete.scriptWithMethodToInvoke=FishSetPanel", "AquariumScene.fishSetPanel.buttonFishSetComplete.methodToInvoke=OnButtonSet",
             "AquariumScene.productionPanel.buttonCollect.scriptWithMethodToInvoke=ProductionPanel", "AquariumScene.productionPanel.buttonCollect.methodToInvoke=OnButtonCollect",
             "AquariumScene.buttonAquariumList.scriptWithMethodToInvoke=AquariumScene", "AquariumScene.buttonAquariumList.methodToInvoke=OnButtonListAquarium",
             "AquariumScene.aquariumList.buttonBuy.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonBuy.methodToInvoke=OnButtonBuy",
             "AquariumScene.aquariumList.buttonSell.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonSell.methodToInvoke=OnButtonSell",
+            // the aquarium list's paging and sort, the UI's on/off switch and the keepnet
+            "AquariumScene.aquariumList.buttonPrev.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonPrev.methodToInvoke=OnButtonPrev",
+            "AquariumScene.aquariumList.buttonNext.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonNext.methodToInvoke=OnButtonNext",
+            "AquariumScene.aquariumList.buttonSort.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonSort.methodToInvoke=OnButtonSort",
+            "AquariumScene.buttonUIOff.scriptWithMethodToInvoke=AquariumScene", "AquariumScene.buttonUIOff.methodToInvoke=OnButtonUIOff",
+            "AquariumScene.buttonUIOn.scriptWithMethodToInvoke=AquariumScene", "AquariumScene.buttonUIOn.methodToInvoke=OnButtonUIOn",
+            "AquariumScene.buttonKeepnet.scriptWithMethodToInvoke=AquariumScene", "AquariumScene.buttonKeepnet.methodToInvoke=OnButtonKeepnet",
             "AquariumScene.aquariumList.buttonClose.scriptWithMethodToInvoke=AquariumList", "AquariumScene.aquariumList.buttonClose.methodToInvoke=OnButtonClose" }
             .Concat(AquariumPage("AquariumScene.aquariumList.aquariumListItemContainerPrefab.AquariumListItemContainer")).ToArray() },
         { "DownloadScene", new[] { "DownloadScene", "CheckDownload" } },
@@ -95,12 +121,20 @@ public static class UnityPlayer
             "MailBoxScene.m_btnCombo3.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnCombo3.methodToInvoke=OnBtnCombo3",
             "MailBoxScene.m_btnChangeListMode.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnChangeListMode.methodToInvoke=OnBtnChangeListMode",
             "MailBoxScene.m_btnSend.scriptWithMethodToInvoke=MailBoxScene", "MailBoxScene.m_btnSend.methodToInvoke=OnButtonSend",
-            "MailBoxScene.m_topCenterObj.transform.localPosition=0,320,0", "MailBoxScene.m_mailList.viewableArea=600,400" } },
+            "MailBoxScene.m_topCenterObj.transform.localPosition=0,320,0", "MailBoxScene.m_mailList.viewableArea=600,400",
+            // the write view's friend list: its row prefab (a friend's row: its select toggle, unchecked at first, spans the row, 600 by 100) and its view
+            "MailBoxScene/Mail Write View/Friend List/Prefab Item/MailFriendListItem", "MailBoxScene.mailWriteView.friendList.viewableArea=600,400",
+            "MailBoxScene.mailWriteView.friendList.m_prefabItem.MailFriendListItem.buttonSelect.width=600", "MailBoxScene.mailWriteView.friendList.m_prefabItem.MailFriendListItem.buttonSelect.height=100",
+            "MailBoxScene.mailWriteView.friendList.m_prefabItem.MailFriendListItem.buttonSelect.states[0].name=Uncheck" } },
         // the encyclopedia: a collection's row, "View Collection" and each fish's "more" in the fish list's rows
         { "FishCollectionScene", new[] { "FishCollectionScene", "FishCollectionScene.m_main.m_groupListItemPrefab.ListItem_ItemCollectionGroup.m_btn.scriptWithMethodToInvoke=ListItem_ItemCollectionGroup",
             "FishCollectionScene.m_main.m_groupListItemPrefab.ListItem_ItemCollectionGroup.m_btn.methodToInvoke=OnBtnTouched", "FishCollectionScene.m_main.m_groupList.viewableArea=300,600",
             "FishCollectionScene.m_fishList.m_fishList.viewableArea=600,400", "FishCollectionScene.m_main.m_btnShowCollection.scriptWithMethodToInvoke=FishCollectionScene",
             "FishCollectionScene.m_main.m_btnShowCollection.methodToInvoke=OnBtnShowFishList",
+            // the fish info's close and its record holder's visit (held by no field), and the fish's own button
+            "FishCollectionScene/Fish Info/Button Close/UIButton", "FishCollectionScene/Fish Info/Button Close/UIButton.scriptWithMethodToInvoke=FishCollectionScene", "FishCollectionScene/Fish Info/Button Close/UIButton.methodToInvoke=OnBtnCloseFishInfo",
+            "FishCollectionScene/Fish Info/Button Visit/UIButton", "FishCollectionScene/Fish Info/Button Visit/UIButton.scriptWithMethodToInvoke=CollectionFishInfo", "FishCollectionScene/Fish Info/Button Visit/UIButton.methodToInvoke=OnBtnVisitFriend",
+            "FishCollectionScene.m_fishInfo.m_btnFishAnimation.scriptWithMethodToInvoke=CollectionFishInfo", "FishCollectionScene.m_fishInfo.m_btnFishAnimation.methodToInvoke=OnBtnFishBg",
             "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[0].m_btnMore.scriptWithMethodToInvoke=CollectionFishListRow",
             "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[0].m_btnMore.methodToInvoke=OnBtnMore",
             "FishCollectionScene.m_fishList.m_fishListItemPrefab.ListItem_ItemCollectionFishList.m_row[1].m_btnMore.scriptWithMethodToInvoke=CollectionFishListRow",
@@ -115,7 +149,9 @@ public static class UnityPlayer
         { "HallOfFameScene", new[] { "HallOfFameScene", "HallOfFameScene.main.rare.buttonMore.scriptWithMethodToInvoke=HallOfFameScene", "HallOfFameScene.main.rare.buttonMore.methodToInvoke=OnButtonMoreRare",
             "HallOfFameScene.main.fish.buttonMore.scriptWithMethodToInvoke=HallOfFameScene", "HallOfFameScene.main.fish.buttonMore.methodToInvoke=OnButtonMoreFish",
             "HallOfFameScene.main.rare.buttonVisitFriend.scriptWithMethodToInvoke=RankInfoMain", "HallOfFameScene.main.rare.buttonVisitFriend.methodToInvoke=OnButtonVisitFriend",
-            "HallOfFameScene.main.fish.buttonVisitFriend.scriptWithMethodToInvoke=RankInfoMain", "HallOfFameScene.main.fish.buttonVisitFriend.methodToInvoke=OnButtonVisitFriend" } },
+            "HallOfFameScene.main.fish.buttonVisitFriend.scriptWithMethodToInvoke=RankInfoMain", "HallOfFameScene.main.fish.buttonVisitFriend.methodToInvoke=OnButtonVisitFriend",
+            // a ranking's rows: their visit, and the list's view
+            "HallOfFameScene.sub.rankPrefab.RankInfoListItem.buttonVisitFriend.scriptWithMethodToInvoke=RankInfoListItem", "HallOfFameScene.sub.rankPrefab.RankInfoListItem.buttonVisitFriend.methodToInvoke=OnButtonVisitFriend", "HallOfFameScene.sub.rankingList.viewableArea=600,400" } },
         // the test scenes: their tanks' FishManager, the model whose animations it plays, the renderer it orders
         { "AquaScene", new[] { "AquaScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true" } },
         { "AquaTestScene", new[] { "AquaTestScene", "FishManager/FishManager", "FishManager/FishManager.isAquarium=true", "TouchGestureForAqua/TouchGestureForAqua" } },
@@ -124,6 +160,17 @@ public static class UnityPlayer
         // the lucky draw: the machines' list (each machine's button opens its view) and the machine's start buttons
         { "GachaScene", new[] { "GachaScene", "GachaScene.gachaList.gachaItems[0].type=FISHHOOK", "GachaScene.gachaList.gachaItems[0].button.scriptWithMethodToInvoke=GachaList",
             "GachaScene.gachaList.gachaItems[0].button.methodToInvoke=OnButtonFISHHOOK", "GachaScene.gachaPlay.buttonStartMoney.scriptWithMethodToInvoke=GachaPlay",
+            // the other machines' buttons, the parts title and the prize table (a prize opens its details)
+            "GachaScene.gachaList.gachaItems.Length=7",
+            "GachaScene.gachaList.gachaItems[1].type=ROD", "GachaScene.gachaList.gachaItems[1].button.scriptWithMethodToInvoke=GachaList", "GachaScene.gachaList.gachaItems[1].button.methodToInvoke=OnButtonROD",
+            "GachaScene.gachaList.gachaItems[2].type=CLOTHES", "GachaScene.gachaList.gachaItems[2].button.scriptWithMethodToInvoke=GachaList", "GachaScene.gachaList.gachaItems[2].button.methodToInvoke=OnButtonCLOTHES",
+            "GachaScene.gachaList.gachaItems[3].type=ROD_PREMIUM", "GachaScene.gachaList.gachaItems[3].button.scriptWithMethodToInvoke=GachaList", "GachaScene.gachaList.gachaItems[3].button.methodToInvoke=OnButtonROD_PREMIUM",
+            "GachaScene.gachaList.gachaItems[4].type=FISHHOOK_PREMIUM", "GachaScene.gachaList.gachaItems[4].button.scriptWithMethodToInvoke=GachaList", "GachaScene.gachaList.gachaItems[4].button.methodToInvoke=OnButtonFISHHOOK_PREMIUM",
+            "GachaScene.gachaList.gachaItems[5].type=CLOTHES_PREMIUM", "GachaScene.gachaList.gachaItems[5].button.scriptWithMethodToInvoke=GachaList", "GachaScene.gachaList.gachaItems[5].button.methodToInvoke=OnButtonCLOTHES_PREMIUM",
+            "GachaScene.gachaList.gachaItems[6].type=PARTS", "GachaScene.gachaList.gachaItems[6].button.scriptWithMethodToInvoke=GachaList", "GachaScene.gachaList.gachaItems[6].button.methodToInvoke=OnButtonPARTS",
+            "GachaScene.gachaPlay.buttonPartsTitle.scriptWithMethodToInvoke=GachaPlay", "GachaScene.gachaPlay.buttonPartsTitle.methodToInvoke=OnButtonPartsTitle",
+            "GachaScene.gachaPlay.gachaTable.scriptWithMethodToInvoke=GachaPlay", "GachaScene.gachaPlay.gachaTable.methodToInvoke=OnSelectItem", "GachaScene.gachaPlay.gachaTable.viewableArea=300,400",
+            "GachaScene.gachaPlay.gachaTableItemPrefab.GachaTableItem.width=280", "GachaScene.gachaPlay.gachaTableItemPrefab.GachaTableItem.height=80",
             "GachaScene.gachaPlay.buttonStartMoney.methodToInvoke=OnButtonStart", "GachaScene.gachaPlay.buttonStartConsecution.scriptWithMethodToInvoke=GachaPlay",
             "GachaScene.gachaPlay.buttonStartConsecution.methodToInvoke=OnButtonStartConsecution" } },
         // the keepnet's buttons, as the scene wires them to its script
@@ -131,16 +178,19 @@ public static class UnityPlayer
             "KeepnetScene.m_buttonSellAll.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonSellAll.methodToInvoke=OnBtnSellAll",
             "KeepnetScene.m_buttonMove.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonMove.methodToInvoke=OnButtonMove",
             "KeepnetScene.m_buttonRelease.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonRelease.methodToInvoke=OnBtnRelease",
-            "KeepnetScene.m_listFish.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_listFish.methodToInvoke=OnListFish" } },
-        { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr", "UnderTheSea/Button Close/UIButton", "UnderTheSea/Button Close/UIButton.scriptWithMethodToInvoke=UnderTheSea", "UnderTheSea/Button Close/UIButton.methodToInvoke=OnBtnClose" } },
+            "KeepnetScene.m_listFish.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_listFish.methodToInvoke=OnListFish",
+            "KeepnetScene.m_listFish.viewableArea=600,400" } },
+        { "UnderTheSea", new[] { "UnderTheSea", "UTS_PlayerControl", "UTS_EnemyMgr", "UTS_ItemMgr", "UnderTheSea/Button Close/UIButton", "UnderTheSea/Button Close/UIButton.scriptWithMethodToInvoke=UnderTheSea", "UnderTheSea/Button Close/UIButton.methodToInvoke=OnBtnClose",
+            // the game over's Restart
+            "UnderTheSea/Game Over Obj/Button Restart/UIButton", "UnderTheSea/Game Over Obj/Button Restart/UIButton.scriptWithMethodToInvoke=UnderTheSea", "UnderTheSea/Game Over Obj/Button Restart/UIButton.methodToInvoke=OnBtnRestart" } },
     };
 
-    // an aquarium list's page (its container prefab): five slots, each slot's View, Buy, Sell and More invoking its own AquariumItem
+    // an aquarium list's page (its container prefab): five slots, each slot's View, Buy, Sell, More, Preview and Set invoking its own AquariumItem
     static string[] AquariumPage(string container)
     {
         var entries = new List<string> { container + ".aquariumItems.Length=5" };
         for (int i = 0; i < 5; i++)
-            foreach (string b in new[] { "View", "Buy", "Sell", "More" })
+            foreach (string b in new[] { "View", "Buy", "Sell", "More", "Preview", "Set" })
                 entries.AddRange(new[] { container + ".aquariumItems[" + i + "].button" + b + ".scriptWithMethodToInvoke=AquariumItem", container + ".aquariumItems[" + i + "].button" + b + ".methodToInvoke=OnButton" + b });
         return entries.ToArray();
     }
@@ -191,13 +241,20 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Point Collection", new[] { "PopupPointCollection", "Button X/UIButton", "Button X/UIButton.scriptWithMethodToInvoke=PopupPointCollection", "Button X/UIButton.methodToInvoke=OnBtnX",
             "PopupPointCollection.m_listCtrlFish.scriptWithMethodToInvoke=PopupPointCollection", "PopupPointCollection.m_listCtrlFish.methodToInvoke=OnSelectFish",
             "PopupPointCollection.m_listCtrlFish.viewableArea=300,400", "PopupPointCollection.m_listCtrlInfo.viewableArea=400,400" } },
-        // the lucky draw's result popup: its buttons call the popup's methods
+        // the lucky draw's result popup: its buttons call the popup's methods (its OK named as the machine reads it); its prizes' list,
+        // two cards a row, each card 260 wide and 120 high
         { "Prefab/Popup/Popup Gacha Result", new[] { "PopupGachaResult", "PopupGachaResult.buttonGet.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonGet.methodToInvoke=OnButtonGet",
             "PopupGachaResult.buttonSell.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonSell.methodToInvoke=OnButtonSell",
             "PopupGachaResult.buttonCheckAll.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonCheckAll.methodToInvoke=OnButtonCheckAll",
             "PopupGachaResult.buttonUncheckAll.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonUncheckAll.methodToInvoke=OnButtonUncheckAll",
-            "PopupGachaResult.buttonOK.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonOK.methodToInvoke=OnButtonOK",
-            "PopupGachaResult.buttonMiniPopup.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonMiniPopup.methodToInvoke=OnButtonMiniPopup" } },
+            "PopupGachaResult.buttonOK.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonOK.methodToInvoke=OnButtonOK", "PopupGachaResult.buttonOK.name=PGR OK",
+            // My Bag (held by no field)
+            "Button MyBag/UIButtonScaleEx", "Button MyBag/UIButtonScaleEx.scriptWithMethodToInvoke=PopupGachaResult", "Button MyBag/UIButtonScaleEx.methodToInvoke=OnButtonMyBag",
+            "PopupGachaResult.buttonMiniPopup.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.buttonMiniPopup.methodToInvoke=OnButtonMiniPopup",
+            "PopupGachaResult.listGachaResult.viewableArea=600,400", "PopupGachaResult.listGachaResult.scriptWithMethodToInvoke=PopupGachaResult", "PopupGachaResult.listGachaResult.methodToInvoke=OnSelect",
+            "PopupGachaResult.listItemPrefab.GachaResultItemRow.itemPrefab.GachaResultItem.width=260", "PopupGachaResult.listItemPrefab.GachaResultItemRow.itemPrefab.GachaResultItem.height=120",
+            "PopupGachaResult.listItemPrefab.GachaResultItemRow.itemPrefabGold.GachaResultItemGold.width=260", "PopupGachaResult.listItemPrefab.GachaResultItemRow.itemPrefabGold.GachaResultItemGold.height=120",
+            "PopupGachaResult.listItemPrefab.GachaResultItemRow.itemPrefabCash.GachaResultItemCash.width=260", "PopupGachaResult.listItemPrefab.GachaResultItemRow.itemPrefabCash.GachaResultItemCash.height=120" } },
         // the gold and cash shops' list items, three goods each, whose Buy calls its goods' row
         { "Prefab/ListItem/ListItem Gold", new[] { "ListItem_ItemGold", "ListItem_ItemGold.m_Items[0].m_btnBuy.scriptWithMethodToInvoke=PopupGoldItemRow", "ListItem_ItemGold.m_Items[0].m_btnBuy.methodToInvoke=OnBtnBuy",
             "ListItem_ItemGold.m_Items[1].m_btnBuy.scriptWithMethodToInvoke=PopupGoldItemRow", "ListItem_ItemGold.m_Items[1].m_btnBuy.methodToInvoke=OnBtnBuy",
@@ -205,28 +262,52 @@ public static class UnityPlayer
         { "Prefab/ListItem/ListItem Cash", new[] { "ListItem_ItemCash", "ListItem_ItemCash.m_Items[0].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[0].m_btnBuy.methodToInvoke=OnBtnBuy",
             "ListItem_ItemCash.m_Items[1].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[1].m_btnBuy.methodToInvoke=OnBtnBuy",
             "ListItem_ItemCash.m_Items[2].m_btnBuy.scriptWithMethodToInvoke=PopupCashItemRow", "ListItem_ItemCash.m_Items[2].m_btnBuy.methodToInvoke=OnBtnBuy" } },
-        { "Prefab/Pack/Pack Money", new[] { "PackMoney", "PackMoney.m_buttonGameMoney.name=PM Gold", "PackMoney.m_buttonCashMoney.name=PM Cash" } },
+        { "Prefab/Pack/Pack Money", new[] { "PackMoney", "PackMoney.m_buttonGameMoney.name=PM Button Gold", "PackMoney.m_buttonCashMoney.name=PM Button Cash" } },
+        // the keepnet's rows (a fish, an empty slot, the expand row), 560 wide and 100 high
+        { "Prefab/ListItem/ListItem Fish", new[] { "UIListItemEx", "ListItem_Fish", "UIListItemEx.width=560", "UIListItemEx.height=100" } },
+        { "Prefab/ListItem/ListItem Fish Empty", new[] { "UIListItemEx", "UIListItemEx.width=560", "UIListItemEx.height=100" } },
+        { "Prefab/ListItem/ListItem Slot", new[] { "UIListItemEx", "UIListItemEx.width=560", "UIListItemEx.height=100" } },
         // the keepnet's pop-ups, and the aquarium picker whose aquariums' View (Select) takes the fish
-        { "Prefab/Popup/Popup Sell Fish", new[] { "PopupSellFish", "PopupSellFish.m_buttonSell.name=PSF Button Sell", "PopupSellFish.m_buttonCancel.name=PSF Button Cancel" } },
+        // the keepnet opened over the fishery: its own UI camera (on the popup), its buttons and list as the KeepnetScene scene wires them, the list's view
+        { "Prefab/Popup/Popup Keepnet", new[] { "KeepnetScene", "Camera", "KeepnetScene.m_cameraUI=Camera",
+            "KeepnetScene.m_buttonSell.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonSell.methodToInvoke=OnBtnSell",
+            "KeepnetScene.m_buttonSellAll.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonSellAll.methodToInvoke=OnBtnSellAll",
+            "KeepnetScene.m_buttonMove.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonMove.methodToInvoke=OnButtonMove",
+            "KeepnetScene.m_buttonRelease.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonRelease.methodToInvoke=OnBtnRelease",
+            "KeepnetScene.m_listFish.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_listFish.methodToInvoke=OnListFish", "KeepnetScene.m_listFish.viewableArea=600,400" } },
+        { "Prefab/Popup/Popup Sell Fish", new[] { "PopupSellFish", "PopupSellFish.m_buttonSell.name=PSF Button Sell", "PopupSellFish.m_buttonCancel.name=PSF Button Cancel",
+            "Button X/UIButton", "Button X/UIButton.scriptWithMethodToInvoke=PopupSellFish", "Button X/UIButton.methodToInvoke=OnBtnX" } },
         { "Prefab/Popup/Popup Sell Fish All", new[] { "PopupSellFishAll", "PopupSellFishAll.m_buttonSellAll.name=PSFA Button Sell All", "PopupSellFishAll.m_buttonCancel.name=PSFA Button Cancel" } },
         { "Prefab/Popup/Popup Aquarium SlotExtend", new[] { "PopupAquariumSlotExtend", "PopupAquariumSlotExtend.buttonOK.name=PASE OK", "PopupAquariumSlotExtend.buttonClose.name=PASE Close" } },
-        { "Prefab/Pack/Pack AquariumListSelect", new[] { "PackAquariumListSelect" }.Concat(AquariumPage("PackAquariumListSelect.aquariumListItemContainerPrefab.AquariumListItemContainer")).ToArray() },
-        // the aquarium's pop-ups: a fish sold, made the profile fish, bought in the market; the fish sets, whose rows' Complete claims a set's reward
-        { "Prefab/Popup/Popup Aquarium Trade", new[] { "PopupAquariumTrade", "PopupAquariumTrade.buttonBuy.name=PAT Buy", "PopupAquariumTrade.buttonSell.name=PAT Sell" } },
+        { "Prefab/Pack/Pack AquariumListSelect", new[] { "PackAquariumListSelect",
+            // its paging, close and sort
+            "PackAquariumListSelect.buttonPrev.scriptWithMethodToInvoke=PackAquariumListSelect", "PackAquariumListSelect.buttonPrev.methodToInvoke=OnButtonPrev", "PackAquariumListSelect.buttonNext.scriptWithMethodToInvoke=PackAquariumListSelect", "PackAquariumListSelect.buttonNext.methodToInvoke=OnButtonNext",
+            "PackAquariumListSelect.buttonClose.scriptWithMethodToInvoke=PackAquariumListSelect", "PackAquariumListSelect.buttonClose.methodToInvoke=OnButtonClose", "PackAquariumListSelect.buttonSort.scriptWithMethodToInvoke=PackAquariumListSelect", "PackAquariumListSelect.buttonSort.methodToInvoke=OnButtonSort" }.Concat(AquariumPage("PackAquariumListSelect.aquariumListItemContainerPrefab.AquariumListItemContainer")).ToArray() },
+        // the aquarium's pop-ups: a fish sold, made the profile fish, bought in the market; the fish sets, whose rows' Complete claims a set's reward; their closes
+        { "Prefab/Popup/Popup Aquarium Trade", new[] { "PopupAquariumTrade", "PopupAquariumTrade.buttonBuy.name=PAT Buy", "PopupAquariumTrade.buttonSell.name=PAT Sell", "Button Close/UIButtonScaleEx", "Button Close/UIButtonScaleEx.scriptWithMethodToInvoke=PopupAquariumTrade", "Button Close/UIButtonScaleEx.methodToInvoke=OnButtonClose" } },
         { "Prefab/Popup/Popup Aquarium More", new[] { "PopupAquariumMore", "PopupAquariumMore.buttonChange.scriptWithMethodToInvoke=PopupAquariumMore", "PopupAquariumMore.buttonChange.methodToInvoke=OnButtonChange",
             "PopupAquariumMore.textFieldName.scriptWithMethodToInvoke=PopupAquariumMore", "PopupAquariumMore.textFieldName.methodToInvoke=OnCommitName",
             "PopupAquariumMore.buttonSlotExtend.scriptWithMethodToInvoke=PopupAquariumMore", "PopupAquariumMore.buttonSlotExtend.methodToInvoke=OnButtonSlotExtend",
-            "PopupAquariumMore.buttonSetDelegate.scriptWithMethodToInvoke=PopupAquariumMore", "PopupAquariumMore.buttonSetDelegate.methodToInvoke=OnButtonSetDelegate" } },
+            "PopupAquariumMore.buttonSetDelegate.scriptWithMethodToInvoke=PopupAquariumMore", "PopupAquariumMore.buttonSetDelegate.methodToInvoke=OnButtonSetDelegate",
+            "Button Close/UIButton", "Button Close/UIButton.scriptWithMethodToInvoke=PopupAquariumMore", "Button Close/UIButton.methodToInvoke=OnButtonClose" } },
+        // the aquarium's message popup: its OK closes it (the screen handed as receiver reads no name of it)
+        { "Prefab/Popup/Popup Aquarium OK", new[] { "PopupAquariumOK", "PopupAquariumOK.buttonOK.scriptWithMethodToInvoke=PopupAquariumOK", "PopupAquariumOK.buttonOK.methodToInvoke=OnButtonClose" } },
         { "Prefab/Popup/Popup Aquarium Sell", new[] { "PopupAquariumSell", "PopupAquariumSell.buttonOK.name=PAS OK", "PopupAquariumSell.buttonCancel.name=PAS Cancel" } },
         { "Prefab/Popup/Popup Aquarium SetCancel", new[] { "PopupAquariumSetCancel", "PopupAquariumSetCancel.buttonSet.name=PASC Set", "PopupAquariumSetCancel.buttonCancel.name=PASC Cancel" } },
         { "Prefab/Popup/Popup Aquarium BuyFish", new[] { "PopupAquariumBuyFish", "PopupAquariumBuyFish.buttonOK.name=PABF OK", "PopupAquariumBuyFish.buttonCancel.name=PABF Cancel" } },
         { "Prefab/Popup/Popup Aquarium FishSet", new[] { "PopupAquariumFishSet", "PopupAquariumFishSet.listFishSet.viewableArea=600,400",
             "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonComplete.scriptWithMethodToInvoke=AquariumFishSetListItem",
             "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonComplete.methodToInvoke=OnButtonComplete",
-            "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.width=560", "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.height=120" } },
-        // the cash and gold shops' and the stone shop's lists, and the area they show
-        { "Prefab/Popup/Popup Cash", new[] { "PopupCash", "PopupCash.m_list.viewableArea=600,400" } },
-        { "Prefab/Popup/Popup Gold", new[] { "PopupGold", "PopupGold.m_list.viewableArea=600,400" } },
+            "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonMore.scriptWithMethodToInvoke=AquariumFishSetListItem", "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.buttonMore.methodToInvoke=OnButtonMore",
+            "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.width=560", "PopupAquariumFishSet.listItemPrefab.AquariumFishSetListItem.height=120",
+            "PopupAquariumFishSet.buttonClose.scriptWithMethodToInvoke=PopupAquariumFishSet", "PopupAquariumFishSet.buttonClose.methodToInvoke=OnButtonClose" } },
+        // the small fish-set popup and a set's fish (its rows' More), each closed by its X
+        { "Prefab/Popup/Popup Aquarium FishSetMini", new[] { "PopupAquariumFishSetMini", "PopupAquariumFishSetMini.buttonClose.scriptWithMethodToInvoke=PopupAquariumFishSetMini", "PopupAquariumFishSetMini.buttonClose.methodToInvoke=OnButtonClose",
+            "PopupAquariumFishSetMini.listItemPrefab.AquariumFishSetMiniListItem.buttonMore.scriptWithMethodToInvoke=AquariumFishSetMiniListItem", "PopupAquariumFishSetMini.listItemPrefab.AquariumFishSetMiniListItem.buttonMore.methodToInvoke=OnButtonMore" } },
+        { "Prefab/Popup/Popup Aquarium FishSetCollection", new[] { "PopupAquariumFishSetCollection", "Button Close/UIButtonScaleEx", "Button Close/UIButtonScaleEx.scriptWithMethodToInvoke=PopupAquariumFishSetCollection", "Button Close/UIButtonScaleEx.methodToInvoke=OnButtonClose" } },
+        // the cash and gold shops' and the stone shop's lists, and the area they show; the shops' X, by the name they close on
+        { "Prefab/Popup/Popup Cash", new[] { "PopupCash", "PopupCash.m_list.viewableArea=600,400", "PopupCash.m_btnClose.name=PCH Close" } },
+        { "Prefab/Popup/Popup Gold", new[] { "PopupGold", "PopupGold.m_list.viewableArea=600,400", "PopupGold.m_btnClose.name=PCH Close" } },
         { "Prefab/Popup/Popup Stone Shop", new[] { "PopupStoneShop", "PopupStoneShop.m_list.viewableArea=600,400" } },
         { "Prefab/Popup/Popup Charge Result", new[] { "PopupChargeResult", "PopupChargeResult.m_btnClose.name=PCR Close", "PopupChargeResult.m_btnOk.name=PCR OK", "PopupChargeResult.m_btnPurchase.name=PCR Purchase" } },
         // enhancing: the popup, its dialogs, the stone shop's rows, the break dialog and the acquired item's dialog
@@ -245,17 +326,26 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Item Store", new[] { "PopupItemStore", "PopupItemStore.m_buttonBuy.name=PIS Buy", "PopupItemStore.m_buttonCancel.name=PIS Cancel", "PopupItemStore.m_buttonPreview.name=PIS Preview" } },
         { "Prefab/Popup/Popup Item OKCancel", new[] { "PopupItemOKCancel", "PopupItemOKCancel.m_buttonOK.name=PIOC OK", "PopupItemOKCancel.m_buttonCancel.name=PIOC Cancel", "PopupItemOKCancel.m_buttonCancelTop.name=PIOC Top Cancel",
             "PopupItemOKCancel.m_buttonExtGold.name=PIOC Ext Gold", "PopupItemOKCancel.m_buttonExtCash.name=PIOC Ext Cash" } },
-        { "Prefab/Popup/Popup Item OKWear", new[] { "PopupItemOKWear", "PopupItemOKWear.m_buttonOK.name=PIOW OK", "PopupItemOKWear.m_buttonWear.name=PIOW Wear", "PopupItemOKWear.m_buttonCancel.name=PIOW Cancel" } },
-        { "Prefab/Popup/Popup Item OK", new[] { "PopupItemOK", "PopupItemOK.m_buttonOK.name=PIO OK", "PopupItemOK.m_buttonCancel.name=PIO Cancel" } },
-        { "Prefab/Popup/Popup Item Sell", new[] { "PopupItemSell", "PopupItemSell.m_buttonSell.name=PITS Sell", "PopupItemSell.m_buttonCancel.name=PITS Cancel", "PopupItemSell.m_buttonX.name=PITS X Cancel" } },
+        { "Prefab/Popup/Popup Item OKWear", new[] { "PopupItemOKWear", "PopupItemOKWear.m_buttonOK.name=PIOW Button OK", "PopupItemOKWear.m_buttonWear.name=PIOW Button Wear", "PopupItemOKWear.m_buttonCancel.name=PIOW Button Cancel",
+            "PopupItemOKWear.m_buttonOK.scriptWithMethodToInvoke=PopupItemOKWear", "PopupItemOKWear.m_buttonOK.methodToInvoke=OnButtonOK", "PopupItemOKWear.m_buttonWear.scriptWithMethodToInvoke=PopupItemOKWear", "PopupItemOKWear.m_buttonWear.methodToInvoke=OnButtonWear", "PopupItemOKWear.m_buttonCancel.scriptWithMethodToInvoke=PopupItemOKWear", "PopupItemOKWear.m_buttonCancel.methodToInvoke=OnButtonCancel" } },
+        { "Prefab/Popup/Popup Item OK", new[] { "PopupItemOK", "PopupItemOK.m_buttonOK.name=PIO OK", "PopupItemOK.m_buttonCancel.name=PIO Cancel",
+            "PopupItemOK.m_buttonOK.scriptWithMethodToInvoke=PopupItemOK", "PopupItemOK.m_buttonOK.methodToInvoke=OnButtonOK", "PopupItemOK.m_buttonCancel.scriptWithMethodToInvoke=PopupItemOK", "PopupItemOK.m_buttonCancel.methodToInvoke=OnButtonCancel" } },
+        { "Prefab/Popup/Popup Item Sell", new[] { "PopupItemSell", "PopupItemSell.m_buttonSell.name=PITS Sell", "PopupItemSell.m_buttonCancel.name=PITS Cancel", "PopupItemSell.m_buttonX.name=PITS X Cancel",
+            // its count's - and +
+            "PopupItemSell.m_slider.m_btnMinus.scriptWithMethodToInvoke=SliderItemCount", "PopupItemSell.m_slider.m_btnMinus.methodToInvoke=OnBtnMinus", "PopupItemSell.m_slider.m_btnPlus.scriptWithMethodToInvoke=SliderItemCount", "PopupItemSell.m_slider.m_btnPlus.methodToInvoke=OnBtnPlus" } },
         { "Prefab/Popup/Popup Item MyBag", new[] { "PopupItemMyBag", "PopupItemMyBag.m_buttonCancel.name=PIMB Cancel", "PopupItemMyBag.m_buttonCancelBottom.name=PIMB Bottom Cancel", "PopupItemMyBag.m_buttonRepair.name=PIMB Repair",
             "PopupItemMyBag.m_buttonWear.name=PIMB Wear", "PopupItemMyBag.m_buttonSell.name=PIMB Sell", "PopupItemMyBag.m_buttonTakeOff.name=PIMB TakeOff", "PopupItemMyBag.m_buttonGift.name=PIMB Gift",
             "PopupItemMyBag.m_buttonMix.name=PIMB Mix", "PopupItemMyBag.m_buttonEnhancing.name=PIMB Enhancing", "PopupItemMyBag.m_buttonBreak.name=PIMB Break", "PopupItemMyBag.m_buttonGacha.name=PIMB Gacha" } },
+        // the item gift popup: its names (My Bag and the gift's sender route them) and its count's - and +
+        { "Prefab/Popup/Popup Item Gift", new[] { "PopupItemGift", "PopupItemGift.m_buttonGift.name=PIG Gift", "PopupItemGift.m_buttonCancel.name=PIG Cancel", "PopupItemGift.m_buttonX.name=PIG X Cancel",
+            "PopupItemGift.m_slider.m_btnMinus.scriptWithMethodToInvoke=SliderItemCount", "PopupItemGift.m_slider.m_btnMinus.methodToInvoke=OnBtnMinus", "PopupItemGift.m_slider.m_btnPlus.scriptWithMethodToInvoke=SliderItemCount", "PopupItemGift.m_slider.m_btnPlus.methodToInvoke=OnBtnPlus" } },
+        // the item detail in the lucky draw's prize table: its names (the machine routes them)
+        { "Prefab/Popup/Popup Item Detail OK", new[] { "PopupItemDetailOK", "PopupItemDetailOK.m_buttonOK.name=PIDO OK", "PopupItemDetailOK.m_buttonCancel.name=PIDO Cancel" } },
         // My Bag's tabs and list (its rows: ListItem Item Horizon)
         { "Prefab/Pack/Pack MyBag", new[] { "PackMyBag", "PackMyBag.m_list.name=PMB List", "PackMyBag.m_buttonFishConsume.name=PMB FishConsume", "PackMyBag.m_buttonFish.name=PMB Fish",
             "PackMyBag.m_buttonGeneral.name=PMB General", "PackMyBag.m_buttonParts.name=PMB Parts", "PackMyBag.m_buttonTicket.name=PMB Ticket", "PackMyBag.m_buttonClose.name=PMB Close" } },
         { "Prefab/Pack/Pack StoreLevelUp", new[] { "PackStoreLevelUp", "List/Prefab Item/UIListItemEx", "List/Prefab Item/ListItem_ItemHorizon", "PackStoreLevelUp.m_list.name=PSLU List",
-            "PackStoreLevelUp.m_buttonClose.name=PSLU Close", "PackStoreLevelUp.m_list.m_prefabItem.UIListItemEx.width=600", "PackStoreLevelUp.m_list.m_prefabItem.UIListItemEx.height=100" } },
+            "PackStoreLevelUp.m_buttonClose.name=PSLU Button Close", "PackStoreLevelUp.m_list.m_prefabItem.UIListItemEx.width=600", "PackStoreLevelUp.m_list.m_prefabItem.UIListItemEx.height=100" } },
         { "Prefab/ListItem/ListItem Item Horizon", new[] { "UIListItemEx", "ListItem_ItemHorizon", "UIListItemEx.width=600", "UIListItemEx.height=100",
             "ListItem_ItemHorizon.m_buttonSlotFish.name=PMB Expansion Fish", "ListItem_ItemHorizon.m_buttonSlotFishConsume.name=PMB Expansion FishConsume",
             "ListItem_ItemHorizon.m_buttonSlotGeneral.name=PMB Expansion General", "ListItem_ItemHorizon.m_buttonSlotParts.name=PMB Expansion Parts" } },
@@ -273,12 +363,18 @@ public static class UnityPlayer
             "PackTopMenu.m_buttonStoreS.name=PTM Button Store S", "PackTopMenu.m_buttonAqua.name=PTM Button Aqua" } },
         { "Prefab/Popup/Popup Profile", new[] { "PopupProfile", "PopupProfile.m_buttonOK.name=PP Button OK" } },
         { "Prefab/Popup/Popup NoticeFishing", new[] { "PopupNoticeFishing", "PopupNoticeFishing.m_buttonCelebrate.name=PNF Button Celebrate" } },
-        // the quest popup: its tabs and lists call the popup's methods; a quest's popup: its receive and close buttons
+        // the game notice and the collection's reward: the names their receivers route
+        { "Prefab/Popup/Popup NoticeGame (Popup Basic)", new[] { "PopupNoticeGame", "PopupNoticeGame.m_buttonOK.name=PNG OK", "PopupNoticeGame.m_checkToday.name=PNG Today" } },
+        { "Prefab/Popup/Popup Collect All Fish", new[] { "PopupCollectAllFish", "PopupCollectAllFish.m_btnClose.name=PCAF button Close" } },
+        // the quest popup: its tabs and lists call the popup's methods, a fishery's quests shown in a view of their rows' size; a quest's popup: its receive and close buttons
         { "Prefab/Popup/Popup Quest", new[] { "PopupQuest", "PopupQuest.m_btnTab1.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_btnTab1.methodToInvoke=OnBtnTab1",
             "PopupQuest.m_btnTab2.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_btnTab2.methodToInvoke=OnBtnTab2", "PopupQuest.m_btnTab3.scriptWithMethodToInvoke=PopupQuest",
             "PopupQuest.m_btnTab3.methodToInvoke=OnBtnTab3", "PopupQuest.m_listCtrlDay.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlDay.methodToInvoke=OnSelectListDay",
             "PopupQuest.m_listCtrlMain.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlMain.methodToInvoke=OnSelectListMain",
-            "PopupQuest.m_listCtrlMainQuest.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlMainQuest.methodToInvoke=OnSelectMainQuestList" } },
+            // its X and the fishery's quests' Previous (held by no field)
+            "Button Close/UIButton", "Button Close/UIButton.scriptWithMethodToInvoke=PopupQuest", "Button Close/UIButton.methodToInvoke=OnBtnClose", "Sub View/Button Previous/UIButton", "Sub View/Button Previous/UIButton.scriptWithMethodToInvoke=PopupQuest", "Sub View/Button Previous/UIButton.methodToInvoke=OnBtnPrevious",
+            "PopupQuest.m_listCtrlMainQuest.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlMainQuest.methodToInvoke=OnSelectMainQuestList",
+            "PopupQuest.m_listCtrlMainQuest.viewableArea=560,300", "PopupQuest.m_listItemQuest.UIListItem.width=540", "PopupQuest.m_listItemQuest.UIListItem.height=90" } },
         { "Prefab/Popup/Popup Quest Content", new[] { "PopupQuestContent", "PopupQuestContent.m_btnX.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnX.methodToInvoke=OnBtnClose",
             "PopupQuestContent.m_btnOK.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnOK.methodToInvoke=OnBtnOK",
             "PopupQuestContent.m_btnReceive.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnReceive.methodToInvoke=OnBtnReceive" } },
@@ -289,7 +385,8 @@ public static class UnityPlayer
         // the help pages: their Previous, Next, tick and X buttons
         { "Prefab/Popup/Popup Tutorial", new[] { "PopupTutorial", "PopupTutorial.m_btnPrevious.scriptWithMethodToInvoke=PopupTutorial", "PopupTutorial.m_btnPrevious.methodToInvoke=OnBtnPrevious",
             "PopupTutorial.m_btnNext.scriptWithMethodToInvoke=PopupTutorial", "PopupTutorial.m_btnNext.methodToInvoke=OnBtnNext", "PopupTutorial.m_btnCheck.scriptWithMethodToInvoke=PopupTutorial",
-            "PopupTutorial.m_btnCheck.methodToInvoke=OnBtnCheck", "PopupTutorial.m_btnX.scriptWithMethodToInvoke=PopupTutorial", "PopupTutorial.m_btnX.methodToInvoke=OnBtnX" } },
+            "PopupTutorial.m_btnCheck.methodToInvoke=OnBtnCheck", "PopupTutorial.m_btnX.scriptWithMethodToInvoke=PopupTutorial", "PopupTutorial.m_btnX.methodToInvoke=OnBtnX",
+            "PopupTutorial.m_btnX.name=PopupTutorial X", "PopupTutorial.m_btnClose.name=PopupTutorial Close" } },
         { "Prefab/Popup/Popup Basic S", new[] { "PopupBasicS", "PopupBasicS.m_buttonOK.name=PopupBasicS Button OK", "PopupBasicS.m_buttonClose.name=PopupBasicS Close",
             "PopupBasicS.m_buttonLeft.name=PopupBasicS Left", "PopupBasicS.m_buttonRight.name=PopupBasicS Right" } },
         { "Prefab/Popup/Popup Basic M", new[] { "PopupBasicM", "PopupBasicM.m_buttonOK.name=PopupBasicM OK", "PopupBasicM.m_buttonClose.name=PopupBasicM Close",
@@ -299,13 +396,14 @@ public static class UnityPlayer
             "PackBuddy.m_buttonRanking.name=PB Button Top Rank", "PackBuddy.m_buttonX.name=PB Button Top X", "PackBuddy.m_gift_Button.name=PB Button Gift",
             "PackBuddy.m_add_ButtonSearch.name=PB Button Search", "PackBuddy.m_add_ButtonRecommend.name=PB Button Recommend", "PackBuddy.m_add_ButtonSurfNick.name=PB Button Surf Nick",
             "PackBuddy.m_add_ButtonSurfNumber.name=PB Button Surf Number", "PackBuddy.m_buddy_ButtonRemove.name=PB Button Edit",
-            "PackBuddy.m_buddy_List.viewableArea=600,400", "PackBuddy.m_add_ListRec.viewableArea=600,400", "PackBuddy.m_add_ListSch.viewableArea=600,400" } },
+            "PackBuddy.m_buddy_List.viewableArea=600,400", "PackBuddy.m_add_ListRec.viewableArea=600,400", "PackBuddy.m_add_ListSch.viewableArea=600,400",
+            "PackBuddy.m_rank_List.viewableArea=600,400" } },
         { "Prefab/CCO Buddy/Popup Buddy", new[] { "PopupBuddy", "PopupBuddy.m_buttonOK.name=PopupBuddy OK", "PopupBuddy.m_buttonClose.name=PopupBuddy Close",
             "PopupBuddy.m_buttonLeft.name=PopupBuddy Left", "PopupBuddy.m_buttonRight.name=PopupBuddy Right" } },
         { "Prefab/CCO Buddy/ListItem Buddy", new[] { "UIListItemEx", "ListItemBuddy", "UIListItemEx.width=600", "UIListItemEx.height=100",
             "ListItemBuddy.m_buttonVisit.name=PBLI Button Visit", "ListItemBuddy.m_buttonGift.name=PBLI Button Gift", "ListItemBuddy.m_buttonRemove.name=PBLI Button Remove" } },
         { "Prefab/CCO Buddy/Pack BuddyHome/Pack BuddyHome", new[] { "PackBuddyHome", "PackBuddyHome.m_buttonAqua.name=PBH Button Aqua", "PackBuddyHome.m_buttonGift.name=PBH Button Gift" } },
-        { "Prefab/CCO Buddy/ListItem Rank", new[] { "UIListItemEx", "ListItemRank" } },
+        { "Prefab/CCO Buddy/ListItem Rank", new[] { "UIListItemEx", "ListItemRank", "UIListItemEx.width=600", "UIListItemEx.height=100" } },
         { "Prefab/CCO Buddy/ListItem Add", new[] { "UIListItemEx", "ListItemAdd", "UIListItemEx.width=600", "UIListItemEx.height=100", "ListItemAdd.m_buttonAdd.name=PBLI Button Add" } },
         { "Prefab/CCO Buddy/ListItem Buddy, Gift", new[] { "ListItemBuddyGift" } },
         { "Prefab/CCO Buddy/ListItem Buddy, News", new[] { "UIListItemEx", "ListItemBuddyNews" } },
@@ -321,10 +419,15 @@ public static class UnityPlayer
             "PackSlot.m_slots[0].UIButtonEx.name=Slot 0", "PackSlot.m_slots[1].UIButtonEx.name=Slot 1", "PackSlot.m_slots[2].UIButtonEx.name=Slot 2",
             "PackSlot.m_slots[3].UIButtonEx.name=Slot 3", "PackSlot.m_slots[4].UIButtonEx.name=Slot 4", "PackSlot.m_slots[5].UIButtonEx.name=Slot 5" } },
         // the fishery's controls: the pause popup's exits, the landing's stars and its buttons, the run-away's stars, the reward's OK, the retry popup's buttons
-        { "Prefab/Popup/Popup Pause", new[] { "PopupPause", "PopupPause.m_buttonWorld.name=PPB World", "PopupPause.m_buttonMain.name=PPB Main" } },
+        { "Prefab/Popup/Popup Pause", new[] { "PopupPause", "PopupPause.m_buttonWorld.name=PPB World", "PopupPause.m_buttonMain.name=PPB Main",
+            // its other exits and its X
+            "PopupPause.m_buttonAqua.name=PPB Aqua", "PopupPause.m_buttonBook.name=PPB Book", "PopupPause.m_buttonFriend.name=PPB Friend", "PopupPause.m_buttonGacha.name=PPB Gacha", "PopupPause.m_buttonAchievement.name=PPB Achievement", "PopupPause.m_buttonRank.name=PPB Rank", "PopupPause.m_buttonClose.name=PRB Close" } },
         { "Prefab/Pack/Pack Landing", new[] { "PackLanding", "PackLanding.m_stars.Length=5",
             "PackLanding.m_buttonFishing.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_buttonFishing.methodToInvoke=OnButtonFishing",
-            "PackLanding.m_buttonReleaseFish.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_buttonReleaseFish.methodToInvoke=OnButtonReleaseFish" } },
+            "PackLanding.m_buttonReleaseFish.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_buttonReleaseFish.methodToInvoke=OnButtonReleaseFish",
+            // the item landing's touch, the photo share and the map (held by no field)
+            "PackLanding.m_buttonTouch.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_buttonTouch.methodToInvoke=OnButtonToucn", "PackLanding.m_btnFacebook.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_btnFacebook.methodToInvoke=OnButtonFacebook",
+            "Button Map/UIButtonScaleEx", "Button Map/UIButtonScaleEx.scriptWithMethodToInvoke=PackLanding", "Button Map/UIButtonScaleEx.methodToInvoke=OnButtonMap" } },
         { "Prefab/Pack/Pack Runaway", new[] { "PackRunaway", "PackRunaway.m_stars.Length=5" } },
         { "Prefab/Popup/Popup Landing", new[] { "PopupLanding", "PopupLanding.m_buttonOK.name=PopupLanding Button OK" } },
         { "Prefab/Popup/Popup Retry Fight", new[] { "PopupRetryFight", "PopupRetryFight.m_buttonRetry.name=PRF Button Retry", "PopupRetryFight.m_buttonClose.name=PRF Button Close" } },
@@ -333,9 +436,27 @@ public static class UnityPlayer
         { "Prefab/Popup/Popup Competition", new[] { "PopupCompetition",
             "PopupCompetition.m_CompetitionList.CCompetitionList.m_listItem.CompetitionListItem.m_btnJoin.scriptWithMethodToInvoke=CompetitionListItem", "PopupCompetition.m_CompetitionList.CCompetitionList.m_listItem.CompetitionListItem.m_btnJoin.methodToInvoke=OnBtnJoin",
             "PopupCompetition.m_CompetitionList.CCompetitionList.m_competitionInfo.m_btnBuy.scriptWithMethodToInvoke=CCompetitionInfo", "PopupCompetition.m_CompetitionList.CCompetitionList.m_competitionInfo.m_btnBuy.methodToInvoke=OnBtnBuy",
-            "PopupCompetition.m_CompetitionInfo=CCompetitionInfo" } },
+            "PopupCompetition.m_CompetitionInfo=CCompetitionInfo",
+            // the list's tabs, a row's Details/Results and the list's X; the info's rules and X; the result panel (the popup's) and its X
+            "PopupCompetition.m_CompetitionList.CCompetitionList.m_btnTab1.scriptWithMethodToInvoke=CCompetitionList", "PopupCompetition.m_CompetitionList.CCompetitionList.m_btnTab1.methodToInvoke=OnBtnTab1",
+            "PopupCompetition.m_CompetitionList.CCompetitionList.m_btnTab2.scriptWithMethodToInvoke=CCompetitionList", "PopupCompetition.m_CompetitionList.CCompetitionList.m_btnTab2.methodToInvoke=OnBtnTab2",
+            "PopupCompetition.m_CompetitionList.CCompetitionList.m_listItem.CompetitionListItem.m_btnDetail.scriptWithMethodToInvoke=CompetitionListItem", "PopupCompetition.m_CompetitionList.CCompetitionList.m_listItem.CompetitionListItem.m_btnDetail.methodToInvoke=OnBtnDetail",
+            "Competition List/Btn X/UIButton", "Competition List/Btn X/UIButton.scriptWithMethodToInvoke=CCompetitionList", "Competition List/Btn X/UIButton.methodToInvoke=OnBtnX",
+            "Competition List/Competition Info/Btn Show Rule/UIButton", "Competition List/Competition Info/Btn Show Rule/UIButton.scriptWithMethodToInvoke=CCompetitionInfo", "Competition List/Competition Info/Btn Show Rule/UIButton.methodToInvoke=OnBtnShowRule",
+            "Competition List/Competition Info/Btn X/UIButton", "Competition List/Competition Info/Btn X/UIButton.scriptWithMethodToInvoke=CCompetitionInfo", "Competition List/Competition Info/Btn X/UIButton.methodToInvoke=OnBtnX",
+            "PopupCompetition.m_CompetitionResult=CCompetitionResult",
+            "Competition List/Competition Result/Btn X/UIButton", "Competition List/Competition Result/Btn X/UIButton.scriptWithMethodToInvoke=CCompetitionResult", "Competition List/Competition Result/Btn X/UIButton.methodToInvoke=OnBtnX",
+            "PopupCompetition.m_CompetitionList.CCompetitionList.m_competitionResult.m_orderList.viewableArea=600,400" } },
+        // the contest's rules and their X; the fishery's contest result: its X and its rows, whose user button visits the player
+        { "Prefab/Popup/Popup Competition Rule", new[] { "CompetitionRule", "Btn X/UIButton", "Btn X/UIButton.scriptWithMethodToInvoke=CompetitionRule", "Btn X/UIButton.methodToInvoke=OnBtnX" } },
+        { "Prefab/Popup/Popup Competition Result", new[] { "CCompetitionResult", "Btn X/UIButton", "Btn X/UIButton.scriptWithMethodToInvoke=CCompetitionResult", "Btn X/UIButton.methodToInvoke=OnBtnX",
+            "Order List Item/UIListItem", "Order List Item/CompetitionResultOrderItem", "Order List Item/Btn User/UIButton",
+            "Order List Item/Btn User/UIButton.scriptWithMethodToInvoke=CompetitionResultOrderItem", "Order List Item/Btn User/UIButton.methodToInvoke=OnBtnUser",
+            "CCompetitionResult.m_objOrderListItem=CompetitionResultOrderItem", "CCompetitionResult.m_orderList.viewableArea=600,400" } },
         { "Prefab/Popup/Popup Buy Ticket", new[] { "CTicketBuyPopup", "CTicketBuyPopup.m_btnFish.scriptWithMethodToInvoke=CTicketBuyPopup", "CTicketBuyPopup.m_btnFish.methodToInvoke=OnBtnFish",
             "CTicketBuyPopup.m_btnCash.scriptWithMethodToInvoke=CTicketBuyPopup", "CTicketBuyPopup.m_btnCash.methodToInvoke=OnBtnCash" } },
+        // the error popup's OK (an exception's "An unexpected error has occurred.")
+        { "Prefab/Popup/Popup Error (Popup Basic)", new[] { "PopupError", "PopupError.m_buttonOK.scriptWithMethodToInvoke=PopupError", "PopupError.m_buttonOK.methodToInvoke=OnOK" } },
         // the message popup's X (a ticket's "Purchase complete.")
         { "Prefab/Popup/Popup Msg", new[] { "PopupMsg", "PopupMsg.m_btnX.scriptWithMethodToInvoke=PopupMsg", "PopupMsg.m_btnX.methodToInvoke=OnBtnX" } },
         // the small message's OK (also a premium ticket's confirm)
@@ -343,7 +464,14 @@ public static class UnityPlayer
         // the characters' rod (the placeholder that stands for the equipped rod's model) with its named parts
         { "Prefab/Character/Boy_Prefab", new[] { "Player", "Rod Model/fish_position/", "Rod Model/line_position/" } },
         { "Prefab/Character/Girl_Prefab", new[] { "Player", "Rod Model/fish_position/", "Rod Model/line_position/" } },
-        { "Prefab/Pack/Pack Slot Fighting", new[] { "PackSlotFighting", "Slots/Count/SpriteText", "Slots/Kind/PackedSprite", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Warning/PackedSprite" } },
+        // the fishery's slot pack: its slots' marks, its buttons' names (the fishery routes on them) and its point book
+        { "Prefab/Pack/Pack Slot Fighting", new[] { "PackSlotFighting", "Slots/Count/SpriteText", "Slots/Kind/PackedSprite", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Warning/PackedSprite",
+            "PackSlotFighting.m_buttonOpen.name=PSF Button Open", "PackSlotFighting.m_buttonClose.name=PSF Button Close",
+            "Button Point Book/UIButton", "Button Point Book/UIButton.scriptWithMethodToInvoke=PackSlotFighting", "Button Point Book/UIButton.methodToInvoke=OnButtonPointBook" }
+            .Concat(Enumerable.Range(0, 12).Select(i => "PackSlotFighting.m_slots[" + i + "].UIButtonEx.name=PSF Button Slot " + i)).ToArray() },
+        // the fishery's play popup (a failed catch, the pause): its buttons' methods on the fishery's GUIManager, which the popup gives them
+        { "Prefab/Popup/Popup Play", new[] { "PopupPlay", "PopupPlay.m_ok.methodToInvoke=OnButtonOK", "PopupPlay.m_main.methodToInvoke=OnButtonMain",
+            "PopupPlay.m_game.methodToInvoke=OnButtonGame", "PopupPlay.m_world.methodToInvoke=OnButtonWorld" } },
     };
 
     public static Dictionary<string, string> ReadSettings(string path)
@@ -427,6 +555,13 @@ public static class UnityPlayer
         keyboard.done = true;
     }
 
+    // The player picks a picture (a PNG file) in the phone's gallery, or leaves it with none picked (null).
+    public static bool Pick(string picture)
+    {
+        Console.WriteLine("[player] picks " + (picture ?? "nothing"));
+        return CaramelActivity.Pick(picture);
+    }
+
     // A tap on a control that looks for itself under the finger (a ray from its camera): the finger
     // rests on it until it has seen the press, then is lifted, and the control fires on the release.
     public static bool Tap(UIBoxCollider box, string label)
@@ -443,10 +578,19 @@ public static class UnityPlayer
     public static void Press(Collider under) { Input.Press(new Vector3(Screen.width / 2, Screen.height / 2, 0), under); }
     public static void Release() { Input.Release(); }
 
+    // A control the player can touch: active, its collider (if any) enabled, and not hidden (a list's row
+    // outside its view area is hidden by the list's clipping).
     static bool Touchable(Component control)
     {
         Collider hit = control == null ? null : control.GetComponent<Collider>();
-        return control != null && control.gameObject.activeInHierarchy && (hit == null || hit.enabled);
+        return control != null && control.gameObject.activeInHierarchy && (hit == null || hit.enabled) && !Hidden(control);
+    }
+
+    static bool Hidden(Component control)
+    {
+        if (control is SpriteRoot) return ((SpriteRoot)control).IsHidden();
+        if (control is UIListItemContainer) return ((UIListItemContainer)control).IsHidden();
+        return false;
     }
 
     // What the start did, as the lobby shows it.
@@ -461,7 +605,7 @@ public static class UnityPlayer
 
     static int Port(string hostAndPort) { return int.Parse(hostAndPort.Substring(hostAndPort.LastIndexOf(':') + 1)); }
 
-    // Player [scene] [--seconds N] [--settings FILE] [--no-server]
+    // Player [scene] [--seconds N] [--settings FILE] [--no-server] [--guest]
     public static int Main(string[] args)
     {
         string scene = FirstScene, settingsPath = Path.Combine(AppContext.BaseDirectory, "player.settings");
@@ -471,6 +615,7 @@ public static class UnityPlayer
             if (args[i] == "--seconds") seconds = double.Parse(args[++i]);
             else if (args[i] == "--settings") settingsPath = args[++i];
             else if (args[i] == "--no-server") server = false;
+            else if (args[i] == "--guest") CaramelActivity.SignedIn = false;
             else scene = args[i];
         }
         var settings = ReadSettings(settingsPath);
