@@ -131,12 +131,14 @@ public class ContestFisheryTests
         try
         {
             GUIManager gui = WorldMapSteps.InFishery(game);
-            lock (Server) FishLeft[contest.nCompetitionID] = 1;
+            // a Grouper landed before: its collection is not completed now, whose popup's Close would show no contest's end
+            lock (Server) { FishLeft[contest.nCompetitionID] = 1; LobbyScreens.Me(game).info.lstFishingLogInfo.AddLast(new _CatchedFishInfo { nFisheryId = 3101, nFishType = 3, nRareRatio = 3, fSize = 100 }); }
             LandTheTarget(contest);
             Assert.True(game.Run(() => gui.isCompetitionFinished, 15));
             Assert.True(CompetitionData.m_bCompetitionResultState);
             Assert.Equal(1, CompetitionData.m_CompetitionResult.Single(r => r.nCompetitionID == contest.nCompetitionID).myInfo.nRank);
             Assert.True(game.Run(() => PackLanding.instance != null, 15));
+            WorldMapSteps.Landed(game);
             Assert.True(game.Run(() => PopupBasicS.IsExist(), 10));   // the landing's "contest over" popup
             WorldMapSteps.Tap(game, PopupBasicS.GetInstance().m_buttonOK, "OK");
             WorldMapSteps.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");

@@ -34,6 +34,7 @@ public class FishingTests : System.IDisposable
 
         // the landing's fishing button: a second fish in the same visit
         Assert.True(game.Run(() => PackLanding.instance != null, 20));
+        WorldMapSteps.Landed(game);
         WorldMapSteps.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");
         WorldMapSteps.CastAndHook(game);
         WorldMapSteps.Fight(game);
@@ -111,7 +112,9 @@ public class FishingTests : System.IDisposable
         long bait = FishData.GetTypeMaster(last.fishInfo.nFishType).vecBait[0], gold = me.llGameMoney, cash = me.llCashMoney;
         int baits = LobbyScreens.Count(bait);
 
-        Assert.True(game.Run(() => PackLanding.instance != null && PackLanding.instance.m_buttonReleaseFish.gameObject.activeInHierarchy, 15));
+        Assert.True(game.Run(() => PackLanding.instance != null, 15));
+        WorldMapSteps.Landed(game);
+        Assert.True(game.Run(() => PackLanding.instance.m_buttonReleaseFish.gameObject.activeInHierarchy, 15));
         WorldMapSteps.Tap(game, PackLanding.instance.m_buttonReleaseFish, "Release");
         WorldMapSteps.Tap(game, PopupBasicM.GetInstance().m_buttonLeft, "Release (OK)");
         Assert.True(game.Run(() => me.lstFishTank.Count == tank, 10));
@@ -150,6 +153,77 @@ public class FishingTests : System.IDisposable
         finally { bait.m_item.nRemainCount = had; }
         WorldMapSteps.Leave(game);
     }
+
+    // A landing that fills the keepnet, completes the Mackerel's collection and reaches the next level, for a player
+    // who has not landed a Mackerel yet, one keepnet place left and one EP to the level: the landing's popups follow
+    // one another (the level up, then the keepnet-full notice, each OK; then the collect-all popup, Close), and the
+    // catch is released to make space; back in the lobby the mailbox's "F. I. Team" lists the collection's item and
+    // the level's gift, and "Friend" lists neither.
+    [Fact]
+    public void ALandingThatFillsTheKeepnetCompletesACollectionAndReachesALevel()
+    {
+        GameServer.Member p = LobbyScreens.Me(game);
+        int slots = p.info.nFishTankSize;
+        try { FullKeepnetCollectionAndLevel(p); }
+        finally { lock (game.server.game) GameGlobal.me.m_userInfo.nFishTankSize = p.info.nFishTankSize = slots; }   // the keepnet's places back for the other tests
+    }
+
+    void FullKeepnetCollectionAndLevel(GameServer.Member p)
+    {
+        lock (game.server.game)
+        {
+            foreach (_CatchedFishInfo f in p.info.lstFishingLogInfo.Where(f => f.nFishType == 2).ToList()) p.info.lstFishingLogInfo.Remove(f);
+            p.info.nFishTankSize = p.info.lstFishTank.Count + 1;
+            p.info.nEP = p.info.nNextLevelUpEP - 1;
+            GameGlobal.me.m_userInfo.nFishTankSize = p.info.nFishTankSize;
+        }
+        EnterSpot103();
+        uint level = GameGlobal.me.m_userInfo.nLevel;
+        WorldMapSteps.ServerRandom(game, new Last());   // the spot's last fish, the Mackerel
+        WorldMapSteps.CastAndHook(game);
+        WorldMapSteps.Fight(game);
+        Assert.True(game.Run(() => GUIManager.GetInstance().cashedLandingMsg != null && GameGlobal.me.m_userInfo.nLevel > level, 15));
+        CYLERIX_FISHING_GAME_LandingToC landing = GUIManager.GetInstance().cashedLandingMsg;
+        Assert.Equal(105, landing.nResult);
+        Assert.Equal(2, landing.nClearCollectionId);
+        var seen = new System.Collections.Generic.List<PopupLanding.Type>();
+        PopupCollectAllFish collected = null;
+        Assert.True(game.Run(() => {
+            PopupLanding popup = LobbyScreens.Find<PopupLanding>();
+            if (popup != null && popup.m_buttonOK.gameObject.activeInHierarchy && !popup.m_buttonOK.IsHidden()) { seen.Add(popup.m_type); UnityPlayer.Tap(popup.m_buttonOK, "PopupLanding Button OK"); }
+            return (collected = LobbyScreens.Find<PopupCollectAllFish>()) != null; }, 30));
+        Assert.Equal(new[] { PopupLanding.Type.LevelUp, PopupLanding.Type.CheckKeepnet }, seen);
+        Assert.Equal("Mackerel\nComplete", collected.m_textCollectionName.Text);
+        Assert.Equal(ItemData.Get(511001).strItemName, collected.m_textPresentName.Text);
+        LobbyScreens.Tap(collected.m_btnClose);
+        // the player makes space: the catch released (Release, OK), and its reward popup's OK
+        int tank = GameGlobal.me.m_userInfo.lstFishTank.Count;
+        Assert.True(game.Run(() => PackLanding.instance != null && PackLanding.instance.m_buttonReleaseFish.gameObject.activeInHierarchy, 10));
+        WorldMapSteps.Tap(game, PackLanding.instance.m_buttonReleaseFish, "Release");
+        WorldMapSteps.Tap(game, PopupBasicM.GetInstance().m_buttonLeft, "Release (OK)");
+        Assert.True(game.Run(() => GameGlobal.me.m_userInfo.lstFishTank.Count == tank - 1 && LobbyScreens.Find<PopupLanding>() != null, 10));
+        WorldMapSteps.Tap(game, LobbyScreens.Find<PopupLanding>().m_buttonOK, "PopupLanding Button OK");
+        WorldMapSteps.Leave(game);
+
+        // the mailbox's filters, each list once built (a row a frame, as many as the server holds of that type, a page at most):
+        // the team's, whose newest two are the level's gift and the collection's item, and the friends'
+        MailBoxScene box = LobbyScreens.Open<MailBoxScene>(game, t => t.m_btnMail);
+        var held = (System.Collections.Generic.List<GameServer.Game.Mail>)typeof(GameServer.Game).GetField("_mails", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(game.server.game);
+        System.Func<System.Collections.Generic.List<_HSPMail>> mails = () => Enumerable.Range(0, box.m_mailList.Count).Select(i => box.m_mailList.GetItem(i) as MailListItem).Where(r => r != null).Select(r => r.mailData).ToList();
+        System.Func<int, bool> built = type => { lock (game.server.game) return mails().Count == System.Math.Min(10, held.Count(m => m.to == p.no && (type == 0 || m.type == type))); };
+        Assert.True(game.Run(() => built(0), 10));
+        LobbyScreens.Tap(box.m_btnCombo);
+        LobbyScreens.Tap(box.m_btnCombo3);
+        Assert.True(game.Run(() => box.m_btnCombo.m_texts[0].Text == "F. I. Team" && built(2), 10));
+        Assert.Equal(new[] { "511001x10", "541002x10" }, mails().Take(2).Select(m => m.mailContent.listItem[1].strItemId + "x" + m.mailContent.listItem[1].nItemCount).OrderBy(x => x));
+        Assert.All(mails(), m => Assert.Equal(0, m.llOpponentMemberNo));
+        LobbyScreens.Tap(box.m_btnCombo);
+        LobbyScreens.Tap(box.m_btnCombo2);
+        Assert.True(game.Run(() => box.m_btnCombo.m_texts[0].Text == "Friend" && built(1), 10));
+        Assert.All(mails(), m => Assert.NotEqual(0, m.llOpponentMemberNo));
+    }
+
+    sealed class Last : System.Random { public override int Next(int maxValue) { return maxValue - 1; } }
 
     // World map -> spot 103 -> its download -> GamePlayScene, ready to cast
     void EnterSpot103()

@@ -33,7 +33,7 @@ static class WorldMapSteps
     {
         // a fishery's download still running would change the scene later on
         game.Run(() => Application.loadedLevelName != "LoadFisheryScene" || DownloadManager.dwScript == null, 15);
-        if (game.Run(() => PackLanding.instance != null, State == eFightingState.Result ? 20 : 0)) Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");   // from a landing, back to the ready first
+        if (game.Run(() => PackLanding.instance != null, State == eFightingState.Result ? 20 : 0)) { Landed(game); Tap(game, PackLanding.instance.m_buttonFishing, "Fishing"); }   // from a landing, back to the ready first
         Tap(game, PackTopMenu.instance.m_buttonPause, "PTM Button Pause");
         Tap(game, PopupPause.GetInstance().m_buttonMain, "PPB Main");
         Assert.True(game.Run(() => Application.loadedLevelName == "GameMainScene" && NetFish.instance.IsGameMainLoaded(), 30));
@@ -123,6 +123,18 @@ static class WorldMapSteps
         Assert.True(game.Run(() => {
             if (State == eFightingState.Fighting && OverANote()) UnityPlayer.Tap(GUIManager.GetInstance().m_playUI.m_buttonHit, "Grab");
             return State == eFightingState.Result; }, 60));
+    }
+
+    // The landing's result popups tapped away as a player does (each PopupLanding's OK: level up, new spot, keepnet
+    // full; the collect-all popup's Close), until the landing shows its buttons or another popup (the contest's end).
+    public static void Landed(GameSession game)
+    {
+        Assert.True(game.Run(() => {
+            PopupLanding popup = LobbyScreens.Find<PopupLanding>();
+            PopupCollectAllFish all = LobbyScreens.Find<PopupCollectAllFish>();
+            if (popup != null && popup.m_buttonOK.gameObject.activeInHierarchy && !popup.m_buttonOK.IsHidden()) UnityPlayer.Tap(popup.m_buttonOK, "PopupLanding Button OK");
+            else if (all != null && all.m_btnClose.scriptToInvokeEx != null) UnityPlayer.Tap(all.m_btnClose, "PCAF button Close");
+            return popup == null && all == null && (PopupBasicS.IsExist() || PackLanding.instance != null && PackLanding.instance.m_buttonFishing.gameObject.activeInHierarchy); }, 20));
     }
 
     // the moving grab stands over an active note's box, well inside its good zone: when a player taps

@@ -451,6 +451,9 @@ public class Caramel {
                 OnUpdateNotices();
             }
             break;
+        case Wire.Announce:
+            SetError(reader.Int(), Domain.Server, reader.Str(), string.Empty);
+            break;
         }
     }
 

@@ -27,7 +27,7 @@ public static class CaramelActivity {
     static readonly object _lock = new object();
     static bool _registered;
     static string _ticket = string.Empty;
-    static int _records;
+    static Queue<double> _records = new Queue<double>();
 
     public static void Register() {
         if (_registered) return;
@@ -67,6 +67,21 @@ public static class CaramelActivity {
         string url = "http://" + c.addresses[CaramelController.Address.Launch] + ":" + c.ports[CaramelController.Address.Launch] + "/billing/paid";
         using (var http = new System.Net.Http.HttpClient())
             http.PostAsync(url, new System.Net.Http.StringContent("memberNo=" + UserNumber + "&goods=" + Uri.EscapeDataString(goods ?? ""))).Wait();
+    }
+
+    // the records of the users asked for (keys: Records, Initial, factor and period, the users' numbers, 0), one each,
+    // as the game server holds them (its records service on the launch address)
+    static double[] Records(long[] keys) {
+        string users = string.Join(",", new ArraySegment<long>(keys, 3, Math.Max(0, keys.Length - 4)));
+        double[] records = new double[Math.Max(keys.Length - 4, 1)];
+        CaramelController c = Caramel.instance.controller;
+        if (c == null) return records;
+        string url = "http://" + c.addresses[CaramelController.Address.Launch] + ":" + c.ports[CaramelController.Address.Launch] + "/records?users=" + users;
+        using (var http = new System.Net.Http.HttpClient()) {
+            string[] lines = http.GetStringAsync(url).Result.Split('\n');
+            for (int i = 0; i < records.Length && i < lines.Length; ++i) double.TryParse(lines[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out records[i]);
+        }
+        return records;
     }
 
     // a feed (SNS, message, picture file) goes through: the picture is kept in the program's data folder, and its
@@ -190,13 +205,12 @@ public static class CaramelActivity {
             return string.Empty;
         case CaramelController.Key.Records:
             if (k1 != CaramelController.Key.Continue) {
-                _records = Math.Max(keys.Length - 4, 1);
+                _records = new Queue<double>(Records(keys));
                 return string.Empty;
             }
             if (k2 == CaramelController.Key.Value) {
-                if (_records <= 0) return null;
-                --_records;
-                return BitConverter.DoubleToInt64Bits(0);
+                if (_records.Count == 0) return null;
+                return BitConverter.DoubleToInt64Bits(_records.Dequeue());
             }
             return string.Empty;
         default:

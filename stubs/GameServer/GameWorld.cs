@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 using XDR;
 
 namespace GameServer;
@@ -293,7 +294,8 @@ public partial class Game
 		c.push.Add(r);
 	}
 
-	// equips an item in a slot (0 takes it off); the item that was in that slot is taken off
+	// equips an item in a slot (0 takes it off); the item that was in that slot is taken off; an item that binds
+	// on wear (ItemData.CanGwiSok, as the wear confirm tells) is bound (bLock) once worn
 	void On(Ctx c, CYLERIX_FISHING_SetItemSlotToS m)
 	{
 		_FISHING_ITEM item = Item(c.p, m.llItemSeq);
@@ -310,6 +312,7 @@ public partial class Game
 				}
 			}
 			item.nEqipSlot = m.nSlotNo;
+			if (m.nSlotNo != 0 && ItemData.CanGwiSok(item.llItemId)) item.bLock = true;
 			r.listItemResult.AddLast(item);
 		}
 		c.push.Add(r);
@@ -433,8 +436,8 @@ public partial class Game
 		c.push.Add(r);
 	}
 
-	// experience: each level needs 100 more than the one before
-	static bool AddExp(Member p, uint exp)
+	// experience: each level needs 100 more than the one before; each level reached mails its gift ("levelUpGift": item, count)
+	bool AddExp(Member p, uint exp)
 	{
 		bool up = false;
 		p.info.nTotalEP += exp;
@@ -445,8 +448,24 @@ public partial class Game
 			p.info.nLevel++;
 			p.info.nNextLevelUpEP = p.info.nLevel * 100;
 			up = true;
+			JsonElement gift = _rules.GetProperty("levelUpGift");
+			MailItem(0, p, "A gift for reaching level " + p.info.nLevel + ".", gift.GetProperty("item").GetInt64(), gift.GetProperty("count").GetInt32());
 		}
 		return up;
+	}
+
+	// a fish collection (the collection's fish types of one nCollectionType, FishingLog master) completed by the
+	// first catch of one of its types: its gold and experience come with the landing, its item by mail
+	int CollectionCleared(Member p, _FISH_TYPE_MAST type, UpdatedUserInfo u)
+	{
+		_FISHING_FishingLog c = Master<CYLERIX_FISHING_FishingLog_MastToC>(GameConst.FishingLog).vecData.FirstOrDefault(x => x.nId == type.nCollectionType);
+		IEnumerable<_FISH_TYPE_MAST> types = Master<CYLERIX_FISHING_Common_FishTypeMastInfoToC>(GameConst.FishTypeMastInfo).mapFishTypeMast.Values.Where(t => t.bCollection && t.nCollectionType == type.nCollectionType);
+		if (c == null || !type.bCollection || !types.All(t => p.info.lstFishingLogInfo.Any(f => f.nFishType == t.nFishType))) return 0;
+		p.info.llGameMoney += c.nRewardGold;
+		u.nGetEP += (uint)c.nRewardExp;
+		if (c.vecRewardItemId.Count > 0)
+			MailItem(0, p, "Collection complete: " + c.strTitle + ".", c.vecRewardItemId[c.vecRewardItemId.Count > 1 && p.info.nCharacterGender != 0 ? 1 : 0], Math.Max(1, c.nRewardItemCount));
+		return c.nId;
 	}
 
 	// ---- fishing: the cast picks a fish of the fishery, the landing keeps it when the fight was won
@@ -514,6 +533,7 @@ public partial class Game
 				_FISH_MAST fish = Master<CYLERIX_FISHING_Common_FishMastInfoToC>(GameConst.FishMastInfo).lstFishMast.First(f => f.nFishId == cast.nFishId);
 				_FISH_TYPE_MAST type = Master<CYLERIX_FISHING_Common_FishTypeMastInfoToC>(GameConst.FishTypeMastInfo).mapFishTypeMast[fish.nFishType];
 				r.bIsNewFishInFishery = !p.info.lstFishingLogInfo.Any(f => f.nFisheryId == p.fishery && f.nFishType == fish.nFishType);
+				bool newType = !p.info.lstFishingLogInfo.Any(f => f.nFishType == fish.nFishType);
 				_CatchedFishInfo caught = new _CatchedFishInfo
 				{
 					nFisheryId = p.fishery, tCatchedDate = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), nFishType = fish.nFishType, nRareRatio = type.nRareRatio, fSize = cast.fFishSize,
@@ -524,7 +544,10 @@ public partial class Game
 				u.fishTank = new _FishTankFishInfo { llFishSeq = ++p.seq, fishInfo = caught };
 				p.info.lstFishTank.AddLast(u.fishTank);
 				r.mapExtraData["bCanReleaseRecent"] = "1";
+				// the landing that fills the keepnet tells the player to make space
+				if (p.info.lstFishTank.Count >= p.info.nFishTankSize) r.nResult = 105;
 				u.nGetEP = (uint)Math.Max(1, type.nProdValue);
+				if (newType) r.nClearCollectionId = CollectionCleared(p, type, u);
 				u.bLvUp = AddExp(p, u.nGetEP);
 				foreach (_FISHING_QuestMastInfo q in Quests())
 				{

@@ -86,10 +86,10 @@ public partial class Game
 
 	IEnumerable<Member> Anglers() { return players.Values.Where(p => p.charIdx >= 0); }
 
-	// a mail from the game (sender 0) or a player, with one attached item
+	// a mail from the game (sender 0: the team's type 2, which the mailbox's "F. I. Team" filter lists) or a player (type 1, "Friend"), with one attached item
 	void MailItem(long from, Member to, string text, long itemId, int count)
 	{
-		Mail mail = new Mail { no = ++_mailNo, from = from, to = to.no, type = 1, text = text, time = DateTime.Now.ToString("yyyyMMddHHmmss") };
+		Mail mail = new Mail { no = ++_mailNo, from = from, to = to.no, type = from == 0 ? 2 : 1, text = text, time = DateTime.Now.ToString("yyyyMMddHHmmss") };
 		if (itemId != 0) mail.items[1] = new _HSPMailAttachItemInfo { strItemId = itemId.ToString(), nItemCount = count };
 		_mails.Add(mail);
 	}
@@ -280,9 +280,17 @@ public partial class Game
 	}
 
 	// ---- hall of fame: 1 the rare-fish score (the sum of the rarity of all catches), 2 the number of fish caught
+	static long RareScore(Member p) { return p.info.lstFishingLogInfo.Sum(f => (long)f.nRareRatio); }
+
 	List<Member> Fame(int type)
 	{
-		return Anglers().Where(p => p.info.lstFishingLogInfo.Count > 0).OrderByDescending(p => type == 1 ? p.info.lstFishingLogInfo.Sum(f => (long)f.nRareRatio) : p.info.lstFishingLogInfo.Count).ThenBy(p => p.no).ToList();
+		return Anglers().Where(p => p.info.lstFishingLogInfo.Count > 0).OrderByDescending(p => type == 1 ? RareScore(p) : p.info.lstFishingLogInfo.Count).ThenBy(p => p.no).ToList();
+	}
+
+	// the platform's records of these players (the friends' ranking): each one's rare-fish score, 0 for a player the server does not hold
+	public string Records(IEnumerable<long> players)
+	{
+		return string.Join("\n", players.Select(no => Find(no) == null ? 0 : RareScore(Find(no))));
 	}
 
 	static FisingDefaultHallOfFameInfo FameEntry(int type, Member p, int rank)
@@ -308,7 +316,7 @@ public partial class Game
 		IEnumerable<Member> page = fame.Skip(Math.Max(0, m.nOffset - 1)).Take(m.nCount > 0 ? m.nCount : 10);
 		if (m.nType == 1)
 		{
-			Func<Member, int, FishingRareKingInfo> entry = (p, rank) => new FishingRareKingInfo { defaultinfo = FameEntry(1, p, rank), nRareFishScore = (int)p.info.lstFishingLogInfo.Sum(f => (long)f.nRareRatio), strMessage = p.today };
+			Func<Member, int, FishingRareKingInfo> entry = (p, rank) => new FishingRareKingInfo { defaultinfo = FameEntry(1, p, rank), nRareFishScore = (int)RareScore(p), strMessage = p.today };
 			CYLERIX_FISHING_FishingRareKingInfoToC r = new CYLERIX_FISHING_FishingRareKingInfoToC { strResult = "", strMessage = "The anglers with the rarest catches." };
 			foreach (Member p in page) r.vecInfo.Add(entry(p, fame.IndexOf(p) + 1));
 			r.myInfo = me >= 0 ? entry(c.p, me + 1) : new FishingRareKingInfo { defaultinfo = FameEntry(1, c.p, 0), strMessage = "" };

@@ -1,5 +1,6 @@
 // Stand-in for the game's server: the XLO lobby server on 127.0.0.1 (TCP, the frames of stubs/Caramel/XLO/Wire.cs)
-// and the HTTP services the Caramel Controller calls (LCS last lobby, Update files, Photo slots, Bug reports, the market page).
+// and the HTTP services the Caramel Controller calls (LCS last lobby, Update files, Photo slots, Bug reports, the market page),
+// and the players' records that the platform asks for; a service pause announced to the sessions.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,6 +31,9 @@ public class Server
 		int port = Arg(args, 0, "GAMESERVER_PORT", 11001), http = Arg(args, 1, "GAMESERVER_HTTP_PORT", 10080);
 		Server server = new Server(args.Length > 2 ? args[2] : null);
 		server.Start(port, http);
+		// each line typed on the console is announced to the sessions as a service pause
+		string line;
+		while ((line = Console.ReadLine()) != null) server.Pause(line);
 		Thread.Sleep(Timeout.Infinite);
 	}
 
@@ -86,6 +90,19 @@ public class Server
 		lock (_sessions)
 		{
 			foreach (Session s in _sessions.ToArray()) s.client.Close();
+		}
+	}
+
+	// a service pause: the server's error (main 1, sub 14) with its message, told to each session in a lobby without closing it
+	public const int ServicePause = 0x1000100E;
+
+	public void Pause(string message)
+	{
+		Game.Log("service pause: " + message);
+		byte[] frame = new Wire.Writer(Wire.Announce).Int(ServicePause).Str(message).ToFrame();
+		lock (_sessions)
+		{
+			foreach (Session s in _sessions) if (s.player != null) s.Send(frame);
 		}
 	}
 
@@ -241,6 +258,13 @@ public class Server
 			answer = Encoding.UTF8.GetBytes(File.Exists(file)
 				? "{\"slotNo\":1,\"photoUrl\":\"http://127.0.0.1:" + HttpPort + "/photos/" + no + ".png\"}"
 				: "{\"slotNo\":0}");
+		}
+		else if (path == "/records")
+		{
+			// the platform's records of the players listed (users=no,no,...): one number a line
+			List<long> users = new List<long>();
+			foreach (string no in (c.Request.QueryString["users"] ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries)) users.Add(long.Parse(no));
+			lock (game) answer = Encoding.UTF8.GetBytes(game.Records(users));
 		}
 		else if (path.StartsWith("/photos/"))
 		{

@@ -298,6 +298,7 @@ public static class UnityPlayer
             "PackLanding.m_buttonReleaseFish.scriptWithMethodToInvoke=PackLanding", "PackLanding.m_buttonReleaseFish.methodToInvoke=OnButtonReleaseFish" } },
         { "Prefab/Pack/Pack Runaway", new[] { "PackRunaway", "PackRunaway.m_stars.Length=5" } },
         { "Prefab/Popup/Popup Landing", new[] { "PopupLanding", "PopupLanding.m_buttonOK.name=PopupLanding Button OK" } },
+        { "Prefab/Popup/Popup Collect All Fish", new[] { "PopupCollectAllFish", "PopupCollectAllFish.m_btnClose.name=PCAF button Close" } },
         { "Prefab/Popup/Popup Retry Fight", new[] { "PopupRetryFight", "PopupRetryFight.m_buttonRetry.name=PRF Button Retry", "PopupRetryFight.m_buttonClose.name=PRF Button Close" } },
         // the contest popup: its list's info panel is the popup's info panel
         // its rows' join and its info's buy; the ticket popup's game money button

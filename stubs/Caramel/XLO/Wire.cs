@@ -31,6 +31,8 @@
 //                            item = (string type, string goods, int totalCount, int remainCount, long price,
 //                            string monetaryUnit)
 //   15 Notices         S->C  int count, count x (long sequence, int type, string text)
+//   16 Announce        S->C  int error, string message           a server error told with its words (the service
+//                            pause); the connection stays open
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,7 +44,7 @@ namespace XLO.Client {
     public static class Wire {
         public const int ListLobbies = 1, LobbyList = 2, Join = 3, JoinAnswer = 4, Leave = 5, LeaveAnswer = 6,
             Send = 7, SendToUser = 8, Push = 9, Alive = 10, Kick = 11, ShopList = 13,
-            ShopDelivery = 14, Notices = 15;
+            ShopDelivery = 14, Notices = 15, Announce = 16;
 
         // frame builder: new Wire.Writer(kind).Int(..).Str(..).ToFrame()
         public class Writer {
