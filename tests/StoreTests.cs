@@ -184,14 +184,67 @@ public class MyBagTests : IDisposable
         Assert.Equal(attack, (int)GameGlobal.me.m_specGongGyeokRyeok);
     }
 
-    // Wearing binds the rod to the player (GwiSok): the game asks first (Wear, then OK).
+    // Wearing binds the rod to the player (GwiSok): the game asks first (Wear, then OK); a rod bound already is worn at once.
     void Wear(long seq)
     {
+        bool bound = GameGlobal.me.FindItem(seq).m_item.bLock;
         StoreSteps.MyBag(game, GameGlobal.me.FindItem(seq));
         UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonWear, "Wear");
-        Assert.Equal(PopupItemOKCancel.Type.GwiSok, PopupItemOKCancel.GetInstance().m_type);
-        UnityPlayer.Tap(PopupItemOKCancel.GetInstance().m_buttonOK, "OK");
-        Assert.True(game.Run(() => GameGlobal.me.GetSlot(ITEM_SLOT.ROD) != null, 10));
+        if (!bound)
+        {
+            Assert.Equal(PopupItemOKCancel.Type.GwiSok, PopupItemOKCancel.GetInstance().m_type);
+            UnityPlayer.Tap(PopupItemOKCancel.GetInstance().m_buttonOK, "OK");
+        }
+        Assert.True(game.Run(() => GameGlobal.me.GetSlot(ITEM_SLOT.ROD) != null && GameGlobal.me.GetSlot(ITEM_SLOT.ROD).GetSeq() == seq, 10));
+    }
+
+    // A new rod worn (its row, Wear, the bind confirm's OK) is bound on the server; taken off again (its slot, Take Off),
+    // My Bag's gift to a friend (a friend's home, Gift) shows its row as bound, which cannot be given, and its tap gives nothing.
+    [Fact]
+    public void AWornRodIsBoundAndCannotBeGiven()
+    {
+        StoreSteps.Earn(game, ItemData.Get(StoreSteps.BambooRod).llSaleGameMoney, 0);
+        GameItem rod = StoreSteps.BuyNew(game, StoreSteps.BambooRod);
+        UnityPlayer.Tap(PopupItemOKWear.GetInstance().m_buttonOK, "OK");   // the equip offer declined: worn from My Bag
+        long seq = rod.GetSeq();
+        Assert.False(rod.m_item.bLock);
+        Wear(seq);
+        lock (game.server.game) Assert.True(StoreSteps.Me(game).items.First(i => i.llItemSeq == seq).bLock);
+        Assert.True(GameGlobal.me.GetSlot(ITEM_SLOT.ROD).m_item.bLock);
+        StoreSteps.MyBag(game, null);
+        UnityPlayer.Tap(PackSlot.instance.m_slots[0].GetComponent<UIButtonEx>(), "the rod's slot");
+        UnityPlayer.Tap(PopupItemMyBag.GetInstance().m_buttonTakeOff, "Take Off");
+        Assert.True(game.Run(() => GameGlobal.me.GetSlot(ITEM_SLOT.ROD) == null, 10));
+
+        // CaptainKim a friend (the friend list comes at the start), his home from the friend list, and its Gift
+        GameServer.Member me = StoreSteps.Me(game);
+        lock (game.server.game) { me.friends.Add(LobbyScreens.Kim); game.server.game.Find(LobbyScreens.Kim).friends.Add(me.no); }
+        PlayerLoop.Reset();
+        game.Ready();
+        WorldMapSteps.Downloader(game);   // the home's art comes with the update download, as after the logo scene
+        LobbyScreens.Tap(LobbyScreens.Lobby(game) != null ? PackGameMainMenu.instance.m_buttonFriend : null);
+        PackBuddy buddies = PackBuddy.instance;
+        Assert.True(game.Run(() => buddies.m_mode == PackBuddy.Mode.Add && !PopupLoading.IsExist(), 10));
+        LobbyScreens.Tap(buddies.m_buttonBuddy);
+        ListItemBuddy kim = null;
+        Assert.True(game.Run(() => (kim = Enumerable.Range(0, buddies.m_buddy_List.GetDataCount()).Select(i => ((Component)buddies.m_buddy_List.IsVisibleItem(i))?.GetComponent<ListItemBuddy>())
+            .FirstOrDefault(r => r != null && r.gameObject.activeInHierarchy && r.m_user._number == (ulong)LobbyScreens.Kim)) != null, 10));
+        LobbyScreens.Tap(kim.m_buttonVisit);
+        Assert.True(game.Run(() => GameGlobal.BuddyModeCheck() && PackBuddyHome.IsExist() && !PopupLoading.IsExist(), 10));
+        LobbyScreens.Tap(PackBuddyHome.instance.m_buttonGift);
+        Assert.True(game.Run(() => PackMyBag.IsExist() && PackMyBag.instance.m_list.Count > 0, 10));
+        // the bound rod's row says so and takes no tap: no gift popup
+        UIListItemEx row = StoreSteps.Row(PackMyBag.instance.m_list, r => r.data == GameGlobal.me.FindItem(seq));
+        Assert.Equal(GameString.ListItem_Item_Horizon_Lock, row.GetComponent<ListItem_ItemHorizon>().m_textLock.Text);
+        UnityPlayer.Tap(row, rod.m_itemMaster.strItemName);
+        game.Run(() => false, 0.5);
+        Assert.Null(LobbyScreens.Find<PopupItemGift>());
+        Assert.Null(LobbyScreens.Find<PopupItemMyBag>());
+        LobbyScreens.Tap(PackMyBag.instance.m_buttonClose);   // the gift bag, the friend's home and the friend list closed
+        Assert.True(game.Run(() => !PackMyBag.IsExist(), 10));
+        LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);
+        Assert.True(game.Run(() => !GameGlobal.BuddyModeCheck() && PackBuddy.IsExist() && !PopupLoading.IsExist(), 10));
+        LobbyScreens.Tap(PackBuddy.instance.m_buttonX);
     }
 
     // Sell a bought rod (its row, Sell, then Sell in the sale popup): it leaves the bag and its refund comes in gold.
