@@ -270,8 +270,9 @@ public class LobbyTests : IDisposable
         Assert.True(game.Run(() => !PackBuddy.IsExist() && PackGameMainMenu.IsExist(), 10));
     }
 
-    // Both resident anglers are friends and both show in the friend list; visiting the second opens
-    // their home in buddy mode; their aquarium gives the day's visit gold; "Close" brings the player home.
+    // Both resident anglers are friends and both show in the friend list; the ranking tab crowns the one with the most
+    // rare-fish points; visiting the second opens their home in buddy mode; their aquarium gives the day's visit gold;
+    // "Close" brings the player home.
     [Fact]
     public void VisitsAFriendAndTheirAquarium()
     {
@@ -285,11 +286,26 @@ public class LobbyTests : IDisposable
         LobbyScreens.Tap(LobbyScreens.Lobby(game) != null ? PackGameMainMenu.instance.m_buttonFriend : null);
         PackBuddy pack = PackBuddy.instance;
         Assert.True(game.Run(() => pack.m_mode == PackBuddy.Mode.Add && !PopupLoading.IsExist(), 10));
+
+        // the friends' ranking: the platform's records, the server's rare-fish points, crown the first (a legendary
+        // catch keeps CaptainKim there, whatever the player has landed in other tests)
+        long points;
+        lock (server)
+        {
+            var log = server.Find(LobbyScreens.Kim).info.lstFishingLogInfo;
+            if (log.First.Value.nRareRatio < 1000) log.AddFirst(new _CatchedFishInfo { nFisheryId = 102, nFishType = 3, nRareRatio = 1000, fSize = 150f, nBaitItem = 511001, nFishSizeGrade = 3 });
+            points = log.Sum(f => (long)f.nRareRatio);
+        }
+        LobbyScreens.Tap(pack.m_buttonRanking);
+        Assert.True(game.Run(() => pack.m_rank_TextLevelNick.Text.Length > 0 && !PopupLoading.IsExist(), 10));   // the winner, or "No Winner"
+        Assert.Equal("Lv.12  CaptainKim", pack.m_rank_TextLevelNick.Text);
+        Assert.Equal(CUtility.MoneyToStringComma(points) + "point", pack.m_rank_TextScore.Text);
         LobbyScreens.Tap(pack.m_buttonBuddy);
         ListItemBuddy second = null;
         Assert.True(game.Run(() => pack.m_buddy_List.GetDataCount() == 2 && pack.m_buddy_List.IsVisibleItem(0) != null
             && (second = ((Component)pack.m_buddy_List.IsVisibleItem(1))?.GetComponent<ListItemBuddy>()) != null && second.gameObject.activeInHierarchy, 10));
         ulong friend = second.m_user._number;
+
         LobbyScreens.Tap(second.m_buttonVisit);
         Assert.True(game.Run(() => GameGlobal.BuddyModeCheck() && GameGlobal.buddy.m_user._number == friend && PackBuddyHome.IsExist() && PackSlot.IsExist(), 10));
 
