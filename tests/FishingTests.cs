@@ -14,7 +14,7 @@ public class FishingTests : System.IDisposable
     // World map -> spot 103 -> its download -> GamePlayScene; the cast button tapped (its gauge, then the
     // cast) gets the server's fish, the hook is tapped on the bite, the grab tapped over a note wins the fight,
     // and the landing puts the catch in the fish tank and the fishing log with its experience; the landing's
-    // fishing button goes back for a second fish in the same visit.
+    // fishing button goes back for a second fish in the same visit, after which a service pause announced meanwhile shows.
     [Fact]
     public void CastFightsAndLandsAFish()
     {
@@ -32,14 +32,23 @@ public class FishingTests : System.IDisposable
         Assert.Equal(log + 1, me.lstFishingLogInfo.Count);
         Assert.True(me.nLevel > level || me.nEP > ep);
 
-        // the landing's fishing button: a second fish in the same visit
+        // the landing's fishing button: a second fish in the same visit, during whose fight the server announces a service
+        // pause: the game lands the fish, then shows the announcement, whose OK leaves for the logo
         Assert.True(game.Run(() => PackLanding.instance != null, 20));
         WorldMapSteps.Landed(game);
         WorldMapSteps.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");
         WorldMapSteps.CastAndHook(game);
+        const string pause = "The server pauses for maintenance in 5 minutes.";
+        game.server.Pause(pause);
         WorldMapSteps.Fight(game);
         Assert.True(game.Run(() => me.lstFishTank.Count == tank + 2, 15));
-        WorldMapSteps.Leave(game);
+        Assert.True(game.Run(() => PackLanding.instance != null, 20));
+        WorldMapSteps.Landed(game);
+        Assert.True(game.Run(() => PopupErrorM.IsExist(), 10));
+        Assert.Equal("Announcement", PopupErrorM.GetInstance().m_textTitle.Text);
+        Assert.Equal(pause, PopupErrorM.GetInstance().m_textComment.Text);
+        LobbyScreens.Tap(PopupErrorM.GetInstance().m_buttonOK);
+        Assert.True(game.Run(() => Application.loadedLevelName == "LogoRatingScene", 10));
     }
 
     // A big fish that ran away is offered again (PopupRetryFight); its retry (PRF Button Retry) costs cash,
