@@ -245,6 +245,8 @@ public class MyBagTests : IDisposable
         LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);
         Assert.True(game.Run(() => !GameGlobal.BuddyModeCheck() && PackBuddy.IsExist() && !PopupLoading.IsExist(), 10));
         LobbyScreens.Tap(PackBuddy.instance.m_buttonX);
+        Assert.True(game.Run(() => !PackBuddy.IsExist() && PackGameMainMenu.IsExist() && PackGameMainTop.IsExist(), 10));
+        Wear(seq);   // a rod worn again for the other tests' fishing: bound now, it is worn without the confirm
     }
 
     // Sell a bought rod (its row, Sell, then Sell in the sale popup): it leaves the bag and its refund comes in gold.
