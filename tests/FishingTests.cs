@@ -184,6 +184,7 @@ public class FishingTests : System.IDisposable
         UIListItemEx row = null;
         Assert.True(game.Run(() => KeepnetScene.IsExist() && (keepnet = KeepnetScene.GetInstance()).m_myOneDay != null
             && (row = Enumerable.Range(0, keepnet.m_listFish.Count).Select(i => keepnet.m_listFish.GetItem(i) as UIListItemEx).FirstOrDefault(r => r?.data is _FishTankFishInfo f && f.llFishSeq == landed.llFishSeq)) != null, 10));
+        LobbySteps.ScrollTo(keepnet.m_listFish, row);
         WorldMapSteps.Tap(game, row, "fish " + landed.llFishSeq);
         WorldMapSteps.Tap(game, keepnet.m_buttonSell, "Sell");
         Assert.True(game.Run(() => PopupSellFish.IsExist(), 5));
