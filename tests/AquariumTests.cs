@@ -70,7 +70,8 @@ static class AquariumSteps
         UIListItemEx row = null;
         Assert.True(game.Run(() => (scene = (KeepnetScene)UnityEngine.Object.FindObjectOfType(typeof(KeepnetScene))) != null
             && (row = Enumerable.Range(0, scene.m_listFish.Count).Select(i => scene.m_listFish.GetItem(i) as UIListItemEx).FirstOrDefault(r => r?.data is _FishTankFishInfo f && f.llFishSeq == fish.llFishSeq)) != null, 10));
-        UnityPlayer.Tap(row, "fish " + fish.llFishSeq);
+        LobbySteps.ScrollTo(scene.m_listFish, row);
+        Assert.True(UnityPlayer.Tap(row, "fish " + fish.llFishSeq));
         UnityPlayer.Tap(scene.m_buttonMove, "Move");
         Assert.True(game.Run(() => PackAquariumListSelect.IsExist() && PackAquariumListSelect.GetInstance().aquariumScrollList.Count > 0, 5));
         UnityPlayer.Tap(PackAquariumListSelect.GetInstance().aquariumScrollList.GetItem(0).GetItem(0).buttonView, "Select");
@@ -218,7 +219,8 @@ public class KeepnetTests : IDisposable
         int size = GameGlobal.me.m_userInfo.nFishTankSize;
         long gold = GameGlobal.me.m_userInfo.llGameMoney;
         UIListItemEx expand = Enumerable.Range(0, scene.m_listFish.Count).Select(i => scene.m_listFish.GetItem(i) as UIListItemEx).First(r => r?.data is _FishTankFishInfo f && f.llFishSeq == -1);
-        UnityPlayer.Tap(expand, "Expand");
+        LobbySteps.ScrollTo(scene.m_listFish, expand);
+        Assert.True(UnityPlayer.Tap(expand, "Expand"));
         Assert.True(game.Run(() => PopupAquariumSlotExtend.IsExist(), 5));
         UnityPlayer.Tap(PopupAquariumSlotExtend.GetInstance().buttonOK, "OK");
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.nFishTankSize == size + 5, 10));
@@ -334,7 +336,7 @@ public class AquariumTests : IDisposable
         finally { StoreSteps.Earn(game, gold, 0); AquariumSteps.CloseShops(); }
     }
 
-    // A fish sold (its row, Sell, OK), one made the profile fish (Set, Set), one released for bait (Release, Release).
+    // A fish sold (its row, Sell, OK), one made the profile fish (Set, Set) and then another in its place, one released for bait (Release, Release).
     [Fact]
     public void SellsReleasesAndFavoursFish()
     {
@@ -350,11 +352,14 @@ public class AquariumTests : IDisposable
         Assert.True(game.Run(() => GameGlobal.me.GetAquariumFish(aquarium, sold) == null, 10));
         Assert.True(GameGlobal.me.m_userInfo.llGameMoney >= gold + 101);
 
-        Select(scene, favourite);
-        UnityPlayer.Tap(scene.fishPanel.buttonSetDelegate, "Set");
-        Assert.True(game.Run(() => PopupAquariumSetCancel.IsExist(), 5));
-        UnityPlayer.Tap(PopupAquariumSetCancel.GetInstance().buttonSet, "Set");
-        Assert.True(game.Run(() => GameGlobal.me.m_userInfo.llFishSeq == favourite, 10));
+        foreach (long fish in new[] { released, favourite })   // a profile fish, then a second one in its place
+        {
+            Select(scene, fish);
+            UnityPlayer.Tap(scene.fishPanel.buttonSetDelegate, "Set");
+            Assert.True(game.Run(() => PopupAquariumSetCancel.IsExist(), 5));
+            UnityPlayer.Tap(PopupAquariumSetCancel.GetInstance().buttonSet, "Set");
+            Assert.True(game.Run(() => GameGlobal.me.m_userInfo.llFishSeq == fish, 10));
+        }
         Assert.Equal(2, GameGlobal.me.m_userInfo.nFishType);
 
         Select(scene, released);
@@ -390,7 +395,8 @@ public class AquariumTests : IDisposable
         finally { Sell(scene, second); }
     }
 
-    // One more slot (the fish list's Expand, then OK, paid in gold), a new name and the favourite aquarium (its slot's More in the list: Change, the name, Favorite).
+    // One more slot (the fish list's Expand, then OK, paid in gold; the done message's OK), a new name and the favourite aquarium
+    // (its slot's More in the list: Change, the name, Favorite, then the popup's close).
     [Fact]
     public void AddsASlotRenamesAndMakesItRepresentative()
     {
@@ -408,8 +414,10 @@ public class AquariumTests : IDisposable
         UnityPlayer.Tap(expand.transform.Find("Button SlotExtend").GetComponent<UIButtonScaleEx>(), "Expand");
         Assert.True(game.Run(() => PopupAquariumSlotExtend.IsExist(), 5));
         UnityPlayer.Tap(PopupAquariumSlotExtend.GetInstance().buttonOK, "OK");
-        Assert.True(game.Run(() => ai.nAquariumSize == size + 1, 10));
+        Assert.True(game.Run(() => ai.nAquariumSize == size + 1 && PopupAquariumOK.IsExist(), 10));   // "Slot expansion ... complete."
         Assert.Equal(gold - price, GameGlobal.me.m_userInfo.llGameMoney);
+        Assert.True(UnityPlayer.Tap(PopupAquariumOK.GetInstance().buttonOK, "OK"));
+        Assert.True(game.Run(() => !PopupAquariumOK.IsExist(), 2));
 
         lock (game.server.game) AquariumSteps.Me(game).info.llProfileAquariumItemSeq = GameGlobal.me.m_userInfo.llProfileAquariumItemSeq = 0;
         UnityPlayer.Tap(Slot(scene, scene.aquariumList.aquariumScrollList, aquarium).buttonMore, "More");
@@ -424,7 +432,8 @@ public class AquariumTests : IDisposable
 
         UnityPlayer.Tap(more.buttonSetDelegate, "Favorite");
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.llProfileAquariumItemSeq == aquarium, 10));
-        PopupAquariumMore.DelInstance();
+        Assert.True(UnityPlayer.Tap(LobbySteps.Button(more, "Button Close"), "Close"));
+        Assert.True(game.Run(() => !PopupAquariumMore.IsExist(), 2));
     }
 
     // Coins produced over time (the aquarium's production as it opens), collected from the production panel's Collect.
@@ -450,7 +459,8 @@ public class AquariumTests : IDisposable
     }
 
     // A complete fish set (Sea Bream + Mackerel in the Small Aquarium) produces its reward: an hour after it
-    // started, its row's Complete (the fish-set badge, then the set's row) brings the bait and the set starts again.
+    // started, its row's Complete (the fish-set badge, then the set's row) brings the bait and the set starts again;
+    // the message's OK and the sets' close close them.
     [Fact]
     public void FishSetProducesItsRewardWhenDone()
     {
@@ -473,11 +483,15 @@ public class AquariumTests : IDisposable
         AquariumFishSetListItem row = Enumerable.Range(0, rows.Count).Select(i => rows.GetItem(i) as AquariumFishSetListItem).First(r => r != null && r.mastInfo.nId == 1);
         Assert.True(game.Run(() => !row.buttonComplete.IsHidden(), 5));
         UnityPlayer.Tap(row.buttonComplete, "Complete");
-        Assert.True(game.Run(() => bait() == before + 50, 10));
+        Assert.True(game.Run(() => bait() == before + 50 && PopupAquariumOK.IsExist(), 10));   // "Your item has been sent."
+        Assert.True(UnityPlayer.Tap(PopupAquariumOK.GetInstance().buttonOK, "OK"));
+        Assert.True(game.Run(() => !PopupAquariumOK.IsExist(), 2));
+        Assert.True(UnityPlayer.Tap(PopupAquariumFishSet.GetInstance().buttonClose, "Close"));
+        Assert.True(game.Run(() => !PopupAquariumFishSet.IsExist(), 2));
         Assert.True(game.Run(() => set().llProduceSec < 60, 10));   // the claim's refresh: the set starts again
     }
 
-    // Buy a Clownfish in the rare-fish market (picked in the list, then PABF OK), paid in cash, into the aquarium on screen.
+    // Buy a Clownfish in the rare-fish market (its row's Buy, then PABF OK), paid in cash, into the aquarium on screen.
     [Fact]
     public void BuysARareFishWithCash()
     {
@@ -485,7 +499,7 @@ public class AquariumTests : IDisposable
         StoreSteps.Earn(game, 0, 10);
         AquariumScene scene = Open(aquarium);
         long cash = GameGlobal.me.m_userInfo.llCashMoney;
-        UnityPlayer.Tap(RareFish(scene, 4), "Clownfish");
+        UnityPlayer.Tap(RareFish(scene, 4).buttonBuy, "Clownfish's Buy");
         Assert.True(game.Run(() => PopupAquariumBuyFish.IsExist(), 5));
         Assert.Equal(4, PopupAquariumBuyFish.GetInstance().fishType);
         UnityPlayer.Tap(PopupAquariumBuyFish.GetInstance().buttonOK, "OK");

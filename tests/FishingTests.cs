@@ -14,7 +14,7 @@ public class FishingTests : System.IDisposable
     // World map -> spot 103 -> its download -> GamePlayScene; the cast button tapped (its gauge, then the
     // cast) gets the server's fish, the hook is tapped on the bite, the grab tapped over a note wins the fight,
     // and the landing puts the catch in the fish tank and the fishing log with its experience; the landing's
-    // fishing button goes back for a second fish in the same visit, after which a service pause announced meanwhile shows.
+    // fishing button goes back for a second fish in the same visit, and the second landing's map button leaves for the world map.
     [Fact]
     public void CastFightsAndLandsAFish()
     {
@@ -32,27 +32,24 @@ public class FishingTests : System.IDisposable
         Assert.Equal(log + 1, me.lstFishingLogInfo.Count);
         Assert.True(me.nLevel > level || me.nEP > ep);
 
-        // the landing's fishing button: a second fish in the same visit, during whose fight the server announces a service
-        // pause: the game lands the fish, then shows the announcement, whose OK leaves for the logo
+        // the landing's fishing button: a second fish in the same visit
         Assert.True(game.Run(() => PackLanding.instance != null, 20));
         WorldMapSteps.Landed(game);
         WorldMapSteps.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");
         WorldMapSteps.CastAndHook(game);
-        const string pause = "The server pauses for maintenance in 5 minutes.";
-        game.server.Pause(pause);
         WorldMapSteps.Fight(game);
         Assert.True(game.Run(() => me.lstFishTank.Count == tank + 2, 15));
         Assert.True(game.Run(() => PackLanding.instance != null, 20));
         WorldMapSteps.Landed(game);
-        Assert.True(game.Run(() => PopupErrorM.IsExist(), 10));
-        Assert.Equal("Announcement", PopupErrorM.GetInstance().m_textTitle.Text);
-        Assert.Equal(pause, PopupErrorM.GetInstance().m_textComment.Text);
-        LobbyScreens.Tap(PopupErrorM.GetInstance().m_buttonOK);
-        Assert.True(game.Run(() => Application.loadedLevelName == "LogoRatingScene", 10));
+        WorldMapData.m_lstWorldMapFisheryInfo = new System.Collections.Generic.LinkedList<CYLERIX_FISHING_FisheryInfo>();
+        WorldMapSteps.Tap(game, LobbySteps.Button(PackLanding.instance, "Button Map"), "Map");
+        Assert.True(game.Run(() => WorldMapSteps.OnMap && WorldMapData.m_lstWorldMapFisheryInfo.Count > 0, 30));
+        WorldMapSteps.Lobby(game);
     }
 
     // A big fish that ran away is offered again (PopupRetryFight); its retry (PRF Button Retry) costs cash,
-    // the server hooks the same fish again with one retry less, and the fight starts over and lands it.
+    // the server hooks the same fish again with one retry less, and the fight starts over and lands it; back at
+    // the ready, the slot pack's point book counts the spot's fish landed.
     [Fact]
     public void RetryAfterARunAwayFightsTheFishAgain()
     {
@@ -71,11 +68,32 @@ public class FishingTests : System.IDisposable
         // the landing keeps the fish only if the server hooked the one that ran away again
         WorldMapSteps.Fight(game);
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.lstFishTank.Count == tank + 1, 15));
+
+        _FISHING_UserInfo me = GameGlobal.me.m_userInfo;
+        // back at the ready, the slot pack's catch count and its point book (tapped twice) count the spot's fish
+        // landed there, as the server's log has them; no loading popup stays over the fishery
+        Assert.True(game.Run(() => PackLanding.instance != null, 20));
+        WorldMapSteps.Landed(game);
+        WorldMapSteps.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");
+        Assert.True(game.Run(() => GUIManager.GetInstance().GetState() == eGUIState.eReady, 15));
+        _FISHING_FisheryPointMastInfo spot = RegionData.GetFisheryPoint(103);
+        int landed = spot.vecFishId.Count(id => me.lstFishingLogInfo.Any(f => f.nFisheryId == 103 && f.nFishType == FishData.GetMaster(id).nFishType));
+        Assert.True(landed > 0);
+        Assert.EndsWith(landed + "/" + spot.vecFishId.Count + " Fish", PackSlotFighting.instance.m_catchInfoText.Text);
+        WorldMapSteps.Tap(game, PackSlotFighting.instance.m_buttonOpen, "PSF Button Open");
+        UIButton book = PackSlotFighting.instance.transform.Find("Button Point Book").GetComponent<UIButton>();
+        WorldMapSteps.Tap(game, book, "Point book");
+        WorldMapSteps.Tap(game, book, "Point book");
+        Assert.True(game.Run(() => PopupPointCollection.IsExist() && !PopupLoading.IsExist(), 10));
+        game.Run(() => false, 1);
+        Assert.False(PopupLoading.IsExist());
+        Assert.Contains(landed + (new Color(114, 57, 12, 255) / 255).ToString() + "/", PopupPointCollection.GetInstance().m_stCatchedText.Text);
         WorldMapSteps.Leave(game);
     }
 
     // The mistake: a retry with less cash than it costs opens the cash shop and asks the server nothing.
-    // Quitting the offer goes back to the ready, where the weather pushed on entry is shown.
+    // The shop's X closes it; quitting the offer goes back to the ready, where the weather pushed on entry is shown.
+    // The fishery's Menu puts up its popup, whose Start Game closes it, and its World Map leaves for the map.
     [Fact]
     public void RetryWithTooLittleCashOpensTheCashShop()
     {
@@ -87,26 +105,37 @@ public class FishingTests : System.IDisposable
             Cash(cost - 1);
             int asked = Asked("ReHookingFishToS");
             WorldMapSteps.Tap(game, PopupRetryFight.GetInstance().m_buttonRetry, "PRF Button Retry");
-            Assert.True(game.Run(() => PopupCash.IsExist() || PopupLogin.IsExist(), 5));
+            Assert.True(game.Run(() => PopupCash.IsExist(), 5));
             game.Run(() => false, 1);
             Assert.True(PopupRetryFight.IsExist());
             Assert.Equal(asked, Asked("ReHookingFishToS"));
             Assert.Equal(cost - 1, GameGlobal.me.MoneyGetCash());
         }
         finally { Cash(cash); }
-        if (PopupCash.IsExist()) PopupCash.DelInstance();
-        if (PopupLogin.IsExist()) PopupLogin.DelInstance();
+        Assert.True(game.Run(() => PopupCash.m_items != null && PopupCash.GetInstance().m_list.Count > 0, 10));   // the shop shown
+        Assert.True(UnityPlayer.Tap(PopupCash.GetInstance().m_btnClose, "PCH Close"));
+        Assert.True(game.Run(() => !PopupCash.IsExist(), 5));
 
         WorldMapSteps.Tap(game, PopupRetryFight.GetInstance().m_buttonClose, "PRF Button Close");
         Assert.True(game.Run(() => GUIManager.GetInstance().GetState() == eGUIState.eReady, 15));
         Assert.Equal(WorldMapSteps.Weather(103), GameState.m_nWeather);
         Assert.Equal((eWeather)WorldMapSteps.Weather(103), WorldMapSteps.Field<eWeather>(EnvironmentManager.GetInstance(), "currWeather"));
-        WorldMapSteps.Leave(game);
+
+        // the fishery's Menu puts up its popup (PopupPlay): Start Game readies the rod and closes the popup; World Map leaves
+        GUIManager gui = GUIManager.GetInstance();
+        WorldMapSteps.Tap(game, LobbySteps.Button(gui, "Button Menu"), "Menu");
+        WorldMapSteps.Tap(game, ((PopupPlay)Object.FindObjectOfType(typeof(PopupPlay))).m_game, "Start Game");
+        Assert.True(game.Run(() => Object.FindObjectOfType(typeof(PopupPlay)) == null && gui.GetState() == eGUIState.eReady, 5));
+        WorldMapSteps.Tap(game, LobbySteps.Button(gui, "Button Menu"), "Menu");
+        WorldMapSteps.Tap(game, ((PopupPlay)Object.FindObjectOfType(typeof(PopupPlay))).m_world, "World Map");
+        Assert.True(game.Run(() => WorldMapSteps.OnMap, 30));
+        WorldMapSteps.Lobby(game);
     }
 
     // The catch just landed is released (the landing pack's release button, which the landing's bCanReleaseRecent
     // enables; then the confirm popup's OK): it leaves the fish tank and its release reward (its type's bait)
-    // comes, the money unchanged; the reward popup's OK goes back to the ready, where the next cast lands a fish.
+    // comes, the money unchanged; the reward popup's OK goes back to the ready, where the next cast lands a fish,
+    // after which a service pause announced during its fight shows.
     [Fact]
     public void ReleasesTheLastCatchForItsReward()
     {
@@ -136,13 +165,58 @@ public class FishingTests : System.IDisposable
         Assert.True(game.Run(() => (reward = (PopupLanding)Object.FindObjectOfType(typeof(PopupLanding))) != null, 10));
         WorldMapSteps.Tap(game, reward.m_buttonOK, "PopupLanding Button OK");
         Assert.True(game.Run(() => GUIManager.GetInstance().GetState() == eGUIState.eReady, 15));
+        // during that fight the server announces a service pause: the game lands the fish, then shows the announcement,
+        // whose OK leaves for the logo
+        WorldMapSteps.CastAndHook(game);
+        const string pause = "The server pauses for maintenance in 5 minutes.";
+        game.server.Pause(pause);
+        WorldMapSteps.Fight(game);
+        Assert.True(game.Run(() => me.lstFishTank.Count == tank + 1 && PackLanding.instance != null, 20));
+        WorldMapSteps.Landed(game);
+        Assert.True(game.Run(() => PopupErrorM.IsExist(), 10));
+        Assert.Equal("Announcement", PopupErrorM.GetInstance().m_textTitle.Text);
+        Assert.Equal(pause, PopupErrorM.GetInstance().m_textComment.Text);
+        LobbyScreens.Tap(PopupErrorM.GetInstance().m_buttonOK);
+        Assert.True(game.Run(() => Application.loadedLevelName == "LogoRatingScene", 10));
+    }
+
+    // The fishery's top menu opens the keepnet over the fishery: the fish just landed is sold there (its row,
+    // Sell, then Sell in its popup) for its price, and the keepnet's close goes back to the fishery's ready.
+    [Fact]
+    public void SellsAFishFromTheKeepnetInTheFishery()
+    {
+        EnterSpot103();
+        _FISHING_UserInfo me = GameGlobal.me.m_userInfo;
+        int tank = me.lstFishTank.Count;
         WorldMapSteps.CastAndHook(game);
         WorldMapSteps.Fight(game);
+        Assert.True(game.Run(() => me.lstFishTank.Count == tank + 1 && PackLanding.instance != null, 20));
+        WorldMapSteps.Landed(game);
+        WorldMapSteps.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");
+        _FishTankFishInfo landed = me.lstFishTank.Last.Value;
+        long gold = me.llGameMoney;
+
+        WorldMapSteps.Tap(game, PackTopMenu.instance.m_buttonKeepnet, "PTM Button Keepnet");
+        KeepnetScene keepnet = null;
+        UIListItemEx row = null;
+        Assert.True(game.Run(() => KeepnetScene.IsExist() && (keepnet = KeepnetScene.GetInstance()).m_myOneDay != null
+            && (row = Enumerable.Range(0, keepnet.m_listFish.Count).Select(i => keepnet.m_listFish.GetItem(i) as UIListItemEx).FirstOrDefault(r => r?.data is _FishTankFishInfo f && f.llFishSeq == landed.llFishSeq)) != null, 10));
+        LobbySteps.ScrollTo(keepnet.m_listFish, row);
+        WorldMapSteps.Tap(game, row, "fish " + landed.llFishSeq);
+        WorldMapSteps.Tap(game, keepnet.m_buttonSell, "Sell");
+        Assert.True(game.Run(() => PopupSellFish.IsExist(), 5));
+        WorldMapSteps.Tap(game, PopupSellFish.GetInstance().m_buttonSell, "Sell");
+        Assert.True(game.Run(() => !me.lstFishTank.Any(f => f.llFishSeq == landed.llFishSeq) && me.llGameMoney > gold, 10));
+        Assert.DoesNotContain(LobbyScreens.Me(game).info.lstFishTank, f => f.llFishSeq == landed.llFishSeq);
+        Assert.Equal(LobbyScreens.Me(game).info.llGameMoney, me.llGameMoney);
+
+        WorldMapSteps.Tap(game, PackTopMenu.instance.m_buttonClose, "PTM Button Close");
+        Assert.True(game.Run(() => !KeepnetScene.IsExist() && GUIManager.GetInstance().GetState() == eGUIState.eReady, 10));
         WorldMapSteps.Leave(game);
     }
 
     // The mistake: the bait in its slot used up (when a player runs out, the cast button is refused with the
-    // can't-cast popup, and the server is asked nothing).
+    // can't-cast popup, and the server is asked nothing). The player leaves by the pause menu's aquarium button.
     [Fact]
     public void CastWithTheBaitUsedUpIsRefused()
     {
@@ -160,7 +234,10 @@ public class FishingTests : System.IDisposable
             Assert.Equal(asked, Asked("GAME_CastingToS"));
         }
         finally { bait.m_item.nRemainCount = had; }
-        WorldMapSteps.Leave(game);
+        WorldMapSteps.Tap(game, PackTopMenu.instance.m_buttonPause, "PTM Button Pause");
+        WorldMapSteps.Tap(game, PopupPause.GetInstance().m_buttonAqua, "PPB Aqua");
+        Assert.True(game.Run(() => Application.loadedLevelName == "AquariumScene" && AquariumScene.Instance != null, 30));
+        WorldMapSteps.Lobby(game);
     }
 
     // A landing that fills the keepnet, completes the Mackerel's collection and reaches the next level, for a player

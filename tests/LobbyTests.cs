@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -127,7 +128,7 @@ public class LobbyTests : IDisposable
     }
 
     // The quest popup lists the day's quest, whose popup has nothing to claim before it is cleared; the main
-    // tab lists the fisheries' quests, and a fishery's row opens its quests.
+    // tab lists the fisheries' quests, and a fishery's row opens its quests; Previous goes back, the X closes the popup.
     [Fact]
     public void ListsTheDailyAndMainQuests()
     {
@@ -151,11 +152,15 @@ public class LobbyTests : IDisposable
         LobbyScreens.Tap((UIListItem)popup.m_listCtrlMain.GetItem(0));
         var fishery = (_FISHING_QuestProgressInfoGroupbyFisheryPoint)((UIListItem)popup.m_listCtrlMain.GetItem(0)).data;
         Assert.True(game.Run(() => popup.m_listCtrlMainQuest.Count == fishery.lstProgressInfo.Count, 10));
-        PopupQuest.DelInstance();
+        Assert.True(game.Run(() => !WorldMapSteps.Field<bool>(popup, "m_bMainQuestItemAni"), 5));   // its rows come in before Previous answers
+        LobbyScreens.Tap(popup.m_subView.transform.Find("Button Previous").GetComponent<UIButton>());   // back to the fisheries
+        Assert.True(game.Run(() => popup.m_listCtrlMainQuest.Count == 0 && popup.m_mainView.transform.localPosition.x == 0, 5));
+        LobbyScreens.Tap(LobbySteps.Button(popup, "Button Close"));
+        Assert.True(game.Run(() => !PopupQuest.IsExist(), 5));
     }
 
     // AchievementScene loads the player's achievements; a completed one is worn as the title, an
-    // unfinished one cannot be chosen.
+    // unfinished one cannot be chosen. The second world's tab lists that world's achievement.
     [Fact]
     public void WearsACompletedAchievementAsTitle()
     {
@@ -165,12 +170,16 @@ public class LobbyTests : IDisposable
         AchievementListItem done = rows.First(r => r.info != null && r.info.nAchieveCount >= r.mast.nTargetCount);
         AchievementListItem open = rows.First(r => r.info != null && r.info.nAchieveCount < r.mast.nTargetCount);
 
-        LobbyScreens.Tap(open.buttonOnOff);   // hidden on an unfinished one: the tap does nothing
+        PlayerLoop.Frame();
+        Assert.False(UnityPlayer.Tap(open.buttonOnOff, "On/Off"));   // hidden on an unfinished one: the finger cannot touch it
         game.Run(() => false, 0.3);
         Assert.NotEqual(open.mast.nId, GameGlobal.me.m_userInfo.nSelectedAchieveId);
         LobbyScreens.Tap(done.buttonOnOff);
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.nSelectedAchieveId == done.mast.nId, 10));
         Assert.Equal(done.mast.nId, LobbyScreens.Me(game).info.nSelectedAchieveId);
+
+        LobbyScreens.Tap(scene.buttonWorld2);   // the second world's tab lists its own achievement
+        Assert.True(game.Run(() => scene.listAchievements.Count == 1 && ((AchievementListItem)scene.listAchievements.GetItem(0)).mast.nWorld == 2, 5));
         LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);
         Assert.True(game.Run(() => LobbyScreens.Find<GameMainScene>() != null, 10));
     }
@@ -205,6 +214,8 @@ public class LobbyTests : IDisposable
         LobbyScreens.Tap(row.m_btnMore);
         Assert.True(game.Run(() => scene.m_fishInfo.m_textMaxInfoId.Text == "MarinaLee" && scene.m_fishInfo.m_textMyRanking.Text != "Searching...", 10));
         Assert.Equal("#" + rank, scene.m_fishInfo.m_textMyRanking.Text);
+        LobbyScreens.Tap(LobbySteps.Button(scene.m_fishInfo, "Button Close"));   // back to the fish list
+        Assert.True(game.Run(() => !scene.m_fishInfo.gameObject.activeInHierarchy && scene.m_fishList.gameObject.activeInHierarchy, 5));
         LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);   // back to the collections, and out of the encyclopedia
         LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);
         Assert.True(game.Run(() => LobbyScreens.Find<GameMainScene>() != null, 10));
@@ -230,6 +241,59 @@ public class LobbyTests : IDisposable
         LobbyScreens.Tap(scene.m_btnDelete);
         for (int confirm = 0; confirm < 2 && game.Run(() => PopupBasicS.IsExist(), 1); confirm++) LobbyScreens.Tap(PopupBasicS.GetInstance().m_buttonLeft);
         Assert.True(game.Run(() => scene.m_mailList.Count == 0, 10));
+    }
+
+    // A mail to a friend: the mailbox's "Send Mail", CaptainKim's row in the friend list, the message typed,
+    // Send; Send with no friend or no message is refused. CaptainKim's own mail is answered by Reply the
+    // same way. Each mail is then held for CaptainKim on the server, and listed in the sent mails.
+    [Fact]
+    public void WritesAndAnswersAFriendsMail()
+    {
+        LobbyScreens.Lobby(game);
+        GameServer.Game server = game.server.game;
+        GameServer.Member me = LobbyScreens.Me(game);
+        lock (server) { me.friends.Add(LobbyScreens.Kim); server.Find(LobbyScreens.Kim).friends.Add(me.no); }
+        if (!BuddyData.Buddy_IsExist(LobbyScreens.Kim)) { PlayerLoop.Reset(); game.Ready(); }   // the friend list comes at the start
+        lock (server) typeof(GameServer.Game).GetMethod("MailItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .Invoke(server, new object[] { LobbyScreens.Kim, me, "Fancy a trip to the beach?", 0L, 0 });
+        var mails = WorldMapSteps.Field<List<GameServer.Game.Mail>>(server, "_mails");
+        var keyboard = typeof(UIManager).GetField("keyboard", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        MailBoxScene scene = LobbyScreens.Open<MailBoxScene>(game, t => t.m_btnMail);
+        MailWriteView write = scene.mailWriteView;
+
+        LobbyScreens.Tap(scene.m_btnSend);
+        MailFriendListItem kim = null;
+        Assert.True(game.Run(() => (kim = Enumerable.Range(0, write.friendList.Count).Select(i => write.friendList.GetItem(i) as MailFriendListItem)
+            .FirstOrDefault(r => r != null && r.m_data.m_user._number == (ulong)LobbyScreens.Kim)) != null, 10));
+        LobbyScreens.Tap(write.buttonSend);
+        Assert.True(game.Run(() => MiniPopup.GetInstance().m_text.Text == "Select a friend to send mail to.", 2));
+        LobbyScreens.Tap(kim.buttonSelect);
+        Assert.True(game.Run(() => kim.buttonSelect.StateName == "Check" && write.receiverName.Text == "CaptainKim", 2));
+        LobbyScreens.Tap(write.buttonSend);
+        Assert.True(game.Run(() => MiniPopup.GetInstance().m_text.Text == "Enter a message.", 2));
+        LobbyScreens.Tap(write.inputMessage);
+        UnityPlayer.Type((TouchScreenKeyboard)keyboard.GetValue(UIManager.instance), "See you at the beach");
+        LobbyScreens.Tap(write.buttonSend);
+        Assert.True(game.Run(() => { lock (server) return mails.Any(m => m.from == me.no && m.to == LobbyScreens.Kim && m.text == "See you at the beach"); }, 10));
+        Assert.True(game.Run(() => MiniPopup.GetInstance().m_text.Text == "Mail sent." && !PopupLoading.IsExist(), 10));
+
+        MailListItem fromKim = null;
+        Assert.True(game.Run(() => (fromKim = Enumerable.Range(0, scene.m_mailList.Count).Select(i => scene.m_mailList.GetItem(i) as MailListItem)
+            .FirstOrDefault(r => r != null && r.mailData.llOpponentMemberNo == LobbyScreens.Kim)) != null, 10));
+        LobbyScreens.Tap(fromKim.buttonRead);
+        Assert.True(game.Run(() => scene.mailReadView.message.Text == "Fancy a trip to the beach?", 2));
+        LobbyScreens.Tap(scene.mailReadView.buttonReply);
+        Assert.True(game.Run(() => write.gameObject.active && write.receiverName.Text == "CaptainKim", 2));
+        LobbyScreens.Tap(write.inputMessage);
+        UnityPlayer.Type((TouchScreenKeyboard)keyboard.GetValue(UIManager.instance), "On my way");
+        LobbyScreens.Tap(write.buttonSend);
+        Assert.True(game.Run(() => { lock (server) return mails.Any(m => m.from == me.no && m.to == LobbyScreens.Kim && m.text == "On my way"); }, 10));
+
+        // the sent mails: no row shows a check box or Get Item
+        LobbyScreens.Tap(scene.m_btnChangeListMode);
+        Assert.True(game.Run(() => scene.m_mailListType == MAIL_LIST_TYPE.SENT && scene.m_mailList.Count >= 2 && !PopupLoading.IsExist(), 10));
+        Assert.All(Enumerable.Range(0, scene.m_mailList.Count).Select(i => (MailListItem)scene.m_mailList.GetItem(i)), r => Assert.True(r.buttonCheck.IsHidden() && r.buttonGetItem.IsHidden()));
+        LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);
     }
 
     // The friends pack opens on the recommendations (the resident anglers); a nickname search nobody
@@ -271,15 +335,24 @@ public class LobbyTests : IDisposable
     }
 
     // Both resident anglers are friends and both show in the friend list; the ranking tab crowns the one with the most
-    // rare-fish points; visiting the second opens their home in buddy mode; their aquarium gives the day's visit gold;
-    // "Close" brings the player home.
+    // rare-fish points; visiting the second opens their home in buddy mode, with the profile fish they keep in their
+    // aquarium; their aquarium gives the day's visit gold; "Close" brings the player home.
     [Fact]
     public void VisitsAFriendAndTheirAquarium()
     {
         LobbyScreens.Lobby(game);
         GameServer.Game server = game.server.game;
         GameServer.Member me = LobbyScreens.Me(game);
-        lock (server) foreach (long no in new[] { LobbyScreens.Kim, LobbyScreens.Marina }) { me.friends.Add(no); server.Find(no).friends.Add(me.no); }
+        lock (server) foreach (long no in new[] { LobbyScreens.Kim, LobbyScreens.Marina })
+        {
+            GameServer.Member f = server.Find(no);
+            me.friends.Add(no);
+            f.friends.Add(me.no);
+            var aquarium = f.info.listAquarium.First.Value.lstAquariumFishInfo;
+            if (aquarium.Count == 0) aquarium.AddLast(new _FishTankFishInfo { llFishSeq = ++f.seq, fishInfo = f.info.lstFishTank.First.Value.fishInfo });
+            f.info.llFishSeq = aquarium.First.Value.llFishSeq;
+            f.info.nFishType = aquarium.First.Value.fishInfo.nFishType;
+        }
         PlayerLoop.Reset();   // the friend list comes at the start
         game.Ready();
         WorldMapSteps.Downloader(game);   // the aquarium's art comes with the update download, as after the logo scene
@@ -308,6 +381,7 @@ public class LobbyTests : IDisposable
 
         LobbyScreens.Tap(second.m_buttonVisit);
         Assert.True(game.Run(() => GameGlobal.BuddyModeCheck() && GameGlobal.buddy.m_user._number == friend && PackBuddyHome.IsExist() && PackSlot.IsExist(), 10));
+        Assert.NotNull(WorldMapSteps.Field<GameObject>(PackBuddyHome.instance, "m_fishObject"));
 
         long gold = GameGlobal.me.m_userInfo.llGameMoney;
         LobbyScreens.Tap(PackBuddyHome.instance.m_buttonAqua);
@@ -349,7 +423,8 @@ public class LobbyTests : IDisposable
         using (var http = new System.Net.Http.HttpClient()) Assert.Equal(GameServer.Game.MarketPage, http.GetStringAsync(market).Result);
     }
 
-    // The hall of fame shows the leaders, offers a visit to the rare-fish leader, and "more" opens the rare-fish ranking.
+    // The hall of fame shows the leaders, offers a visit to the rare-fish leader, and "more" opens the rare-fish ranking,
+    // whose leader's row offers the visit too.
     [Fact]
     public void ShowsTheHallOfFameAndTheRareRanking()
     {
@@ -369,6 +444,11 @@ public class LobbyTests : IDisposable
         Assert.True(game.Run(() => scene.rareData != null, 10));
         Assert.Equal(LobbyScreens.Kim, scene.rareData.vecInfo[0].defaultinfo.llMemberNo);
         Assert.Equal(HallOfFameScene.RankingType.Rare, scene.rankingType);
+        RankInfoListItem leader = null;
+        Assert.True(game.Run(() => (leader = Enumerable.Range(0, scene.sub.rankingList.Count).Select(i => scene.sub.rankingList.GetItem(i) as RankInfoListItem).FirstOrDefault(r => r != null && r.nickname.Text == "CaptainKim")) != null, 10));
+        LobbyScreens.Tap(leader.buttonVisitFriend);
+        Assert.True(game.Run(() => PopupBasicS.IsExist() && PopupBasicS.GetInstance().m_textComment.Text.Contains("CaptainKim"), 10));
+        LobbyScreens.Tap(PopupBasicS.GetInstance().m_buttonRight);
         LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);
         Assert.Equal(HallOfFameScene.RankingType.Main, scene.rankingType);
         LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);
@@ -393,9 +473,12 @@ public class LobbyTests : IDisposable
         Assert.Equal(cheered, GameGlobal.me.m_userInfo.llGameMoney);
     }
 
-    // The level badge of a signed-in player opens the profile with the player's nickname and number.
+    // The level badge of a signed-in player opens the profile with the player's nickname and number. Edit, then Album:
+    // the phone's gallery left with none picked changes nothing; a picture picked there and Complete upload it to the
+    // photo service, which keeps it for the player's number, and the profile downloads it back; Edit, Delete and
+    // Complete empty the slot, and the profile shows the default picture.
     [Fact]
-    public void ShowsTheProfile()
+    public void ShowsTheProfileAndItsPhoto()
     {
         LobbyScreens.Lobby(game);
         Assert.True(Caramel.instance.SignedinAs(Caramel.SNS.Default));
@@ -404,9 +487,83 @@ public class LobbyTests : IDisposable
         PopupProfile profile = LobbyScreens.Find<PopupProfile>();
         Assert.Equal(GameGlobal.me.m_user.nick, profile.m_textNickValue.Text);
         Assert.Equal(GameGlobal.me.m_user._number.ToString(), profile.m_textNumberValue.Text);
+        string kept = Path.Combine(game.server.photoFolder, GameGlobal.me.m_user._number + ".png");
+        Texture2D before = GameGlobal.me.m_photo;
+        bool held = File.Exists(kept);
+
+        LobbyScreens.Tap(profile.m_buttonEdit);
+        LobbyScreens.Tap(profile.m_buttonAlbum);
+        Assert.True(UnityPlayer.Pick(null));
+        game.Run(() => false, 0.2);
+        Assert.True(profile.m_buttonComplete.IsHidden());
+        Assert.Same(before, GameGlobal.me.m_photo);
+        Assert.Equal(held, File.Exists(kept));
+
+        string picture = Path.Combine(Application.persistentDataPath, "gallery.png");
+        File.WriteAllBytes(picture, Convert.FromBase64String(Png64x48));
+        LobbyScreens.Tap(profile.m_buttonAlbum);
+        Assert.True(UnityPlayer.Pick(picture));
+        Assert.True(game.Run(() => !profile.m_buttonComplete.IsHidden(), 2));
+        LobbyScreens.Tap(profile.m_buttonComplete);
+        Assert.True(game.Run(() => GameGlobal.me.m_photo != null && GameGlobal.me.m_photo != before, 10));
+        Assert.Equal(64, GameGlobal.me.m_photo.width);
+        Assert.Equal(48, GameGlobal.me.m_photo.height);
+        Assert.Equal(File.ReadAllBytes(picture), File.ReadAllBytes(kept));
+
+        LobbyScreens.Tap(profile.m_buttonEdit);
+        LobbyScreens.Tap(profile.m_buttonDelete);
+        LobbyScreens.Tap(profile.m_buttonComplete);
+        Assert.True(game.Run(() => GameGlobal.me.m_photo == null, 10));
+        Assert.False(File.Exists(kept));
+        Assert.Same(SceneUtility.GetDefaultPhoto(), profile.m_imageAvatar.renderer.material.mainTexture);
         LobbyScreens.Tap(profile.m_buttonOK);
         Assert.False(PopupProfile.IsExist());
     }
+
+    // A guest (the platform's account not signed in, as the next login tells the game) is asked to sign in: the cash
+    // shop opens PopupLogin instead, which Close shuts, and so does the level badge. Its Login signs in through the
+    // platform, and the game starts again from the logo; the badge then opens the profile.
+    [Fact]
+    public void AGuestSignsInFromTheLevelBadge()
+    {
+        CaramelActivity.SignedIn = false;
+        try
+        {
+            LobbyScreens.Lobby(game);
+            UnityPlayer.Tap(LobbySteps.Button(LobbySteps.Options(game), "POP Button Logout"), "Logout");
+            Assert.True(game.Run(() => Application.loadedLevelName == "LogoRatingScene"));
+            Assert.True(LobbySteps.Download(game));
+            Assert.False(Caramel.instance.SignedinAs(Caramel.SNS.Default));
+
+            UnityPlayer.Tap(MoneyTests.Counter(game).m_buttonCashMoney, "Cash");
+            Assert.True(game.Run(() => PopupLogin.IsExist(), 5));
+            Assert.False(PopupCash.IsExist());
+            LobbyScreens.Tap(LobbyScreens.Find<PopupLogin>().m_buttonClose);
+            Assert.False(PopupLogin.IsExist());
+            LobbyScreens.Back(game);
+
+            Assert.True(UnityPlayer.Tap(PackLevel.instance.m_colliderAvatar, "level badge"));
+            Assert.True(PopupLogin.IsExist());
+            Assert.False(PopupProfile.IsExist());
+            LobbyScreens.Tap(LobbyScreens.Find<PopupLogin>().m_buttonLogin2);
+            Assert.True(game.Run(() => Application.loadedLevelName == "LogoRatingScene", 5));
+            Assert.False(PopupLogin.IsExist());
+            Assert.True(LobbySteps.Download(game));
+            Assert.True(Caramel.instance.SignedinAs(Caramel.SNS.Default));
+            LobbyScreens.Lobby(game);
+            Assert.True(UnityPlayer.Tap(PackLevel.instance.m_colliderAvatar, "level badge"));
+            Assert.True(PopupProfile.IsExist());
+            LobbyScreens.Tap(LobbyScreens.Find<PopupProfile>().m_buttonOK);
+        }
+        finally
+        {
+            CaramelActivity.SignedIn = true;
+            if (!Caramel.instance.SignedinAs(Caramel.SNS.Default)) Caramel.instance.SigninAs(Caramel.SNS.Default);
+        }
+    }
+
+    // a picture of 64 by 48 pixels
+    const string Png64x48 = "iVBORw0KGgoAAAANSUhEUgAAAEAAAAAwCAIAAAAuKetIAAAAQ0lEQVR42u3PQQkAAAgEsItkVKMZyQp+hcEKLNXzWgQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQErhaFwsEPj8XgkQAAAABJRU5ErkJggg==";
 }
 
 // records the replies that reach the screens (placed in the handler list as a popup is)
