@@ -1,6 +1,6 @@
 // Stand-in for the phone platform of the Caramel SDK: the Java class com/mivanix/caramel/CaramelActivity
-// that CaramelController reaches through AndroidJNI. It signs a local user in (or a guest), answers the user, friend,
-// photo and record queries from what it holds, keeps a fed picture, answers the gallery with the picture the player
+// that CaramelController reaches through AndroidJNI. It signs a local user in (or a guest), answers the user, friend
+// and photo queries from what it holds and the records from the game server's, keeps a fed picture, answers the gallery with the picture the player
 // picks, uploads the profile's photo to the photo service, leaves purchases unpaid, and shows no other native screen.
 // Its answers (UnitySendMessage in the real platform) reach the "Caramel Controller" on the next frame.
 using System;
