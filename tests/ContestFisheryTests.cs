@@ -142,12 +142,14 @@ public class ContestFisheryTests
         try
         {
             GUIManager gui = WorldMapSteps.InFishery(game);
+            // a Grouper landed before: its collection is not completed now, whose popup's Close would show no contest's end
             lock (Server)
             {
                 FishLeft[contest.nCompetitionID] = 1;
                 kims.scores[contest.nCompetitionID] = 0;
                 gold = me.info.llGameMoney;
                 kimGold = kim.info.llGameMoney;
+                me.info.lstFishingLogInfo.AddLast(new _CatchedFishInfo { nFisheryId = 3101, nFishType = 3, nRareRatio = 3, fSize = 100 });
             }
             LandTheTarget(contest);
             Assert.True(game.Run(() => gui.isCompetitionFinished, 15));
@@ -162,6 +164,7 @@ public class ContestFisheryTests
                 Assert.Single(mails, m => m.to == me.no && m.text.EndsWith(contest.vecRewardInfo.Single(w => w.nStartRank == 1).strRewardDesc));
             }
             Assert.True(game.Run(() => PackLanding.instance != null, 15));
+            WorldMapSteps.Landed(game);
             Assert.True(game.Run(() => PopupBasicS.IsExist(), 10));   // the landing's "contest over" popup
             WorldMapSteps.Tap(game, PopupBasicS.GetInstance().m_buttonOK, "OK");
             WorldMapSteps.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");

@@ -34,11 +34,13 @@ public class FishingTests : System.IDisposable
 
         // the landing's fishing button: a second fish in the same visit
         Assert.True(game.Run(() => PackLanding.instance != null, 20));
+        WorldMapSteps.Landed(game);
         WorldMapSteps.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");
         WorldMapSteps.CastAndHook(game);
         WorldMapSteps.Fight(game);
         Assert.True(game.Run(() => me.lstFishTank.Count == tank + 2, 15));
-        Assert.True(game.Run(() => PackLanding.instance != null && PackLanding.instance.m_buttonFishing.gameObject.activeInHierarchy, 20));
+        Assert.True(game.Run(() => PackLanding.instance != null, 20));
+        WorldMapSteps.Landed(game);
         WorldMapData.m_lstWorldMapFisheryInfo = new System.Collections.Generic.LinkedList<CYLERIX_FISHING_FisheryInfo>();
         WorldMapSteps.Tap(game, LobbySteps.Button(PackLanding.instance, "Button Map"), "Map");
         Assert.True(game.Run(() => WorldMapSteps.OnMap && WorldMapData.m_lstWorldMapFisheryInfo.Count > 0, 30));
@@ -71,6 +73,7 @@ public class FishingTests : System.IDisposable
         // back at the ready, the slot pack's catch count and its point book (tapped twice) count the spot's fish
         // landed there, as the server's log has them; no loading popup stays over the fishery
         Assert.True(game.Run(() => PackLanding.instance != null, 20));
+        WorldMapSteps.Landed(game);
         WorldMapSteps.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");
         Assert.True(game.Run(() => GUIManager.GetInstance().GetState() == eGUIState.eReady, 15));
         _FISHING_FisheryPointMastInfo spot = RegionData.GetFisheryPoint(103);
@@ -131,7 +134,8 @@ public class FishingTests : System.IDisposable
 
     // The catch just landed is released (the landing pack's release button, which the landing's bCanReleaseRecent
     // enables; then the confirm popup's OK): it leaves the fish tank and its release reward (its type's bait)
-    // comes, the money unchanged; the reward popup's OK goes back to the ready, where the next cast lands a fish.
+    // comes, the money unchanged; the reward popup's OK goes back to the ready, where the next cast lands a fish,
+    // after which a service pause announced during its fight shows.
     [Fact]
     public void ReleasesTheLastCatchForItsReward()
     {
@@ -146,7 +150,9 @@ public class FishingTests : System.IDisposable
         long bait = FishData.GetTypeMaster(last.fishInfo.nFishType).vecBait[0], gold = me.llGameMoney, cash = me.llCashMoney;
         int baits = LobbyScreens.Count(bait);
 
-        Assert.True(game.Run(() => PackLanding.instance != null && PackLanding.instance.m_buttonReleaseFish.gameObject.activeInHierarchy, 15));
+        Assert.True(game.Run(() => PackLanding.instance != null, 15));
+        WorldMapSteps.Landed(game);
+        Assert.True(game.Run(() => PackLanding.instance.m_buttonReleaseFish.gameObject.activeInHierarchy, 15));
         WorldMapSteps.Tap(game, PackLanding.instance.m_buttonReleaseFish, "Release");
         WorldMapSteps.Tap(game, PopupBasicM.GetInstance().m_buttonLeft, "Release (OK)");
         Assert.True(game.Run(() => me.lstFishTank.Count == tank, 10));
@@ -159,9 +165,19 @@ public class FishingTests : System.IDisposable
         Assert.True(game.Run(() => (reward = (PopupLanding)Object.FindObjectOfType(typeof(PopupLanding))) != null, 10));
         WorldMapSteps.Tap(game, reward.m_buttonOK, "PopupLanding Button OK");
         Assert.True(game.Run(() => GUIManager.GetInstance().GetState() == eGUIState.eReady, 15));
+        // during that fight the server announces a service pause: the game lands the fish, then shows the announcement,
+        // whose OK leaves for the logo
         WorldMapSteps.CastAndHook(game);
+        const string pause = "The server pauses for maintenance in 5 minutes.";
+        game.server.Pause(pause);
         WorldMapSteps.Fight(game);
-        WorldMapSteps.Leave(game);
+        Assert.True(game.Run(() => me.lstFishTank.Count == tank + 1 && PackLanding.instance != null, 20));
+        WorldMapSteps.Landed(game);
+        Assert.True(game.Run(() => PopupErrorM.IsExist(), 10));
+        Assert.Equal("Announcement", PopupErrorM.GetInstance().m_textTitle.Text);
+        Assert.Equal(pause, PopupErrorM.GetInstance().m_textComment.Text);
+        LobbyScreens.Tap(PopupErrorM.GetInstance().m_buttonOK);
+        Assert.True(game.Run(() => Application.loadedLevelName == "LogoRatingScene", 10));
     }
 
     // The fishery's top menu opens the keepnet over the fishery: the fish just landed is sold there (its row,
@@ -175,6 +191,7 @@ public class FishingTests : System.IDisposable
         WorldMapSteps.CastAndHook(game);
         WorldMapSteps.Fight(game);
         Assert.True(game.Run(() => me.lstFishTank.Count == tank + 1 && PackLanding.instance != null, 20));
+        WorldMapSteps.Landed(game);
         WorldMapSteps.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");
         _FishTankFishInfo landed = me.lstFishTank.Last.Value;
         long gold = me.llGameMoney;
@@ -184,6 +201,7 @@ public class FishingTests : System.IDisposable
         UIListItemEx row = null;
         Assert.True(game.Run(() => KeepnetScene.IsExist() && (keepnet = KeepnetScene.GetInstance()).m_myOneDay != null
             && (row = Enumerable.Range(0, keepnet.m_listFish.Count).Select(i => keepnet.m_listFish.GetItem(i) as UIListItemEx).FirstOrDefault(r => r?.data is _FishTankFishInfo f && f.llFishSeq == landed.llFishSeq)) != null, 10));
+        LobbySteps.ScrollTo(keepnet.m_listFish, row);
         WorldMapSteps.Tap(game, row, "fish " + landed.llFishSeq);
         WorldMapSteps.Tap(game, keepnet.m_buttonSell, "Sell");
         Assert.True(game.Run(() => PopupSellFish.IsExist(), 5));
@@ -221,6 +239,77 @@ public class FishingTests : System.IDisposable
         Assert.True(game.Run(() => Application.loadedLevelName == "AquariumScene" && AquariumScene.Instance != null, 30));
         WorldMapSteps.Lobby(game);
     }
+
+    // A landing that fills the keepnet, completes the Mackerel's collection and reaches the next level, for a player
+    // who has not landed a Mackerel yet, one keepnet place left and one EP to the level: the landing's popups follow
+    // one another (the level up, then the keepnet-full notice, each OK; then the collect-all popup, Close), and the
+    // catch is released to make space; back in the lobby the mailbox's "F. I. Team" lists the collection's item and
+    // the level's gift, and "Friend" lists neither.
+    [Fact]
+    public void ALandingThatFillsTheKeepnetCompletesACollectionAndReachesALevel()
+    {
+        GameServer.Member p = LobbyScreens.Me(game);
+        int slots = p.info.nFishTankSize;
+        try { FullKeepnetCollectionAndLevel(p); }
+        finally { lock (game.server.game) GameGlobal.me.m_userInfo.nFishTankSize = p.info.nFishTankSize = slots; }   // the keepnet's places back for the other tests
+    }
+
+    void FullKeepnetCollectionAndLevel(GameServer.Member p)
+    {
+        lock (game.server.game)
+        {
+            foreach (_CatchedFishInfo f in p.info.lstFishingLogInfo.Where(f => f.nFishType == 2).ToList()) p.info.lstFishingLogInfo.Remove(f);
+            p.info.nFishTankSize = p.info.lstFishTank.Count + 1;
+            p.info.nEP = p.info.nNextLevelUpEP - 1;
+            GameGlobal.me.m_userInfo.nFishTankSize = p.info.nFishTankSize;
+        }
+        EnterSpot103();
+        uint level = GameGlobal.me.m_userInfo.nLevel;
+        WorldMapSteps.ServerRandom(game, new Last());   // the spot's last fish, the Mackerel
+        WorldMapSteps.CastAndHook(game);
+        WorldMapSteps.Fight(game);
+        Assert.True(game.Run(() => GUIManager.GetInstance().cashedLandingMsg != null && GameGlobal.me.m_userInfo.nLevel > level, 15));
+        CYLERIX_FISHING_GAME_LandingToC landing = GUIManager.GetInstance().cashedLandingMsg;
+        Assert.Equal(105, landing.nResult);
+        Assert.Equal(2, landing.nClearCollectionId);
+        var seen = new System.Collections.Generic.List<PopupLanding.Type>();
+        PopupCollectAllFish collected = null;
+        Assert.True(game.Run(() => {
+            PopupLanding popup = LobbyScreens.Find<PopupLanding>();
+            if (popup != null && popup.m_buttonOK.gameObject.activeInHierarchy && !popup.m_buttonOK.IsHidden()) { seen.Add(popup.m_type); UnityPlayer.Tap(popup.m_buttonOK, "PopupLanding Button OK"); }
+            return (collected = LobbyScreens.Find<PopupCollectAllFish>()) != null; }, 30));
+        Assert.Equal(new[] { PopupLanding.Type.LevelUp, PopupLanding.Type.CheckKeepnet }, seen);
+        Assert.Equal("Mackerel\nComplete", collected.m_textCollectionName.Text);
+        Assert.Equal(ItemData.Get(511001).strItemName, collected.m_textPresentName.Text);
+        LobbyScreens.Tap(collected.m_btnClose);
+        // the player makes space: the catch released (Release, OK), and its reward popup's OK
+        int tank = GameGlobal.me.m_userInfo.lstFishTank.Count;
+        Assert.True(game.Run(() => PackLanding.instance != null && PackLanding.instance.m_buttonReleaseFish.gameObject.activeInHierarchy, 10));
+        WorldMapSteps.Tap(game, PackLanding.instance.m_buttonReleaseFish, "Release");
+        WorldMapSteps.Tap(game, PopupBasicM.GetInstance().m_buttonLeft, "Release (OK)");
+        Assert.True(game.Run(() => GameGlobal.me.m_userInfo.lstFishTank.Count == tank - 1 && LobbyScreens.Find<PopupLanding>() != null, 10));
+        WorldMapSteps.Tap(game, LobbyScreens.Find<PopupLanding>().m_buttonOK, "PopupLanding Button OK");
+        WorldMapSteps.Leave(game);
+
+        // the mailbox's filters, each list once built (a row a frame, as many as the server holds of that type, a page at most):
+        // the team's, whose newest two are the level's gift and the collection's item, and the friends'
+        MailBoxScene box = LobbyScreens.Open<MailBoxScene>(game, t => t.m_btnMail);
+        var held = (System.Collections.Generic.List<GameServer.Game.Mail>)typeof(GameServer.Game).GetField("_mails", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(game.server.game);
+        System.Func<System.Collections.Generic.List<_HSPMail>> mails = () => Enumerable.Range(0, box.m_mailList.Count).Select(i => box.m_mailList.GetItem(i) as MailListItem).Where(r => r != null).Select(r => r.mailData).ToList();
+        System.Func<int, bool> built = type => { lock (game.server.game) return mails().Count == System.Math.Min(10, held.Count(m => m.to == p.no && (type == 0 || m.type == type))); };
+        Assert.True(game.Run(() => built(0), 10));
+        LobbyScreens.Tap(box.m_btnCombo);
+        LobbyScreens.Tap(box.m_btnCombo3);
+        Assert.True(game.Run(() => box.m_btnCombo.m_texts[0].Text == "F. I. Team" && built(2), 10));
+        Assert.Equal(new[] { "511001x10", "541002x10" }, mails().Take(2).Select(m => m.mailContent.listItem[1].strItemId + "x" + m.mailContent.listItem[1].nItemCount).OrderBy(x => x));
+        Assert.All(mails(), m => Assert.Equal(0, m.llOpponentMemberNo));
+        LobbyScreens.Tap(box.m_btnCombo);
+        LobbyScreens.Tap(box.m_btnCombo2);
+        Assert.True(game.Run(() => box.m_btnCombo.m_texts[0].Text == "Friend" && built(1), 10));
+        Assert.All(mails(), m => Assert.NotEqual(0, m.llOpponentMemberNo));
+    }
+
+    sealed class Last : System.Random { public override int Next(int maxValue) { return maxValue - 1; } }
 
     // World map -> spot 103 -> its download -> GamePlayScene, ready to cast
     void EnterSpot103()

@@ -34,7 +34,7 @@ static class WorldMapSteps
     {
         // a fishery's download still running would change the scene later on
         game.Run(() => Application.loadedLevelName != "LoadFisheryScene" || DownloadManager.dwScript == null, 15);
-        if (game.Run(() => PackLanding.instance != null, State == eFightingState.Result ? 20 : 0)) Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");   // from a landing, back to the ready first
+        if (game.Run(() => PackLanding.instance != null, State == eFightingState.Result ? 20 : 0)) { Landed(game); Tap(game, PackLanding.instance.m_buttonFishing, "Fishing"); }   // from a landing, back to the ready first
         Tap(game, PackTopMenu.instance.m_buttonPause, "PTM Button Pause");
         if (toWorldMap)
         {
@@ -151,6 +151,18 @@ static class WorldMapSteps
         Assert.True(game.Run(() => {
             if (State == eFightingState.Fighting && OverANote()) UnityPlayer.Tap(GUIManager.GetInstance().m_playUI.m_buttonHit, "Grab");
             return State == eFightingState.Result; }, 60));
+    }
+
+    // The landing's result popups tapped away as a player does (each PopupLanding's OK: level up, new spot, keepnet
+    // full; the collect-all popup's Close), until the landing shows its buttons or another popup (the contest's end).
+    public static void Landed(GameSession game)
+    {
+        Assert.True(game.Run(() => {
+            PopupLanding popup = LobbyScreens.Find<PopupLanding>();
+            PopupCollectAllFish all = LobbyScreens.Find<PopupCollectAllFish>();
+            if (popup != null && popup.m_buttonOK.gameObject.activeInHierarchy && !popup.m_buttonOK.IsHidden()) UnityPlayer.Tap(popup.m_buttonOK, "PopupLanding Button OK");
+            else if (all != null && all.m_btnClose.scriptToInvokeEx != null) UnityPlayer.Tap(all.m_btnClose, "PCAF button Close");
+            return popup == null && all == null && (PopupBasicS.IsExist() || PackLanding.instance != null && PackLanding.instance.m_buttonFishing.gameObject.activeInHierarchy); }, 20));
     }
 
     // the moving grab stands over an active note's box, well inside its good zone: when a player taps
@@ -313,6 +325,7 @@ public class WorldMapTests
             WorldMapSteps.Fight(game);
             Assert.True(game.Run(() => PackLanding.instance != null && gui.questComplete != null, 20));
             Assert.Equal(keys[4].nId, gui.questComplete.lstQuestInfo.Single().nCompleteQuestId);
+            WorldMapSteps.Landed(game);
             WorldMapSteps.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");
             PopupQuestContent cleared = null;
             Assert.True(game.Run(() => (cleared = Object.FindObjectsOfType(typeof(PopupQuestContent)).Cast<PopupQuestContent>().FirstOrDefault(c =>
