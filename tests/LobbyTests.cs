@@ -490,6 +490,17 @@ public class LobbyTests : IDisposable
         string kept = Path.Combine(game.server.photoFolder, GameGlobal.me.m_user._number + ".png");
         Texture2D before = GameGlobal.me.m_photo;
         bool held = File.Exists(kept);
+        // the photo view's buttons show (active and not hidden) after Edit only; Edit and OK before it and after its Cancel or Complete
+        Func<bool> photoView = () => new[] { profile.m_buttonAlbum, profile.m_buttonCancel, profile.m_buttonDelete }.All(b => b.gameObject.activeInHierarchy)
+            && !profile.m_buttonAlbum.IsHidden() && !profile.m_buttonCancel.IsHidden() && profile.m_buttonEdit.IsHidden() && profile.m_buttonOK.IsHidden();
+        Func<bool> nameView = () => new[] { profile.m_buttonAlbum, profile.m_buttonCancel, profile.m_buttonDelete, profile.m_buttonComplete }.All(b => !b.gameObject.activeInHierarchy)
+            && profile.m_buttonEdit.gameObject.activeInHierarchy && !profile.m_buttonEdit.IsHidden() && profile.m_buttonOK.gameObject.activeInHierarchy && !profile.m_buttonOK.IsHidden();
+        Assert.True(nameView());
+        Assert.False(UnityPlayer.Tap(profile.m_buttonAlbum, "Album"));
+        LobbyScreens.Tap(profile.m_buttonEdit);
+        Assert.True(photoView());
+        LobbyScreens.Tap(profile.m_buttonCancel);
+        Assert.True(nameView());
 
         LobbyScreens.Tap(profile.m_buttonEdit);
         LobbyScreens.Tap(profile.m_buttonAlbum);
@@ -505,6 +516,7 @@ public class LobbyTests : IDisposable
         Assert.True(UnityPlayer.Pick(picture));
         Assert.True(game.Run(() => !profile.m_buttonComplete.IsHidden(), 2));
         LobbyScreens.Tap(profile.m_buttonComplete);
+        Assert.True(nameView());
         Assert.True(game.Run(() => GameGlobal.me.m_photo != null && GameGlobal.me.m_photo != before, 10));
         Assert.Equal(64, GameGlobal.me.m_photo.width);
         Assert.Equal(48, GameGlobal.me.m_photo.height);

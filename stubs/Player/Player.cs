@@ -361,7 +361,10 @@ public static class UnityPlayer
             "PackTopMenu.m_buttonOption.name=PTM Button Option", "PackTopMenu.m_buttonKeepnet.name=PTM Button Keepnet", "PackTopMenu.m_buttonMyBag.name=PTM Button MyBag",
             "PackTopMenu.m_buttonMyBagS.name=PTM Button MyBag S", "PackTopMenu.m_buttonQuest.name=PTM Button Quest", "PackTopMenu.m_buttonStore.name=PTM Button Store",
             "PackTopMenu.m_buttonStoreS.name=PTM Button Store S", "PackTopMenu.m_buttonAqua.name=PTM Button Aqua" } },
-        { "Prefab/Popup/Popup Profile", new[] { "PopupProfile", "PopupProfile.m_buttonOK.name=PP Button OK" } },
+        // the profile: its photo view (m_goPhoto, with a frame sprite) holds Album, Delete, Complete, Cancel and their disabled marks, so SetMode shows and hides them
+        { "Prefab/Popup/Popup Profile", new[] { "PopupProfile", "PopupProfile.m_buttonOK.name=PP Button OK", "Go Photo/PackedSprite",
+            "PopupProfile.m_buttonAlbum.transform.parent=PackedSprite", "PopupProfile.m_buttonDelete.transform.parent=PackedSprite", "PopupProfile.m_buttonComplete.transform.parent=PackedSprite",
+            "PopupProfile.m_buttonCancel.transform.parent=PackedSprite", "PopupProfile.m_goDisabledDelete.transform.parent=PackedSprite", "PopupProfile.m_goDisabledComplete.transform.parent=PackedSprite" } },
         { "Prefab/Popup/Popup NoticeFishing", new[] { "PopupNoticeFishing", "PopupNoticeFishing.m_buttonCelebrate.name=PNF Button Celebrate" } },
         // the game notice and the collection's reward: the names their receivers route
         { "Prefab/Popup/Popup NoticeGame (Popup Basic)", new[] { "PopupNoticeGame", "PopupNoticeGame.m_buttonOK.name=PNG OK", "PopupNoticeGame.m_checkToday.name=PNG Today" } },
