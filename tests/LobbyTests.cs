@@ -245,15 +245,16 @@ public class LobbyTests : IDisposable
 
     // A mail to a friend: the mailbox's "Send Mail", CaptainKim's row in the friend list, the message typed,
     // Send; Send with no friend or no message is refused. CaptainKim's own mail is answered by Reply the
-    // same way. Each mail is then held for CaptainKim on the server, and listed in the sent mails.
+    // same way, its write view listing both friends with CaptainKim's row alone checked. Each mail is then held for
+    // CaptainKim on the server, and listed in the sent mails.
     [Fact]
     public void WritesAndAnswersAFriendsMail()
     {
         LobbyScreens.Lobby(game);
         GameServer.Game server = game.server.game;
         GameServer.Member me = LobbyScreens.Me(game);
-        lock (server) { me.friends.Add(LobbyScreens.Kim); server.Find(LobbyScreens.Kim).friends.Add(me.no); }
-        if (!BuddyData.Buddy_IsExist(LobbyScreens.Kim)) { PlayerLoop.Reset(); game.Ready(); }   // the friend list comes at the start
+        lock (server) foreach (long no in new[] { LobbyScreens.Kim, LobbyScreens.Marina }) { me.friends.Add(no); server.Find(no).friends.Add(me.no); }
+        if (!BuddyData.Buddy_IsExist(LobbyScreens.Kim) || !BuddyData.Buddy_IsExist(LobbyScreens.Marina)) { PlayerLoop.Reset(); game.Ready(); }   // the friend list comes at the start
         lock (server) typeof(GameServer.Game).GetMethod("MailItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
             .Invoke(server, new object[] { LobbyScreens.Kim, me, "Fancy a trip to the beach?", 0L, 0 });
         var mails = WorldMapSteps.Field<List<GameServer.Game.Mail>>(server, "_mails");
@@ -284,6 +285,10 @@ public class LobbyTests : IDisposable
         Assert.True(game.Run(() => scene.mailReadView.message.Text == "Fancy a trip to the beach?", 2));
         LobbyScreens.Tap(scene.mailReadView.buttonReply);
         Assert.True(game.Run(() => write.gameObject.active && write.receiverName.Text == "CaptainKim", 2));
+        PlayerLoop.Frame();   // the rows' Start
+        var rows = Enumerable.Range(0, write.friendList.Count).Select(i => (MailFriendListItem)write.friendList.GetItem(i)).ToDictionary(r => (long)r.m_data.m_user._number);
+        Assert.True(rows.ContainsKey(LobbyScreens.Kim) && rows.ContainsKey(LobbyScreens.Marina));
+        Assert.All(rows, r => Assert.Equal(r.Key == LobbyScreens.Kim ? "Check" : "Uncheck", r.Value.buttonSelect.StateName));
         LobbyScreens.Tap(write.inputMessage);
         UnityPlayer.Type((TouchScreenKeyboard)keyboard.GetValue(UIManager.instance), "On my way");
         LobbyScreens.Tap(write.buttonSend);

@@ -264,6 +264,7 @@ public class UIStateToggleBtn : AutoSpriteControlBase
 	public float delay;
 	public POINTER_INFO.INPUT_EVENT whenToInvoke = POINTER_INFO.INPUT_EVENT.TAP;
 	protected int curStateIndex;
+	bool stateSet;   // a state set before Start is kept by Start
 
 	public override TextureAnim[] States { get { return states; } set { states = value; } }
 	public override string GetStateLabel(int index) { return index < stateLabels.Length ? stateLabels[index] : null; }
@@ -273,6 +274,7 @@ public class UIStateToggleBtn : AutoSpriteControlBase
 
 	public void SetToggleState(int s)
 	{
+		stateSet = true;
 		curStateIndex = states.Length > 0 ? ((s % states.Length) + states.Length) % states.Length : 0;
 		SetState(curStateIndex);
 		UseStateLabel(curStateIndex);
@@ -295,7 +297,7 @@ public class UIStateToggleBtn : AutoSpriteControlBase
 	{
 		if (m_started) return;
 		base.Start();
-		SetToggleState(defaultState);
+		SetToggleState(stateSet ? curStateIndex : defaultState);
 	}
 
 	public override void Hide(bool tf)
