@@ -396,7 +396,7 @@ public class AquariumTests : IDisposable
     }
 
     // One more slot (the fish list's Expand, then OK, paid in gold; the done message's OK), a new name and the favourite aquarium
-    // (its slot's More in the list: Change, the name, Favorite, then the popup's close).
+    // (its slot's More in the list: Change, the name, Favorite, then the popup's close); the name is still shown after Logout and the next start.
     [Fact]
     public void AddsASlotRenamesAndMakesItRepresentative()
     {
@@ -434,6 +434,14 @@ public class AquariumTests : IDisposable
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.llProfileAquariumItemSeq == aquarium, 10));
         Assert.True(UnityPlayer.Tap(LobbySteps.Button(more, "Button Close"), "Close"));
         Assert.True(game.Run(() => !PopupAquariumMore.IsExist(), 2));
+
+        // Logout (the lobby's Option), then the next start
+        Assert.True(LobbySteps.Lobby(game));
+        UnityPlayer.Tap(LobbySteps.Button(LobbySteps.Options(game), "POP Button Logout"), "Logout");
+        Assert.True(game.Run(() => Application.loadedLevelName == "LogoRatingScene"));
+        Assert.True(LobbySteps.Download(game));
+        scene = Open(aquarium);
+        Assert.Equal("Reef Tank", Slot(scene, scene.aquariumList.aquariumScrollList, aquarium).textName.Text);
     }
 
     // Coins produced over time (the aquarium's production as it opens), collected from the production panel's Collect.

@@ -192,7 +192,10 @@ public partial class Game
 	{
 		CYLERIX_FISHING_MemberItemListToC items = new CYLERIX_FISHING_MemberItemListToC();
 		foreach (_FISHING_ITEM i in p.items) items.lstItemList.AddLast(i);
-		return new IMessage[] { p.member, items };
+		// the names the player gave the aquariums
+		CYLERIX_FISHING_AquariumExtraDataToC names = new CYLERIX_FISHING_AquariumExtraDataToC();
+		foreach (KeyValuePair<(long, long), string> n in _aquaName) if (n.Key.Item1 == p.no) names.mapData[n.Key.Item2] = new _FISHING_AquariumExtraData { strAquariumName = n.Value };
+		return new IMessage[] { p.member, items, names };
 	}
 
 	// ---- start-up: character, player data, friends
