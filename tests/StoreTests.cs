@@ -124,7 +124,8 @@ public class StoreTests : IDisposable
     public StoreTests(GameSession game) { this.game = game; game.Ready(); }
     public void Dispose() { StoreSteps.Back(game); }
 
-    // The Rod tab's second row, the Carbon Rod (sold for cash only): the server charges the master's
+    // The Rod tab's second row, the Carbon Rod (sold for cash only): its Preview shows the player's stats with the
+    // rod's difference beside each (then Cancel); bought, the server charges the master's
     // price, the rod is in the bag and the equip offer (PopupItemOKWear) follows.
     [Fact]
     public void BuysTheSecondRodOfTheTab()
@@ -132,7 +133,15 @@ public class StoreTests : IDisposable
         long price = ItemData.Get(StoreSteps.CarbonRod).llSaleCashMoney;
         StoreSteps.Earn(game, 0, price);
         long cash = GameGlobal.me.MoneyGetCash();
-        Assert.Equal(StoreSteps.CarbonRod, ((_FISHING_ITEM_MAST)StoreSteps.Store(game).m_list.GetItem(1).Data).llItemId);
+        PackStore store = StoreSteps.Store(game);
+        Assert.Equal(StoreSteps.CarbonRod, ((_FISHING_ITEM_MAST)store.m_list.GetItem(1).Data).llItemId);
+        UnityPlayer.Tap(StoreSteps.Row(store.m_list, r => r.data is _FISHING_ITEM_MAST m && m.llItemId == StoreSteps.CarbonRod), "Carbon Rod");
+        UnityPlayer.Tap(PopupItemStore.GetInstance().m_buttonPreview, "Preview");
+        _FISHING_ITEM_MAST carbon = ItemData.Get(StoreSteps.CarbonRod), worn = GameGlobal.me.GetSlot(ITEM_SLOT.ROD).m_itemMaster;
+        Assert.StartsWith("Attack:" + (int)GameGlobal.me.m_specGongGyeokRyeok + "+" + (carbon.nDefaultDamage - worn.nDefaultDamage) + "\nCritical Hit:" + (int)GameGlobal.me.m_specChiMyeongTa + "+" + (carbon.nCriticalDamage - worn.nCriticalDamage) + "\n",
+            System.Text.RegularExpressions.Regex.Replace(PackLevel.instance.m_textSpecsL.Text, @"\[#\w+\]", ""));   // without its colour tags
+        UnityPlayer.Tap(PopupItemStore.GetInstance().m_buttonCancel, "Cancel");
+        Assert.True(game.Run(() => !PopupItemStore.IsExist(), 5));
         GameItem rod = StoreSteps.BuyNew(game, StoreSteps.CarbonRod);
         Assert.Equal(cash - price, GameGlobal.me.MoneyGetCash());
         Assert.Equal(cash - price, StoreSteps.Me(game).info.llCashMoney);

@@ -1100,37 +1100,37 @@ public class SceneUtility
         
         // Percentage-style stats get a leading "+" only when they are nonzero, so a zero reads "0"
         // rather than "+0".
-        string left1 = user.m_specChiMyeongTaYul.ToString();
+        string left1 = ((int)user.m_specChiMyeongTaYul).ToString();
         if (user.m_specChiMyeongTaYul != 0) {
             left1 = "+" + left1;
         }
         
-        string right0 = user.m_specDaeMulRyeok.ToString();
+        string right0 = ((int)user.m_specDaeMulRyeok).ToString();
         if (user.m_specDaeMulRyeok != 0) {
             right0 = "+" + right0;
         }
         
-        string right3 = user.m_specChuGaExp.ToString();
+        string right3 = ((int)user.m_specChuGaExp).ToString();
         if (user.m_specChuGaExp != 0) {
             right3 = "+" + right3;
         }
         
-        string right4 = user.m_specChuGaGold.ToString();
+        string right4 = ((int)user.m_specChuGaGold).ToString();
         if (user.m_specChuGaGold != 0) {
             right4 = "+" + right4;
         }
         
-        string left5 = user.m_specPoisonChance.ToString();
+        string left5 = ((int)user.m_specPoisonChance).ToString();
         if (user.m_specPoisonChance != 0) {
             left5 = "+" + left5;
         }
         
-        string left4 = user.m_specStunChance.ToString();
+        string left4 = ((int)user.m_specStunChance).ToString();
         if (user.m_specStunChance != 0) {
             left4 = "+" + left4;
         }
         
-        string left6 = user.m_specTimeUp.ToString();
+        string left6 = ((int)user.m_specTimeUp).ToString();
         if (user.m_specTimeUp != 0) {
             left6 = "+" + left6;
         }
@@ -1183,16 +1183,16 @@ public class SceneUtility
             }
         }
 
-        l.Text = nameTag + "Attack:" + valueTag + user.m_specGongGyeokRyeok + lsa[0] + "\n" +  
-            nameTag + "Critical Hit:" + valueTag + user.m_specChiMyeongTa + lsa[1] + "\n" +
+        l.Text = nameTag + "Attack:" + valueTag + (int)user.m_specGongGyeokRyeok + lsa[0] + "\n" +  
+            nameTag + "Critical Hit:" + valueTag + (int)user.m_specChiMyeongTa + lsa[1] + "\n" +
             nameTag + "Lunker Chance:" + valueTag + right0 + lsa[2] + valueTag + "%\n" + 
             nameTag + "Extra Exp:" + valueTag + right3 + lsa[3] + valueTag + "%\n" + 
             nameTag + "Stun Chance:" + valueTag + left4 + lsa[4] + valueTag + "%\n" +
-            nameTag + "Poison Damage:" + valueTag + user.m_specPoisonDamage + lsa[5] + valueTag;
+            nameTag + "Poison Damage:" + valueTag + (int)user.m_specPoisonDamage + lsa[5] + valueTag;
 
-        r.Text = nameTag + "Hearts:" + valueTag + user.m_specHoePi + rsa[0] + "\n" +
+        r.Text = nameTag + "Hearts:" + valueTag + (int)user.m_specHoePi + rsa[0] + "\n" +
             nameTag + "Critical Hit Rate:" + valueTag + left1 + rsa[1] + valueTag + "%\n" +
-            nameTag + "Luck:" + valueTag + user.m_specHaengUnRyeok + rsa[2] + "\n" + 
+            nameTag + "Luck:" + valueTag + (int)user.m_specHaengUnRyeok + rsa[2] + "\n" + 
             nameTag + "Extra Gold:" + valueTag + right4 + rsa[3] + valueTag + "%\n" + 
             nameTag + "Extra Time:" + valueTag + left6 + rsa[4] + valueTag + "%\n" +
             nameTag + "Poison Chance:" + valueTag + left5 + rsa[5] + valueTag + "%";
