@@ -180,11 +180,15 @@ public class FishingTests : System.IDisposable
         Assert.True(game.Run(() => Application.loadedLevelName == "LogoRatingScene", 10));
     }
 
-    // The fishery's top menu opens the keepnet over the fishery: the fish just landed is sold there (its row,
-    // Sell, then Sell in its popup) for its price, and the keepnet's close goes back to the fishery's ready.
+    // The fishery's top menu opens the keepnet over the fishery: a fish there is released (its row, Release, then Release in its
+    // confirm) for its reward and the keepnet stays up, another is moved (its row, Move, then an aquarium's Select in the picker),
+    // and the fish just landed is sold there (its row, Sell, then Sell in its popup) for its price; the keepnet's close goes back
+    // to the fishery's ready.
     [Fact]
     public void SellsAFishFromTheKeepnetInTheFishery()
     {
+        long aquarium = AquariumSteps.EmptyAquarium(game);
+        _FishTankFishInfo released = AquariumSteps.CatchFish(game, 1), moved = AquariumSteps.CatchFish(game, 2);
         EnterSpot103();
         _FISHING_UserInfo me = GameGlobal.me.m_userInfo;
         int tank = me.lstFishTank.Count;
@@ -198,11 +202,27 @@ public class FishingTests : System.IDisposable
 
         WorldMapSteps.Tap(game, PackTopMenu.instance.m_buttonKeepnet, "PTM Button Keepnet");
         KeepnetScene keepnet = null;
-        UIListItemEx row = null;
-        Assert.True(game.Run(() => KeepnetScene.IsExist() && (keepnet = KeepnetScene.GetInstance()).m_myOneDay != null
-            && (row = Enumerable.Range(0, keepnet.m_listFish.Count).Select(i => keepnet.m_listFish.GetItem(i) as UIListItemEx).FirstOrDefault(r => r?.data is _FishTankFishInfo f && f.llFishSeq == landed.llFishSeq)) != null, 10));
-        LobbySteps.ScrollTo(keepnet.m_listFish, row);
-        WorldMapSteps.Tap(game, row, "fish " + landed.llFishSeq);
+        System.Func<_FishTankFishInfo, UIListItemEx> row = fish => Enumerable.Range(0, keepnet.m_listFish.Count).Select(i => keepnet.m_listFish.GetItem(i) as UIListItemEx).FirstOrDefault(r => r?.data is _FishTankFishInfo f && f.llFishSeq == fish.llFishSeq);
+        System.Action<_FishTankFishInfo> select = fish => { LobbySteps.ScrollTo(keepnet.m_listFish, row(fish)); WorldMapSteps.Tap(game, row(fish), "fish " + fish.llFishSeq); };
+        Assert.True(game.Run(() => KeepnetScene.IsExist() && (keepnet = KeepnetScene.GetInstance()).m_myOneDay != null && row(landed) != null, 10));
+        long bait = FishData.GetTypeMaster(1).vecBait[0];
+        int baits = LobbyScreens.Count(bait);
+        select(released);
+        WorldMapSteps.Tap(game, keepnet.m_buttonRelease, "Release");
+        WorldMapSteps.Tap(game, PopupBasicM.GetInstance().m_buttonLeft, "Release");
+        PopupLanding reward = null;
+        Assert.True(game.Run(() => !me.lstFishTank.Any(f => f.llFishSeq == released.llFishSeq) && (reward = LobbyScreens.Find<PopupLanding>()) != null, 10));
+        Assert.Equal(baits + FishData.GetTypeMaster(1).nReleaseType * ItemData.Get(bait).nBuyCount, LobbyScreens.Count(bait));
+        WorldMapSteps.Tap(game, reward.m_buttonOK, "PopupLanding Button OK");
+        Assert.True(keepnet.m_listFish.gameObject.activeInHierarchy);
+        select(moved);
+        WorldMapSteps.Tap(game, keepnet.m_buttonMove, "Move");
+        Assert.True(game.Run(() => PackAquariumListSelect.IsExist() && PackAquariumListSelect.GetInstance().aquariumScrollList.Count > 0, 5));
+        WorldMapSteps.Tap(game, PackAquariumListSelect.GetInstance().aquariumScrollList.GetItem(0).GetItem(0).buttonView, "Select");
+        Assert.True(game.Run(() => GameGlobal.me.GetAquariumFish(aquarium, moved.llFishSeq) != null && !me.lstFishTank.Any(f => f.llFishSeq == moved.llFishSeq), 10));
+        Assert.Contains(LobbyScreens.Me(game).info.listAquarium.First(a => a.llItemSeq == aquarium).lstAquariumFishInfo, f => f.llFishSeq == moved.llFishSeq);
+
+        select(landed);
         WorldMapSteps.Tap(game, keepnet.m_buttonSell, "Sell");
         Assert.True(game.Run(() => PopupSellFish.IsExist(), 5));
         WorldMapSteps.Tap(game, PopupSellFish.GetInstance().m_buttonSell, "Sell");
@@ -289,6 +309,33 @@ public class FishingTests : System.IDisposable
         WorldMapSteps.Tap(game, PopupBasicM.GetInstance().m_buttonLeft, "Release (OK)");
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.lstFishTank.Count == tank - 1 && LobbyScreens.Find<PopupLanding>() != null, 10));
         WorldMapSteps.Tap(game, LobbyScreens.Find<PopupLanding>().m_buttonOK, "PopupLanding Button OK");
+        // the keepnet full again (a place fewer): a cast puts up the keepnet-full popup, whose X closes it; its Keepnet opens the
+        // keepnet (closed back to the ready); its expand asks to expand, whose Buy pays gold for more places
+        Assert.True(game.Run(() => GUIManager.GetInstance().GetState() == eGUIState.eReady, 15));
+        lock (game.server.game) GameGlobal.me.m_userInfo.nFishTankSize = p.info.nFishTankSize = p.info.lstFishTank.Count;
+        WorldMapSteps.Tap(game, GUIManager.GetInstance().m_playUI.m_buttonCasting, "Cast");
+        Assert.True(game.Run(() => PopupKeepnetFull.IsExist(), 5));
+        WorldMapSteps.Tap(game, LobbySteps.Button(PopupKeepnetFull.GetInstance(), "Button X"), "X");
+        Assert.True(game.Run(() => !PopupKeepnetFull.IsExist() && GUIManager.GetInstance().GetState() == eGUIState.eReady, 5));
+        WorldMapSteps.Tap(game, GUIManager.GetInstance().m_playUI.m_buttonCasting, "Cast");
+        Assert.True(game.Run(() => PopupKeepnetFull.IsExist(), 5));
+        WorldMapSteps.Tap(game, PopupKeepnetFull.GetInstance().m_btnKeepnet, "Keepnet");
+        Assert.True(game.Run(() => !PopupKeepnetFull.IsExist() && KeepnetScene.IsExist() && KeepnetScene.GetInstance().m_myOneDay != null, 10));
+        WorldMapSteps.Tap(game, PackTopMenu.instance.m_buttonClose, "PTM Button Close");
+        Assert.True(game.Run(() => !KeepnetScene.IsExist() && GUIManager.GetInstance().GetState() == eGUIState.eReady, 10));
+        StoreSteps.Earn(game, 3000, 0);
+        int size = p.info.nFishTankSize;
+        long gold = GameGlobal.me.m_userInfo.llGameMoney;
+        WorldMapSteps.Tap(game, GUIManager.GetInstance().m_playUI.m_buttonCasting, "Cast");
+        Assert.True(game.Run(() => PopupKeepnetFull.IsExist(), 5));
+        WorldMapSteps.Tap(game, PopupKeepnetFull.GetInstance().m_btnExtendSlot.GetComponent<UIButton>(), "Expand");
+        Assert.True(game.Run(() => PopupAquariumSlotExtend.IsExist(), 5));
+        WorldMapSteps.Tap(game, PopupAquariumSlotExtend.GetInstance().buttonOK, "PASE OK");
+        Assert.True(game.Run(() => GameGlobal.me.m_userInfo.nFishTankSize == size + 5 && LobbyScreens.Find<PopupMsg>() != null, 10));
+        Assert.Equal(size + 5, p.info.nFishTankSize);
+        Assert.Equal(gold - 3000, GameGlobal.me.m_userInfo.llGameMoney);
+        Assert.Equal(p.info.llGameMoney, GameGlobal.me.m_userInfo.llGameMoney);
+        Assert.Equal("Purchase complete.", LobbyScreens.Find<PopupMsg>().m_bottomMsg.Text);
         WorldMapSteps.Leave(game);
 
         // the mailbox's filters, each list once built (a row a frame, as many as the server holds of that type, a page at most):

@@ -268,13 +268,18 @@ public static class UnityPlayer
         { "Prefab/ListItem/ListItem Fish Empty", new[] { "UIListItemEx", "UIListItemEx.width=560", "UIListItemEx.height=100" } },
         { "Prefab/ListItem/ListItem Slot", new[] { "UIListItemEx", "UIListItemEx.width=560", "UIListItemEx.height=100" } },
         // the keepnet's pop-ups, and the aquarium picker whose aquariums' View (Select) takes the fish
-        // the keepnet opened over the fishery: its own UI camera (on the popup), its buttons and list as the KeepnetScene scene wires them, the list's view
-        { "Prefab/Popup/Popup Keepnet", new[] { "KeepnetScene", "Camera", "KeepnetScene.m_cameraUI=Camera",
+        // the keepnet opened over the fishery: its UI camera on the popup (at the UI's depth, put there after the 3D camera got a child of its own:
+        // Release and Move switch that child off), its buttons and list as the KeepnetScene scene wires them, the list's view
+        { "Prefab/Popup/Popup Keepnet", new[] { "KeepnetScene", "KeepnetScene.Camera.depth=7", "KeepnetScene.m_cameraUI=Camera",
             "KeepnetScene.m_buttonSell.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonSell.methodToInvoke=OnBtnSell",
             "KeepnetScene.m_buttonSellAll.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonSellAll.methodToInvoke=OnBtnSellAll",
             "KeepnetScene.m_buttonMove.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonMove.methodToInvoke=OnButtonMove",
             "KeepnetScene.m_buttonRelease.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_buttonRelease.methodToInvoke=OnBtnRelease",
             "KeepnetScene.m_listFish.scriptWithMethodToInvoke=KeepnetScene", "KeepnetScene.m_listFish.methodToInvoke=OnListFish", "KeepnetScene.m_listFish.viewableArea=600,400" } },
+        // the keepnet-full popup (a cast with the keepnet full): its X (held by no field) and its expand call its methods, its keepnet button named as the routing reads it
+        { "Prefab/Popup/Popup Keepnet Full", new[] { "PopupKeepnetFull", "PopupKeepnetFull.m_btnKeepnet.name=PopupBasicS Button OK",
+            "PopupKeepnetFull.m_btnExtendSlot.UIButton.scriptWithMethodToInvoke=PopupKeepnetFull", "PopupKeepnetFull.m_btnExtendSlot.UIButton.methodToInvoke=OnBtnExtend",
+            "Button X/UIButton", "Button X/UIButton.scriptWithMethodToInvoke=PopupKeepnetFull", "Button X/UIButton.methodToInvoke=OnBtnX" } },
         { "Prefab/Popup/Popup Sell Fish", new[] { "PopupSellFish", "PopupSellFish.m_buttonSell.name=PSF Button Sell", "PopupSellFish.m_buttonCancel.name=PSF Button Cancel",
             "Button X/UIButton", "Button X/UIButton.scriptWithMethodToInvoke=PopupSellFish", "Button X/UIButton.methodToInvoke=OnBtnX" } },
         { "Prefab/Popup/Popup Sell Fish All", new[] { "PopupSellFishAll", "PopupSellFishAll.m_buttonSellAll.name=PSFA Button Sell All", "PopupSellFishAll.m_buttonCancel.name=PSFA Button Cancel" } },
