@@ -49,7 +49,7 @@ public class FishingTests : System.IDisposable
 
     // A big fish that ran away is offered again (PopupRetryFight); its retry (PRF Button Retry) costs cash,
     // the server hooks the same fish again with one retry less, and the fight starts over and lands it; back at
-    // the ready, the slot pack's point book counts the spot's fish landed.
+    // the ready, the slot pack opened shows its twelve slots (the empty pet slot opens My Bag) and its point book counts the spot's fish landed.
     [Fact]
     public void RetryAfterARunAwayFightsTheFishAgain()
     {
@@ -81,6 +81,14 @@ public class FishingTests : System.IDisposable
         Assert.True(landed > 0);
         Assert.EndsWith(landed + "/" + spot.vecFishId.Count + " Fish", PackSlotFighting.instance.m_catchInfoText.Text);
         WorldMapSteps.Tap(game, PackSlotFighting.instance.m_buttonOpen, "PSF Button Open");
+        // all twelve slots shown, an empty slot's icon hidden; the empty pet slot opens My Bag at its items, whose close goes back
+        PackSlotFighting pack = PackSlotFighting.instance;
+        Assert.All(Enumerable.Range(0, 12), i => Assert.True(pack.m_slots[i].activeInHierarchy && pack.m_slots[i].transform.Find("Icon").gameObject.active == (GameGlobal.me.GetSlot(pack.SlotIndexToEnum(i)) != null)));
+        Assert.Null(GameGlobal.me.GetSlot(ITEM_SLOT.PET_1));
+        WorldMapSteps.Tap(game, pack.m_slots[9].GetComponent<UIButtonEx>(), "PSF Button Slot 9");
+        Assert.True(game.Run(() => PackMyBag.IsExist() && PackMyBag.instance.p_listType == PackMyBag.LIST.GENERAL, 5));
+        WorldMapSteps.Tap(game, PackTopMenu.instance.m_buttonClose, "PTM Button Close");
+        Assert.True(game.Run(() => !PackMyBag.IsExist() && PackSlotFighting.instance.m_slots[9].activeInHierarchy, 5));
         UIButton book = PackSlotFighting.instance.transform.Find("Button Point Book").GetComponent<UIButton>();
         WorldMapSteps.Tap(game, book, "Point book");
         WorldMapSteps.Tap(game, book, "Point book");
@@ -243,7 +251,7 @@ public class FishingTests : System.IDisposable
     // A landing that fills the keepnet, completes the Mackerel's collection and reaches the next level, for a player
     // who has not landed a Mackerel yet, one keepnet place left and one EP to the level: the landing's popups follow
     // one another (the level up, then the keepnet-full notice, each OK; then the collect-all popup, Close), and the
-    // catch is released to make space; back in the lobby the mailbox's "F. I. Team" lists the collection's item and
+    // catch is released to make space; the gadget's mail button opens the mailbox, whose "F. I. Team" lists the collection's item and
     // the level's gift, and "Friend" lists neither.
     [Fact]
     public void ALandingThatFillsTheKeepnetCompletesACollectionAndReachesALevel()
@@ -289,11 +297,14 @@ public class FishingTests : System.IDisposable
         WorldMapSteps.Tap(game, PopupBasicM.GetInstance().m_buttonLeft, "Release (OK)");
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.lstFishTank.Count == tank - 1 && LobbyScreens.Find<PopupLanding>() != null, 10));
         WorldMapSteps.Tap(game, LobbyScreens.Find<PopupLanding>().m_buttonOK, "PopupLanding Button OK");
-        WorldMapSteps.Leave(game);
 
-        // the mailbox's filters, each list once built (a row a frame, as many as the server holds of that type, a page at most):
+        // back at the ready, the gadget's mail button (its count shown) leaves the fishery for the mailbox; the mailbox's filters,
+        // each list once built (a row a frame, as many as the server holds of that type, a page at most):
         // the team's, whose newest two are the level's gift and the collection's item, and the friends'
-        MailBoxScene box = LobbyScreens.Open<MailBoxScene>(game, t => t.m_btnMail);
+        Assert.True(game.Run(() => GUIManager.GetInstance().GetState() == eGUIState.eReady && PackGadget.instance.m_mailCountObj.activeInHierarchy, 15));
+        WorldMapSteps.Tap(game, LobbySteps.Button(PackGadget.instance, "Mail Obj/Button Mail"), "Mail");
+        MailBoxScene box = null;
+        Assert.True(game.Run(() => (box = LobbyScreens.Find<MailBoxScene>()) != null, 15));
         var held = (System.Collections.Generic.List<GameServer.Game.Mail>)typeof(GameServer.Game).GetField("_mails", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(game.server.game);
         System.Func<System.Collections.Generic.List<_HSPMail>> mails = () => Enumerable.Range(0, box.m_mailList.Count).Select(i => box.m_mailList.GetItem(i) as MailListItem).Where(r => r != null).Select(r => r.mailData).ToList();
         System.Func<int, bool> built = type => { lock (game.server.game) return mails().Count == System.Math.Min(10, held.Count(m => m.to == p.no && (type == 0 || m.type == type))); };

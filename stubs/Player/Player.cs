@@ -437,6 +437,9 @@ public static class UnityPlayer
             "PopupCompetition.m_CompetitionList.CCompetitionList.m_listItem.CompetitionListItem.m_btnJoin.scriptWithMethodToInvoke=CompetitionListItem", "PopupCompetition.m_CompetitionList.CCompetitionList.m_listItem.CompetitionListItem.m_btnJoin.methodToInvoke=OnBtnJoin",
             "PopupCompetition.m_CompetitionList.CCompetitionList.m_competitionInfo.m_btnBuy.scriptWithMethodToInvoke=CCompetitionInfo", "PopupCompetition.m_CompetitionList.CCompetitionList.m_competitionInfo.m_btnBuy.methodToInvoke=OnBtnBuy",
             "PopupCompetition.m_CompetitionInfo=CCompetitionInfo",
+            // the list's view and its rows' size (a row's background, 560 by 100)
+            "PopupCompetition.m_CompetitionList.CCompetitionList.m_listCtrl.viewableArea=600,400",
+            "PopupCompetition.m_CompetitionList.CCompetitionList.m_listItem.BG.PackedSprite.width=560", "PopupCompetition.m_CompetitionList.CCompetitionList.m_listItem.BG.PackedSprite.height=100",
             // the list's tabs, a row's Details/Results and the list's X; the info's rules and X; the result panel (the popup's) and its X
             "PopupCompetition.m_CompetitionList.CCompetitionList.m_btnTab1.scriptWithMethodToInvoke=CCompetitionList", "PopupCompetition.m_CompetitionList.CCompetitionList.m_btnTab1.methodToInvoke=OnBtnTab1",
             "PopupCompetition.m_CompetitionList.CCompetitionList.m_btnTab2.scriptWithMethodToInvoke=CCompetitionList", "PopupCompetition.m_CompetitionList.CCompetitionList.m_btnTab2.methodToInvoke=OnBtnTab2",
@@ -464,9 +467,13 @@ public static class UnityPlayer
         // the characters' rod (the placeholder that stands for the equipped rod's model) with its named parts
         { "Prefab/Character/Boy_Prefab", new[] { "Player", "Rod Model/fish_position/", "Rod Model/line_position/" } },
         { "Prefab/Character/Girl_Prefab", new[] { "Player", "Rod Model/fish_position/", "Rod Model/line_position/" } },
+        // the fishery's gadget: its mail button (held by no field) in the mail's part, which opens the mailbox
+        { "Prefab/Pack/Pack Gadget", new[] { "PackGadget", "Mail Obj/Button Mail/UIButton", "Mail Obj/Button Mail/UIButton.scriptWithMethodToInvoke=PackGadget", "Mail Obj/Button Mail/UIButton.methodToInvoke=OnBtnMail" } },
         // the fishery's slot pack: its slots' marks, its buttons' names (the fishery routes on them) and its point book
         { "Prefab/Pack/Pack Slot Fighting", new[] { "PackSlotFighting", "Slots/Count/SpriteText", "Slots/Kind/PackedSprite", "Slots/Set/PackedSprite", "Slots/Mujehan/PackedSprite", "Slots/Gibon/PackedSprite", "Slots/Warning/PackedSprite",
             "PackSlotFighting.m_buttonOpen.name=PSF Button Open", "PackSlotFighting.m_buttonClose.name=PSF Button Close",
+            // each slot's icon (an empty slot hides it, the slot stays shown)
+            "Slots/Icon/SimpleSprite",
             "Button Point Book/UIButton", "Button Point Book/UIButton.scriptWithMethodToInvoke=PackSlotFighting", "Button Point Book/UIButton.methodToInvoke=OnButtonPointBook" }
             .Concat(Enumerable.Range(0, 12).Select(i => "PackSlotFighting.m_slots[" + i + "].UIButtonEx.name=PSF Button Slot " + i)).ToArray() },
         // the fishery's play popup (a failed catch, the pause): its buttons' methods on the fishery's GUIManager, which the popup gives them
