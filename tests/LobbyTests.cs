@@ -128,11 +128,15 @@ public class LobbyTests : IDisposable
     }
 
     // The quest popup lists the day's quest, whose popup has nothing to claim before it is cleared; the main
-    // tab lists the fisheries' quests, and a fishery's row opens its quests; Previous goes back, the X closes the popup.
+    // tab lists the fisheries' quests, each fishery's row below the one before, and a fishery's row opens its quests;
+    // Previous goes back. The sub tab lists the sub quest a landing gave (the server holds it so); its row opens it,
+    // and its abandon row's Quit gives it up: the group leaves the tab and the server. The X closes the popup.
     [Fact]
     public void ListsTheDailyAndMainQuests()
     {
         LobbyScreens.Lobby(game);
+        _FISHING_QuestMastInfo sub = QuestData.m_lstQuest.First(q => q.nQuestGroup > 99);
+        lock (game.server.game) LobbyScreens.Me(game).quests[sub.nId] = new _FISHING_QuestProgressInfo { nId = sub.nId, bAccept = true };
         QuestData.m_lstMainQuestProgressInfo.Clear();
         LobbyScreens.Tap(PackGameMainTop.instance.m_btnMenu);
         LobbyScreens.Tap(PackGameMainTop.instance.m_btnQuest);
@@ -148,13 +152,29 @@ public class LobbyTests : IDisposable
         Assert.True(game.Run(() => LobbyScreens.Find<PopupQuestContent>() == null, 10));
 
         LobbyScreens.Tap(popup.m_btnTab2);
-        Assert.True(game.Run(() => popup.m_listCtrlMain.Count == QuestData.m_lstMainQuestProgressInfo.Count, 10));
+        Assert.True(game.Run(() => popup.m_listCtrlMain.Count == QuestData.m_lstMainQuestProgressInfo.Count && !WorldMapSteps.Field<bool>(popup, "m_bMainFisheryItemAni"), 10));
+        for (int i = 1; i < popup.m_listCtrlMain.Count; i++)
+        {
+            IUIListObject above = popup.m_listCtrlMain.GetItem(i - 1), row = popup.m_listCtrlMain.GetItem(i);
+            Assert.True(row.transform.localPosition.y < above.transform.localPosition.y && row.transform.localPosition.y + row.TopLeftEdge.y <= above.transform.localPosition.y + above.BottomRightEdge.y);
+        }
         LobbyScreens.Tap((UIListItem)popup.m_listCtrlMain.GetItem(0));
         var fishery = (_FISHING_QuestProgressInfoGroupbyFisheryPoint)((UIListItem)popup.m_listCtrlMain.GetItem(0)).data;
         Assert.True(game.Run(() => popup.m_listCtrlMainQuest.Count == fishery.lstProgressInfo.Count, 10));
         Assert.True(game.Run(() => !WorldMapSteps.Field<bool>(popup, "m_bMainQuestItemAni"), 5));   // its rows come in before Previous answers
         LobbyScreens.Tap(popup.m_subView.transform.Find("Button Previous").GetComponent<UIButton>());   // back to the fisheries
         Assert.True(game.Run(() => popup.m_listCtrlMainQuest.Count == 0 && popup.m_mainView.transform.localPosition.x == 0, 5));
+
+        LobbyScreens.Tap(popup.m_btnTab3);
+        Assert.True(game.Run(() => popup.m_listCtrlMain.Count == 1 && !WorldMapSteps.Field<bool>(popup, "m_bMainFisheryItemAni"), 10));
+        LobbyScreens.Tap((UIListItem)popup.m_listCtrlMain.GetItem(0));
+        Assert.True(game.Run(() => popup.m_listCtrlMainQuest.Count == 2 && !WorldMapSteps.Field<bool>(popup, "m_bMainQuestItemAni"), 10));   // its quest, then the abandon row
+        UIListItem abandon = (UIListItem)popup.m_listCtrlMainQuest.GetItem(1);
+        Assert.True(abandon.TopLeftEdge.y - abandon.BottomRightEdge.y > 0);
+        LobbyScreens.Tap(abandon);
+        LobbyScreens.Tap(PopupBasicS.GetInstance().m_buttonLeft);   // Quit
+        Assert.True(game.Run(() => QuestData.m_lstSubQuestProgressInfo.Count == 0 && popup.m_listCtrlMain.Count == 0 && !WorldMapSteps.Field<bool>(popup, "m_bMainFisheryItemAni"), 10));
+        lock (game.server.game) Assert.DoesNotContain(sub.nId, LobbyScreens.Me(game).quests.Keys);
         LobbyScreens.Tap(LobbySteps.Button(popup, "Button Close"));
         Assert.True(game.Run(() => !PopupQuest.IsExist(), 5));
     }

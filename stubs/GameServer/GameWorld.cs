@@ -390,11 +390,12 @@ public partial class Game
 	void On(Ctx c, CYLERIX_FISHING_QuestProgressInfoToS m) { c.push.Add(QuestProgress(c.p, m.nQuestGroup)); }
 
 	// the quests of a group (or all) with the player's progress: main quests by their fishery, sub quests by their group
+	// (those the player holds: a landing gives them, a give-up takes them)
 	CYLERIX_FISHING_QuestProgressInfoToC QuestProgress(Member p, int group)
 	{
 		CYLERIX_FISHING_QuestProgressInfoToC r = new CYLERIX_FISHING_QuestProgressInfoToC { strResult = "", nReqType = group };
 		bool all = group == (int)QuestData.QuestType.ALL;
-		foreach (_FISHING_QuestMastInfo q in Quests().Where(q => all || q.nQuestGroup == group))
+		foreach (_FISHING_QuestMastInfo q in Quests().Where(q => (all || q.nQuestGroup == group) && (q.nQuestGroup < 100 || p.quests.ContainsKey(q.nId))))
 		{
 			_FISHING_QuestProgressInfo s = Progress(p, q);
 			if (q.nQuestGroup == (int)QuestData.QuestType.GROUP_ONEDAY) r.lstOnedayQuestProgressInfo.Add(s);
