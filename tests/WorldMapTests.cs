@@ -264,8 +264,8 @@ public class WorldMapTests
         WorldMapSteps.Leave(game);
     }
 
-    // The five key quests of the Lost Land come with the world map; the key button offers the first one
-    // not yet accepted, its OK accepts it, and the key then shows that quest under way (the server follows the
+    // The five key quests of the Lost Land come with the world map, only the first not yet claimed open; the key button
+    // offers it, its OK accepts it, and the key then shows that quest under way (the server follows the
     // acceptance with the quests' progress), its X closing it.
     [Fact]
     public void KeyQuestIsAcceptedFromTheWorldMap()
@@ -275,6 +275,7 @@ public class WorldMapTests
         Assert.Equal(new[] { 11, 12, 13, 14, 15 }, keys.lstProgressInfo.Select(q => q.nId));
         _FISHING_QuestProgressInfo first = keys.lstProgressInfo.FirstOrDefault(q => !q.bAccept);
         Assert.NotNull(first);
+        Assert.Equal(new[] { first.nId }, keys.lstProgressInfo.Where(q => q.bOpen && !q.bReward).Select(q => q.nId));
 
         PopupQuestContent offer = WorldMapSteps.Key(game, map);
         Assert.Equal(first.nId, WorldMapSteps.Field<_FISHING_QuestMastInfo>(offer, "m_mastInfo").nId);
@@ -289,10 +290,11 @@ public class WorldMapTests
         WorldMapSteps.Lobby(game);
     }
 
-    // The Lost Land opens with the last key quest: a new player whose first four key quests the server holds claimed.
-    // The key offers the fifth, its OK accepts it; its fish landed at the beach completes it in the landing, the
-    // landing's Fishing shows it cleared, its Receive claims it, and the reward's OK brings the Lost Land's popup
-    // (its OK closes it). The world map opens the Lost Land then: its arrow, its first island's spot joined and a fish
+    // The Lost Land opens with the last key quest: a new player whose first two key quests the server holds claimed.
+    // The key offers the third, its OK accepts it; at the beach, each key's fish landed (the server holds it one fish
+    // short) completes it in the landing, the landing's Fishing shows it cleared, its Receive claims it; the reward's OK
+    // of the third and fourth brings the fishery's offer of the next key (its OK accepts it), that of the fifth the
+    // Lost Land's popup (its OK closes it). The world map opens the Lost Land then: its arrow, its first island's spot joined and a fish
     // landed there, and the arrow back.
     [Fact]
     public void TheLastKeyQuestOpensTheLostLand()
@@ -309,33 +311,46 @@ public class WorldMapTests
             GameServer.Member me = LobbyScreens.Me(game);
             List<_FISHING_QuestMastInfo> keys = QuestData.m_lstQuest.Where(q => q.nQuestGroup == 2 && RegionData.GetFisheryPoint(q.nFisheryNum, q.nFisheryPoint).nFisheryType == 3).OrderBy(q => q.nQuestIndex).ToList();
             lock (game.server.game)
-                foreach (_FISHING_QuestMastInfo q in keys.Take(4)) me.quests[q.nId] = new _FISHING_QuestProgressInfo { nId = q.nId, bAccept = true, bReward = true, nTargetGainCnt = q.nTargetCnt };
+                foreach (_FISHING_QuestMastInfo q in keys.Take(2)) me.quests[q.nId] = new _FISHING_QuestProgressInfo { nId = q.nId, bAccept = true, bReward = true, nTargetGainCnt = q.nTargetCnt };
             WorldMapSteps.Downloader(game);
             CWorldMapScene map = WorldMapSteps.WorldMap(game);
             Assert.Equal(0, WorldMapSteps.Field<int>(map, "m_nWorldMapOpenCount"));
             PopupQuestContent offer = WorldMapSteps.Key(game, map);
-            Assert.Equal(keys[4].nId, WorldMapSteps.Field<_FISHING_QuestMastInfo>(offer, "m_mastInfo").nId);
-            WorldMapSteps.Tap(game, offer.m_btnOK, "OK");
+            GUIManager gui = null;
+            for (int k = 2; k < 5; k++)
+            {
+                Assert.Equal(keys[k].nId, WorldMapSteps.Field<_FISHING_QuestMastInfo>(offer, "m_mastInfo").nId);
+                WorldMapSteps.Tap(game, offer.m_btnOK, "OK");
+                if (k == 2)
+                {
+                    WorldMapSteps.Tap(game, WorldMapSteps.Spot(game, map, map.m_Region1, 103).m_btnJoin.GetComponent<UIButton>(), "Join");
+                    gui = WorldMapSteps.InFishery(game);
+                }
 
-            // the last key's fish, landed at the beach, and its claim
-            WorldMapSteps.Tap(game, WorldMapSteps.Spot(game, map, map.m_Region1, 103).m_btnJoin.GetComponent<UIButton>(), "Join");
-            GUIManager gui = WorldMapSteps.InFishery(game);
-            WorldMapSteps.ServerRandom(game, new OneFish(RegionData.GetFisheryPoint(103).vecFishId.FindIndex(f => FishData.GetMaster(f).nFishType == keys[4].nTargetId)));
-            WorldMapSteps.CastAndHook(game);
-            WorldMapSteps.Fight(game);
-            Assert.True(game.Run(() => PackLanding.instance != null && gui.questComplete != null, 20));
-            Assert.Equal(keys[4].nId, gui.questComplete.lstQuestInfo.Single().nCompleteQuestId);
-            WorldMapSteps.Landed(game);
-            WorldMapSteps.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");
-            PopupQuestContent cleared = null;
-            Assert.True(game.Run(() => (cleared = Object.FindObjectsOfType(typeof(PopupQuestContent)).Cast<PopupQuestContent>().FirstOrDefault(c =>
-                WorldMapSteps.Field<QuestListItemData.QUEST_STATE>(c, "m_state") == QuestListItemData.QUEST_STATE.CLEAR && WorldMapSteps.Field<_FISHING_QuestMastInfo>(c, "m_mastInfo").nId == keys[4].nId)) != null, 10));
-            Assert.True(game.Run(() => !cleared.m_finish.IsHidden() && cleared.m_finish.transform.localScale.x < 1.01f, 10));   // its stamp put on
-            WorldMapSteps.Tap(game, cleared.m_btnReceive, "Receive");
-            PopupBasicS reward = null;
-            Assert.True(game.Run(() => (reward = (PopupBasicS)Object.FindObjectOfType(typeof(PopupBasicS))) != null, 10));
-            Assert.True(me.quests[keys[4].nId].bReward);
-            WorldMapSteps.Tap(game, reward.m_buttonOK, "OK");
+                // the key's fish, landed at the beach, and its claim
+                Assert.True(game.Run(() => me.quests[keys[k].nId].bAccept, 5));
+                lock (game.server.game) { me.quests[keys[k].nId].nTargetGainCnt = keys[k].nTargetCnt - 1; me.info.nEP = 0; }   // no level up between the claims
+                WorldMapSteps.ServerRandom(game, new OneFish(RegionData.GetFisheryPoint(103).vecFishId.FindIndex(f => FishData.GetMaster(f).nFishType == keys[k].nTargetId)));
+                WorldMapSteps.CastAndHook(game);
+                WorldMapSteps.Fight(game);
+                Assert.True(game.Run(() => PackLanding.instance != null && gui.questComplete != null, 20));
+                Assert.Equal(keys[k].nId, gui.questComplete.lstQuestInfo.Single().nCompleteQuestId);
+                WorldMapSteps.Landed(game);
+                WorldMapSteps.Tap(game, PackLanding.instance.m_buttonFishing, "Fishing");
+                PopupQuestContent cleared = null;
+                Assert.True(game.Run(() => (cleared = Object.FindObjectsOfType(typeof(PopupQuestContent)).Cast<PopupQuestContent>().FirstOrDefault(c =>
+                    WorldMapSteps.Field<QuestListItemData.QUEST_STATE>(c, "m_state") == QuestListItemData.QUEST_STATE.CLEAR && WorldMapSteps.Field<_FISHING_QuestMastInfo>(c, "m_mastInfo").nId == keys[k].nId)) != null, 10));
+                Assert.True(game.Run(() => !cleared.m_finish.IsHidden() && cleared.m_finish.transform.localScale.x < 1.01f, 10));   // its stamp put on
+                WorldMapSteps.Tap(game, cleared.m_btnReceive, "Receive");
+                PopupBasicS reward = null;
+                Assert.True(game.Run(() => (reward = (PopupBasicS)Object.FindObjectOfType(typeof(PopupBasicS))) != null, 10));
+                Assert.True(me.quests[keys[k].nId].bReward);
+                WorldMapSteps.Tap(game, reward.m_buttonOK, "OK");
+                // the fishery's offer of the next key, or the Lost Land's popup
+                Assert.True(game.Run(() => (offer = Object.FindObjectsOfType(typeof(PopupQuestContent)).Cast<PopupQuestContent>().FirstOrDefault(c =>
+                    WorldMapSteps.Field<QuestListItemData.QUEST_STATE>(c, "m_state") == QuestListItemData.QUEST_STATE.READY)) != null || Object.FindObjectOfType(typeof(PopupNewIslandOpen)) != null, 10));
+                Assert.Equal(k == 4, offer == null);
+            }
             PopupNewIslandOpen opened = null;
             Assert.True(game.Run(() => (opened = (PopupNewIslandOpen)Object.FindObjectOfType(typeof(PopupNewIslandOpen))) != null, 5));
             WorldMapSteps.Tap(game, WorldMapSteps.Button(opened, "Button OK"), "OK");

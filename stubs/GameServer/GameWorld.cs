@@ -375,14 +375,17 @@ public partial class Game
 		c.push.Add(r);
 	}
 
-	// ---- quests: a quest opens at its level; accepted, then rewarded once its target count is reached
+	// ---- quests: a quest opens at its level (a key fishery's key quest also once the one before it is claimed);
+	// accepted, then rewarded once its target count is reached
 	List<_FISHING_QuestMastInfo> Quests() { return Master<CYLERIX_FISHING_QuestMastListToC>(GameConst.QuestMastList).vecQuest; }
 
 	_FISHING_QuestProgressInfo Progress(Member p, _FISHING_QuestMastInfo q)
 	{
 		_FISHING_QuestProgressInfo s;
 		if (!p.quests.TryGetValue(q.nId, out s)) p.quests[q.nId] = s = new _FISHING_QuestProgressInfo { nId = q.nId };
-		s.bOpen = p.info.nLevel >= q.nLevel;
+		_FISHING_QuestMastInfo before = q.nQuestGroup == (int)QuestData.QuestType.GROUP_MAIN && QuestPoint(q)?.nFisheryType == (int)FISHERY_TYPE.SPECIAL_KEY_HO
+			? Quests().FirstOrDefault(x => x.nQuestGroup == q.nQuestGroup && x.nFisheryNum == q.nFisheryNum && x.nFisheryPoint == q.nFisheryPoint && x.nQuestIndex == q.nQuestIndex - 1) : null;
+		s.bOpen = p.info.nLevel >= q.nLevel && (before == null || p.quests.ContainsKey(before.nId) && p.quests[before.nId].bReward);
 		s.bClear = s.bAccept && s.nTargetGainCnt >= q.nTargetCnt;
 		return s;
 	}
