@@ -377,6 +377,7 @@ public class WorldMapTests
             Assert.Equal(1, WorldMapSteps.Field<int>(map, "m_nPage"));
             WorldMapSteps.Tap(game, WorldMapSteps.Button(map, "Button WorldMap"), "Arrow back");
             Assert.True(game.Run(() => WorldMapSteps.Field<int>(map, "m_nPage") == 0 && !UIManager.instance.blockInput && PlayerPrefs.GetInt(GameConst.WorldmapIsland) == 0, 5));
+            lock (game.server.game) me.info.lstFishingLogInfo.Clear();   // its Sea Bream leads the beach's boss rank for no other test
             WorldMapSteps.Lobby(game);
         }
         finally
