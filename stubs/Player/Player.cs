@@ -374,8 +374,8 @@ public static class UnityPlayer
         // the game notice and the collection's reward: the names their receivers route
         { "Prefab/Popup/Popup NoticeGame (Popup Basic)", new[] { "PopupNoticeGame", "PopupNoticeGame.m_buttonOK.name=PNG OK", "PopupNoticeGame.m_checkToday.name=PNG Today" } },
         { "Prefab/Popup/Popup Collect All Fish", new[] { "PopupCollectAllFish", "PopupCollectAllFish.m_btnClose.name=PCAF button Close" } },
-        // the quest popup: its tabs and lists call the popup's methods, a fishery's quests shown in a view of their rows' size, the fisheries' (and sub quests')
-        // rows and the abandon row sized as a quest's; a quest's popup: its receive and close buttons
+        // the quest popup: its tabs and lists call the popup's methods, a fishery's quests shown in a view of their rows' size, the fisheries' (the current one's
+        // too, and sub quests') rows and the abandon row sized as a quest's; a quest's popup: its receive and close buttons
         { "Prefab/Popup/Popup Quest", new[] { "PopupQuest", "PopupQuest.m_btnTab1.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_btnTab1.methodToInvoke=OnBtnTab1",
             "PopupQuest.m_btnTab2.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_btnTab2.methodToInvoke=OnBtnTab2", "PopupQuest.m_btnTab3.scriptWithMethodToInvoke=PopupQuest",
             "PopupQuest.m_btnTab3.methodToInvoke=OnBtnTab3", "PopupQuest.m_listCtrlDay.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlDay.methodToInvoke=OnSelectListDay",
@@ -384,7 +384,8 @@ public static class UnityPlayer
             "Button Close/UIButton", "Button Close/UIButton.scriptWithMethodToInvoke=PopupQuest", "Button Close/UIButton.methodToInvoke=OnBtnClose", "Sub View/Button Previous/UIButton", "Sub View/Button Previous/UIButton.scriptWithMethodToInvoke=PopupQuest", "Sub View/Button Previous/UIButton.methodToInvoke=OnBtnPrevious",
             "PopupQuest.m_listCtrlMainQuest.scriptWithMethodToInvoke=PopupQuest", "PopupQuest.m_listCtrlMainQuest.methodToInvoke=OnSelectMainQuestList",
             "PopupQuest.m_listCtrlMainQuest.viewableArea=560,300", "PopupQuest.m_listItemQuest.UIListItem.width=540", "PopupQuest.m_listItemQuest.UIListItem.height=90",
-            "PopupQuest.m_listItemMain.UIListItem.width=540", "PopupQuest.m_listItemMain.UIListItem.height=90", "PopupQuest.m_listItemDelete.UIListItem.width=540", "PopupQuest.m_listItemDelete.UIListItem.height=90" } },
+            "PopupQuest.m_listItemMain.UIListItem.width=540", "PopupQuest.m_listItemMain.UIListItem.height=90", "PopupQuest.m_listItemMainSelect.UIListItem.width=540", "PopupQuest.m_listItemMainSelect.UIListItem.height=90",
+            "PopupQuest.m_listItemDelete.UIListItem.width=540", "PopupQuest.m_listItemDelete.UIListItem.height=90" } },
         { "Prefab/Popup/Popup Quest Content", new[] { "PopupQuestContent", "PopupQuestContent.m_btnX.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnX.methodToInvoke=OnBtnClose",
             "PopupQuestContent.m_btnOK.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnOK.methodToInvoke=OnBtnOK",
             "PopupQuestContent.m_btnReceive.scriptWithMethodToInvoke=PopupQuestContent", "PopupQuestContent.m_btnReceive.methodToInvoke=OnBtnReceive" } },
