@@ -471,8 +471,9 @@ public static class UnityPlayer
             "CTicketBuyPopup.m_btnCash.scriptWithMethodToInvoke=CTicketBuyPopup", "CTicketBuyPopup.m_btnCash.methodToInvoke=OnBtnCash" } },
         // the error popup's OK (an exception's "An unexpected error has occurred.")
         { "Prefab/Popup/Popup Error (Popup Basic)", new[] { "PopupError", "PopupError.m_buttonOK.scriptWithMethodToInvoke=PopupError", "PopupError.m_buttonOK.methodToInvoke=OnOK" } },
-        // the message popup's X (a ticket's "Purchase complete.")
-        { "Prefab/Popup/Popup Msg", new[] { "PopupMsg", "PopupMsg.m_btnX.scriptWithMethodToInvoke=PopupMsg", "PopupMsg.m_btnX.methodToInvoke=OnBtnX" } },
+        // the message popup's X (a ticket's "Purchase complete."), which its Start hides, and its box, a button that stays shown and closes it as the X would
+        { "Prefab/Popup/Popup Msg", new[] { "PopupMsg", "PopupMsg.m_btnX.scriptWithMethodToInvoke=PopupMsg", "PopupMsg.m_btnX.methodToInvoke=OnBtnX",
+            "BG/UIButton", "BG/UIButton.scriptWithMethodToInvoke=PopupMsg", "BG/UIButton.methodToInvoke=OnBtnX" } },
         // the small message's OK (also a premium ticket's confirm)
         { "Prefab/Popup/Popup Common Small Msg", new[] { "PopupCommonSmallMsg", "PopupCommonSmallMsg.m_btnOK.UIButton.scriptWithMethodToInvoke=PopupCommonSmallMsg", "PopupCommonSmallMsg.m_btnOK.UIButton.methodToInvoke=OnBtnOK" } },
         // the characters' rod (the placeholder that stands for the equipped rod's model) with its named parts
