@@ -367,6 +367,12 @@ public class FishingTests : System.IDisposable
         Assert.Equal(gold - 3000, GameGlobal.me.m_userInfo.llGameMoney);
         Assert.Equal(p.info.llGameMoney, GameGlobal.me.m_userInfo.llGameMoney);
         Assert.Equal("Purchase complete.", LobbyScreens.Find<PopupMsg>().m_bottomMsg.Text);
+        // the message's box closes it, and the keepnet-full popup with it: back at the ready, the next cast lands a fish in a new place
+        WorldMapSteps.Tap(game, LobbySteps.Button(LobbyScreens.Find<PopupMsg>(), "BG"), "Popup Msg BG");
+        Assert.True(game.Run(() => LobbyScreens.Find<PopupMsg>() == null && !PopupKeepnetFull.IsExist() && GUIManager.GetInstance().GetState() == eGUIState.eReady, 5));
+        WorldMapSteps.CastAndHook(game);
+        WorldMapSteps.Fight(game);
+        Assert.True(game.Run(() => GameGlobal.me.m_userInfo.lstFishTank.Count == size + 1, 15));
         WorldMapSteps.Leave(game);
     }
 
