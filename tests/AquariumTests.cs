@@ -208,12 +208,13 @@ public class KeepnetTests : IDisposable
         finally { lock (game.server.game) server.nAquariumSize = size; }
     }
 
-    // More slots (the expand row, then OK, paid in gold).
+    // More slots (the expand row, then OK, paid in gold), then its "Purchase complete." closed by a tap on its box: the 3D
+    // view is back, and a fish's row is picked and sold (Sell, then Sell in its popup).
     [Fact]
     public void BuysMoreSlotsWithGold()
     {
         StoreSteps.Earn(game, 3000, 0);
-        AquariumSteps.CatchFish(game, 1);
+        _FishTankFishInfo fish = AquariumSteps.CatchFish(game, 1);
         KeepnetScene scene = Open();
         Assert.False(PopupAquariumSlotExtend.IsExist());
         int size = GameGlobal.me.m_userInfo.nFishTankSize;
@@ -225,6 +226,24 @@ public class KeepnetTests : IDisposable
         UnityPlayer.Tap(PopupAquariumSlotExtend.GetInstance().buttonOK, "OK");
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.nFishTankSize == size + 5, 10));
         Assert.Equal(gold - 3000, GameGlobal.me.m_userInfo.llGameMoney);
+
+        // the message over the keepnet (its 3D view off), closed by its box: the view back and the popup collider released
+        PopupMsg msg = null;
+        Assert.True(game.Run(() => (msg = LobbyScreens.Find<PopupMsg>()) != null && msg.m_bottomMsg.Text == "Purchase complete.", 5));
+        Assert.False(scene.m_camera3D.gameObject.activeInHierarchy);
+        Assert.True(UnityPlayer.Tap(LobbySteps.Button(msg, "BG"), "BG"));
+        Assert.True(game.Run(() => LobbyScreens.Find<PopupMsg>() == null, 5));
+        Assert.True(scene.m_camera3D.gameObject.activeInHierarchy);
+        Assert.Equal(WorldMapSteps.Field<float>(scene, "m_fColliderDepthRelease"), scene.m_popupCollider.transform.localPosition.z);
+        // then the fish's row in the list rebuilt with the new slots, Sell, then Sell in its popup
+        UIListItemEx row = null;
+        Assert.True(game.Run(() => scene.m_listFish.Count >= GameGlobal.me.m_userInfo.nFishTankSize && (row = Enumerable.Range(0, scene.m_listFish.Count).Select(i => scene.m_listFish.GetItem(i) as UIListItemEx).FirstOrDefault(r => r?.data is _FishTankFishInfo f && f.llFishSeq == fish.llFishSeq)) != null, 10));
+        LobbySteps.ScrollTo(scene.m_listFish, row);
+        Assert.True(UnityPlayer.Tap(row, "fish " + fish.llFishSeq));
+        UnityPlayer.Tap(scene.m_buttonSell, "Sell");
+        Assert.True(game.Run(() => PopupSellFish.IsExist(), 5));
+        UnityPlayer.Tap(PopupSellFish.GetInstance().m_buttonSell, "Sell");
+        Assert.True(game.Run(() => !GameGlobal.me.m_userInfo.lstFishTank.Any(f => f.llFishSeq == fish.llFishSeq), 10));
     }
 }
 
