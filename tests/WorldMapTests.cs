@@ -503,6 +503,7 @@ public class WorldMapTests
     // The premium fisheries come with the world map with the player's ticket; the island's premium card's Go opens
     // the premium popup and its X closes it; the premium balloon's popup,
     // its row, its ticket button, a ticket row's cash button and the confirm's OK buy a ticket: it costs its price,
+    // its "Purchase complete." message closes with a tap on its box, which leaves the popup open with its Go offered,
     // the popup's Go lets the player in, and its time runs from that first entry, as the next world map shows.
     [Fact]
     public void PremiumTicketIsBoughtAndTheFisheryEntered()
@@ -539,6 +540,12 @@ public class WorldMapTests
         Assert.True(game.Run(() => WorldMapData.m_specialMap.First(s => s.nFisheryId == 2101).bTicket, 10));
         Assert.Equal(cash - hour.nFishPrice, GameGlobal.me.m_userInfo.llCashMoney);
         Assert.Equal(hour.llSec, WorldMapData.m_specialMap.First(s => s.nFisheryId == 2101).llSec);
+        PopupMsg msg = null;
+        Assert.True(game.Run(() => (msg = (PopupMsg)Object.FindObjectOfType(typeof(PopupMsg))) != null, 10));
+        Assert.Equal("Purchase complete.", msg.m_topMsg.Text);
+        WorldMapSteps.Tap(game, WorldMapSteps.Button(msg, "BG"), "Message");
+        Assert.True(game.Run(() => Object.FindObjectOfType(typeof(PopupMsg)) == null, 5));
+        Assert.True(game.Run(() => CSpecialPopup.GetInstance() == popup && popup.m_btnEnter.gameObject.activeInHierarchy && !popup.m_btnEnter.IsHidden(), 10));
 
         WorldMapSteps.Tap(game, popup.m_btnEnter, "Go");
         Assert.True(game.Run(() => !WorldMapSteps.OnMap, 15));
