@@ -438,19 +438,23 @@ public class WorldMapTests
     // The contest's button on the world map lists the contests; the open one's Join shows its info, whose rules open
     // and close, and whose X goes back to the list; the list's second tab lists the ended contest (its result from the
     // world map's answer, the player ranked first), whose Results show the ranking until its X; the first tab again, which shows
-    // both its rows (the open contest and one to come), and the open one's Join:
-    // the info's Buy offers the ticket; a ticket bought with game money costs its price and grows the jackpot by it (its push),
+    // its rows (the open contest, one to come and an open one above the player's level); the high-level one's Join and
+    // its info's Buy: the message that the player's level is too low, which its box closes, leaving the info in the contest
+    // popup and no ticket taken; the info's X, and the open one's Join: the info's Buy offers the ticket;
+    // a ticket bought with game money costs its price and grows the jackpot by it (its push),
     // and the info's button then enters the contest fishery.
     [Fact]
     public void ContestTicketIsBoughtAndTheContestEntered()
     {
         GameServer.Game.Tickets tickets;
-        // a score in the ended contest, and a contest still to come, as the world map's answer lists them
+        // a score in the ended contest, a contest still to come and an open one above the player's level, as the world map's answer lists them
         var coming = new _FISHING_FishingCompetitionMastInfo { nCompetitionID = 3, nCompetitionType = 3, strCompetitionTitle = "Most Fish Contest", strCompetitionMessage = "", nFisheryId = 3101, nMinLevel = 1,
             llCompetitionDate = 4102444800, llCompetitionResultDate = 4102531200 };
-        lock (game.server.game) { (tickets = game.server.game.TicketsOf(LobbyScreens.Me(game))).scores[2] = 3; game.server.game.Contests().Add(coming); }
+        var high = new _FISHING_FishingCompetitionMastInfo { nCompetitionID = 4, nCompetitionType = 2, strCompetitionTitle = "Pro Contest", strCompetitionMessage = "", nFisheryId = 3101, nTargetFishType = 3, nMinLevel = 99,
+            llCompetitionDate = 1356998400, llCompetitionResultDate = 4102531200 };
+        lock (game.server.game) { (tickets = game.server.game.TicketsOf(LobbyScreens.Me(game))).scores[2] = 3; game.server.game.Contests().Add(coming); game.server.game.Contests().Add(high); }
         CWorldMapScene map = WorldMapSteps.WorldMap(game);
-        lock (game.server.game) { tickets.scores.Remove(2); game.server.game.Contests().Remove(coming); }
+        lock (game.server.game) { tickets.scores.Remove(2); game.server.game.Contests().Remove(coming); game.server.game.Contests().Remove(high); }
         _FISHING_FishingCompetitionMastInfo contest = CompetitionData.m_competitionMapInfo.competitionMastInfo.First(k => k.bOpened && !k.bResult);
         CCompetitionInfo info = WorldMapSteps.ContestInfo(game, map, contest);
         WorldMapSteps.Tap(game, info.transform.Find("Btn Show Rule").GetComponent<UIButton>(), "Rules");
@@ -477,9 +481,20 @@ public class WorldMapTests
         WorldMapSteps.Tap(game, list.m_btnTab1, "Contests tab");
         Assert.True(game.Run(() => Rows(list).Any(r => r.m_btnJoin.transform.localPosition.z < 10000), 10));
         game.Run(() => false, 1);
-        // both of its rows shown: the open contest's and the coming one's
-        Assert.Equal(new[] { 1, 3 }, Rows(list).Where(r => !r.GetComponent<UIListItemContainer>().IsHidden()).Select(r => WorldMapSteps.Field<_FISHING_FishingCompetitionMastInfo>(r, "m_competitionMastInfo").nCompetitionID).OrderBy(id => id));
-        WorldMapSteps.Tap(game, Rows(list).First(r => r.m_btnJoin.transform.localPosition.z < 10000).m_btnJoin, "Join");
+        // its rows shown: the open contest's, the coming one's and the high-level one's
+        Assert.Equal(new[] { 1, 3, 4 }, Rows(list).Where(r => !r.GetComponent<UIListItemContainer>().IsHidden()).Select(r => WorldMapSteps.Field<_FISHING_FishingCompetitionMastInfo>(r, "m_competitionMastInfo").nCompetitionID).OrderBy(id => id));
+        WorldMapSteps.Tap(game, Rows(list).First(r => WorldMapSteps.Field<_FISHING_FishingCompetitionMastInfo>(r, "m_competitionMastInfo").nCompetitionID == 4).m_btnJoin, "Join high-level");
+        WorldMapSteps.Tap(game, info.m_btnBuy, "Buy high-level");
+        PopupMsg msg = null;
+        Assert.True(game.Run(() => (msg = LobbyScreens.Find<PopupMsg>()) != null, 10));
+        Assert.Equal("You haven't reached the required entry level.", msg.m_bottomMsg.Text);
+        WorldMapSteps.Tap(game, WorldMapSteps.Button(msg, "BG"), "Msg BG");
+        Assert.True(game.Run(() => LobbyScreens.Find<PopupMsg>() == null, 5));
+        Assert.True(PopupCompetition.IsExist() && PopupCompetition.GetInstance().m_CompetitionList.GetComponent<CCompetitionList>() == list && !CTicketBuyPopup.IsExist());
+        lock (game.server.game) Assert.DoesNotContain(4, tickets.contests);
+        WorldMapSteps.Tap(game, info.transform.Find("Btn X").GetComponent<UIButton>(), "Info X");
+        Assert.True(game.Run(() => list.transform.localPosition.x == 0, 5));
+        WorldMapSteps.Tap(game, Rows(list).First(r => WorldMapSteps.Field<_FISHING_FishingCompetitionMastInfo>(r, "m_competitionMastInfo").nCompetitionID == 1).m_btnJoin, "Join");
         Assert.Equal(CompetitionData.CAN_BUY_TICKET, CompetitionData.m_competitionMapInfo.nTicketButtonState);
         WorldMapSteps.Tap(game, info.m_btnBuy, "Buy");
 
