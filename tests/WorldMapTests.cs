@@ -556,10 +556,10 @@ public class WorldMapTests
         Assert.Equal(cash - hour.nFishPrice, GameGlobal.me.m_userInfo.llCashMoney);
         Assert.Equal(hour.llSec, WorldMapData.m_specialMap.First(s => s.nFisheryId == 2101).llSec);
         PopupMsg msg = null;
-        Assert.True(game.Run(() => (msg = (PopupMsg)Object.FindObjectOfType(typeof(PopupMsg))) != null, 10));
+        Assert.True(game.Run(() => (msg = LobbyScreens.Find<PopupMsg>()) != null, 10));
         Assert.Equal("Purchase complete.", msg.m_topMsg.Text);
         WorldMapSteps.Tap(game, WorldMapSteps.Button(msg, "BG"), "Message");
-        Assert.True(game.Run(() => Object.FindObjectOfType(typeof(PopupMsg)) == null, 5));
+        Assert.True(game.Run(() => LobbyScreens.Find<PopupMsg>() == null, 5));
         Assert.True(game.Run(() => CSpecialPopup.GetInstance() == popup && popup.m_btnEnter.gameObject.activeInHierarchy && !popup.m_btnEnter.IsHidden(), 10));
 
         WorldMapSteps.Tap(game, popup.m_btnEnter, "Go");
