@@ -59,6 +59,8 @@ public class AnimationEffectPack : MonoBehaviour
 		// Play sets the local position, while MoveTo and Raise set the world position.
 		transform.localPosition = position;
 		
+		m_isEnable = false;
+		
 		foreach(AnimationEffect e in m_AnimationEffects)
 		{
 			e.gameObject.SetActiveRecursively(true);
@@ -68,6 +70,8 @@ public class AnimationEffectPack : MonoBehaviour
 	
 	public void Stop()
 	{
+		m_isEnable = true;
+		
 		foreach(AnimationEffect e in m_AnimationEffects)
 		{
 			e.gameObject.SetActiveRecursively(false);
