@@ -509,7 +509,7 @@ public class AquariumList : MonoBehaviourEx
 		}
 		else
 		{
-			for (int i = pageCount; i < aquariumScrollList.Count; ++i)
+			for (int i = aquariumScrollList.Count - 1; i >= pageCount; --i)
 			{
 				aquariumScrollList.RemoveItem(i, true);
 			}
@@ -642,7 +642,7 @@ public class AquariumList : MonoBehaviourEx
 		}
 		else
 		{
-			for (int i = pageCount; i < aquariumScrollListSell.Count; ++i)
+			for (int i = aquariumScrollListSell.Count - 1; i >= pageCount; --i)
 			{
 				aquariumScrollListSell.RemoveItem(i, true);
 			}
@@ -821,7 +821,7 @@ public class AquariumList : MonoBehaviourEx
 		}
 		else
 		{
-			for (int i = pageCount; i < aquariumScrollListBuy.Count; ++i)
+			for (int i = aquariumScrollListBuy.Count - 1; i >= pageCount; --i)
 			{
 				aquariumScrollListBuy.RemoveItem(i, true);
 			}
