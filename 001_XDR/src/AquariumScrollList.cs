@@ -453,7 +453,10 @@ public class AquariumScrollList : MonoBehaviour, IUIObject
 		float f = 0;
 		
 		if (ptr.inputDelta.sqrMagnitude == 0)
+		{
+			lastInputDelta = 0;
 			return;
+		}
 		
 		plane.SetNormalAndPosition(mover.transform.forward * -1, mover.transform.position);
 		plane.Raycast(ptr.ray, out f);
