@@ -351,8 +351,8 @@ public class CAlign : MonoBehaviour
 	
     private void Init_Depth(Camera cam)
     {
-        // Inverse of Update_Depth, except that it does not subtract the camera's z.
-        m_depth = (this.transform.position.z - cam.near) / (cam.far - cam.near);
+        // Inverse of Update_Depth.
+        m_depth = (this.transform.position.z - cam.transform.position.z - cam.near) / (cam.far - cam.near);
     }
 	
     private void Update_FirstTime()
