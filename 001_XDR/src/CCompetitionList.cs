@@ -254,6 +254,7 @@ public class CCompetitionList : MonoBehaviour
     public void UpdateList()
     {
         m_bUpdate = true;
+        StopAllCoroutines();
 
         if (m_tabState == TAB_STATE.TAB1)
             StartCoroutine(InsertItem(false));
