@@ -218,7 +218,7 @@ public class CCompetitionResult : MonoBehaviourEx
                 if (competitionMastInfo != null)
                 {
                     // Ranks 4 and above get a row only when a single-rank reward exists. The row
-                    // is filled once per such reward, so the last one wins. A user with no such
+                    // is filled only by the reward for the user's own rank. A user with no such
                     // reward leaves an empty row.
                     foreach (_FISHING_CompetitionRewardInfo rewardInfo in competitionMastInfo.vecRewardInfo)
                     {
@@ -229,7 +229,8 @@ public class CCompetitionResult : MonoBehaviourEx
                             continue;
                         }
 
-                        if (rewardInfo.nStartRank == rewardInfo.nEndRank)
+                        if (rewardInfo.nStartRank == rewardInfo.nEndRank &&
+                            rewardInfo.nStartRank == userInfo.nRank)
                         {
                             rewardData = rewardInfo;
 
@@ -318,7 +319,7 @@ public class CCompetitionResult : MonoBehaviourEx
 
     private void UserVisit(long llMemberNo)
     {
-        PopupLoading.Create(m_popCompetition.m_camera, transform, -50.0f);
+        PopupLoading.Create(m_camera, transform, -50.0f);
         NetFish.instance.Send_VisitFriend(llMemberNo);
     }
 }
