@@ -56,11 +56,12 @@ public class CNoticeManager : MonoBehaviour
 	public void SetNotices(List<Notice> notices)
 	{
 		NoticeList.ClearList(true);
+		m_ListItemsLength = 0.0f;
 		foreach (Notice n in notices)
 		{
 			IUIListObject item2 = NoticeList.CreateItem(NoticeItemPrefab);
 			item2.Text = n._text;
-			// The width is accumulated and never reset, even though the list is cleared above.
+			// The width is accumulated per item, starting from zero after the list is cleared above.
 			m_ListItemsLength += (item2.BottomRightEdge.x - item2.TopLeftEdge.x + NoticeList.itemSpacing);
 		}
 
@@ -85,6 +86,7 @@ public class CNoticeManager : MonoBehaviour
 	public void SetNotices(LinkedList<string> notices)
 	{
 		NoticeList.ClearList(true);
+		m_ListItemsLength = 0.0f;
 		int count = notices.Count;
 		string strNotice = string.Empty;
 		foreach (string text in notices)
