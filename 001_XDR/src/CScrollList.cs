@@ -39,10 +39,12 @@ public class CScrollList : UIScrollList {
         // Out-of-range positions are clamped, so a large value appends and a negative one inserts
         // at the front.
         position = Mathf.Clamp(position, 0, items.Count);
-        // New items start hidden; ClipItems decides which of them to show.
-        item.Hide(true);
-        if (!item.Managed) {
-            ((IUIObject)item).gameObject.SetActiveRecursively(false);
+        // With clipping on, new items start hidden; ClipItems decides which of them to show.
+        if (clipContents) {
+            item.Hide(true);
+            if (!item.Managed) {
+                ((IUIObject)item).gameObject.SetActiveRecursively(false);
+            }
         }
         if (position == items.Count) {
             // item is being appended
