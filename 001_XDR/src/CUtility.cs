@@ -482,11 +482,10 @@ public class CUtility
 
             /// 이미 파일이 다운로드 되어 있다면 종료
             FileInfo file_info = new FileInfo(path);
-            // An existing file is never overwritten; this counts as failure, and the catch then
-            // deletes that existing file.
+            // An existing file is never overwritten; it is kept and counts as success.
             if (file_info.Exists)
             {
-                throw new Exception();
+                return true;
             }
 
             fs = file_info.OpenWrite();
@@ -1076,10 +1075,7 @@ public class CUtility
     /// <returns></returns>
     public static float Random(float min, float max)
     {
-        // Reseeding with the frame number makes every call in the same frame return the same
-        // value.
-        UnityEngine.Random.seed = Time.frameCount;
-
+        // Uses Unity's shared random state, so calls in the same frame give independent values.
         return UnityEngine.Random.Range(min, max);
     }
     /// <summary>
@@ -1090,8 +1086,6 @@ public class CUtility
     /// <returns></returns>
     public static int Random(int min, int max)
     {
-        UnityEngine.Random.seed = Time.frameCount;
-
         return UnityEngine.Random.Range(min, max);
     }
 
@@ -1109,7 +1103,6 @@ public class CUtility
             return false;
         }
 
-        UnityEngine.Random.seed = Time.frameCount;
         float select = UnityEngine.Random.Range(0.0f, 100.0f);
 
         // <= makes rate 0 true only when Range returns exactly 0.
