@@ -22,7 +22,7 @@ public class CWWWImage : MonoBehaviour
 
 	/// <summary>
 	/// Waits for the request, then installs the texture on the renderer's material only when
-	/// progress reached 1; otherwise the sprite is hidden and the texture is released.
+	/// progress reached 1 with no error; otherwise the sprite is hidden and the texture is released.
 	/// </summary>
 	public IEnumerator DownloadingImage(string url)
 	{
@@ -31,7 +31,7 @@ public class CWWWImage : MonoBehaviour
 
 		tex = www.texture;
 		
-		if(www.progress == 1f)
+		if(www.progress == 1f && string.IsNullOrEmpty(www.error))
 		{
 			if(this == null)
 			{
@@ -142,7 +142,7 @@ public class CWWWImage : MonoBehaviour
 		
 		tex = www.texture;
 		
-		if(www.progress == 1f)
+		if(www.progress == 1f && string.IsNullOrEmpty(www.error))
 		{
 			Texture oldtex = renderer.material.mainTexture;
 			renderer.material.mainTexture = tex;
