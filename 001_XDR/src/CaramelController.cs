@@ -453,13 +453,13 @@ public class CaramelController : CaramelBehaviour {
     }
 
     private void OnApplicationQuit() {
+        NomadShutdown();
         if (_logClass != IntPtr.Zero) {
             AndroidJNI.DeleteGlobalRef(_logClass);
         }
         if (_activityClass != IntPtr.Zero) {
             AndroidJNI.DeleteGlobalRef(_activityClass);
         }
-        NomadShutdown();
         // leave lobby relation to connection broken
 
         ILobbyList lobbies = caramel.xlo.GetLobbyManager().GetMyLobbyList();
@@ -2509,6 +2509,10 @@ public class CaramelController : CaramelBehaviour {
             TimedUpdater(UpdateFriends, 0.05f);
         } else if (caramel.joinedLobby != null) {
             CYLERIX_COMM_FriendInfoListBySnoListToS payload = new CYLERIX_COMM_FriendInfoListBySnoListToS();
+            if (count <= 0 || index + count > caramel.friends.Count) {
+                count = caramel.friends.Count - index;
+                flavor["Count"] = (Flavor.Ingredient)count;
+            }
             for (int i = index; i < index + count; ++i) {
                 payload.vecSno.Add((long)caramel.friends[i]._number);
             }
