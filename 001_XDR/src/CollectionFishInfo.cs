@@ -52,6 +52,7 @@ public class CollectionFishInfo : MonoBehaviourEx
     // Member
     private GameObject      m_fishObj = null;
     private CollectFishInfo m_fishInfo;
+    private int             m_fishLoadSeq = 0;
 
     Animation               m_fishAnim = null;
     bool                    m_isPlayingFishAnim = false;
@@ -281,7 +282,9 @@ public class CollectionFishInfo : MonoBehaviourEx
         CUtility.SetLocalZPosition(m_btnFishAnimation.gameObject, -800);
 
 
-        QueueingLoadHab.GetInstance().AddQueue_LoadHab_First(eResourceType.Fish, fishInfo.fishTypeMast.str3dImgName, OnFishLoadComplate);
+        int loadSeq = ++m_fishLoadSeq;
+        QueueingLoadHab.GetInstance().AddQueue_LoadHab_First(eResourceType.Fish, fishInfo.fishTypeMast.str3dImgName,
+            obj => { if (loadSeq == m_fishLoadSeq) OnFishLoadComplate(obj); });
     }
 
     /// <summary>
@@ -325,8 +328,8 @@ public class CollectionFishInfo : MonoBehaviourEx
     }
 
     /// <summary>
-    /// An asynchronously loaded model may arrive after another fish was chosen; any existing model
-    /// is replaced.
+    /// A model that arrives after another fish was chosen is dropped before it gets here; any
+    /// existing model is replaced.
     /// </summary>
     void OnFishLoadComplate(Object obj)
     {
