@@ -204,14 +204,14 @@ public class CommonClass
 	
 	public	static long		GetCurrentTime()
 	{
-		// The value is local time counted from a midnight epoch; FromUnixTime adds eight hours
-		// back when it reads it.
+		// The value is local time counted from a midnight epoch, as the server's set timers count
+		// it; the text helpers read their values against the 08:00 epoch instead.
 		return	(long)( DateTime.Now - new DateTime(1970, 1, 1, 0, 0, 0)).TotalSeconds;
 	}
 	
 	public	static string	GetCurrentTimeString()
 	{
-		return	GetTextSecondFromDateTime( GetCurrentTime() );
+		return	GetTextSecondFromDateTime( (long)ToUnixTime( DateTime.Now ) );
 	}
 	
 	/// <summary>
