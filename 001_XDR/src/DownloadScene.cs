@@ -18,6 +18,7 @@ public class DownloadScene : MonoBehaviourEx {
 
 	private STATE m_state;
 	private float m_deltaTime;
+	private float m_lastProgress;
 
 	// Wiffi 체크를 실행했는가? (아니라면 5M 이상파일은 다운로드가 불가능)
 	public static bool m_checkedWifi = false;
@@ -117,12 +118,27 @@ public class DownloadScene : MonoBehaviourEx {
 			if (progress != 1f)
 			{
 				m_state = STATE.DOWNLOAD;
+				m_lastProgress = progress;
 				m_deltaTime = 0f;
 			}
 		}
 		else if (m_state == STATE.DOWNLOAD)
 		{
 			m_loadingProgresss.SetProgress(Caramel.instance.controller.downloadProgress);
+			// The files still downloading count too, so a large file that keeps moving is no stall.
+			float moving = progress;
+			if (UDownload._jobs != null)
+			{
+				foreach (UDownload.Job job in UDownload._jobs)
+				{
+					moving += job._progress;
+				}
+			}
+			if (moving != m_lastProgress)
+			{
+				m_lastProgress = moving;
+				m_deltaTime = 0f;
+			}
 			if (1f <= progress)
 			{
 				m_loadingProgresss.ShowLoading();
