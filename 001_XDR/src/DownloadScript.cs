@@ -149,10 +149,11 @@ public class DownloadScript : MonoBehaviour
                    Request.m_www.isDone == true &&
                    Request.m_bLoadComplete == false)
                 {
-                    if( Request.m_www.assetBundle.mainAsset != null )
+                    if( Request.m_www.error == null && Request.m_www.assetBundle != null && Request.m_www.assetBundle.mainAsset != null )
                     {
                         Request.m_bLoadComplete = true;
                         m_iAsyncLoadCount ++;
+                        DispatchLoadedRequests(Request, Request.m_www.assetBundle.mainAsset);
 
                         if (m_loadAsyncEventHandler!=null)
                         {
@@ -166,6 +167,7 @@ public class DownloadScript : MonoBehaviour
                     {
                         Request.m_bLoadComplete = true;
                         m_iAsyncLoadCount ++;
+                        DispatchLoadedRequests(Request, null);
 
                         if (m_loadAsyncEventHandler!=null)
                         {
@@ -304,6 +306,10 @@ public class DownloadScript : MonoBehaviour
         {
             //fail to download
             FailToDownload();
+            if (m_loadSyncEventHandler!=null)
+            {
+                m_loadSyncEventHandler(strObjectName, null);
+            }
         }
 		
 		m_bSyncLoadStart = false;
@@ -402,6 +408,26 @@ public class DownloadScript : MonoBehaviour
 		
         return strName;
     }
+	
+	private void DispatchLoadedRequests( AssetRequest Request, UnityEngine.Object obj )
+	{
+		List<AssetRequest> pending = new List<AssetRequest>();
+		foreach( AssetRequest Item in m_loadedRequest )
+		{
+			if( Item.m_strBundlePath == Request.m_strBundlePath )
+			{
+				pending.Add( Item );
+			}
+		}
+		foreach( AssetRequest Item in pending )
+		{
+			m_loadedRequest.Remove( Item );
+			if (m_loadAsyncEventHandler!=null)
+			{
+				m_loadAsyncEventHandler(Item.m_strObjectName, obj, Item.m_strScriptName);
+			}
+		}
+	}
 	
 	private void FailToDownload()
 	{
@@ -770,6 +796,7 @@ public class DownloadScript : MonoBehaviour
 		}
 		
 		UnityEngine.Object obj = bundle.mainAsset;
+		bundle.Unload(false);
 		return obj as UnityEngine.Object;
 	}
 }
