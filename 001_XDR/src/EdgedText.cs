@@ -153,7 +153,7 @@ public class EdgedText : MonoBehaviour {
 		// keep their current font.
 		if(null!=m_font && null!=material)
 		{
-			if(false==st.font.Equals(m_font)
+			if(null==st.font || false==st.font.Equals(m_font)
 			|| st.lineSpacing!=m_lineSpacing
 			|| st.renderer.sharedMaterial!=material)
 			{
