@@ -351,6 +351,7 @@ public class EffectManager : MonoBehaviour
 					// Lowered 0.2 so the ripple shows just under the fish's position.
 					pos.y	-= 0.2f;
 					rippleFishJumpStart.transform.position	= pos;
+					rippleFishJumpStart.SetActiveRecursively(true);
 					Animation ani	= rippleFishJumpStart.GetComponent<Animation>();
 					// Stopping first makes a repeated jump restart the animation from the
 					// beginning.
@@ -365,6 +366,7 @@ public class EffectManager : MonoBehaviour
 				{
 					pos.y	-= 0.2f;
 					rippleFishJumpEnd.transform.position	= pos;
+					rippleFishJumpEnd.SetActiveRecursively(true);
 					Animation ani	= rippleFishJumpEnd.GetComponent<Animation>();
 					ani.Stop();
 					ani.Play();
