@@ -37,7 +37,7 @@ public class FightingNote
     public SecInt m_fishAttackMax;
     public SecFloat m_fishHPScale;
 	
-	const int m_patternCount = 24;
+	const int m_patternCount = 25;
 	/// <summary>
 	/// Index 0 gives 0.5, and each step lowers the value by 0.02, down to 0.12 at index 19.
 	/// GetMoveSpeed clamps its index to 0..19.

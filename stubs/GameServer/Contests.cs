@@ -307,7 +307,7 @@ public partial class Game
 		r.llRetryCashCost = Rule("retryCash");
 	}
 
-	// the note pattern of the fight (FightingNote.Set reads these 24 values in order): harder for a rarer, bigger fish
+	// the note pattern of the fight (FightingNote.Set reads these 25 values in order): harder for a rarer, bigger fish
 	static void NotePattern(CYLERIX_FISHING_GAME_CastingToC r, _FISH_TYPE_MAST type, float share)
 	{
 		int rare = (int)Math.Max(1u, type.nRareRatio);
