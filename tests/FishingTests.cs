@@ -23,6 +23,11 @@ public class FishingTests : System.IDisposable
         int tank = me.lstFishTank.Count, log = me.lstFishingLogInfo.Count;
         uint level = me.nLevel, ep = me.nEP;
         WorldMapSteps.CastAndHook(game);
+        // the first grab takes its damage off the fish's HP: a fish with more HP than that fights on
+        float hp = FightingSystemManager.GetInstance().GetFishHP();
+        WorldMapSteps.Fight(game, 1);
+        float damage = (float)GameManager.GetInstance().m_netGameInfo.fTotalDamage;
+        if (hp > damage) Assert.Equal(hp - damage, FightingSystemManager.GetInstance().GetFishHP(), 0.01f);
         WorldMapSteps.Fight(game);
 
         Assert.True(game.Run(() => me.lstFishTank.Count == tank + 1, 15));

@@ -145,12 +145,13 @@ static class WorldMapSteps
             return State == eFightingState.Fighting; }, 30));
     }
 
-    // the grab tapped over a note wins the fight
-    public static void Fight(GameSession game)
+    // the grab tapped over a note wins the fight (given a number of grabs, it stops once that many have hit);
+    // it waits longer than the fight's own time limit (40 s and 10 s more for each step of the fish's rarity)
+    public static void Fight(GameSession game, int grabs = 0)
     {
         Assert.True(game.Run(() => {
             if (State == eFightingState.Fighting && OverANote()) UnityPlayer.Tap(GUIManager.GetInstance().m_playUI.m_buttonHit, "Grab");
-            return State == eFightingState.Result; }, 60));
+            return State == eFightingState.Result || grabs > 0 && (int)GameManager.GetInstance().m_netGameInfo.nAttackCount >= grabs; }, 90));
     }
 
     // The landing's result popups tapped away as a player does (each PopupLanding's OK: level up, new spot, keepnet

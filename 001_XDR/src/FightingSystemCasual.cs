@@ -553,7 +553,7 @@ public class FightingSystemCasual
 
 	public void TargetPressSuccess(float ap)
 	{
-		m_currFishHP = m_currFishHP - 99999.0f;
+		m_currFishHP = m_currFishHP - ap;
 		if((float)m_currFishHP < 0)
 		{
 			m_currFishHP = 0;

@@ -538,7 +538,7 @@ public partial class Game
 			r.bFightingResult = true;
 			r.fCastingDistance = 20f + (float)_random.NextDouble() * 30f + (m.bNiceHook ? 10f : 0f);
 			r.nPatternId = 1;
-			r.nFishHealth = (int)(r.fFishSize * 10f * Math.Max(1u, type.nRareRatio));
+			r.nFishHealth = (int)(r.fFishSize * Math.Max(1u, type.nRareRatio));
 			RetryOffer(p, r, type);
 			NotePattern(r, type, share);
 			p.cast = r;
