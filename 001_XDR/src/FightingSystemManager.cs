@@ -369,7 +369,7 @@ public class FightingSystemManager : MonoBehaviour {
 	public void TargetPressSuccess(float ap) {
 		// The total damage and the attack count in the network game info are updated before the
 		// hit is passed to the fight system.
-		GameManager.GetInstance().m_netGameInfo.fTotalDamage += 99999.0f;
+		GameManager.GetInstance().m_netGameInfo.fTotalDamage += ap;
 		GameManager.GetInstance().m_netGameInfo.nAttackCount++;
 		m_fightingSystem.TargetPressSuccess(ap);
 	}
