@@ -187,7 +187,7 @@ public class FishAI : MonoBehaviour
 		{
 			// Moves the object by (pivot - mouth) once, a one-shot offset requested through
 			// ApplyDiffPivotMouth.
-			Vector3 offset 			= this.transform.position - mouth.transform.position;
+			Vector3 offset 			= ( mouth != null ) ? this.transform.position - mouth.transform.position : Vector3.zero;
 			
 			this.transform.Translate( offset, Space.World );
 			
