@@ -5,8 +5,8 @@ public class FishAnimationTest : MonoBehaviour
 {
     public bool m_isAutoAnimation = true;
     /// <summary>
-    /// The cycle length must not exceed the number of names added in Start. With the default of 5
-    /// and only 3 names, step 3 throws KeyNotFoundException.
+    /// The cycle length is capped at the number of names added in Start. With the default of 5
+    /// and only 3 names, the cycle runs over those 3.
     /// </summary>
     public int m_AnimaitonCount = 5;
     public int m_animaitonChangeTime = 5;
@@ -36,8 +36,8 @@ public class FishAnimationTest : MonoBehaviour
         {
             m_timeAniPlay = 0.0f;
             m_currAnitionNum++;
-            // Wraps the index: with a count of 5 it runs 1,2,3,4,0.
-            m_currAnitionNum = m_currAnitionNum % m_AnimaitonCount;
+            // Wraps the index within the count and the number of names: with 3 names it runs 1,2,0.
+            m_currAnitionNum = m_currAnitionNum % Mathf.Min(m_AnimaitonCount, m_animationList.Count);
             
             ChangeAnimation(m_currAnitionNum);
         }
