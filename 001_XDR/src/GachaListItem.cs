@@ -222,14 +222,13 @@ public class GachaListItem : MonoBehaviour, IUIContainer, IUIObject, IUIListObje
 
         set
         {
-            // Turning clipping on reapplies the stored rect; turning it off, or setting true when
-            // already clipped, calls Unclip first.
+            // Turning clipping on reapplies the stored rect; turning it off calls Unclip first.
             if (value && !this.clipped)
             {
                 this.clipped = true;
                 this.ClippingRect = this.clippingRect;
             }
-            else if (this.clipped)
+            else if (!value && this.clipped)
             {
                 this.Unclip();
             }
