@@ -329,6 +329,9 @@ public class GachaScrollList : MonoBehaviour, IUIObject
 		// currentIndex changes as soon as the tween starts, so CurrentIndex reports the new item
 		// during the animation.
 		currentIndex = index;
+		
+		if (changeDelegate != null)
+			changeDelegate(this);
 	}
 
 	public void OnCompleteMove()
