@@ -148,9 +148,9 @@ public class GameMainScene : MonoBehaviourEx
            
 
            
-			// This branch does not wait for the core coroutine, so the equip and pet steps below
-			// run before the lobby packs are created.
-			StartCoroutine(TransitGameMain_Coroutine_Core());
+			// This branch waits for the core coroutine, so the equip and pet steps below
+			// run after the lobby packs are created.
+			yield return StartCoroutine(TransitGameMain_Coroutine_Core());
 			//! 펫
 			if (PackAvatar.IsExist() == true)
 			{
