@@ -53,6 +53,8 @@ public class GaugeUI : MonoBehaviourEx
 
 	int m_warnTime = 5;
 	
+	int m_hpProgressVersion = 0;
+	
 	[HideInInspector]
 	public float m_HPBarRate = 0;
 	int m_currTime = 0;
@@ -396,6 +398,7 @@ public class GaugeUI : MonoBehaviourEx
 	{
 		// Clamped to 0..1 because HP can exceed the total or go negative; a zero total gives a
 		// non-finite ratio, which these clamps do not handle.
+		int version = ++m_hpProgressVersion;
 		float targetValue = (float)currHP/ (float)maxHP;
 		
 		if(targetValue >1.0f)
@@ -410,7 +413,7 @@ public class GaugeUI : MonoBehaviourEx
 		// Steps down 0.03 per frame, so a full-to-empty drain takes about 34 frames. The overshoot
 		// check snaps the bar to the exact target. If the bar already sits at or below the target,
 		// nothing moves.
-		while ( m_HPProgressCurrent.Value > targetValue)
+		while ( version == m_hpProgressVersion && m_HPProgressCurrent.Value > targetValue)
 		{
 			m_HPProgressCurrent.Value -= 0.03f;
 			Vector3 pos = GetGaugeFishPosition();
@@ -431,6 +434,7 @@ public class GaugeUI : MonoBehaviourEx
 	
 	IEnumerator SetRecoverHPProgress(float currHP, float maxHP)
 	{
+		int version = ++m_hpProgressVersion;
 		float targetValue = (float)currHP / (float)maxHP;
 		
 		if(targetValue > 1.0f)
@@ -444,7 +448,7 @@ public class GaugeUI : MonoBehaviourEx
         
 		// Mirror of the damage drain: fills upward 0.03 per frame and snaps to the target on
 		// reaching it.
-		while ( m_HPProgressCurrent.Value  < targetValue)
+		while ( version == m_hpProgressVersion && m_HPProgressCurrent.Value  < targetValue)
 		{
 			m_HPProgressCurrent.Value += 0.03f;
 			Vector3 pos = GetGaugeFishPosition();
@@ -651,13 +655,14 @@ public class GaugeUI : MonoBehaviourEx
 			
 			if(tutorialCount < 3)
 			{
-				// Points at the last bonus heart. This relies on m_currMissPointIndex being inside
-				// the heart list, which fails if the bonuses pushed it into overflow.
-				Vector3 pos = ((PackedSprite)m_missPointList[m_currMissPointIndex]).gameObject.transform.position;
+				// Points at the last bonus heart, or at the last heart of the row if the bonuses
+				// pushed the index into overflow.
+				int guideIndex = Mathf.Min(m_currMissPointIndex, m_missPointList.Count - 1);
+				Vector3 pos = ((PackedSprite)m_missPointList[guideIndex]).gameObject.transform.position;
 				
 				m_tutorialGuideLife.gameObject.SetActiveRecursively(true);
 				
-				pos.x += (((PackedSprite)m_missPointList[m_currMissPointIndex]).width*0.5f);
+				pos.x += (((PackedSprite)m_missPointList[guideIndex]).width*0.5f);
 				pos.z-=40f;
 				
 				m_tutorialGuideLife.transform.position = pos;
