@@ -1071,7 +1071,7 @@ public class KeepnetScene : MonoBehaviourEx
         if (0 < user.m_userInfo.lstFishTank.Count)
         {
             m_buttonSell.Hide(false);
-            m_buttonMove.Hide(false);
+            m_buttonMove.Hide(GameGlobal.BuddyModeCheck());
             m_buttonSellAll.Hide(false);
             m_buttonRelease.Hide(false);
 		}
