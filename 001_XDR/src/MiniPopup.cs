@@ -7,6 +7,7 @@ public class MiniPopup : MonoBehaviour
 	public SpriteText m_text;
 	public float m_showTime = 1.0f;
 	float m_defaultHeight;
+	bool m_shown = false;
 
 	protected static MiniPopup m_instance = null;
 
@@ -47,7 +48,9 @@ public class MiniPopup : MonoBehaviour
 			m_instance = this;
 		}
 		// The popup starts hidden until ShowPopup is called.
-		gameObject.SetActiveRecursively(false);
+		if( !m_shown ) {
+			gameObject.SetActiveRecursively(false);
+		}
 	}
 
 	public void ShowPopup( Vector3 pos, string text, float width )
@@ -56,6 +59,7 @@ public class MiniPopup : MonoBehaviour
 
 		m_bg.width = width;
 		m_bg.height = m_defaultHeight;
+		m_bg.CalcSize();
 
 		ShowPopup(text);
 	}
@@ -69,6 +73,7 @@ public class MiniPopup : MonoBehaviour
 			m_bg.CalcSize();
 		}
 		
+		m_shown = true;
 		gameObject.SetActiveRecursively(true);
 		// Stops an earlier ShowStep so a new message gets its full display time and the old timer
 		// cannot hide it early.
