@@ -174,14 +174,8 @@ public class PackAquariumListSelect : MonoBehaviourEx {
 		AquariumListItemContainer item = null;
 		int i = 0;
 
-		NetUser user = null;
-		if(GameGlobal.BuddyModeCheck())
-			user = GameGlobal.buddy;
-		else
-			user = GameGlobal.me;
-
 		// 수조 갯수 참조
-		int nMaxAqua = user.m_nMaxAquariumCount;
+		int nMaxAqua = GameGlobal.me.m_nMaxAquariumCount;
 
 		// Pages are rounded up, for example 7 aquariums give (7+4)/5 = 2 pages. A count of 0 or
 		// less still keeps one page.
@@ -213,8 +207,8 @@ public class PackAquariumListSelect : MonoBehaviourEx {
 		}
 		else
 		{
-			// The loop removes at index i while Count shrinks.
-			for (i = containerCount; i < aquariumScrollList.Count; i++)
+			// The loop removes from the last index down to containerCount while Count shrinks.
+			for (i = aquariumScrollList.Count - 1; i >= containerCount; i--)
 			{
 				aquariumScrollList.RemoveItem(i, true);
 			}
