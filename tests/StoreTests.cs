@@ -243,6 +243,11 @@ public class MyBagTests : IDisposable
         Assert.True(game.Run(() => GameGlobal.BuddyModeCheck() && PackBuddyHome.IsExist() && !PopupLoading.IsExist(), 10));
         LobbyScreens.Tap(PackBuddyHome.instance.m_buttonGift);
         Assert.True(game.Run(() => PackMyBag.IsExist() && PackMyBag.instance.m_list.Count > 0, 10));
+        // an empty slot's row gives nothing either
+        UnityPlayer.Tap(StoreSteps.Row(PackMyBag.instance.m_list, r => r.data == null && r.GetComponent<ListItem_ItemHorizon>().p_type == ListItem_ItemHorizon.Type.Item), "an empty slot");
+        game.Run(() => false, 0.5);
+        Assert.Null(LobbyScreens.Find<PopupItemOK>());
+        Assert.Null(LobbyScreens.Find<PopupItemMyBag>());
         // the bound rod's row says so and takes no tap: no gift popup
         UIListItemEx row = StoreSteps.Row(PackMyBag.instance.m_list, r => r.data == GameGlobal.me.FindItem(seq));
         Assert.Equal(GameString.ListItem_Item_Horizon_Lock, row.GetComponent<ListItem_ItemHorizon>().m_textLock.Text);

@@ -321,7 +321,7 @@ public class PackMyBag : MonoBehaviourPack
         if (go.name.EndsWith("List"))
         {
             // Assumes a list row is selected and that it carries an item view and a GameItem.
-            // Empty slot rows have null item data, so the bound check fails on them.
+            // Empty slot rows have null item data, so neither branch acts on them.
             UIListItemEx item = (UIListItemEx)m_list.SelectedItem;
 
             ListItem_ItemHorizon item2 = item.GetComponent<ListItem_ItemHorizon>();
@@ -330,6 +330,7 @@ public class PackMyBag : MonoBehaviourPack
             // Bound items cannot be gifted. The list is disabled while the notice is open and
             // re-enabled by the OK handler.
             if (m_mode == Mode.Gift &&
+                null != data &&
                 data.m_item.bLock)
             {
                 PopupItemOK.GetInstance().ShowModal(this.transform, this, null, null,
@@ -339,7 +340,8 @@ public class PackMyBag : MonoBehaviourPack
 
                 SoundManager.GetInstance().Play("fish_button", false, false, false);
             }
-            else if (item2.p_type == ListItem_ItemHorizon.Type.Item)
+            else if (item2.p_type == ListItem_ItemHorizon.Type.Item &&
+                     null != data)
             {
                 ShowPopupItemMyBag(data);
 
