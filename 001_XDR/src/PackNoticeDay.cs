@@ -123,14 +123,15 @@ public class PackNoticeDay : MonoBehaviourPack
 		yield return www;
 		
 		if(null != www.error){ yield break; }
-		if(null == www.texture){ yield break; }
+		Texture2D tex = www.texture;
+		if(null == tex){ yield break; }
 		// An 8x8 texture is treated as a failed download and is neither shown nor cached.
-		if(www.texture.width == 8 && www.texture.height == 8){ yield break; }
+		if(tex.width == 8 && tex.height == 8){ CUtility.Texture2D_Unload( tex ); yield break; }
 		
 		// The panel may be destroyed while the request runs; the texture is still written to disk
 		// so the next Start finds it cached.
 		if(null != this){
-			AddBanner(www.texture, file);
+			AddBanner(tex, file);
 		}
 	
 		if(!Directory.Exists(GamePath.Banner)){
@@ -139,7 +140,11 @@ public class PackNoticeDay : MonoBehaviourPack
 		
 		// The cache file keeps the server file name, so Start can look it up by the same
 		// BannerData key.
-		CUtility.PNGWrite(GamePath.Banner + "/" + file, www.texture);
+		CUtility.PNGWrite(GamePath.Banner + "/" + file, tex);
+		
+		if(null == this || m_banners[BannerData.GetIndex( file )] != tex){
+			CUtility.Texture2D_Unload( tex );
+		}
 		
 		www = null;
 	}   

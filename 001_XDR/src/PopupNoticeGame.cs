@@ -216,8 +216,9 @@ public class PopupNoticeGame : Popup {
 			} else {
 				// The sequence check drops a late download that belongs to a page the player has
 				// already left.
-				if(null != www.texture && seq == m_notice._sequence) {
-					CUtility.SetTexture(m_imageBanner, www.texture);
+				Texture2D tex = www.texture;
+				if(null != tex && seq == m_notice._sequence) {
+					CUtility.SetTexture(m_imageBanner, tex);
 				} else {}
 			}
 		} else {}
