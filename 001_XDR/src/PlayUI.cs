@@ -236,17 +236,12 @@ public class PlayUI : MonoBehaviourEx
 			}
 
 			m_hitEffectZzan.gameObject.SetActiveRecursively(true);
-
-			// This reads m_hitBoss's clip length whichever hit effect was shown, overwriting the
-			// value picked above.
-			Animation aniZzan = m_hitBoss.GetComponent<Animation>();
-			hitEffectLifetime = aniZzan.clip.length;
 		}
 		else {
 			m_hit.gameObject.SetActiveRecursively(true);
 			m_hitEffectZzan.gameObject.SetActiveRecursively(true);
 
-			Animation aniZzan = m_hitBoss.GetComponent<Animation>();
+			Animation aniZzan = m_hit.GetComponent<Animation>();
 			hitEffectLifetime = aniZzan.clip.length;
 		}
 		
