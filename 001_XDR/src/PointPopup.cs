@@ -242,8 +242,8 @@ public class PointData : MonoBehaviour
         }
 
         // name
-        m_strScriptName = gameObject.name;
-        // The handler is shared by every card. FishLoadComplete filters on the game object's name,
+        m_strScriptName = gameObject.name + "_" + GetInstanceID();
+        // The handler is shared by every card. FishLoadComplete filters on m_strScriptName,
         // so each card needs a name of its own.
         ResourceManager.GetInstance().m_loadHabEventHandler += new LoadHabDelegate(this.FishLoadComplete);
 
@@ -483,7 +483,7 @@ public class PointData : MonoBehaviour
     IEnumerator LoadDefaultFish()
     {
         yield return null;
-        ResourceManager.GetInstance().LoadHab(eResourceType.Fish, "Foxface", gameObject.name);
+        ResourceManager.GetInstance().LoadHab(eResourceType.Fish, "Foxface", m_strScriptName);
     }
 
     // 포인트 팝업이 사라질 때 호출됨. PointPopup.cs
@@ -501,6 +501,7 @@ public class PointData : MonoBehaviour
 
 	public void ReleaseHandler ()
 	{
+		ResourceManager.GetInstance().m_loadHabEventHandler -= new LoadHabDelegate(this.FishLoadComplete);
        	if(m_fish != null)
         {
         	FishAI fishAi = (FishAI)m_fish.GetComponent("FishAI");

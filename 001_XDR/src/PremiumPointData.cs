@@ -61,7 +61,7 @@ public class PremiumPointData : MonoBehaviour
 	
 		m_levelText.Text = "LV "+pointMast.nOpenLevel;
 		
-		m_strScriptName = name;
+		m_strScriptName = name + "_" + GetInstanceID();
 		
 		ResourceManager.GetInstance().m_loadHabEventHandler += FishLoadComplete;
 		
@@ -288,6 +288,7 @@ public class PremiumPointData : MonoBehaviour
 	
 	public void ReleaseHandler()
 	{
+		ResourceManager.GetInstance().m_loadHabEventHandler -= FishLoadComplete;
 		if(m_fish != null)           	
 		{
 			FishAI fishAI = (FishAI)m_fish.GetComponent("FishAI");
