@@ -61,6 +61,9 @@ public class PopupAcquireItemDialog : Popup
 
 		// The curtain sits one unit behind the dialog; the parent must carry a CAlign to provide
 		// the camera.
+		if (null != m_curtain) {
+			Object.Destroy(m_curtain.gameObject);
+		}
 		m_curtain	= Curtain.Create(parent.GetComponent<CAlign>().GetCamera(), transform.position.z + 1.0f);
 		m_curtain.transform.parent = this.transform;
 
@@ -85,6 +88,13 @@ public class PopupAcquireItemDialog : Popup
         {
             return;
         }
+
+		m_imgGrade.Hide(false);
+		m_imgGold.Hide(false);
+		m_imgCash.Hide(false);
+		m_textLevel.Hide(false);
+		m_textItemCount.Hide(false);
+		m_textEnhanceLevel.Hide(false);
 				
 		// A non-zero enhanceLevel means an enhancement result; the grade, level and count labels
 		// are hidden.
@@ -111,6 +121,8 @@ public class PopupAcquireItemDialog : Popup
 
 			if (ItemData.HasCount(iMast)) {
 				m_textItemCount.Text	= count.ToString();
+			} else {
+				m_textItemCount.Hide(true);
 			}
 		}
 		
