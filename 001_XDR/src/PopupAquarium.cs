@@ -210,7 +210,7 @@ public class AquariumFishSetListItem : UIListItemEx
         foreach (_FISHING_Aquarium_ProduceInfo spf in AquariumSetData.GetProduceInfo())
         {
             // The produce record is matched by both aquarium sequence and set id.
-            if (spf.llAquariumSeq == aquariumInfo.llItemSeq && spf.nMastId == mastInfo.nId)
+            if (aquariumInfo != null && spf.llAquariumSeq == aquariumInfo.llItemSeq && spf.nMastId == mastInfo.nId)
             {
                 return spf;
             }
