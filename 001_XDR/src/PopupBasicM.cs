@@ -117,11 +117,14 @@ public class PopupBasicM : Popup
         // Layout.
         if (layout == Layout.OK)
         {
+            m_buttonOK.gameObject.SetActiveRecursively(true);
             m_buttonLeft.gameObject.SetActiveRecursively(false);
             m_buttonRight.gameObject.SetActiveRecursively(false);
         }
         else if (layout == Layout.Two)
         {
+            m_buttonLeft.gameObject.SetActiveRecursively(true);
+            m_buttonRight.gameObject.SetActiveRecursively(true);
             m_buttonOK.gameObject.SetActiveRecursively(false);
         }
         else {}
