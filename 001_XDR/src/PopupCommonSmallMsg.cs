@@ -85,7 +85,7 @@ public class PopupCommonSmallMsg : MonoBehaviour
 		// ends.
 		m_curtain.SetAlpha(0.01f);
 		m_align.SetCamera(cam);
-		base.transform.localPosition = new Vector3(parent.localPosition.x, parent.localPosition.y, parent.localPosition.x - 300f);
+		base.transform.localPosition = new Vector3(parent.localPosition.x, parent.localPosition.y, parent.localPosition.z - 300f);
 		m_cashImg.SetActiveRecursively(false);
 		m_strMsg.Text = strMsg;
 		m_strMsg1.Text = string.Empty;
@@ -99,7 +99,7 @@ public class PopupCommonSmallMsg : MonoBehaviour
 		m_align.SetCamera(cam);
 		m_curtain = Curtain.Create(cam, base.transform);
 		m_curtain.SetAlpha(0.01f);
-		base.transform.localPosition = new Vector3(parent.localPosition.x, parent.localPosition.y, parent.localPosition.x - 300f);
+		base.transform.localPosition = new Vector3(parent.localPosition.x, parent.localPosition.y, parent.localPosition.z - 300f);
 		m_nSpecialTicketType = nSpecialTicketType;
 		m_nFisheryId = nFisheryId;
 		Color mTextColor = new Color(35f / 255f, 86f / 255f, 90f / 255f);
@@ -117,7 +117,7 @@ public class PopupCommonSmallMsg : MonoBehaviour
 		m_curtain = Curtain.Create(cam, base.transform);
 		m_curtain.SetAlpha(0.01f);
 		m_align.SetCamera(cam);
-		base.transform.localPosition = new Vector3(parent.localPosition.x, parent.localPosition.y, parent.localPosition.x - 300f);
+		base.transform.localPosition = new Vector3(parent.localPosition.x, parent.localPosition.y, parent.localPosition.z - 300f);
 		m_btnOK.SetActiveRecursively(false);
 		m_cashImg.SetActiveRecursively(false);
 		m_SeperateLine.localPosition = new Vector3(m_SeperateLine.localPosition.x, 57f, m_SeperateLine.localPosition.z);
