@@ -465,6 +465,7 @@ public class GachaTests : IDisposable
         Assert.True(game.Run(() => !scene.gachaPlay.isPlaying, 10));
         Assert.Equal(gold - 500, GameGlobal.me.MoneyGetGame());
         Assert.True(PopupLanding.IsExist());
+        Assert.True(PopupLanding.GetInstance().m_imageLayout.IsHidden());   // the prize's popup shows no layout frame
         Assert.True(game.Run(() => GameGlobal.me.m_itemListFish.Concat(GameGlobal.me.m_itemListFishConsume).Concat(GameGlobal.me.m_itemListParts).Sum(i => i.m_item.nRemainCount)
             == StoreSteps.Me(game).items.Where(i => i.nEqipSlot == 0).Sum(i => i.nRemainCount), 5));
         Assert.True(StoreSteps.Me(game).items.Sum(i => i.nRemainCount) > items);

@@ -122,7 +122,7 @@ public class PopupLanding : Popup
 		m_objectItem.SetActiveRecursively( false );
 		m_objectEvent.SetActiveRecursively( false );
 		m_objectBling.SetActiveRecursively( false );
-        m_imageLayout.Hide(false);
+        m_imageLayout.Hide(true);
 
 		// The particle camera is enabled only for level-ups.
 		m_CameraParticle.gameObject.SetActiveRecursively(false);
