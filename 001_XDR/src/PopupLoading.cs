@@ -72,6 +72,8 @@ public class PopupLoading : MonoBehaviour
 		// Sits 10 units in front of the new global view camera, so that camera renders it.
 		p = Create_Common(camera, camera.transform.position.z + 10.0f);
 		p.m_changeScene = true;
+		p.m_miniLoadingObj.SetActiveRecursively(false);
+		p.m_sceneLoadingObj.SetActiveRecursively(true);
 		p.m_objectGlobalView = objectGlobalView;
 
 		// 글로벌 뷰 보정
