@@ -46,7 +46,12 @@ public class PopupNewIslandOpen : Popup
 	
 	void OnBtnOK()
 	{
-		DelInstance();
+		if ( this == m_instance ) {
+			DelInstance();
+		}
+		else {
+			this.Destroy();
+		}
 	}
 
 	public void	ShowModal(Camera cam, Transform parent, UIInputEx recv)
