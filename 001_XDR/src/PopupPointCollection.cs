@@ -244,6 +244,7 @@ public class PopupPointCollection : MonoBehaviourEx
 		
 		ResourceManager.GetInstance().m_loadHabEventHandler += FishLoadComplete;
 		
+		if(m_listCtrlFish.Count == 0) { return; }
 		UIListItem fitem = (UIListItem)m_listCtrlFish.GetItem(0);
 		fitem.transform.FindChild("SelectImg").GetComponent<PackedSprite>().Hide(false);
 		PointFishData fData = (PointFishData)fitem.data;
