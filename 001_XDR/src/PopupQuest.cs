@@ -214,8 +214,8 @@ public class PopupQuest : MonoBehaviourEx
     {
         SoundManager.GetInstance().Play("fish_tab", false, false, false);
 
-        // Tab 1 and tab 3 are ignored while the main list is still sliding items in, which avoids
-        // two coroutines filling m_listCtrlMain at once. Tab 2 has no such check.
+        // All three tabs are ignored while the main list is still sliding items in, which avoids
+        // two coroutines filling m_listCtrlMain at once.
         if (m_bMainFisheryItemAni)
         {
             return;
@@ -235,6 +235,11 @@ public class PopupQuest : MonoBehaviourEx
     void OnBtnTab2()
     {
         SoundManager.GetInstance().Play("fish_tab", false, false, false);
+
+        if (m_bMainFisheryItemAni)
+        {
+            return;
+        }
 
         m_btnTab1.SetControlState(UIButton.CONTROL_STATE.NORMAL);
         m_btnTab2.SetControlState(UIButton.CONTROL_STATE.DISABLED);
@@ -653,6 +658,7 @@ public class PopupQuest : MonoBehaviourEx
             // When offline the subview stays empty, and clearing this lets the main list animate
             // again.
             m_subviewListData = null;
+            UIManager.instance.blockInput = false;
             return;
         }
 
