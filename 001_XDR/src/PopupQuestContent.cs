@@ -83,7 +83,11 @@ public class PopupQuestContent : MonoBehaviourEx
 		bool bMove = false;
 		// Group 2 shows the start NPC. Groups above 99 pick the start or goal NPC. Every other
 		// group hides the NPC and moves the content to x = 0.
-		if( 2 == m_mastInfo.nQuestGroup )
+		if( null == m_mastInfo )
+		{
+			bMove = false;
+		}
+		else if( 2 == m_mastInfo.nQuestGroup )
 		{
 			if( 0 < m_mastInfo.vecMasterIdx[0] )
 			{
@@ -509,7 +513,7 @@ public class PopupQuestContent : MonoBehaviourEx
 			m_transformKeyQuestComplete.SendMessage("KeyQuestComplete");
 		}
 
-		if( 99 < m_mastInfo.nQuestGroup )
+		if( null != m_mastInfo && 99 < m_mastInfo.nQuestGroup )
 		{
 			if( QuestListItemData.QUEST_STATE.CLEAR == m_state )
 			{
