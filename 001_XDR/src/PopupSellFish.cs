@@ -159,6 +159,9 @@ public class PopupSellFish : Popup
 
 		// No fish is attached here, so the scene must not treat this as a single-fish sale.
 		m_toSell = null;
+
+		// Starts tiny so the Start animation can grow it to full size.
+		transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
 	}
 
 	public void ShowModal(Camera cam, MonoBehaviourEx mono, UIGroup ui, _FishTankFishInfo fish, bool bPopup)
