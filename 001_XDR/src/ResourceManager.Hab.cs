@@ -171,8 +171,8 @@ public class ResourceManager : MonoBehaviour
         strInfo.id = 0;
         strInfo.resourceType = type;
 
-        // Counts each request for a name; the count is only decremented in LoadCompleteHab, which
-        // this synchronous path never calls, so entries accumulate here.
+        // Counts each request for a name; this synchronous path takes its count back below, since
+        // it never calls LoadCompleteHab.
         if (dicHabNameType.ContainsKey(name) == false)
         {
             strInfo.refCount = 1;
@@ -187,6 +187,17 @@ public class ResourceManager : MonoBehaviour
 
         string path = string.Empty;
         path = Define.GetHabPath2(type, name);
+
+        strItemInfo doneItem = dicHabNameType[name];
+        doneItem.refCount--;
+        if (doneItem.refCount <= 0)
+        {
+            dicHabNameType.Remove(name);
+        }
+        else
+        {
+            dicHabNameType[name] = doneItem;
+        }
 
         if (useZip == true)
         {
