@@ -934,7 +934,7 @@ public class SceneUtility
                 if (PackAvatar.IsExist()) {
                     PackAvatar.instance.TakeOff(slot, before.m_item.llItemId);
                 }
-                if (GameManager.GetInstance() != null) {
+                if (GameManager.GetInstance() != null && GameManager.GetInstance().GetPlayer() != null) {
                     GameManager.GetInstance().GetPlayer().TakeOffItem(slot, before.m_item.llItemId);
                 }
             }
