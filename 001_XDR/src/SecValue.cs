@@ -19,6 +19,7 @@ public class SecValue {
 		_chain = _chains.Add(new DESCryptoServiceProvider());
 	}
 	public static Chain _chains = new Chain(null);
+	private static readonly object _ringLock = new object();
 	/// <summary>
 	/// Unlinks the node when the value is collected, so a later EncryptAll sees only live values.
 	/// </summary>
@@ -54,6 +55,7 @@ public class SecValue {
 		// head's data.
 		_chains._data = chainNext.Encrypt(providerNext.Key);
 		_validator = new Thread(Validator.Loop);
+		_validator.IsBackground = true;
 		// Hands the key to the checker as a number. Eight DES key bytes fit exactly into one
 		// Int64.
 		_validator.Start(BitConverter.ToInt64(providerNext.Key, 0));
@@ -69,25 +71,31 @@ public class SecValue {
 			_next = this;
 		}
 		public bool Contains(Chain chain) {
-			if(chain == this) return true;
-			for(Chain i=_next; i!=this; i=i._next) {
-				if(chain == i) return true;
+			lock(_ringLock) {
+				if(chain == this) return true;
+				for(Chain i=_next; i!=this; i=i._next) {
+					if(chain == i) return true;
+				}
+				return false;
 			}
-			return false;
 		}
 		public Chain Add(DESCryptoServiceProvider provider) {
 			// Inserts the new node just before this one, which is the tail when called on the
 			// head.
-			Chain chainNext = _previous;
-			_previous = new Chain(provider);
-			_previous._previous = chainNext;
-			_previous._next = this;
-			chainNext._next = _previous;
-			return _previous;
+			lock(_ringLock) {
+				Chain chainNext = _previous;
+				_previous = new Chain(provider);
+				_previous._previous = chainNext;
+				_previous._next = this;
+				chainNext._next = _previous;
+				return _previous;
+			}
 		}
 		public void Remove() {
-			_previous._next = _next;
-			_next._previous = _previous;
+			lock(_ringLock) {
+				_previous._next = _next;
+				_next._previous = _previous;
+			}
 		}
 		public byte[] data {
 			get {
