@@ -43,6 +43,10 @@ public class SlideLayout : CAlign
 	/// Instances with a zero offset report finishing straight away.
 	/// </summary>
 	public static void StepInAll( Action complete ) {
+		if( _instances.Count == 0 ) {
+			if( complete != null ) complete();
+			return;
+		}
 		int count = 0;
 		EZAnimation.CompletionDelegate del = null;
 		if ( complete != null ) {
