@@ -129,6 +129,10 @@ public class SoundManager : MonoBehaviour
         }
         else
         {
+            if (isBGM == false)
+            {
+                dicNameLoopOverlap[name] = false;
+            }
             PlayAssetBundle(name, isLoop);
         }
 
@@ -177,7 +181,11 @@ public class SoundManager : MonoBehaviour
 
         // Entries here mark a bundle load as an effect in LoadComplete; without one the loaded
         // clip is played as BGM.
-        if (dicNameLoopOverlap.ContainsKey(name) == false)
+        if (isBGM == true)
+        {
+            dicNameLoopOverlap.Remove(name);
+        }
+        else if (dicNameLoopOverlap.ContainsKey(name) == false)
         {
             dicNameLoopOverlap.Add(name, isMultiplePlay);
         }
