@@ -28,7 +28,7 @@ public class Sugar {
 			int column = url.IndexOf(':');
 			int slash = url.IndexOf('/');
 			// A colon at index 0 is not treated as a port separator.
-			if(column > 0) {
+			if(column > 0 && (slash < 0 || column < slash)) {
 				controller.addresses[address] = url.Substring(0, column);
 				if(slash > 0) {
 					int port;
@@ -216,7 +216,7 @@ public class Sugar {
 							state = State.LoginPhoto;
 						}
 						else {
-							state = State.Initial;
+							state = State.LoginSocial;
 						}
 					}
 					break;
