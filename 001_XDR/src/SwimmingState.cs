@@ -103,7 +103,11 @@ public class SwimmingState : FishAIState
 		
 		if ( currentState == eSwimBehavior.eMove )
 		{
-			if ( fishObject.GetMoveType() == eMoveType.eHorizontal )
+			if ( fishObject.fishType == eFishType.eFightingFish )
+			{
+				makeTargetPosition( eMoveType.eRandom );
+			}
+			else if ( fishObject.GetMoveType() == eMoveType.eHorizontal )
 			{
 				// In open water a horizontal mover goes 5 units sideways, away from its side of
 				// the player, instead of the 10 used when the swim starts.
