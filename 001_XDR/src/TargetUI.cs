@@ -491,7 +491,7 @@ public class TargetUI : MonoBehaviourEx
         int defaultMaxIndex = FightingSystemConst.m_targetMax - 2;
         if (m_currMoveSide == MoveSide.eLeft)
         {
-            if (m_prevTargetIndex <= (FightingSystemConst.m_targetMax - 3))
+            if (m_prevTargetIndex <= (FightingSystemConst.m_targetMax - 4))
             {
                 minIndex = m_prevTargetIndex + 2;
                 maxIndex = defaultMaxIndex;
