@@ -468,9 +468,9 @@ public class TouchGesture2 : MonoBehaviour
 
         Hashtable args = new Hashtable();
 
-        args["y"] = amount;
+        args["y"] = amount / 360f;
 
-        // iTween.RotateBy treats the amount as full turns.
+        // iTween.RotateBy treats the amount as full turns, so the degrees are converted.
         iTween.RotateBy(targetObject.gameObject, args);
     }
 
