@@ -185,7 +185,7 @@ public class TouchGestureForFish : MonoBehaviour{
 
             // A value of zero marks the first frame of a pinch. That frame only records the
             // distance and plays the feedback, so the next frame has a base to compare against.
-            // The one-finger branch resets it to zero.
+            // Any other touch count resets it to zero.
             if (prevTouchDifference == 0) {
                 if (isPlayAniTwoFinger && targetObject != null)  {
                     
@@ -291,6 +291,8 @@ public class TouchGestureForFish : MonoBehaviour{
                     CameraMoveY(amt);
                 }
             }
+		} else {
+			prevTouchDifference = 0;
 		}
 	}
 
