@@ -128,6 +128,10 @@ public class TouchGestureForFish_backup : MonoBehaviour
             }
             prevTouchDifference = 0;
         }
+        else
+        {
+            prevTouchDifference = 0;
+        }
     }
 
     public void SetTarget()
