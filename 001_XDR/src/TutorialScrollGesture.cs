@@ -11,10 +11,10 @@ public class TutorialScrollGesture : MonoBehaviour {
 
 	void Update()
 	{
-		if( null != m_bigScrollList )  {
+		if( null != (object)m_bigScrollList )  {
 			// If the list is disabled or inactive, the hint has nothing to point at, so it removes
 			// itself.
-			if( !m_bigScrollList.enabled || null == m_bigScrollList.gameObject || !m_bigScrollList.gameObject.active ) {
+			if( null == m_bigScrollList || !m_bigScrollList.enabled || null == m_bigScrollList.gameObject || !m_bigScrollList.gameObject.active ) {
 				DelInstance();
 			}
 			else
