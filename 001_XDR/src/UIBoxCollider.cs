@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Reflection;
 
 /// <summary>
 /// Polls each frame whether this object is under the pointer on m_camera, tracks press, release and
@@ -172,8 +173,8 @@ public class UIBoxCollider : MonoBehaviour {
 			return;
 		}
 		
-		// The hit object is matched by name, so any object with this name counts.
-		if( g.name == this.name )
+		// The hit object must be this object itself.
+		if( g == this.gameObject )
 		{
 			if( Application.platform == RuntimePlatform.Android 
 			    || Application.platform == RuntimePlatform.IPhonePlayer )
@@ -295,7 +296,7 @@ public class UIBoxCollider : MonoBehaviour {
 
 	/// <summary>
 	/// With m_invokeOnRelease set, handlers run only in the Release state. The named method is
-	/// called through MonoBehaviour.Invoke.
+	/// called at once through reflection, so it reads the current slide state.
 	/// </summary>
 	private void CallEventHandler()
 	{
@@ -310,7 +311,15 @@ public class UIBoxCollider : MonoBehaviour {
 		{
 			if ( null != scriptWithMethodToInvoke )
 			{
-				scriptWithMethodToInvoke.Invoke( methodToInvoke,0 );
+				MethodInfo method = null;
+				if( null != methodToInvoke ){
+					method = scriptWithMethodToInvoke.GetType().GetMethod( methodToInvoke,
+						BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
+						null, System.Type.EmptyTypes, null );
+				}
+				if( null != method ){
+					method.Invoke( scriptWithMethodToInvoke, null );
+				}
 			}
 
 			if( scriptToInvokeEx != null )
