@@ -40,15 +40,25 @@ public class UIButtonExt2 : UIButtonExt {
         // no second coroutine.
         m_isTouched = true;
 
-        yield return new WaitForSeconds (0.15f);
+        try {
+            yield return new WaitForSeconds (0.15f);
 
-        // Checks once per frame until the base scale transition is cleared.
-        while (null != base._transitScale) {
-            yield return null;
+            // Checks once per frame until the base scale transition is cleared.
+            while (null != base._transitScale) {
+                yield return null;
+            }
+
+            scriptToInvokeEx.OnInputEx (gameObject);
+        } finally {
+            m_isTouched = false;
         }
+    }
 
-        scriptToInvokeEx.OnInputEx (gameObject);
+    protected override void OnDisable ()
+    {
+        base.OnDisable ();
 
+        // Coroutines stop when the object is deactivated, so clear the pending press.
         m_isTouched = false;
     }
 }
