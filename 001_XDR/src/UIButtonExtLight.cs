@@ -412,6 +412,15 @@ public class UIButtonExtLight : AutoSpriteControlBase
 			// partway would otherwise leave the button enlarged.
 			EZAnimator.instance.Stop(gameObject, false );
 
+			if(_transitScale != null)
+			{
+				_transitScale = null;
+				RestoreAnchor();
+				if(renderer != null)
+					renderer.sharedMaterial = _sharedMaterial;
+				SetColor(_originalColor);
+			}
+
 			transform.localScale = Vector3.one;
 		}
 		
@@ -495,7 +504,11 @@ public class UIButtonExtLight : AutoSpriteControlBase
 
 		// start transition
 		if( alwaysFinishActiveTransition && (prevTransition == transitions[2].list[0] || prevTransition == transitions[2].list[1]) )
+		{
+			if(_highlightOnActive && m_bControlEnable == true)
+				Highlight( (int)s, oldState );
 			QueueTransition( (int)s, (int)CONTROL_STATE.ACTIVE );
+		}
 		else
 		{
 			if( prevTransition != null )
@@ -526,6 +539,7 @@ public class UIButtonExtLight : AutoSpriteControlBase
 
 			// scale the button
 			renderer.sharedMaterial = _highlightMaterial;
+			bool wasScaling = _transitScale != null;
 			if(_transitScale != null)
 				_transitScale.Stop();
 			
@@ -546,7 +560,8 @@ public class UIButtonExtLight : AutoSpriteControlBase
 			});
 
 			// highlight the color
-			_originalColor = color;
+			if(!wasScaling)
+				_originalColor = color;
 			SetColor(_highlightColor);
 		}
 		else if(prevState == 2)
