@@ -64,14 +64,14 @@ public class UIButtonScaleEx : UIButton
 	}
 	public override void OnInput( ref POINTER_INFO ptr )
 	{	
-		if(deleted || !m_controlIsEnabled || IsHidden() )
+		if((deleted || !m_controlIsEnabled || IsHidden()) && !m_pressed )
 			base.OnInput( ref ptr );
 		else
 		{
 			// The current size and position of each part are stored and then scaled. Child
 			// positions are scaled toward the local origin, so for example with a scale of 0.9 a
 			// text at x = 10 moves to x = 9.
-			if( ptr.evt == POINTER_INFO.INPUT_EVENT.PRESS )
+			if( ptr.evt == POINTER_INFO.INPUT_EVENT.PRESS && !m_pressed )
 			{
 				m_width_self = width;
 				m_height_self = height;
@@ -154,7 +154,8 @@ public class UIButtonScaleEx : UIButton
 			base.OnInput( ref ptr );
 			// The input handler is notified on the configured event, or on every event while
 			// repeating in ACTIVE, after the base control has handled the input.
-			if((repeat && m_ctrlState == CONTROL_STATE.ACTIVE) || ptr.evt == whenToInvoke)
+			if(!deleted && m_controlIsEnabled && !IsHidden() &&
+			   ((repeat && m_ctrlState == CONTROL_STATE.ACTIVE) || ptr.evt == whenToInvoke))
 			{
 				if(scriptToInvokeEx != null)
 					scriptToInvokeEx.OnInputEx(this.gameObject);
