@@ -162,7 +162,7 @@ public bool Clipped{
 		if(value && !clipped){
 			clipped = true;
 			ClippingRect = clippingRect;
-		} else if(clipped){
+		} else if(!value && clipped){
 			Unclip();
 		}
 		clipped = value;
