@@ -143,6 +143,8 @@ public class XMLSerializeTest
 	// Read XML fil
 	private void LoadXML()
 	{
+		_FileLocation = Application.dataPath;
+		_FileName = "SaveData.xml";
 		StreamReader r = File.OpenText(_FileLocation + "\\" + _FileName);
 		string _info = r.ReadToEnd();
 		r.Close();
