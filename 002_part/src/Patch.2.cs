@@ -689,10 +689,14 @@ public class PatchBehaviour : MonoBehaviour
 	[Conditional("PATCH_LOG")]
 	public static void LOG(string format, params object[] args)
 	{
+		#if UNITY_ANDROID && !UNITY_EDITOR
 		AndroidJNI.PushLocalFrame(0);
 		AndroidJavaClass log = new AndroidJavaClass("android.util.Log");
 		log.CallStatic<int>("i", "Patch", string.Format(format, args));
 		AndroidJNI.PopLocalFrame(IntPtr.Zero);
+		#else
+		Debug.Log(string.Format(format, args));
+		#endif
 	}
 
 	[Conditional("PATCH_LOG")]
