@@ -916,18 +916,20 @@ public class PatchBlock:PatchBehaviour
                                     // edge and the larger top and lower bottom.
                                     for (; layoutIndex > popDepth; layoutIndex--)
                                     {
-                                        int below = layoutIndex - 1;
+                                        int inner = layoutIndex - 1;
+                                        int below = inner - 1;
+                                        if (below < 0) continue;
                                         switch (layouts[below]._arrange)
                                         {
                                             case Layout.Arrange.Horizontal:
-                                                layouts[below]._right = layouts[layoutIndex]._right;
-                                                if (layouts[below]._top < layouts[layoutIndex]._top) layouts[below]._top = layouts[layoutIndex]._top;
-                                                if (layouts[below]._bottom > layouts[layoutIndex]._bottom) layouts[below]._bottom = layouts[layoutIndex]._bottom;
+                                                layouts[below]._right = layouts[inner]._right;
+                                                if (layouts[below]._top < layouts[inner]._top) layouts[below]._top = layouts[inner]._top;
+                                                if (layouts[below]._bottom > layouts[inner]._bottom) layouts[below]._bottom = layouts[inner]._bottom;
                                                 break;
                                             case Layout.Arrange.Vertical:
-                                                layouts[below]._bottom = layouts[layoutIndex]._bottom;
-                                                if (layouts[below]._left > layouts[layoutIndex]._left) layouts[below]._left = layouts[layoutIndex]._left;
-                                                if (layouts[below]._right < layouts[layoutIndex]._right) layouts[below]._right = layouts[layoutIndex]._right;
+                                                layouts[below]._bottom = layouts[inner]._bottom;
+                                                if (layouts[below]._left > layouts[inner]._left) layouts[below]._left = layouts[inner]._left;
+                                                if (layouts[below]._right < layouts[inner]._right) layouts[below]._right = layouts[inner]._right;
                                                 break;
                                         }
                                     }
@@ -2689,9 +2691,9 @@ public class PatchBlock:PatchBehaviour
                 // A negative bank index looks up _text as a key.
                 return _string >= 0
                     ? (_text.Length > 0 ? _text : PatchBehaviour._worker._strings[_string])
-                    : PatchBehaviour._worker.StringForKey(_text);
+                    : (_text.Length > 0 ? PatchBehaviour._worker.StringForKey(_text) : _text);
             }
-            set { _string = 0;_text = value; }
+            set { _string = value.Length > 0 ? 0 : -1;_text = value; }
         }
 
 
