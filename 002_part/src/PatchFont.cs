@@ -434,9 +434,9 @@ public class PatchFont {
 		// Uncoloured fonts get a red-only texture, because only the glyph coverage is stored.
 		PatchBehaviour._worker.AddAtlas(_charAtlas, _bitmapWidth, _bitmapHeight, colored ? 0 : PatchWorker.TextureFlags.MarkROnly);
 
-		System.Array.Resize(ref _charSorts, texture + 1);
+		System.Array.Resize(ref _charSorts, Mathf.Max(_charSorts.Length, texture + 1));
 		_charSorts[texture] = SortChar(CharMap.MakePool(), charMap);
-		System.Array.Resize(ref _charTypes, texture + 1);
+		System.Array.Resize(ref _charTypes, Mathf.Max(_charTypes.Length, texture + 1));
 		_charTypes[texture] = charMap;
 		charMap._typing = null;
 		charMap._texture = texture;
@@ -617,9 +617,8 @@ public class PatchFont {
 	}
 
 	/// <summary>
-	/// Drops every map whose count is zero. It runs from the last texture down, so removing an
-	/// emptied texture does not shift the slots that are still to be visited. Texture 0 is always
-	/// kept.
+	/// Drops every map whose count is zero. An emptied texture is freed and its slot left empty,
+	/// as RemoveTexture does, so the later textures keep their slots. Texture 0 is always kept.
 	/// </summary>
 	public void CollectChars() {
 		int count = _charSorts.Length;
@@ -641,12 +640,8 @@ public class PatchFont {
 			}
 
 			if (texture > 0 && charSort != null && charSort._next == charSort) {
-				for (int i = texture; i < _charSorts.Length - 1; i++) {
-					_charSorts[i] = _charSorts[i + 1];
-					_charTypes[i] = _charTypes[i + 1];
-				}
-				System.Array.Resize(ref _charSorts, texture);
-				System.Array.Resize(ref _charTypes, texture);
+				_charSorts[texture] = null;
+				_charTypes[texture] = null;
 				PatchBehaviour._worker.RemoveAtlas(_charAtlas, texture);
 			}
 		}
