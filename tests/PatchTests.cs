@@ -126,6 +126,29 @@ public class PatchTests : IDisposable
         Assert.Equal("Hello".Length * 4, white);
     }
 
+    // Tags: a colour tag tints the word up to its closing tag, a bold tag whose font the bank
+    // lacks keeps the text's font, and no tag is drawn as letters.
+    [Fact]
+    public void TaggedTextTintsTheTaggedWord()
+    {
+        var block = AddBlock(Make("tagged"));
+        block.gameObject.SetActive(true);
+        var frames = block.AddGroup()._frames;
+        block.AddFrame(PatchBehaviour.Type.Text, "body", frames);
+        var body = block.FindPiece<PatchBlock.Text>("body", frames);
+        block.InvalidatePiece(body, text: "Hello <c=red>world</c> <b>foo</b>");
+
+        for (int i = 0; i < 2; i++) PlayerLoop.Frame();
+
+        Assert.Equal("Hello \uFFFFworld\uFFFE \uFFFFfoo\uFFFE", body._formed);
+        Color32[] colors = Meshes(block)[0].colors32;
+        Assert.Equal("Helloworldfoo".Length * 4, colors.Length);
+        int red = 0;
+        foreach (Color32 c in colors)
+            if (c.Equals(new Color32(255, 0, 0, 255))) red++;
+        Assert.Equal("world".Length * 4, red);
+    }
+
     // A named Move transition over a quarter second: the engine's animation drives its ratio
     // frame by frame, each step reaches the UI's OnTransit, and the block ends moved by the value.
     [Fact]

@@ -149,17 +149,30 @@ public class PatchForms
         var fontBold = font._bold;
         var fontFace = font._faceName;
 
-        // Nothing in this loop enters PARSE_TAG, so only the RGBA( and [# colour forms are
-        // handled. The tag branches below are reached only if that state is set.
+        // A '<' enters PARSE_TAG. The RGBA( and [# colour forms are read as parameters.
         for (var chars = 0; chars < tagged.Length; chars++)
         {
             var ch = tagged[chars];
             switch (state)
             {
             case PARSE_CONTENT:
+                if (ch == '<')
+                {
+                    if (token.Length > 0)
+                    {
+                        // Inside <param> the text is the value that </param> takes from the stack.
+                        if (tagStack.Count > 0 && (String)tagStack.Peek() == ParamTag)
+                            tagStack.Push(token.ToString());
+                        else
+                            output.Append(token.ToString());
+                        token.Remove(0, token.Length);
+                    }
+                    inOperator = false;
+                    state = PARSE_TAG;
+                }
                 // Compares with the current culture; the index is advanced past the prefix minus
                 // one, because the loop increments it again.
-                if (String.Compare(tagged, chars, RGBAPrefix, 0, RGBAPrefix.Length) == 0)
+                else if (String.Compare(tagged, chars, RGBAPrefix, 0, RGBAPrefix.Length) == 0)
                 {
                     if (token.Length > 0)
                     {
@@ -189,8 +202,7 @@ public class PatchForms
                 if (ch == '>')
                 {
                     var parseTag = token.ToString();
-                    // inOperator is never set in this method, so every tag takes the opening
-                    // branch.
+                    // inOperator is set by a leading '/', which marks a closing tag.
                     if (!inOperator)
                     {
                         switch (parseTag)
@@ -366,6 +378,10 @@ public class PatchForms
                     token.Remove(0, token.Length);
                     state = PARSE_CONTENT;
                 }
+                else if (ch == '/' && token.Length == 0)
+                {
+                    inOperator = true;
+                }
                 else
                 {
                     token.Append(ch >= 'A' && ch <= 'Z' ? (char)(ch - 'A' + 'a') : ch);
@@ -403,7 +419,8 @@ public class PatchForms
                 break;
 
             case Style.Font:
-                if (fonts.IndexOf(escapes[escapeId]._value) < 0)
+                // A size or weight with no font in the bank (-1) keeps the current font.
+                if (escapes[escapeId]._value >= 0 && fonts.IndexOf(escapes[escapeId]._value) < 0)
                 {
                     fonts.Add(escapes[escapeId]._value);
                 }
@@ -431,10 +448,10 @@ public class PatchForms
         var colors = param.Split(',');
         if (colors.Length > 1)
         {
-            return ((int)(Single.Parse(colors[0].Trim()) * 255.0f)) |
-                (((int)(Single.Parse(colors[1].Trim()) * 255.0f)) << 8) |
-                (((int)(Single.Parse(colors[2].Trim()) * 255.0f)) << 16) |
-                (((int)(Single.Parse(colors[3].Trim()) * 255.0f)) << 24);
+            return ((int)(Single.Parse(colors[0].Trim(), CultureInfo.InvariantCulture) * 255.0f)) |
+                (((int)(Single.Parse(colors[1].Trim(), CultureInfo.InvariantCulture) * 255.0f)) << 8) |
+                (((int)(Single.Parse(colors[2].Trim(), CultureInfo.InvariantCulture) * 255.0f)) << 16) |
+                (((int)(Single.Parse(colors[3].Trim(), CultureInfo.InvariantCulture) * 255.0f)) << 24);
         }
 
         switch (param)
