@@ -34,7 +34,7 @@ public abstract class PatchFragment : MonoBehaviour
             _index = value;
             // Re-sorts this fragment into the first fragment list; the cache is rebuilt only when
             // the insert reports a change.
-            if (_patcher.InsertFragment(this, 0))
+            if (null != _patcher && _patcher.InsertFragment(this, 0))
                 _patcher.RebuildCache();
         }
     }
@@ -145,8 +145,11 @@ public abstract class PatchFragment : MonoBehaviour
         if (_patcher == patcher)
             return;
         if (null != patcher)
+        {
             if (patcher._fragments.Length > 0)
                 patcher._fragments[0].Remove(this);
+            patcher.RebuildCache();
+        }
         if (null != _patcher)
             EnablePatcher();
     }
@@ -175,7 +178,8 @@ public abstract class PatchFragment : MonoBehaviour
         set
         {
             _input = value;
-            _patcher.RebuildCache();
+            if (null != _patcher)
+                _patcher.RebuildCache();
         }
     }
     //--------------------------------------------------------------------------
