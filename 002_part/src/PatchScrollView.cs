@@ -215,8 +215,10 @@ public class PatchScrollView : MonoBehaviour
 	{
 		if (_scrollBars != null) {
 			// Reset depends on _blocks still holding the block that owns _scrollBars.
-			_blocks[0].DropFrames(_scrollBars._frames);
-			_blocks[0].RebuildCache();
+			if (_blocks.Length > 0) {
+				_blocks[0].DropFrames(_scrollBars._frames);
+				_blocks[0].RebuildCache();
+			}
 			_scrollBars = null;
 		}
 		_unchanged = false;
@@ -391,6 +393,7 @@ public class PatchScrollView : MonoBehaviour
 
 		// set transition certain delta vector
 		if (scrollCount <= 0) return true;
+		if (scrollDuration <= 0f) return true;
 		if (_ui._childUIs.Count <= 0) return true;
 		var transition = _ui.transition;
 		var point = new Vector3(_scroll.x, _scroll.y, 0);
@@ -454,8 +457,8 @@ public class PatchScrollView : MonoBehaviour
 		oldY = Math.Abs((_scroll.y - oldY) * childExtent.y / Time.deltaTime);
 		// Deceleration is cut off once it passes a quarter of a viewport beyond an edge. With
 		// viewport 400 and a scroll range of 600, that is 0.167.
-		float edgeX = _ui._extent.x / 4f / childExtent.x;
-		float edgeY = _ui._extent.y / 4f / childExtent.y;
+		float edgeX = childExtent.x > 0f ? _ui._extent.x / 4f / childExtent.x : 0f;
+		float edgeY = childExtent.y > 0f ? _ui._extent.y / 4f / childExtent.y : 0f;
 
 		// The fling ends when it goes past that limit, when both speeds fall below 2 px/s, or when
 		// the ratio reaches 1. If it ends out of range, it hands over to a bounce.
