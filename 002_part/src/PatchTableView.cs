@@ -69,7 +69,10 @@ public class PatchTableView : MonoBehaviour
 				continue;
 			}
 			_virtuals.RemoveAt(i);
-			Destroy(trans.gameObject);
+			if (Application.isPlaying)
+				Destroy(trans.gameObject);
+			else
+				DestroyImmediate(trans.gameObject);
 		}
 
 		_unchanged = false;
@@ -238,7 +241,10 @@ public class PatchTableView : MonoBehaviour
 				}
 				if (cell._virtual != null) {
 					_virtuals.Remove(cell._virtual);
-					Destroy(cell._virtual.gameObject);
+					if (Application.isPlaying)
+						Destroy(cell._virtual.gameObject);
+					else
+						DestroyImmediate(cell._virtual.gameObject);
 				}
 				pendingCells.RemoveAt(0);
 			} while (pendingCells.Count > 0);
