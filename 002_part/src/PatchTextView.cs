@@ -210,6 +210,7 @@ public class PatchTextView : MonoBehaviour
                                 _keyboard.active = false;
                                 _keyboard = null;
                         }
+                        _inputting = false;
                 }
         }
 
