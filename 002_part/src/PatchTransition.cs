@@ -699,14 +699,19 @@ public class PatchTransition : MonoBehaviour
 				}
 				else if (timeline._group < 0)
 				{
-					// Whole-object entries are cleared on this component's own GameObject, even
-					// when the timeline names another object.
-					PatchBehaviour behaviour = gameObject.GetComponent<PatchBehaviour>();
+					// Whole-object entries are cleared on the timeline's GameObject, or on this
+					// component's own GameObject when the timeline names none.
+					GameObject go = timeline._object as GameObject;
+					if (go == null)
+					{
+						go = gameObject;
+					}
+					PatchBehaviour behaviour = go.GetComponent<PatchBehaviour>();
 					if (behaviour != null)
 					{
 						behaviour._transited = Params._null;
 					}
-					PatchTableView tableView = gameObject.GetComponent<PatchTableView>();
+					PatchTableView tableView = go.GetComponent<PatchTableView>();
 					if (tableView != null)
 					{
 						for (int j = 0; j < tableView._blocks.Length; j++)
@@ -714,7 +719,7 @@ public class PatchTransition : MonoBehaviour
 							tableView._blocks[j]._transited = Params._null;
 						}
 					}
-					PatchTextView textView = gameObject.GetComponent<PatchTextView>();
+					PatchTextView textView = go.GetComponent<PatchTextView>();
 					if (textView != null)
 					{
 						for (int j = 0; j < textView._blocks.Length; j++)
@@ -1324,7 +1329,7 @@ public class PatchTransition : MonoBehaviour
 				_timeCount++;
 			}
 			while (lastTimeCheck >= _timeScale);
-			_lastTime = Time.time + lastTimeCheck;
+			_lastTime = Time.time - lastTimeCheck;
 		}
 
 
