@@ -438,9 +438,13 @@ public class PatchWorker
 	{
 		var alphaOnly = (flags & TextureFlags.AlphaOnly) == TextureFlags.AlphaOnly;
 		name += TextureExtension;
-		// The last argument is linear, so PointFilter textures are created with linear set to
+		// The last argument is linear, so textures are created with linear set to
 		// false.
-		var texture = new Texture2D(w, h, alphaOnly ? TextureFormat.Alpha8 : TextureFormat.ARGB32, false, (flags & TextureFlags.PointFilter) == 0);
+		var texture = new Texture2D(w, h, alphaOnly ? TextureFormat.Alpha8 : TextureFormat.ARGB32, false, false);
+		if ((flags & TextureFlags.PointFilter) == TextureFlags.PointFilter)
+		{
+			texture.filterMode = FilterMode.Point;
+		}
 
 		if ((flags & (TextureFlags.ClearPixels | TextureFlags.ClearPixelsReadable)) != 0)
 		{
@@ -824,7 +828,7 @@ public class PatchWorker
 			// This uses the same power-of-two division and mip level as LoadAtlas.
 			texture.Resize((int)newWidth, (int)newHeight, origin.format, false);
 			texture.SetPixels32(origin.GetPixels32(quality));
-			texture.Apply(false, true);
+			texture.Apply(false, !patlas._dynamic);
 
 			texture.name = origin.name + '(' + quality + ')';
 
