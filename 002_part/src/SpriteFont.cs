@@ -32,6 +32,8 @@ public class SpriteFont
 	protected int pxSize;
 	/** How much extra space to add between characters */
 	protected float charSpacing = 1.0f;
+	/** Character advances as read from the font definition */
+	private float[] origAdvances;
 	
 	/** Access the line height */
 	public int LineHeight
@@ -65,9 +67,9 @@ public class SpriteFont
 			{
 				for (int i = 0; i < chars.Length; ++i)
 				{
-					chars[i].xAdvance *= charSpacing;
+					chars[i].xAdvance = charSpacing * origAdvances[i];
 					if (chars[i].kernings != null)
- 	                   	foreach(char c in chars[i].kernings.Keys)
+ 	                   	foreach(char c in chars[i].origKernings.Keys)
  	                   		chars[i].kernings[c] = charSpacing * chars[i].origKernings[c];
  	            }
 			}
@@ -492,6 +494,7 @@ public class SpriteFont
 		}
 
 		// Reset spacing to the desired by toggling it
+		origAdvances = chars == null ? null : Array.ConvertAll(chars, ch => ch.xAdvance);
 		float csp = charSpacing;
 		// Zeroing first makes the setter see a change, so it rescales advances and rebuilds
 		// kernings for the loaded glyphs. If the spacing is 0, nothing is rescaled.
