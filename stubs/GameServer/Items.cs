@@ -202,7 +202,7 @@ public partial class Game
 	JsonElement? Machine(int type)
 	{
 		JsonElement g;
-		return Rules("gacha").TryGetProperty(type.ToString(), out g) ? g : (JsonElement?)null;
+		return Rules("gacha").TryGetProperty(type.ToString(), out g) ? g : null;
 	}
 
 	static long Num(JsonElement e, string name) { JsonElement v; return e.TryGetProperty(name, out v) ? v.GetInt64() : -1; }

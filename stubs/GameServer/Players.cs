@@ -282,7 +282,7 @@ public partial class Game
 	}
 
 	// ---- hall of fame: 1 the rare-fish score (the sum of the rarity of all catches), 2 the number of fish caught
-	static long RareScore(Member p) { return p.info.lstFishingLogInfo.Sum(f => (long)f.nRareRatio); }
+	static long RareScore(Member p) { return p.info.lstFishingLogInfo.Sum(f => f.nRareRatio); }
 
 	List<Member> Fame(int type)
 	{

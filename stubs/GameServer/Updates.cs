@@ -76,7 +76,7 @@ public partial class Game
 		case ".png": return new { type = "Texture2D", name };
 		default:
 			string text = File.ReadAllText(file);	// a JSON file is its own asset
-			return text.StartsWith("{") ? JsonDocument.Parse(text).RootElement : (object)new { type = "GameObject", name };
+			return text.StartsWith("{") ? JsonDocument.Parse(text).RootElement : new { type = "GameObject", name };
 		}
 	}
 
