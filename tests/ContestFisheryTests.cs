@@ -174,7 +174,7 @@ public class ContestFisheryTests
             CompetitionResultOrderItem second = Enumerable.Range(0, rows.Count).Select(i => ((Component)rows.GetItem(i)).GetComponent<CompetitionResultOrderItem>())
                 .Single(r => r.m_userInfo != null && r.m_userInfo.llMemberNo == LobbyScreens.Kim);
             WorldMapSteps.Tap(game, second.transform.Find("Btn User").GetComponent<UIButton>(), "CaptainKim's row");
-            Assert.True(game.Run(() => GameGlobal.BuddyModeCheck() && GameGlobal.buddy.m_user._number == (ulong)LobbyScreens.Kim && PackBuddyHome.IsExist() && !PopupLoading.IsExist(), 20));
+            Assert.True(game.Run(() => GameGlobal.BuddyModeCheck() && GameGlobal.buddy.m_user._number == LobbyScreens.Kim && PackBuddyHome.IsExist() && !PopupLoading.IsExist(), 20));
             Assert.Equal(0, me.fishery);   // the fishery was left on the server
             // the home's close goes back to the world map (the contest's: its popup would open if the contest were still on)
             LobbyScreens.Tap(PackTopMenu.instance.m_buttonClose);

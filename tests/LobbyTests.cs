@@ -285,7 +285,7 @@ public class LobbyTests : IDisposable
         LobbyScreens.Tap(scene.m_btnSend);
         MailFriendListItem kim = null;
         Assert.True(game.Run(() => (kim = Enumerable.Range(0, write.friendList.Count).Select(i => write.friendList.GetItem(i) as MailFriendListItem)
-            .FirstOrDefault(r => r != null && r.m_data.m_user._number == (ulong)LobbyScreens.Kim)) != null, 10));
+            .FirstOrDefault(r => r != null && r.m_data.m_user._number == LobbyScreens.Kim)) != null, 10));
         LobbyScreens.Tap(write.buttonSend);
         Assert.True(game.Run(() => MiniPopup.GetInstance().m_text.Text == "Select a friend to send mail to.", 2));
         LobbyScreens.Tap(kim.buttonSelect);
@@ -392,7 +392,7 @@ public class LobbyTests : IDisposable
         {
             var log = server.Find(LobbyScreens.Kim).info.lstFishingLogInfo;
             if (log.First.Value.nRareRatio < 1000) log.AddFirst(new _CatchedFishInfo { nFisheryId = 102, nFishType = 3, nRareRatio = 1000, fSize = 150f, nBaitItem = 511001, nFishSizeGrade = 3 });
-            points = log.Sum(f => (long)f.nRareRatio);
+            points = log.Sum(f => f.nRareRatio);
         }
         LobbyScreens.Tap(pack.m_buttonRanking);
         Assert.True(game.Run(() => pack.m_rank_TextLevelNick.Text.Length > 0 && !PopupLoading.IsExist(), 10));   // the winner, or "No Winner"

@@ -238,7 +238,7 @@ public class MyBagTests : IDisposable
         LobbyScreens.Tap(buddies.m_buttonBuddy);
         ListItemBuddy kim = null;
         Assert.True(game.Run(() => (kim = Enumerable.Range(0, buddies.m_buddy_List.GetDataCount()).Select(i => ((Component)buddies.m_buddy_List.IsVisibleItem(i))?.GetComponent<ListItemBuddy>())
-            .FirstOrDefault(r => r != null && r.gameObject.activeInHierarchy && r.m_user._number == (ulong)LobbyScreens.Kim)) != null, 10));
+            .FirstOrDefault(r => r != null && r.gameObject.activeInHierarchy && r.m_user._number == LobbyScreens.Kim)) != null, 10));
         LobbyScreens.Tap(kim.m_buttonVisit);
         Assert.True(game.Run(() => GameGlobal.BuddyModeCheck() && PackBuddyHome.IsExist() && !PopupLoading.IsExist(), 10));
         LobbyScreens.Tap(PackBuddyHome.instance.m_buttonGift);

@@ -428,7 +428,7 @@ public class WorldMapTests
             map = WorldMapSteps.WorldMap(game);
             Assert.Equal(LobbyScreens.Kim, CompetitionData.m_competitionMapInfo.llCompetitionChampionMemberNo);
             WorldMapSteps.Tap(game, WorldMapSteps.Button(map, "Button User"), "Champion");
-            Assert.True(game.Run(() => GameGlobal.BuddyModeCheck() && GameGlobal.buddy.m_user._number == (ulong)LobbyScreens.Kim && PackBuddyHome.IsExist() && PackSlot.IsExist(), 15));
+            Assert.True(game.Run(() => GameGlobal.BuddyModeCheck() && GameGlobal.buddy.m_user._number == LobbyScreens.Kim && PackBuddyHome.IsExist() && PackSlot.IsExist(), 15));
         }
         finally { lock (server) { kim.scores.Remove(id); left[id] = had; } }
         WorldMapSteps.Tap(game, PackTopMenu.instance.m_buttonClose, "PTM Button Close");
