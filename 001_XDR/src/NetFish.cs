@@ -1515,8 +1515,8 @@ public class NetFish : NetFishHandler
 				info.nSelectedAchieveId					= msg.userInfo.nSelectedAchieveId;
 				info.strRecentMessage					= string.Empty;
 
-				// Key used for the player's own profile extras; Add throws if the key is already
-				// present, so a second member info reply on the same user object fails here.
+				// Key used for the player's own profile extras; Table.Add replaces an entry already
+				// stored under it, so a later member info reply on the same user object overwrites it.
 				GameGlobal.me.m_user._extras.Add(210007914, info);
 				
 				AquariumManager.GetInstance().InitInfo();
@@ -4354,8 +4354,8 @@ public class NetFish : NetFishHandler
 				{
 					if (0 < mail.mailContent.listItem.Count)
 					{
-						// Reads the second attachment whenever the list is not empty; a mail with
-						// one attachment throws here.
+						// Reads the first attachment whenever the list is not empty; the attachments
+						// are keyed from 1.
 						_HSPMailAttachItemInfo itemInfo = mail.mailContent.listItem[1];
 					}
 				}
