@@ -609,7 +609,7 @@ public class PopupEnhancing : Popup
                 nextValue = nextInfo.nGold + gameItem.m_itemMaster.nMoneyRatio;
                 break;
             case ITEM_PROPERTY.STUN_CHANCE:
-                // The float base is added and then truncated to an int by the out assignment.
+                // The base (an sbyte, despite its f prefix) is added to the int enhancement value.
                 curValue = curInfo.nStunChance + gameItem.m_itemMaster.fStunChance;
                 nextValue = nextInfo.nStunChance + gameItem.m_itemMaster.fStunChance;
                 break;
