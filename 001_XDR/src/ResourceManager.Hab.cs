@@ -166,38 +166,10 @@ public class ResourceManager : MonoBehaviour
             return null;
         }
 
-        strItemInfo strInfo = new strItemInfo();
-
-        strInfo.id = 0;
-        strInfo.resourceType = type;
-
-        // Counts each request for a name; this synchronous path takes its count back below, since
-        // it never calls LoadCompleteHab.
-        if (dicHabNameType.ContainsKey(name) == false)
-        {
-            strInfo.refCount = 1;
-            dicHabNameType.Add(name, strInfo);
-        }
-        else
-        {
-            strItemInfo getItem = dicHabNameType[name];
-            getItem.refCount++;
-            dicHabNameType[name] = getItem;
-        }
-
+        // This synchronous path counts no request for the name: it never calls LoadCompleteHab,
+        // which takes back the counts that LoadHab records.
         string path = string.Empty;
         path = Define.GetHabPath2(type, name);
-
-        strItemInfo doneItem = dicHabNameType[name];
-        doneItem.refCount--;
-        if (doneItem.refCount <= 0)
-        {
-            dicHabNameType.Remove(name);
-        }
-        else
-        {
-            dicHabNameType[name] = doneItem;
-        }
 
         if (useZip == true)
         {
