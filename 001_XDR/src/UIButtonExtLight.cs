@@ -413,13 +413,7 @@ public class UIButtonExtLight : AutoSpriteControlBase
 			EZAnimator.instance.Stop(gameObject, false );
 
 			if(_transitScale != null)
-			{
-				_transitScale = null;
-				RestoreAnchor();
-				if(renderer != null)
-					renderer.sharedMaterial = _sharedMaterial;
-				SetColor(_originalColor);
-			}
+				RestoreLook();
 
 			transform.localScale = Vector3.one;
 		}
@@ -517,6 +511,17 @@ public class UIButtonExtLight : AutoSpriteControlBase
 		}
 	}
 
+	// Ends a highlight: the anchor, material and colour go back to how they were before the press.
+	void RestoreLook()
+	{
+		RestoreAnchor();
+
+		_transitScale = null;
+		if(renderer != null)
+			renderer.sharedMaterial = _sharedMaterial;
+		SetColor(_originalColor);
+	}
+
 	void RestoreAnchor()
 	{
 		if(_previousAnchor == SpriteRoot.ANCHOR_METHOD.UPPER_LEFT)
@@ -572,12 +577,7 @@ public class UIButtonExtLight : AutoSpriteControlBase
 			// The anchor, material and colour are only restored once the shrink has finished. A
 			// new press that stops this tween skips the restore and reuses the current state.
 			_transitScale = AnimateScale.Do(this.gameObject, EZAnimation.ANIM_MODE.To, new Vector3(1.0f, 1.0f, 1f), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.Spring), 0.1f, 0, null, delegate(EZAnimation anim) {
-				RestoreAnchor();
-
-				_transitScale = null;
-				if(renderer != null)
-					renderer.sharedMaterial = _sharedMaterial;
-				SetColor(_originalColor);
+				RestoreLook();
 			});
 		}
 	}
