@@ -219,6 +219,33 @@ public class PatchTests : IDisposable
         Assert.Equal(0f, cells.transform.localPosition.y);
     }
 
+    // A row of three 32 px tiles in a 100 wide clipping UI (x -50..50), moved left from -60 to
+    // -90: the first tile leaves the clip, and the second, cut 8 px at the left now, starts its
+    // UVs a quarter into the 32 px map (u 64/256 + 8/256).
+    [Fact]
+    public void ScrolledTilesReclipTheirUVs()
+    {
+        var go = Make("tiles");
+        var block = AddBlock(go);
+        var ui = go.AddComponent<PatchUI>();
+        ui._clip = true;
+        ui._extent = new Vector2(100, 100);
+        go.SetActive(true);
+        var frames = block.AddGroup()._frames;
+        block.AddFrame(PatchBehaviour.Type.Sprite, "row", frames);
+        var row = block.FindPiece<PatchBlock.Sprite>("row", frames);
+        row._fill = PatchBlock.Sprite.Fill.Tile;
+        block.InvalidatePiece(row, map: 1, width: 96, height: 32, position: new Vector3(-60, 0, 0));
+        for (int i = 0; i < 2; i++) PlayerLoop.Frame();
+        block.InvalidatePiece(row, position: new Vector3(-90, 0, 0));
+        for (int i = 0; i < 2; i++) PlayerLoop.Frame();
+
+        Mesh mesh = Meshes(block)[0];
+        Assert.Equal(Vector3.zero, mesh.vertices[0]);
+        Assert.Equal(-50f, mesh.vertices[4].x);
+        Assert.Equal(72f / 256, mesh.uv[4].x);
+    }
+
     // A tap (touch down, then up) on a button control reaches the UI's OnClick with that control.
     [Fact]
     public void TapOnAButtonFiresOnClick()

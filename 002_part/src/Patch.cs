@@ -279,9 +279,8 @@ public class Patch
             vertices[ii + i++] = Vector3.zero;
             vertices[ii + i++] = Vector3.zero;
             vertices[ii + i++] = Vector3.zero;
-            // The UVs of a removed tile are never read, so its leftover clip fractions must not
-            // trigger a UV rewrite.
-            _unchangedUV = true;
+            // The UVs of a removed tile are never read, so its clip fractions are left as they
+            // were; the other tiles' UVs still follow their new fractions.
             Unclip_:
 
             if (i >= ei)
