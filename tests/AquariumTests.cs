@@ -144,6 +144,7 @@ public class KeepnetTests : IDisposable
         UnityPlayer.Tap(PopupSellFish.GetInstance().m_buttonSell, "Sell");
         Assert.True(game.Run(() => GameGlobal.me.m_userInfo.lstFishTank.Count == count - 1, 10));
         Assert.Equal(gold + price, GameGlobal.me.m_userInfo.llGameMoney);
+        Assert.Equal(0.3f, PackMoney.instance.m_goldParticle.startDelay); // the gold rise played the particle
         Assert.DoesNotContain(GameGlobal.me.m_userInfo.lstFishTank, f => f.llFishSeq == first.llFishSeq);
 
         UnityPlayer.Tap(scene.m_buttonSellAll, "Sell All");

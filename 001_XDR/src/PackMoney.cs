@@ -159,10 +159,6 @@ public class PackMoney : MonoBehaviourPack
 		// CAUTION: 2012. 08. 02. do not using the animation when received change.
 		// because was used when flow is not clear
 		
-		m_gold = user.MoneyGetGame();
-		// The stored values are refreshed from the user before the comparisons below.
-		m_cash = user.MoneyGetCash();
-		
 		// Particles are meant for a gold increase; startDelay is set before Play each time.
 		if ( m_gold < user.MoneyGetGame() )
 		{
@@ -176,6 +172,10 @@ public class PackMoney : MonoBehaviourPack
 		// Each balance panel's animation is tied to a change in its own value.
 		if ( m_gold != user.MoneyGetGame() ) m_imageGameMoney.animation.Play();
 		if ( m_cash != user.MoneyGetCash() ) m_imageCashMoney.animation.Play();
+		
+		// The stored values are refreshed from the user only after the comparisons above.
+		m_gold = user.MoneyGetGame();
+		m_cash = user.MoneyGetCash();
 		
 		SetMoneyCut( user );
 	}
