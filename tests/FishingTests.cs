@@ -92,6 +92,22 @@ public class FishingTests : System.IDisposable
         Assert.Null(GameGlobal.me.GetSlot(ITEM_SLOT.PET_1));
         WorldMapSteps.Tap(game, pack.m_slots[9].GetComponent<UIButtonEx>(), "PSF Button Slot 9");
         Assert.True(game.Run(() => PackMyBag.IsExist() && PackMyBag.instance.p_listType == PackMyBag.LIST.GENERAL, 5));
+        // there (the equip mode) two fingers pinch together, zooming out, then apart again, zooming back in (the
+        // stand-in's camera has Unity's 60 degrees, outside the gesture's 5 to 16.5, so the pinches start at 10)
+        Camera camera = GameManager.GetInstance().m_touchGesturePlayer.mainCamera;
+        var fovs = new System.Collections.Generic.List<float>();
+        float fov = camera.fov;
+        camera.fov = 10;
+        foreach (float apart in new[] { 200f, 100f, 200f })
+        {
+            Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector2(300, 200) }, new Touch { phase = TouchPhase.Moved, position = new Vector2(300 + apart, 200) } };
+            int frame = Time.frameCount;
+            game.Run(() => Time.frameCount > frame, 1);
+            fovs.Add(camera.fov);
+        }
+        Input.touches = new Touch[0];
+        camera.fov = fov;
+        Assert.Equal(new[] { 10f, 15f, 10f }, fovs);
         WorldMapSteps.Tap(game, PackTopMenu.instance.m_buttonClose, "PTM Button Close");
         Assert.True(game.Run(() => !PackMyBag.IsExist() && PackSlotFighting.instance.m_slots[9].activeInHierarchy, 5));
         UIButton book = PackSlotFighting.instance.transform.Find("Button Point Book").GetComponent<UIButton>();

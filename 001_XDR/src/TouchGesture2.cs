@@ -151,10 +151,11 @@ public class TouchGesture2 : MonoBehaviour
             if (Input.touchCount == 2)
             {
                 // 축소 가능 위치는 확대된 위치에서만 가능하다.
-                if (isZoomIn == false)
+                if (isZoomIn == false && useDoubleTab)
                 {
-                    // Any pinch step that widens FOV clears isZoomIn in Zoom, so later pinches are
-                    // ignored until a double tap sets it again.
+                    // A pinch step that widens FOV clears isZoomIn in Zoom. With the double tap on,
+                    // later pinches wait until a double tap's automatic zoom out sets it again;
+                    // without it nothing could, so pinches are never held back.
                     return;
                 }
 
