@@ -101,8 +101,7 @@ public class FishingTests : System.IDisposable
         foreach (float apart in new[] { 200f, 100f, 200f })
         {
             Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector2(300, 200) }, new Touch { phase = TouchPhase.Moved, position = new Vector2(300 + apart, 200) } };
-            int frame = Time.frameCount;
-            game.Run(() => Time.frameCount > frame, 1);
+            PlayerLoop.Frame();
             fovs.Add(camera.fov);
         }
         Input.touches = new Touch[0];
